@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+/// <summary>
+/// Melee enemy that guards instead of dodging.
+/// </summary>
+public class ComponentEnemyElite : ComponentEnemy
+{
+    void Start()
+    {
+        base.Start();
+        Owner.SensorsComponent.AddSensor(E_SensorType.EyesAi, true);
+
+        Owner.AddGOAPAction(E_GOAPAction.Goto);
+        Owner.AddGOAPAction(E_GOAPAction.FireAI);
+        Owner.AddGOAPAction(E_GOAPAction.LookatTarget);
+        Owner.AddGOAPAction(E_GOAPAction.CheckLostEnemy);
+        Owner.AddGOAPAction(E_GOAPAction.CheckEvent);
+        Owner.AddGOAPAction(E_GOAPAction.PlayAnim);
+        Owner.AddGOAPAction(E_GOAPAction.Patrol);
+
+
+        Owner.AddGOAPAction(E_GOAPAction.Chase);
+        Owner.AddGOAPAction(E_GOAPAction.SlingAI);
+
+
+        Owner.AddGOAPAction(E_GOAPAction.Defense);
+        Owner.AddGOAPAction(E_GOAPAction.Run);
+
+        Owner.AddGOAPGoal(E_GOAPGoals.KillTarget);
+        Owner.AddGOAPGoal(E_GOAPGoals.LookAtTarget);
+        Owner.AddGOAPGoal(E_GOAPGoals.CheckEvent);
+        Owner.AddGOAPGoal(E_GOAPGoals.SpawnAction);
+        Owner.AddGOAPGoal(E_GOAPGoals.Chase);
+        Owner.AddGOAPGoal(E_GOAPGoals.Defense);
+       
+        Owner.InitializeGOAP();
+    }
+
+    /// <summary>
+    /// Same rage rule as the base, but being looked at raises defense instead of dodge.
+    /// </summary>
+    protected override void UpdateCombatSetting()
+    {
+        bool bEnemyVisible = Owner.WorldState.GetWSProperty(E_PropKey.SeeEnemy).GetBool();
+
+        BlackBoard bb = Owner.BlackBoard;
+
+        if (bEnemyVisible == false &&
+            Owner.Memory.GetValidFact(E_EventTypes.EnemyLost) != null)
+        {
+            bEnemyVisible = true;
+        }
+
+        if (bEnemyVisible)
+        {
+            bb.SetRage(bb.Rage + bb.CombatSetup.RageModificator * Time.deltaTime);
+        }
+        else
+        {
+            bb.SetRage(bb.Rage - bb.CombatSetup.RageModificator * Time.deltaTime * 0.5f);
+        }
+
+
+        if (Owner.WorldState.GetWSProperty(E_PropKey.EnemyLookingAtMe).GetBool())
+        {
+            bb.SetDefense(bb.Defense + bb.CombatSetup.DefenseModificator * Time.deltaTime);
+        }
+        else
+        {
+            bb.SetDefense(bb.Defense - bb.CombatSetup.DefenseModificator * Time.deltaTime);
+        }
+    }
+}

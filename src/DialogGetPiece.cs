@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DialogGetPiece:UIDialog
+{
+    public AllInventory AllInventory;
+    public UILabel label;
+    public void Set(int id)
+    {
+        AudioManager.Instance.PlaySound(SoundIds.Buy_succeed);
+        for (int i = AllInventory.Imgs.Length, j = 0; j < i; j++)
+        {
+            if (j != id)
+            {
+                AllInventory.Imgs[j].SetActiveRecursively(false);
+            }
+        }
+        // Reads the count fresh, so it shows the total including this piece if it was already
+        // stored.
+        label.text = "Get Piece " + AppManager.Instance.GetCollectWeaponNum(id) + "/20";
+    }
+}
