@@ -1,20 +1,5 @@
 using UnityEngine;
 using System;
-public enum E_QuertyType
-{
-    BuyCollect,
-    ExitCar,
-    ExitChemistry,
-    ExitBiology,
-    ExitEnglish,
-    PassClass,
-    PassMission,
-    Revival,
-    Drink,
-    ExitMission,
-    Rate,
-    ExitBasketball,
-}
 /// <summary>
 /// One confirmation dialog for every E_QuertyType. The type chosen in Set decides which branch
 /// YesAction, NoAction and Update take.

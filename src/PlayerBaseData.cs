@@ -20,7 +20,7 @@ public class PlayerBaseData : RWData
 
 	public E_WeaponType WeaponType;
 
-	public static readonly string prefsKey = "PlayerBaseData";
+	public static string prefsKey = "PlayerBaseData";
 
 	public void Init()
 	{

@@ -6,7 +6,7 @@ public class SettingData : RWData
 	/// <summary>
 	/// Preference key for this type; changing it orphans existing saved settings.
 	/// </summary>
-	public static readonly string prefsKey = "SettingData";
+	public static string prefsKey = "SettingData";
 
 	public bool music = true;
 

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
 [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-public partial class SlingshotDataListSlingshotData {
+public class SlingshotDataListSlingshotData {
     
     private string idField;
     
@@ -46,7 +46,7 @@ public partial class SlingshotDataListSlingshotData {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlAttributeAttribute(DataType="integer")]
+    [System.Xml.Serialization.XmlAttributeAttribute()]
     public string name {
         get {
             return this.nameField;

@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine's Time: the clocks that Engine.Frame advances.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static float time { get; internal set; }
+		public static float unscaledTime { get; internal set; }
+		public static float timeSinceLevelLoad { get; internal set; }
+		public static float realtimeSinceStartup { get; internal set; }
+		public static int frameCount { get; internal set; }
+		public static float timeScale { get; set; } = 1f;
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+	}
+}
