@@ -1,0 +1,6 @@
+// Stands in for NGUI's UILabel: keeps its text and font size, and draws nothing.
+public class UILabel : UIWidget
+{
+	public string text = "";
+	public int fontSize = 16;
+}

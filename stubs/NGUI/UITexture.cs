@@ -1,0 +1,4 @@
+// Stands in for NGUI's UITexture: a widget that draws nothing.
+public class UITexture : UIWidget
+{
+}
