@@ -9,6 +9,14 @@ public class DialogExitGame : UIDialog
     public Transform button;
 
     public Transform label;
+    /// <summary>
+    /// Opens the small full-screen view beside the dialog, in the layout that leaves room for it.
+    /// </summary>
+    public void Setup()
+    {
+        Platform.ShowFullScreenSmall();
+        SetOpen();
+    }
     public void SetOpen()
     {
         button.localPosition = new Vector3(0, -180, 0);

@@ -5,6 +5,12 @@ public class DialogMissionEnd : UIDialog {
     public MissionEnd missionEnd;
 
     Action _action;
+
+    public void Set(int level, E_TaskType type, Action action)
+    {
+        _action = action;
+        missionEnd.Set(level, type);
+    }
     /// <summary>
     /// Pending follow-ups are cleared first. If a level-up is due they are set up to show after it;
     /// otherwise they are shown at once.

@@ -1018,6 +1018,20 @@ public class ShellManager : MonoBehaviour
         }
     }
 
+    //Dialog - Purchase
+    public void ShowDialogPurchase(ECurrencyType type, DialogVendingMachine dialog)
+    {
+        AudioManager.Instance.PlaySound(SoundIds.Button_click);
+        GameObject go = (GameObject)Instantiate(DialogPurchase);
+        InitPopupObj(go, popupsRoot);
+        var data = go.GetComponent<DialogPurchase>();
+        if (data != null)
+        {
+            data.Setup(type, dialog);
+            data.Show();
+        }
+    }
+
     //Dialog - Ads
     public void ShowDialogAds(Action action)
     {
