@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// One animation state of an AnimFSM. OnActivate starts it with the action it handles (null for
+/// the default state), Release marks it finished and the FSM then deactivates and resets it.
+/// </summary>
+public abstract class AnimState
+{
+    protected Animation AnimEngine;
+    protected AgentHuman Owner;
+    protected SageLibrary_GameController Sage;
+    private bool m_IsFinished = true;
+
+    public AnimState(Animation anims, AgentHuman owner, SageLibrary_GameController sage)
+    {
+        AnimEngine = anims;
+        Owner = owner;
+        Sage = sage;
+    }
+
+    public virtual void OnActivate(AgentAction action)
+    {
+        SetFinished(false);
+        Initialize(action);
+    }
+
+    public virtual void OnDeactivate()
+    {
+    }
+
+    public virtual void Reset()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    /// <summary>
+    /// Returns true when this state takes the action itself, so the FSM stays in it.
+    /// </summary>
+    public virtual bool HandleNewAction(AgentAction action)
+    {
+        return false;
+    }
+
+    protected virtual void Initialize(AgentAction action)
+    {
+    }
+
+    public virtual void Release()
+    {
+        SetFinished(true);
+    }
+
+    public bool IsFinished()
+    {
+        return m_IsFinished;
+    }
+
+    public void SetFinished(bool finished)
+    {
+        m_IsFinished = finished;
+    }
+
+    /// <summary>
+    /// Sends the navmesh agent to the position; false when no path leads there.
+    /// </summary>
+    protected bool SetTargetLocation(Vector3 position)
+    {
+        NavMeshPath path = new NavMeshPath();
+        if (!NavMesh.CalculatePath(Owner.Transform.position, position, Owner.NavMeshAgent.walkableMask, path))
+        {
+            return false;
+        }
+        Owner.NavMeshAgent.destination = position;
+        return true;
+    }
+}
