@@ -64,6 +64,63 @@ public abstract class AnimState
     }
 
     /// <summary>
+    /// The one-shot reactions a state plays without being left: an attack, hits, rest and the
+    /// social gestures. Actions that only mark a moment (blocked hit, aim view, start) just succeed.
+    /// </summary>
+    protected bool HandleReaction(AgentAction action)
+    {
+        if (action is AgentActionAttack)
+        {
+            Sage.TriggerAttack();
+        }
+        else if (action is AgentActionInjury)
+        {
+            Sage.TriggerInjury();
+        }
+        else if (action is AgentActionAIHit)
+        {
+            if ((action as AgentActionAIHit).Type == E_AIHit.LEFT)
+            {
+                Sage.Trigger_HitLeft();
+            }
+            else
+            {
+                Sage.Trigger_HitRight();
+            }
+        }
+        else if (action is AgentActionRest)
+        {
+            Sage.TriggerRest();
+        }
+        else if (action is AgentActionGreet)
+        {
+            Sage.Trigger_Hello();
+        }
+        else if (action is AgentActionProvoke)
+        {
+            Sage.Trigger_Provoke();
+        }
+        else if (action is AgentActionThreat)
+        {
+            Sage.Trigger_Threat();
+        }
+        else if (action is AgentActionAfraid)
+        {
+            Sage.Trigger_Afraid();
+        }
+        else if (action is AgentActionGift)
+        {
+            Sage.Trigger_Happy();
+        }
+        else if (!(action is AgentActionInjuryFake || action is AgentActionAimViewEnter || action is AgentActionAimViewLeave || action is AgentActionStart))
+        {
+            return false;
+        }
+        action.SetSuccess();
+        return true;
+    }
+
+    /// <summary>
     /// Sends the navmesh agent to the position; false when no path leads there.
     /// </summary>
     protected bool SetTargetLocation(Vector3 position)

@@ -36,7 +36,7 @@ public class AnimStatePlayAnim : AnimState
             // After a hit, the next scene animation replays 3 s later.
             fTime = 3;
             action.SetSuccess();
-            if ((action as AgentActionAIHit).Type == AgentActionAIHit.E_Type.Left)
+            if ((action as AgentActionAIHit).Type == E_AIHit.LEFT)
             {
                 Sage.Trigger_HitLeft();
             }

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// AI ranged attack: stops, turns to the action's Target and aims for 0.5 s, shoots the current
+/// weapon (sling or throw) at it, and ends 0.5 s later.
+/// </summary>
+public class AnimStateFireAI : AnimState
+{
+    private AgentActionFireAI Action;
+    private float FireTime;
+    private float EndOfStateTime;
+    private bool Fired;
+
+    public AnimStateFireAI(Animation anims, AgentHuman owner, SageLibrary_GameController sage)
+        : base(anims, owner, sage)
+    {
+    }
+
+    protected override void Initialize(AgentAction action)
+    {
+        base.Initialize(action);
+        Action = action as AgentActionFireAI;
+        Owner.BlackBoard.Desires.RemoteTarget = Action.Target;
+        Owner.BlackBoard.Speed = 0f;
+        Owner.NavMeshAgent.speed = 0f;
+        Sage.SetSpeed();
+        Sage.StartAimAttack();
+        Fired = false;
+        FireTime = Time.timeSinceLevelLoad + 0.5f;
+        EndOfStateTime = FireTime + 0.5f;
+    }
+
+    public override void OnDeactivate()
+    {
+        base.OnDeactivate();
+        Sage.StopAimAttack();
+        Action.SetSuccess();
+        Action = null;
+    }
+
+    public override void Update()
+    {
+        Vector3 dir = Action.Target.Position - Owner.Transform.position;
+        dir.y = 0f;
+        if (dir != Vector3.zero)
+        {
+            Owner.BlackBoard.Desires.Rotation.SetLookRotation(dir.normalized);
+        }
+        if (!Fired && FireTime <= Time.timeSinceLevelLoad)
+        {
+            Fired = true;
+            Sage.TriggerAttack();
+            Owner.WeaponsComponent.GetCurrentWeapon().Fire((Action.Target.Position - Owner.Transform.position).normalized);
+        }
+        if (EndOfStateTime <= Time.timeSinceLevelLoad)
+        {
+            Release();
+        }
+    }
+
+    public override bool HandleNewAction(AgentAction action)
+    {
+        return HandleReaction(action);
+    }
+}
