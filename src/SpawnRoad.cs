@@ -1,0 +1,6 @@
+/// <summary>
+/// A spawn point on a road.
+/// </summary>
+public class SpawnRoad : SpawnPoint
+{
+}
