@@ -667,9 +667,9 @@ public class AgentHuman : Agent
 				batHitNum = 0;
 			}
 
-			// Any hit on an NPC in Career opens a 5 s window. The respect tutorial below shows
+			// Any hit on an NPC in Normal mode opens a 5 s window. The respect tutorial below shows
 			// only when the player is hit outside that window.
-			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Career)
+			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
 			{
 				AppManager.Instance.PlayerInjuryOtherTime = Time.timeSinceLevelLoad + 5;
 			}
@@ -682,7 +682,7 @@ public class AgentHuman : Agent
 				ShellManager.Instance.TutorialMenu.ShowAttack();
 			}
 
-			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Career && !AppManager.Instance.StoreManager.gameData.TutorialRespect
+			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal && !AppManager.Instance.StoreManager.gameData.TutorialRespect
 			   && AppManager.Instance.PlayerInjuryOtherTime < Time.timeSinceLevelLoad)
 			{
 				AppManager.Instance.StoreManager.gameData.TutorialRespect = true;
@@ -744,9 +744,9 @@ public class AgentHuman : Agent
 		
 		if(IsPlayer)
 		{
-			// Outside Career, while MainNum is not -1 and is at most 3, a hit never takes the
+			// Outside Normal mode, while MainNum is not -1 and is at most 3, a hit never takes the
 			// player below 10 health.
-			if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Career
+			if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal
 			   && AppManager.Instance.ModeManager.MainNum != -1 && AppManager.Instance.ModeManager.MainNum <= 3 && BlackBoard.Health < 10)
 				BlackBoard.Health = 10;
 
@@ -803,7 +803,7 @@ public class AgentHuman : Agent
 				BlackBoard.ActionAdd(injury);
 			}
 
-			// After 0.2 s, a hit on an NPC in Career goes to the crime manager, and a hit on the
+			// After 0.2 s, a hit on an NPC in Normal mode goes to the crime manager, and a hit on the
 			// player takes the player out of aim view.
 			Invoke("AfterProjectileDone", 0.2f);
 		}
@@ -933,7 +933,7 @@ public class AgentHuman : Agent
 	{
 		if(Player.Instance.Owner != this)
 		{
-			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Career)
+			if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
 			{
 				AppManager.Instance.CrimeManager.HandlerCrime(BlackBoard.EnemyType);
 			}
@@ -989,9 +989,9 @@ public class AgentHuman : Agent
 			}
 			BlackBoard.SightFov = (spawn as SpawnPointEnemy).InitSightFov;
 			BlackBoard.SightRange = (spawn as SpawnPointEnemy).InitSightRange;
-			// In Career from MainNum 3 on, hated groups always get a 60° field of view and a range
+			// In Normal mode from MainNum 3 on, hated groups always get a 60° field of view and a range
 			// of 10. Neutral groups get the same 10% of the time.
-			if(AppManager.Instance.StoreManager.gameData.MainNum > 2 && AppManager.Instance.ModeManager.ModeType == E_GameMode.Career)
+			if(AppManager.Instance.StoreManager.gameData.MainNum > 2 && AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
 			{
 				if(AppManager.Instance.GetGroupLevel(BlackBoard.EnemyType) == E_GroupLevel.Hate)
 				{
@@ -1127,7 +1127,7 @@ public class AgentHuman : Agent
 	void ReduceRespect()
 	{
 		// On High quality no respect is lost.
-		if(QualityManager.CurrentQuality == QualityType.High)
+		if(QualityManager.CurrentQuality == Quality.High)
 			return;
 		
 		if(BlackBoard.EnemyType != E_EnemyType.Teacher && BlackBoard.EnemyType != E_EnemyType.Police)
@@ -1204,9 +1204,9 @@ public class AgentHuman : Agent
 		{
 			BlackBoard.Speed = 0;
 
-			// Only Career lets the player die and reload, after 1 s. Other modes fail the mission
+			// Only Normal mode lets the player die and reload, after 1 s. Other modes fail the mission
 			// at once.
-			if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Career)
+			if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
 			{
 				GameManager.Instance.GameComponentMode.PlayerDeathMissionFail();
 			}
@@ -1229,7 +1229,7 @@ public class AgentHuman : Agent
 	{
 		BlackBoard.Speed = 0;
 		// The stored health for the next load is full on High quality and 10 otherwise.
-		if(QualityManager.CurrentQuality == QualityType.High)
+		if(QualityManager.CurrentQuality == Quality.High)
 			AppManager.Instance.StoreManager.playerBaseData.Heath = (int)Player.Instance.Owner.BlackBoard.RealMaxHealth;
 		else
 			AppManager.Instance.StoreManager.playerBaseData.Heath = 10;

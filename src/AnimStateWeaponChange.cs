@@ -43,9 +43,9 @@ public class AnimStateWeaponChange : AnimState
         Owner.BlackBoard.ChangeHandler(Preview, Action.NewWeapon);
 
         #region 记录武器状态
-        // Only Hands, Sling and Bat are stored and saved to player data. Boxing and ThrowPlayer
-        // are not persisted.
-        if (Action.NewWeapon == E_WeaponType.Hands || Action.NewWeapon == E_WeaponType.Sling || Action.NewWeapon == E_WeaponType.Bat)
+        // Only Boxing, Sling and Bat are stored and saved to player data. ThrowPlayer is not
+        // persisted.
+        if (Action.NewWeapon == E_WeaponType.Boxing || Action.NewWeapon == E_WeaponType.Sling || Action.NewWeapon == E_WeaponType.Bat)
         {
             AppManager.Instance.StoreManager.playerBaseData.WeaponType = Action.NewWeapon;
             AppManager.Instance.StoreManager.SavePositon();

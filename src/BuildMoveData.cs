@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 public class BuildMoveData : BuildDataBase
 {
     public E_MoveModeType MoveType;
-    public E_GameSceneTye SceneType;
+    public E_SceneType SceneType;
     public E_MoveObjType ObjType;
     /// <summary>
     /// Children are sorted into Player, "N" NPCs, children with a SpawnPointEnemy as enemies, and
@@ -23,8 +23,6 @@ public class BuildMoveData : BuildDataBase
         MoveData MoveData = MoveDataObj.AddComponent<MoveData>();
         MoveData.MoveType = MoveType;
         MoveData.TaskType = TaskType;
-        // The cast keeps the underlying number, so E_GameSceneTye and E_SceneType members must
-        // match by value.
         MoveData.SceneType = (E_SceneType)SceneType;
         int count = transform.childCount;
         // Objs has 1 slot for TransSinglePost, else 3. More item children than slots would index

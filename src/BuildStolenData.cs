@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 /// </summary>
 public class BuildStolenData : BuildDataBase
 {
-    public E_GameSceneTye SceneType;
+    public E_SceneType SceneType;
     public E_StolenObjType ObjType;
     /// <summary>
     /// Children are the player, "N" NPCs, enemies carrying a SpawnPointEnemy, and plain children

@@ -66,11 +66,11 @@ public class ComponentEnemyArrow : ComponentEnemy
                 Owner.BlackBoard.AttackType = E_AIAttackType.Melee;
             }
         }
-        if (AppManager.Instance.ModeManager.ModeType == E_GameModeType.Agree)
+        if (AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
         {
             if (Owner.BlackBoard.EnemyType == E_EnemyType.BullyGirl || Owner.BlackBoard.EnemyType == E_EnemyType.SportGirl)
             {
-                // In Agree mode these girls switch to full fear below 30 health.
+                // In Normal mode these girls switch to full fear below 30 health.
                 if (Owner.BlackBoard.Health < 30 && Owner.BlackBoard.Fear != 100)
                 {
                     Owner.BlackBoard.Fear = 100;

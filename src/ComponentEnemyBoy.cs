@@ -35,11 +35,11 @@ public class ComponentEnemyBoy : ComponentEnemy
         Owner.InitializeGOAP();
     }
     /// <summary>
-    /// Does no rage or dodge updates; only sets fear below 30 health in Agree mode.
+    /// Does no rage or dodge updates; only sets fear below 30 health in Normal mode.
     /// </summary>
     protected override void UpdateCombatSetting()
     {
-        if (AppManager.Instance.ModeManager.ModeType == E_GameModeType.Agree)
+        if (AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
         {
             if (Owner.BlackBoard.EnemyType == E_EnemyType.BullyBoy)
             {

@@ -23,11 +23,11 @@ public class ComponentEnemyGirl : ComponentEnemy
         Owner.InitializeGOAP();
     }
     /// <summary>
-    /// SmartGirl takes full fear as soon as it loses any health in Agree mode.
+    /// SmartGirl takes full fear as soon as it loses any health in Normal mode.
     /// </summary>
     protected override void UpdateCombatSetting()
     {
-        if (AppManager.Instance.ModeManager.ModeType == E_GameModeType.Agree)
+        if (AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal)
         {
             if (Owner.BlackBoard.EnemyType == E_EnemyType.SmartGirl)
             {

@@ -108,7 +108,7 @@ public class ControlStateController : MonoBehaviour
         {
             return false;
         }
-        else if (QualityManager.CurrentQuality <= QualityMode.High)
+        else if (QualityManager.CurrentQuality <= Quality.High)
         {
             return true;
         }

@@ -409,7 +409,9 @@ public enum E_TargetType
 public enum E_TaskType
 {
     Main,
-    Side
+    Side,
+    TransSinglePost,
+    Order
 }
 
 /// <summary>

@@ -24,9 +24,9 @@ public class DialogMissionFail : UIDialog
         Platform.ShowFullScreenSmall();
         this._Action = action;
         this.isDeath = isDeath;
-        // Maps the task level onto one mission index: story levels shift down by 3 and side levels
+        // Maps the task level onto one mission index: main levels shift down by 3 and side levels
         // up by 19, so side level 1 becomes index 20.
-        if (type == E_TaskType.Story)
+        if (type == E_TaskType.Main)
         {
             level-=3;
             labelType.text = "[3EF6F6]MAIN MISSION[-]";
@@ -38,7 +38,7 @@ public class DialogMissionFail : UIDialog
             labelType.text = "[26FF40]SIDE MISSION[-]";
 
         }
-        // Story levels below 3 would go negative, so they clamp to mission 0.
+        // Main levels below 3 would go negative, so they clamp to mission 0.
         if (level < 0)
         {
             level = 0;

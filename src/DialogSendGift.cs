@@ -77,7 +77,7 @@ public class DialogSendGift : UIDialog
                 switch (id)
                 {
                     case 0:
-                        if (Utils.GetGroupType(e_type) == E_GroupType.NerdsGeeks)
+                        if (Utils.GetGroupType(e_type) == E_GroupType.Nerds)
                         {
                             Player.Instance.Owner.BlackBoard.GiftGroupType = 0;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;

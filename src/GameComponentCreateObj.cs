@@ -195,7 +195,7 @@ public class GameComponentCreateObj : GameComponent
             // The BUY point starts hidden; ShowBuyPoint turns it on later.
             Objs[0].SetActiveRecursively(false);
         }
-        else if (Data.MoveType == E_MoveModeType.TALK)
+        else if (Data.MoveType == E_MoveModeType.GAIN)
         {
             // When MoveNum is 1 an NPC has already been spawned, so the point at NpcPos[3] is
             // shown instead of the item.
@@ -220,7 +220,7 @@ public class GameComponentCreateObj : GameComponent
                         Prefab = Resources.Load("Mode/Move/Objs/Book_005") as GameObject;
                         break;
                 }
-                if (Data.MoveType == E_MoveModeType.TALK)
+                if (Data.MoveType == E_MoveModeType.GAIN)
                 {
                     Objs = new GameObject[1];
                     // When another scene is loaded, Objs[0] stays null, which ResetObjs and
@@ -256,7 +256,7 @@ public class GameComponentCreateObj : GameComponent
                 Prefab = Resources.Load("Mode/Collect/Objs/GanLanQiu") as GameObject;
                 break;
         }
-        if (Data.TaskType == E_CollectModeType.Order)
+        if (Data.TaskType == E_TaskType.Order)
         {
             for (int i = 0; i < lenNum; i++)
             {
@@ -332,7 +332,7 @@ public class GameComponentCreateObj : GameComponent
         }
         switch (Data.ObjType)
         {
-            case E_StolenObjType.Square:
+            case E_StolenObjType.Book:
                 Prefab = Resources.Load("Mode/Stolen/Objs/Book") as GameObject;
                 break;
         }

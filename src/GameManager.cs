@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour {
 		// Other scenes must already have a child named "Task".
 		if(Application.loadedLevel == 1)
 		{
-			if(QualityManager.CurrentQuality == EQualityMode.Low)
+			if(QualityManager.CurrentQuality == Quality.Low)
 			{
 				GameObject TaskPrefab = (GameObject)Resources.Load("Task/Bad/Task0");
 				TaskRoot = (GameObject)Instantiate(TaskPrefab);
@@ -200,7 +200,7 @@ public class GameManager : MonoBehaviour {
 		
 		// Low quality starts with portals hidden, and ShowPortal refuses to bring them back at
 		// that quality.
-		if(QualityManager.CurrentQuality == EQualityMode.Low)
+		if(QualityManager.CurrentQuality == Quality.Low)
 		{
 			HidePortal();
 		}
@@ -219,12 +219,12 @@ public class GameManager : MonoBehaviour {
 				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian0"));
 				StaticBatchingUtility.Combine(WuJianPrefab);
 			}
-			if(Application.loadedLevel == (int)E_SceneType.HOME)
+			if(Application.loadedLevel == (int)E_SceneType.GROUND)
 			{
 				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian1"));
 				StaticBatchingUtility.Combine(WuJianPrefab);
 			}
-			if(Application.loadedLevel == (int)E_SceneType.HOLLYWOOD)
+			if(Application.loadedLevel == (int)E_SceneType.CLASSROOM)
 			{
 				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian2"));
 				StaticBatchingUtility.Combine(WuJianPrefab);
@@ -326,7 +326,7 @@ public class GameManager : MonoBehaviour {
 	public List<Vector3> GetSidePosArry(){
 		List<Vector3> result = new List<Vector3>();
 		int mainNum = AppManager.Instance.StoreManager.gameData.MainNum;
-		if(AppManager.Instance.ModeManager.ModeType != E_ModeType.Normal)
+		if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
 			return result;
 		for(int i=0;i<GlobeData.SideNumLen;i++)
 		{
@@ -382,7 +382,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void ShowPortal()
 	{
-		if(QualityManager.CurrentQuality== EQualityMode.Low)
+		if(QualityManager.CurrentQuality== Quality.Low)
 			return;
 		for(int i=0;i<Portal.Length;i++)
 		{
@@ -466,7 +466,7 @@ public class GameManager : MonoBehaviour {
 		
 		// Collectibles never exist at low quality or before main progress reaches UnLockCollect.
 		// CollectWeapon is left null in both cases.
-		if(QualityManager.CurrentQuality == EQualityMode.Low)
+		if(QualityManager.CurrentQuality == Quality.Low)
 			return;
 		if(AppManager.Instance.StoreManager.gameData.MainNum<GlobeData.UnLockCollect)
 		{
@@ -501,7 +501,7 @@ public class GameManager : MonoBehaviour {
 	{
 		
 		// Outside normal mode every mission marker is hidden.
-		if(AppManager.Instance.ModeManager.ModeType != E_ModeType.Normal)
+		if(AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
 		{
 			for(int i=0;i<GlobeData.MainNumLen;i++)
 			{
@@ -659,7 +659,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		// Autosave and guidance stop once main progress passes 22.
-		if(AppManager.Instance.ModeManager.ModeType == E_ModeType.Normal && AppManager.Instance.StoreManager.gameData.MainNum<=22)
+		if(AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal && AppManager.Instance.StoreManager.gameData.MainNum<=22)
 		{
 			// The timer starts at 100, so the first eligible frame saves immediately. After that
 			// it saves every 5 seconds.
@@ -894,7 +894,7 @@ public class GameManager : MonoBehaviour {
 			sceneType = (int)ShellManager.Instance.LevelData.levelScene[AppManager.Instance.StoreManager.gameData.MainNum-2];
 		}
 		// When the target scene is loaded, the marker itself is the goal. Otherwise the arrow
-		// points at the portal leading there. From the school that is Portal3 for Hollywood;
+		// points at the portal leading there. From the school that is Portal3 for the classroom;
 		// everything else uses Portal0.
 		if(sceneType == Application.loadedLevel)
 		{
@@ -903,10 +903,10 @@ public class GameManager : MonoBehaviour {
 		else if(sceneType == (int)E_SceneType.SCHOOL)
 		{
 			return Portal[0].transform.position;
-		}else if(sceneType == (int)E_SceneType.HOME)
+		}else if(sceneType == (int)E_SceneType.GROUND)
 		{
 			return Portal[0].transform.position;
-		}else if(sceneType == (int)E_SceneType.HOLLYWOOD)
+		}else if(sceneType == (int)E_SceneType.CLASSROOM)
 		{
 			if(Application.loadedLevel == (int)E_SceneType.SCHOOL)
 			{

@@ -331,12 +331,12 @@ public class InventoryMenu : ShellMenu {
 			}
 			
 		} else {
-			// Not owned: no upgrade. A GEM or SOFT item shows its price; any other type cannot be
+			// Not owned: no upgrade. A HARD or SOFT item shows its price; any other type cannot be
 			// bought and offers "View Collect" instead.
 			Button[0].SetActiveRecursively(false);
 			
 			ECurrencyType type = AppManager.Instance.StorageManager.GetInventoryType(selectNum + startNum);
-			if (type == ECurrencyType.GEM) {
+			if (type == ECurrencyType.HARD) {
 				spriteButtonG[1].SetActiveRecursively(false);
 				labelButtonInfo.gameObject.SetActiveRecursively(false);
 				labelButtonNum[1].text = AppManager.Instance.StorageManager.GetInventoryPrice(selectNum + startNum) + "";
@@ -439,7 +439,7 @@ public class InventoryMenu : ShellMenu {
 				labelInfo[i].gameObject.SetActiveRecursively(false);
 				spriteMoney[i].SetActiveRecursively(false);
 				labelPrice[i].text = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";
-			} else if (AppManager.Instance.StorageManager.GetInventoryType(i + startNum) == ECurrencyType.GEM) {
+			} else if (AppManager.Instance.StorageManager.GetInventoryType(i + startNum) == ECurrencyType.HARD) {
 				labelInfo[i].gameObject.SetActiveRecursively(false);
 				spriteGem[i].SetActiveRecursively(false);
 				string str2 = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";

@@ -41,7 +41,7 @@ public class LevelDataList {
     public int getPlayerProperty(int level, E_PlayerProperty Type)
     {
         int num = 0;
-        if (Type == E_PlayerProperty.Strength)
+        if (Type == E_PlayerProperty.Attack)
         {
             num = int.Parse(this.LevelData[level].strength);
         }

@@ -65,7 +65,7 @@ public class MainMenu : ShellMenu
 			this.tutorialId = 2;
 			ShellManager.Instance.TutorialMenu.hand[8].SetActiveRecursively(true);
 		}
-		if (QualityManager.CurrentQuality == QualityManager.Quality.Lowest)
+		if (QualityManager.CurrentQuality == Quality.Worst)
 		{
 			this.Task.SetActiveRecursively(false);
 		}

@@ -34,9 +34,9 @@ public class MapBlackBoard : MonoBehaviour
         sideList = GameManager.Instance.GetSidePosArry();
         sideList = MiniMapManager.Instance.GetMapSidePosArry(sideList);
         SideLen = sideList.Count;
-		// Side markers exist only outside Normal quality. Leave and Update test the same
+		// Side markers exist only outside Medium quality. Leave and Update test the same
 		// condition, so quality must not change between Init and Leave.
-		if (QualityManager.CurrentQuality != Quality.Normal)
+		if (QualityManager.CurrentQuality != Quality.Medium)
 		{
 			Side = new GameObject[SideLen];
 			for (int i = 0;i < SideLen;i++)
@@ -67,7 +67,7 @@ public class MapBlackBoard : MonoBehaviour
 	public void Leave()
 	{
 		sideList.Clear();
-		if (QualityManager.CurrentQuality != Quality.Normal)
+		if (QualityManager.CurrentQuality != Quality.Medium)
 		{
 			for (int i = 0 ;i < SideLen; i++)
 			{
@@ -94,7 +94,7 @@ public class MapBlackBoard : MonoBehaviour
 		offset.x = screenPos.x * scale;
 		offset.y = screenPos.z * scale;
 		this.Main.transform.localPosition = offset;
-		if (QualityManager.CurrentQuality != Quality.Normal)
+		if (QualityManager.CurrentQuality != Quality.Medium)
 		{
 			for (int i = 0; i < SideLen; i++)
 			{

@@ -47,7 +47,7 @@ public class MissionEnd : MonoBehaviour {
 		// A raw level of 0 only activates the panel and fills nothing.
 		if (level == 0)
 			return;
-		if (type == E_TaskType.E_Main)
+		if (type == E_TaskType.Main)
 		{
 			// Main missions map to MissionData index level - 3, clamped at 0, so 5 gives 2 and 1
 			// to 3 give 0.

@@ -29,7 +29,7 @@ public class MissionInfo : MonoBehaviour {
 			tween.ResetToBeginning();
 			tween.PlayForward(); 
 		}
-		if (type == E_TaskType.E_Main)
+		if (type == E_TaskType.Main)
 		{
 			// Main index is level - 3, clamped at 0; main missions always show no medal.
 			level -= 3;

@@ -20,7 +20,7 @@ public class MissionStart : MonoBehaviour {
 			tween.ResetToBeginning();
 			tween.PlayForward(); 
 		}
-		if (type == E_TaskType.E_Main)
+		if (type == E_TaskType.Main)
 		{
 			// Main missions use index level - 2, clamped at 0 below; main level 5 gives 3.
 			level -= 2;

@@ -147,7 +147,7 @@ public class ModeFSM
                 {
                     TalkStart(EndStep);
                 }
-                else if (CurrentModeState.StepData[StepNum].Type == E_StepType.GAME)
+                else if (CurrentModeState.StepData[StepNum].Type == E_StepType.MISSION)
                 {
                     GameStart(EndStep);
                 }

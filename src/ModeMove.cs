@@ -44,7 +44,7 @@ public class ModeMove : ModeState
 	public override void Update ()
 	{
 		base.Update ();
-		if (Data.MoveType == E_MoveModeType.Gain)
+		if (Data.MoveType == E_MoveModeType.GAIN)
 		{
 			UpdateGainArrow();
 		}

@@ -99,7 +99,7 @@ public class ShellManager : MonoBehaviour
         {
             Instance = this;
             InitFirst();
-            if (QualityManager.CurrentQuality == QualityManager.Quality.Lowest)
+            if (QualityManager.CurrentQuality == Quality.Worst)
             {
                 if (AppManager.Instance.StoreManager.playerBaseData.Type != E_SceneType.SCHOOL)
                 {

@@ -45,7 +45,7 @@ public class TaskMainMenu : ShellMenu
 		this.Info = this.medal[0].transform.parent.gameObject;
 		this.table.Clear();
 		this.table.SetScrollY(0f);
-		if (this.Type == E_TaskType.MAIN)
+		if (this.Type == E_TaskType.Main)
 		{
 			// Main missions listed are 0 to MainNum - 3, e.g. MainNum 5 lists levels 0, 1, 2.
 			for (int i = 0; i < AppManager.Instance.StoreManager.gameData.MainNum - 2; i++)
@@ -83,7 +83,7 @@ public class TaskMainMenu : ShellMenu
 		this.bg.SetActiveRecursively(true);
 		base.OnEnter();
 		this.Refresh();
-		if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Arcade)
+		if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
 		{
 			this.RetryButton.SetActiveRecursively(false);
 		}
@@ -177,7 +177,7 @@ public class TaskMainMenu : ShellMenu
 	{
 		this.Info.SetActiveRecursively(true);
 		this.CurrentLevel = level;
-		if (this.Type == E_TaskType.MAIN)
+		if (this.Type == E_TaskType.Main)
 		{
 			this.labelType.text = "MAIN MISSION";
 			for (int i = 0; i < 3; i++)
@@ -243,7 +243,7 @@ public class TaskMainMenu : ShellMenu
 		{
 			this.table.GetItemId(i).GetComponent<MissionItem>().selectObj.SetActiveRecursively(false);
 		}
-		if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Arcade)
+		if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
 		{
 			this.RetryButton.SetActiveRecursively(false);
 		}

@@ -1,0 +1,14 @@
+public enum AdjustType
+{
+    adjustScale=0,
+
+    adjustSprite,
+
+    adjustPanel,
+
+    adjustGird,
+
+    adjustTweenPosition,
+
+    adjustGuiTexture,
+}

@@ -1,0 +1,10 @@
+public enum E_CrimeType
+{
+    InjuryMan=0,
+
+    InjuryWoman,
+
+    InjuryPolice,
+
+    ProvokePolice,
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// Normal is 0: ModeManager.ModeType starts at the default value, and the game starts in free
+/// roaming. NONE (no mode pending) lies past the modes.
+/// </summary>
+public enum E_GameMode
+{
+    Normal=0,
+
+    Collect,
+
+    Move,
+
+    Stolen,
+
+    Run,
+
+    Game,
+
+    Basketball,
+
+    Chemistry,
+
+    Biology,
+
+    English,
+
+    Sling,
+
+    Attack,
+
+    FightClub,
+
+    Talk,
+
+    Tutorial,
+
+    NONE,
+}

@@ -1,0 +1,8 @@
+public enum E_InterType
+{
+    Greet=0,
+
+    Gift,
+
+    Kiss,
+}

@@ -1,0 +1,8 @@
+public enum UVDirection
+{
+    X=0,
+
+    Y,
+
+    XY,
+}
