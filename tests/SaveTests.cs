@@ -5,19 +5,25 @@ using Xunit;
 public class SaveTests : GameTest
 {
 	[Fact]
-	public void SettingsComeBackAfterRestart()
+	public void ProgressAndSettingsComeBackAfterRestart()
 	{
-		var settings = RWData.Load<SettingData>(SettingData.prefsKey);
-		Assert.True(settings.music);
-		settings.music = false;
-		settings.IsFirstLogin = true;
-		settings.Save(SettingData.prefsKey);
-		PlayerPrefs.Save();
+		var store = new StoreManager();
+		store.gameData.Init();
+		store.gameData.moneyNum = 1234;
+		store.gameData.MissionData[3].completeFlag[1] = true;
+		store.settingData.music = false;
+		store.playerBaseData.Type = E_SceneType.CLUB;
+		store.playerBaseData.PlayerPos.SetVector(new Vector3(1.5f, 0f, -2f));
+		store.Save();
 
 		Restart();
-		var loaded = RWData.Load<SettingData>(SettingData.prefsKey);
-		Assert.False(loaded.music);
-		Assert.True(loaded.IsFirstLogin);
-		Assert.True(loaded.sound);
+		var loaded = new StoreManager();
+		Assert.True(loaded.gameData.IsFirst);
+		Assert.Equal(1234, loaded.gameData.moneyNum);
+		Assert.True(loaded.gameData.MissionData[3].completeFlag[1]);
+		Assert.False(loaded.settingData.music);
+		Assert.True(loaded.settingData.sound);
+		Assert.Equal(E_SceneType.CLUB, loaded.playerBaseData.Type);
+		Assert.Equal(150, loaded.playerBaseData.PlayerPos.x);
 	}
 }
