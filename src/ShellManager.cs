@@ -320,7 +320,7 @@ public class ShellManager : MonoBehaviour
     }
 
 
-    public bool ProposeClick(Collider collider)
+    public bool ProposeClick(Collider collider = null)
     {
         bool result = false;
         // Real time keeps the delay running while Time.timeScale is 0, so paused menus still
