@@ -320,7 +320,7 @@ public class ShellManager : MonoBehaviour
     }
 
 
-    public bool ProposeClick(Collider collider)
+    public bool ProposeClick(Collider collider = null)
     {
         bool result = false;
         // Real time keeps the delay running while Time.timeScale is 0, so paused menus still
@@ -1014,6 +1014,20 @@ public class ShellManager : MonoBehaviour
         if (data != null)
         {
             data.Set(id);
+            data.Show();
+        }
+    }
+
+    //Dialog - Purchase
+    public void ShowDialogPurchase(ECurrencyType type, DialogVendingMachine dialog)
+    {
+        AudioManager.Instance.PlaySound(SoundIds.Button_click);
+        GameObject go = (GameObject)Instantiate(DialogPurchase);
+        InitPopupObj(go, popupsRoot);
+        var data = go.GetComponent<DialogPurchase>();
+        if (data != null)
+        {
+            data.Setup(type, dialog);
             data.Show();
         }
     }

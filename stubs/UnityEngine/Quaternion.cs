@@ -63,6 +63,7 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
 			}
+			set { this = Euler(value); }
 		}
 
 		private const float PI2 = Mathf.PI * 0.5f;
