@@ -147,21 +147,21 @@ public class Mission : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first enemy, wall or floor between from and to, and with withPlayer the player too.
+	/// The nearest object hit between from and to; triggers only count with hitTriggers.
 	/// </summary>
-	public GameObject RayCast(Vector3 from, Vector3 to, bool withPlayer)
+	public GameObject RayCast(Vector3 from, Vector3 to, bool hitTriggers)
 	{
-		int mask = ObjectLayerMask.Enemy | ObjectLayerMask.EnemyCollider | ObjectLayerMask.Default | ObjectLayerMask.Floor;
-		if (withPlayer)
+		GameObject nearest = null;
+		float nearestDistance = float.MaxValue;
+		foreach (RaycastHit hit in Physics.RaycastAll(from, to - from, Vector3.Distance(from, to)))
 		{
-			mask |= ObjectLayerMask.Player;
+			if ((hitTriggers || !hit.collider.isTrigger) && hit.distance < nearestDistance)
+			{
+				nearest = hit.collider.gameObject;
+				nearestDistance = hit.distance;
+			}
 		}
-		RaycastHit hit;
-		if (Physics.Raycast(from, to - from, out hit, Vector3.Distance(from, to), mask))
-		{
-			return hit.collider.gameObject;
-		}
-		return null;
+		return nearest;
 	}
 
 	/// <summary>
