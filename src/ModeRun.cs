@@ -77,7 +77,7 @@ public class ModeRun : ModeState
 	
 	void UpdateUI()
 	{
-		if (dk)
+		if (missionStarted)
 		{
 			tutorialTime += Time.deltaTime;
 			if (tutorialTime > 1 && ShellManager.Instance.TutorialMenu.hand[6].active && !IsShowTutorial)
@@ -151,7 +151,7 @@ public class ModeRun : ModeState
 	
 	public void UpdateMode()
 	{
-		if (dk)
+		if (missionStarted)
 		{
 			if (Player.Instance.Owner.BlackBoard.BaseSetup.MaxRunSpeed > GlobeData.NorSpeed)
 			{
