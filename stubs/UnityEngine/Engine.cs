@@ -15,7 +15,6 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(MonoBehaviour owner, string method, float due, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
 		static readonly List<(Object obj, float due)> toDestroy = new List<(Object, float)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static (int index, string name, AsyncOperation op)? pendingLevel;
 
 		// The build's scene list: a level's index is its place here. The start sets it.
@@ -98,17 +97,20 @@ namespace UnityEngine
 
 		// --- messages found by name, private ones too ---
 
+		static readonly Dictionary<(Type, string), MethodInfo[]> candidates = new Dictionary<(Type, string), MethodInfo[]>();
+
+		// The method of that name nearest the class, taking the argument where one is given.
 		static MethodInfo Find(Type type, string name, object arg)
 		{
-			if (!methods.TryGetValue((type, name), out MethodInfo found))
+			if (!candidates.TryGetValue((type, name), out MethodInfo[] found))
 			{
-				for (Type t = type; t != null && found == null; t = t.BaseType)
+				found = new MethodInfo[0];
+				for (Type t = type; t != null && found.Length == 0; t = t.BaseType)
 					found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod)
-						.OrderBy(m => m.GetParameters().Length).FirstOrDefault();
-				methods[(type, name)] = found;
+						.Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod).ToArray();
+				candidates[(type, name)] = found;
 			}
-			return found;
+			return found.OrderBy(m => m.GetParameters().Length == 0 ? (arg == null ? 0 : 1) : (arg != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(arg) ? 0 : arg == null ? 1 : 2)).FirstOrDefault();
 		}
 
 		internal static bool Call(Component c, string name, object arg)
