@@ -1,17 +1,30 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts as a new run of the program: an empty scene, fresh clocks, no singletons, and its own
-// save folder.
+// Each test starts as a new run of the program: an empty scene, fresh clocks, every static of the game and
+// its stand-ins back at its first value, and its own save folder.
 public abstract class GameTest : IDisposable
 {
+	static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
+
 	protected readonly string saveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	static GameTest()
+	{
+		foreach (Assembly a in new[] { typeof(RWData).Assembly, typeof(UIWidget).Assembly, typeof(Platform).Assembly })
+			foreach (Type t in a.GetTypes())
+				if (!t.ContainsGenericParameters)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral) firstValues[f] = Copy(f.GetValue(null));
+	}
+
+	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
 
 	protected GameTest()
 	{
@@ -23,10 +36,11 @@ public abstract class GameTest : IDisposable
 	protected static void Restart()
 	{
 		Engine.Reset();
-		foreach (Type t in typeof(RWData).Assembly.GetTypes())
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && f.FieldType == t && f.Name.Equals("instance", StringComparison.OrdinalIgnoreCase))
-					f.SetValue(null, null);
+		foreach (var pair in firstValues)
+		{
+			if (!pair.Key.IsInitOnly) pair.Key.SetValue(null, Copy(pair.Value));
+			else if (pair.Value is Array a) Array.Copy(a, (Array)pair.Key.GetValue(null), a.Length);
+		}
 	}
 
 	protected static void Frames(int count, float seconds = 0.1f)
