@@ -25,8 +25,15 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		foreach (Type t in typeof(RWData).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && f.FieldType == t && f.Name.Equals("instance", StringComparison.OrdinalIgnoreCase))
-					f.SetValue(null, null);
+			{
+				if (f.IsInitOnly || f.IsLiteral) continue;
+				// A singleton made on first use starts unmade (with its hasInit flag); a plain one the type
+				// makes as it loads (a public Instance that is no engine object) starts anew.
+				if (f.FieldType == t && f.Name.Equals("instance", StringComparison.OrdinalIgnoreCase))
+					f.SetValue(null, f.IsPublic && !typeof(UnityEngine.Object).IsAssignableFrom(t) ? Activator.CreateInstance(t, true) : null);
+				else if (f.Name == "hasInit" && f.FieldType == typeof(bool))
+					f.SetValue(null, false);
+			}
 	}
 
 	protected static void Frames(int count, float seconds = 0.1f)
