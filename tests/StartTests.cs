@@ -40,15 +40,15 @@ public class StartTests : ShellTest
 	}
 
 	[Theory]
-	[InlineData(2048, 512, Quality.High, E_SceneType.CLUB, 5)]
-	[InlineData(2048, 0, Quality.Medium, E_SceneType.CLUB, 5)]
-	[InlineData(200, 512, Quality.Worst, E_SceneType.SCHOOL, 22)]
-	[InlineData(512, 64, Quality.Worst, E_SceneType.SCHOOL, 2)]
-	public void QualityFromMemoryAndWhatTheLowestKeeps(int memory, int graphics, Quality quality, E_SceneType scene, int mainNum)
+	[InlineData(2048, 512, 5, Quality.High, E_SceneType.CLUB, 5)]
+	[InlineData(2048, 0, 5, Quality.Medium, E_SceneType.CLUB, 5)]
+	[InlineData(200, 512, 5, Quality.Worst, E_SceneType.SCHOOL, 22)]
+	[InlineData(512, 64, 2, Quality.Worst, E_SceneType.SCHOOL, 2)]
+	public void QualityFromMemoryAndWhatTheLowestKeeps(int memory, int graphics, int savedMain, Quality quality, E_SceneType scene, int mainNum)
 	{
 		StoreManager store = AppManager.Instance.StoreManager;
 		store.playerBaseData.Type = E_SceneType.CLUB;
-		store.gameData.MainNum = mainNum == 2 ? 2 : 5;
+		store.gameData.MainNum = savedMain;
 		store.Save();
 		Restart();
 		int memoryBefore = SystemInfo.systemMemorySize, graphicsBefore = SystemInfo.graphicsMemorySize;

@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+// Job 21: the settings dialog switches music, sound and notifications, and keeps them when it closes. Rule:
+// the saved settings and the crime level choose what plays after a restart.
+public class SettingsTests : ShellTest
+{
+	static Transform Button(GameObject dialog, string name)
+	{
+		GameObject go = Child(dialog, name);
+		go.AddComponent<BoxCollider>();
+		return go.transform;
+	}
+
+	[Fact]
+	public void SwitchesAreShownAndKeptWhenTheDialogCloses()
+	{
+		DialogSetting prefab = Dialog<DialogSetting>("DialogSetting");
+		prefab.buttonClose = Button(prefab.gameObject, "Close").gameObject;
+		prefab.buttonCredits = Button(prefab.gameObject, "Credits").gameObject;
+		prefab.buttonMusic = Button(prefab.gameObject, "Music");
+		prefab.buttonSound = Button(prefab.gameObject, "Sound");
+		prefab.buttonNotification = Button(prefab.gameObject, "Notification");
+		Boot(s => s.DialogSetting = prefab.gameObject);
+		AudioSource click = audio.audioSources[(int)SoundIds.Button_click], music = audio.audioSources[(int)SoundIds.BgmGame];
+		Frames(1);
+		Assert.True(music.isPlaying);
+
+		shell.ShowDialogSetting();
+		Frames(1);
+		DialogSetting dialog = Popup<DialogSetting>();
+		Assert.Equal(new Vector3(10, 0, 0), dialog.buttonSound.localPosition);
+		dialog.SoundClick();
+		Frames(11);
+		Assert.False(click.isPlaying);
+		dialog.MusicClick();
+		dialog.NotificationClick();
+		Frames(1);
+		Assert.False(click.isPlaying);
+		Assert.False(music.isPlaying);
+		Assert.False(Platform.NotificationStatus);
+		Assert.Equal(new Vector3(-10, 0, 0), dialog.buttonMusic.localPosition);
+
+		dialog.CloseAction();
+		Frames(1);
+		Assert.Equal(0, shell.popupsRoot.childCount);
+		Restart();
+		SettingData saved = new StoreManager().settingData;
+		Assert.False(saved.music);
+		Assert.False(saved.sound);
+		Assert.False(saved.notification);
+		Platform.SetNotificationStatus(true);
+	}
+
+	[Theory]
+	[InlineData(true, true, 0, true, false)]
+	[InlineData(true, true, 2, false, true)]
+	[InlineData(false, true, 2, false, false)]
+	[InlineData(true, false, 0, true, false)]
+	public void SavedSettingsAndCrimeChooseWhatPlays(bool music, bool sound, int crime, bool school, bool chase)
+	{
+		SettingData settings = AppManager.Instance.StoreManager.settingData;
+		settings.music = music;
+		settings.sound = sound;
+		AppManager.Instance.StoreManager.Save();
+		Restart();
+		Boot();
+		AppManager.Instance.CrimeManager.CrimeNum = crime;
+		Frames(1);
+		audio.PlaySound(SoundIds.Button_click);
+		Assert.Equal(school, audio.audioSources[(int)SoundIds.BgmGame].isPlaying);
+		Assert.Equal(chase, audio.audioSources[(int)SoundIds.BgmChase].isPlaying);
+		Assert.Equal(sound, audio.audioSources[(int)SoundIds.Button_click].isPlaying);
+	}
+}
