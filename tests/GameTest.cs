@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,14 +18,24 @@ public abstract class GameTest : IDisposable
 
 	static GameTest()
 	{
+		var types = new HashSet<Type>();
 		foreach (Assembly a in new[] { typeof(RWData).Assembly, typeof(UIWidget).Assembly, typeof(Platform).Assembly })
 			foreach (Type t in a.GetTypes())
-				if (!t.ContainsGenericParameters)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral) firstValues[f] = Copy(f.GetValue(null));
+				for (Type b = t; b != null && b.Assembly == a; b = b.BaseType)
+					if (!b.ContainsGenericParameters) types.Add(b);
+		foreach (Type t in types)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral) firstValues[f] = Copy(f.GetValue(null));
 	}
 
-	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
+	// Arrays are copied; a plain singleton the type made as it loaded is made anew.
+	static object Copy(object value)
+	{
+		if (value is Array a) return a.Clone();
+		if (value != null && !(value is UnityEngine.Object) && value.GetType().GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.FieldType == value.GetType()))
+			return Activator.CreateInstance(value.GetType(), true);
+		return value;
+	}
 
 	protected GameTest()
 	{
