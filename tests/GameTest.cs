@@ -12,6 +12,7 @@ using Xunit;
 // its stand-ins back at its first value, and its own save folder.
 public abstract class GameTest : IDisposable
 {
+	static readonly Assembly[] assemblies = { typeof(RWData).Assembly, typeof(UIWidget).Assembly, typeof(Platform).Assembly };
 	static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
 
 	protected readonly string saveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -19,7 +20,7 @@ public abstract class GameTest : IDisposable
 	static GameTest()
 	{
 		var types = new HashSet<Type>();
-		foreach (Assembly a in new[] { typeof(RWData).Assembly, typeof(UIWidget).Assembly, typeof(Platform).Assembly })
+		foreach (Assembly a in assemblies)
 			foreach (Type t in a.GetTypes())
 				for (Type b = t; b != null && b.Assembly == a; b = b.BaseType)
 					if (!b.ContainsGenericParameters) types.Add(b);
@@ -32,7 +33,7 @@ public abstract class GameTest : IDisposable
 	static object Copy(object value)
 	{
 		if (value is Array a) return a.Clone();
-		if (value != null && !(value is UnityEngine.Object) && value.GetType().GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.FieldType == value.GetType()))
+		if (value != null && !(value is UnityEngine.Object) && assemblies.Contains(value.GetType().Assembly) && value.GetType().GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.FieldType == value.GetType()))
 			return Activator.CreateInstance(value.GetType(), true);
 		return value;
 	}
