@@ -30,7 +30,7 @@ public class DialogSale:UIDialog
     {
         Platform.FlurryLogEventMap(FlurryTitle.LTO, FlurryEvent.LTOBuy, id.ToString());
         // CallBack runs only after billing succeeds, and closes the dialog.
-        Platform.Billing(12 + id, CallBack);
+        Platform.Billing(12 + id, () => AppManager.Instance.GetSale(id, CallBack));
     }
 
     void CallBack()

@@ -11,7 +11,7 @@ public class MoneyItem : MonoBehaviour {
         {
             Platform.FlurryLogEventMap(FlurryTitle.ChargeSoure, DialogPurchase.FlurryFirst, "request" + DialogPurchase.FlurrySecond);
 
-            Platform.Billing(id, callBack);
+            Platform.Billing(id, () => AppManager.Instance.GetPurchase(id, callBack));
         }
     }
 }

@@ -26,7 +26,10 @@ public abstract class GameTest : IDisposable
 		foreach (Type t in typeof(RWData).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsInitOnly && !f.IsLiteral && f.FieldType == t && f.Name.Equals("instance", StringComparison.OrdinalIgnoreCase))
-					f.SetValue(null, null);
+					// A plain class whose static initializer makes its singleton gets a new one, as a new run has.
+					f.SetValue(null, t.TypeInitializer != null && !t.IsSubclassOf(typeof(UnityEngine.Object)) ? Activator.CreateInstance(t, true) : null);
+				else if (!f.IsInitOnly && f.FieldType == typeof(bool) && f.Name == "hasInit")
+					f.SetValue(null, false); // a lazily made singleton or setting is made again on first use
 	}
 
 	protected static void Frames(int count, float seconds = 0.1f)

@@ -1,0 +1,94 @@
+using UnityEngine;
+using Xunit;
+
+// Job 8: weapon pieces are counted, their rewards claimed and the weapon unlocked; death boxes show
+// their loot.
+public class CollectionTests : ShopTest
+{
+	InventoryMenu inv;
+
+	void Build()
+	{
+		inv = Inventory();
+		Shell(inv);
+		shell.InventoryMenu = inv;
+		GotItems();
+		DialogCollect c = Prefab<DialogCollect>();
+		GameObject g = c.gameObject;
+		c.labelTitle = Node<UILabel>("Title", g);
+		c.labelInfo0 = Node<UILabel>("Info0", g);
+		c.labelInfo1 = Node<UILabel>("Info1", g);
+		c.labelNum = Node<UILabel>("Num", g);
+		c.labelPrice = Node<UILabel>("Price", g);
+		c.spriteProgress = Node<UISprite>("Progress", g);
+		c.labelClam = Nodes<UILabel>("Clam", g, 3);
+		c.lockObj = Nodes("Lock", g, 3);
+		c.imgObj = Nodes("Img", g, 3);
+		c.Light = Nodes("Light", g, 3);
+		c.ButtonArry = new[] { Button("Buy", g), Button("Close", g) };
+		shell.DialogCollect = g;
+	}
+
+	static void Pieces(int type, int count)
+	{
+		for (int i = 0; i < count; i++) Data.WeaponCollect[type][i] = true;
+	}
+
+	[Fact]
+	public void TwentyPiecesPayTheirRewardsOnceAndUnlockTheWeapon()
+	{
+		Data.LockBat = false;
+		Data.TutorialBat = true;
+		Data.WeaponFlag[GlobeData.BatStartNum] = true;
+		Data.BatNum = 0;
+		Pieces(1, 19);
+		Build();
+		DialogGetPiece piece = Prefab<DialogGetPiece>();
+		piece.AllInventory = piece.gameObject.AddComponent<AllInventory>();
+		piece.AllInventory.Imgs = Nodes("Img", piece.gameObject, 3);
+		piece.label = Node<UILabel>("Label", piece.gameObject);
+		shell.DialogGetPiece = piece.gameObject;
+
+		// The last piece is picked up: saved, then shown.
+		Data.WeaponCollect[1][19] = true;
+		shell.ShowDialogGetPiece(1);
+		Assert.Equal("Get Piece 20/20", Popup<DialogGetPiece>().label.text);
+		Assert.False(Popup<DialogGetPiece>().AllInventory.Imgs[0].activeSelf);
+
+		shell.InventoryBatPressed();
+		inv.RightBg[4].GetComponent<InventoryItem>().SelectAction();
+		Assert.Equal("Legend Bat", inv.LabelName.text);
+		Assert.Equal("20/20", Label(inv.RightInfo[4], "LabelInfo").text);
+		Assert.Equal("View Collect", Label(inv.Button[1], "LabelInfo").text);
+		Frames(1, 1f);
+		inv.RightButtonClick();
+		DialogCollect collect = Popup<DialogCollect>();
+		Assert.Equal("Legend Bat", collect.labelTitle.text);
+		Assert.Equal("20/20", collect.labelNum.text);
+		Assert.Equal("CLAM", collect.labelClam[2].text);
+		Assert.Equal(10, Data.gemNum);
+
+		collect.ClamAction0();
+		collect.ClamAction0();
+		collect.ClamAction1();
+		Assert.Equal(80, Data.gemNum);
+		Assert.Equal("CLAMED", collect.labelClam[0].text);
+		collect.ClamAction2();
+		Assert.True(Data.WeaponFlag[GlobeData.BatStartNum + 4]);
+		Assert.True(Popup<DialogGetInventory>().AllInventory.Imgs[GlobeData.BatStartNum + 4].activeSelf);
+		Assert.Equal("EQIUP", Label(inv.RightInfo[4], "LabelInfo").text);
+		Frames(1);
+		Assert.Null(Popup<DialogCollect>());
+
+		DialogGetDeathBox box = Prefab<DialogGetDeathBox>();
+		box.AllInventory = box.gameObject.AddComponent<AllInventory>();
+		box.AllInventory.Imgs = Nodes("Img", box.gameObject, 3);
+		box.label = Node<UILabel>("Label", box.gameObject);
+		shell.DialogGetDeathBox = box.gameObject;
+		shell.ShowDialogGetDeathBox(2, 5);
+		Assert.Equal("X 5", Popup<DialogGetDeathBox>().label.text);
+		Assert.True(Popup<DialogGetDeathBox>().AllInventory.Imgs[2].activeSelf);
+		Frames(2);
+		Assert.Null(Popup<DialogGetDeathBox>());
+	}
+}

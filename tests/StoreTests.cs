@@ -1,0 +1,57 @@
+using UnityEngine;
+using Xunit;
+
+// Job 5: the currency store lists its packs with prices, billing answers unpaid until a purchase is
+// paid, and the sale and bundle offers.
+public class StoreTests : ShopTest
+{
+	[Fact]
+	public void GemPacksAreListedAndOnlyAPaidPurchaseCredits()
+	{
+		var menu = Menu<StorePurchaseMenu>();
+		menu.Type = ECurrencyType.HARD;
+		menu.labelNum = Nodes<UILabel>("Num", menu.gameObject, 6);
+		menu.moneyItem = Nodes<MoneyItem>("Item", menu.gameObject, 6);
+		var bundle = Menu<StoreBundleMenu>();
+		bundle.bg = Node("Bg", bundle.gameObject);
+		Shell(menu, bundle);
+		Purchases();
+		Assert.Equal("1500", menu.labelNum[5].text);
+		Assert.Equal(11, menu.moneyItem[5].id);
+		shell.SetActiveMenu(bundle);
+		Assert.True(bundle.bg.activeSelf);
+
+		top.AddGemAction();
+		DialogPurchase store = Popup<DialogPurchase>();
+		Assert.Equal("GEMS", store.labelName.text);
+		Assert.Equal("55", store.labelNum[1].text);
+		Assert.Equal("$4.99", store.labelPrice[1].text);
+		MoneyItem pack = store.buttonBuy[1].GetComponent<MoneyItem>();
+		Assert.Equal(7, pack.id);
+
+		pack.BuyAction();
+		Assert.Equal(10, Data.gemNum);
+		Frames(10);
+		Platform.SetPaid(7);
+		pack.BuyAction();
+		Assert.Equal(65, Data.gemNum);
+		Assert.Equal("65", top.gem.text);
+		Assert.Equal(1000, Data.moneyNum);
+
+		// The daily pack (sale offer 3, billing id 15): unpaid it stays open, paid it grants and closes.
+		DialogSale sale = Prefab<DialogSale>();
+		sale.buttonBuy = Button("Buy", sale.gameObject);
+		sale.buttonClose = Button("Close", sale.gameObject);
+		shell.DialogSale = new[] { null, null, null, sale.gameObject };
+		Node<MainMenu>("MainMenu", shell.gameObject).ShowDailyPack();
+		DialogSale offer = Popup<DialogSale>();
+		offer.BuyAction();
+		Assert.Equal(0, Data.VMNum[8]);
+		Platform.SetPaid(15);
+		offer.BuyAction();
+		Frames(1);
+		Assert.Null(Popup<DialogSale>());
+		Assert.Equal(new[] { 4000, 95, 1, 1 }, new[] { Data.moneyNum, Data.gemNum, Data.VMNum[8], Data.SaleData.DailyNum });
+		Assert.Equal("4000", top.money.text);
+	}
+}
