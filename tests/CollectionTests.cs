@@ -44,8 +44,7 @@ public class CollectionTests : ShopTest
 		Pieces(1, 19);
 		Build();
 		DialogGetPiece piece = Prefab<DialogGetPiece>();
-		piece.AllInventory = piece.gameObject.AddComponent<AllInventory>();
-		piece.AllInventory.Imgs = Nodes("Img", piece.gameObject, 3);
+		piece.AllInventory = Images(piece, 3);
 		piece.label = Node<UILabel>("Label", piece.gameObject);
 		shell.DialogGetPiece = piece.gameObject;
 
@@ -81,8 +80,7 @@ public class CollectionTests : ShopTest
 		Assert.Null(Popup<DialogCollect>());
 
 		DialogGetDeathBox box = Prefab<DialogGetDeathBox>();
-		box.AllInventory = box.gameObject.AddComponent<AllInventory>();
-		box.AllInventory.Imgs = Nodes("Img", box.gameObject, 3);
+		box.AllInventory = Images(box, 3);
 		box.label = Node<UILabel>("Label", box.gameObject);
 		shell.DialogGetDeathBox = box.gameObject;
 		shell.ShowDialogGetDeathBox(2, 5);
@@ -90,5 +88,26 @@ public class CollectionTests : ShopTest
 		Assert.True(Popup<DialogGetDeathBox>().AllInventory.Imgs[2].activeSelf);
 		Frames(2);
 		Assert.Null(Popup<DialogGetDeathBox>());
+	}
+
+	// Rule: pieces count per weapon; 5 pay 20 gems, 10 pay 50 more, and only all 20 unlock it.
+	[Theory]
+	[InlineData(4, 10)]
+	[InlineData(5, 30)]
+	[InlineData(19, 80)]
+	public void PieceRewardsGoByTheWeaponsOwnCount(int pieces, int gems)
+	{
+		Pieces(0, 20);
+		Pieces(1, pieces);
+		Build();
+		shell.ShowDialogCollect(1);
+		DialogCollect collect = Popup<DialogCollect>();
+		Assert.Equal(pieces + "/20", collect.labelNum.text);
+		collect.ClamAction0();
+		collect.ClamAction1();
+		collect.ClamAction2();
+		Assert.Equal(gems, Data.gemNum);
+		Assert.False(Data.WeaponFlag[GlobeData.BatStartNum + 4]);
+		Assert.Equal(pieces >= 5, collect.labelClam[0].gameObject.activeSelf);
 	}
 }

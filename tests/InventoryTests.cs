@@ -91,4 +91,54 @@ public class InventoryTests : ShopTest
 		Assert.Equal(1, Data.DrinkNum);
 		Assert.Equal(1, Data.WeaponLevel[GlobeData.HatStartNum]);
 	}
+
+	// Rule: an upgrade costs the next level's price in that level's currency, and stops at the top
+	// level; short of the currency, the level stays and that store opens.
+	[Theory]
+	[InlineData(11, 1, 1000, 0, 2, 0, 0, null)]
+	[InlineData(11, 2, 5000, 0, 2, 5000, 0, null)]
+	[InlineData(3, 0, 1000, 40, 1, 1000, 0, null)]
+	[InlineData(3, 3, 1000, 500, 3, 1000, 500, null)]
+	[InlineData(3, 0, 1000, 39, 0, 1000, 39, "GEMS")]
+	public void AnUpgradeCostsTheNextLevelUpToTheTop(int id, int level, int money, int gems, int levelAfter, int moneyLeft, int gemsLeft, string store)
+	{
+		Shell();
+		Purchases();
+		Data.WeaponFlag[id] = true;
+		Data.WeaponLevel[id] = level;
+		Data.moneyNum = money;
+		Data.gemNum = gems;
+		AppManager.Instance.UpgradeInventory(id, () => { }, () => { });
+		Assert.Equal(new[] { levelAfter, moneyLeft, gemsLeft }, new[] { Data.WeaponLevel[id], Data.moneyNum, Data.gemNum });
+		Assert.Equal(store, Popup<DialogPurchase>()?.labelName.text);
+	}
+
+	// Rule: locked bat and sling tabs stay shut, locked gloves open the hats instead, and an unowned
+	// first weapon cannot be selected; at the top level the upgrade button is gone.
+	[Fact]
+	public void LockedTabsStayShutAndAnUnownedFirstWeaponCannotBeSelected()
+	{
+		Build();
+		shell.InventoryBatPressed();
+		Frames(1, 1f);
+		shell.InventorySlingPressed();
+		Assert.Null(shell.activeMenu);
+		Frames(1, 1f);
+		shell.InventoryPressed();
+		Frames(1, 1f);
+		shell.InventoryBoxingPressed();
+		Assert.Equal(E_InventoryType.HAT, inv.Type);
+
+		Data.LockBat = false;
+		Data.TutorialBat = true;
+		Data.WeaponFlag[GlobeData.BatStartNum + 1] = true;
+		Data.WeaponLevel[GlobeData.BatStartNum + 1] = 3;
+		Frames(1, 1f);
+		shell.InventoryBatPressed();
+		inv.RightBg[1].GetComponent<InventoryItem>().SelectAction();
+		inv.RightBg[0].GetComponent<InventoryItem>().SelectAction();
+		Assert.Equal("Aluminium Bat", inv.LabelName.text);
+		Assert.False(inv.Button[0].activeSelf);
+		Assert.True(inv.StarYes[2].activeSelf);
+	}
 }

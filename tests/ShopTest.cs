@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -111,12 +110,19 @@ public abstract class ShopTest : GameTest
 		shell.DialogPurchase = p.gameObject;
 	}
 
+	// A popup's item images, one shown at a time.
+	protected static AllInventory Images(UIDialog popup, int count)
+	{
+		AllInventory all = popup.gameObject.AddComponent<AllInventory>();
+		all.Imgs = Nodes("Img", popup.gameObject, count);
+		return all;
+	}
+
 	// The got-item popup, with an image for each shop and vending item.
 	protected void GotItems()
 	{
 		DialogGetInventory got = Prefab<DialogGetInventory>();
-		got.AllInventory = got.gameObject.AddComponent<AllInventory>();
-		got.AllInventory.Imgs = Nodes("Img", got.gameObject, 31);
+		got.AllInventory = Images(got, 31);
 		shell.DialogGetInventory = got.gameObject;
 	}
 

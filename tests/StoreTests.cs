@@ -54,4 +54,29 @@ public class StoreTests : ShopTest
 		Assert.Equal(new[] { 4000, 95, 1, 1 }, new[] { Data.moneyNum, Data.gemNum, Data.VMNum[8], Data.SaleData.DailyNum });
 		Assert.Equal("4000", top.money.text);
 	}
+
+	// Rule: an item is charged in its own currency; short of it, nothing is charged and that
+	// currency's store opens. A paid cash pack (ids 0-5) credits cash, as gem packs credit gems.
+	[Theory]
+	[InlineData(11, 800, 10, 0, 10, true, null)]
+	[InlineData(3, 1000, 50, 1000, 0, true, null)]
+	[InlineData(11, 799, 10, 799, 10, false, "CASH")]
+	[InlineData(3, 1000, 49, 1000, 49, false, "GEMS")]
+	public void AnItemCostsItsOwnCurrencyAndAPackCreditsItsOwn(int id, int money, int gems, int moneyLeft, int gemsLeft, bool owned, string store)
+	{
+		Shell();
+		Purchases();
+		Data.moneyNum = money;
+		Data.gemNum = gems;
+		AppManager.Instance.BuyInventory(id, () => { });
+		Assert.Equal(new[] { moneyLeft, gemsLeft }, new[] { Data.moneyNum, Data.gemNum });
+		Assert.Equal(owned, Data.WeaponFlag[id]);
+		Assert.Equal(store, Popup<DialogPurchase>()?.labelName.text);
+		if (store != "CASH") return;
+		MoneyItem pack = Popup<DialogPurchase>().buttonBuy[0].GetComponent<MoneyItem>();
+		Platform.SetPaid(pack.id);
+		Frames(1, 1f);
+		pack.BuyAction();
+		Assert.Equal(new[] { money + 1000, gems }, new[] { Data.moneyNum, Data.gemNum });
+	}
 }

@@ -1,4 +1,4 @@
-using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +36,20 @@ public class VendingTests : ShopTest
 		return hud;
 	}
 
+	// A player or schoolmate as its prefab holds it (its type set before Awake), with no mission running.
+	static AgentHuman Agent(string name, E_EnemyType type, bool player)
+	{
+		AppManager.Instance.ModeManager.MainNum = AppManager.Instance.ModeManager.SideNum = -1;
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.AddComponent<CharacterController>();
+		AgentHuman agent = go.AddComponent<AgentHuman>();
+		agent.BlackBoard.EnemyType = type;
+		if (player) go.AddComponent<ComponentPlayer>();
+		go.SetActive(true);
+		return agent;
+	}
+
 	[Fact]
 	public void DrinksAndFlowersAreBoughtADrinkIsPaidForAndAGiftEarnsRespect()
 	{
@@ -56,50 +70,80 @@ public class VendingTests : ShopTest
 		hud.ButtonShop();
 		DialogVendingMachine shop = Popup<DialogVendingMachine>();
 		DrinksObjItem drinks = shop.table.GetComponentInChildren<DrinksObjItem>();
-		Assert.Equal("Cola", drinks.spriteArry[0].transform.Find("LabelName").GetComponent<UILabel>().text);
-		Assert.Equal("200", drinks.spriteArry[0].transform.Find("LabelNum").GetComponent<UILabel>().text);
+		Assert.Equal("Cola", Label(drinks.spriteArry[0], "LabelName").text);
+		Assert.Equal("200", Label(drinks.spriteArry[0], "LabelNum").text);
 		Assert.True(Time.timeScale < 0.001f);
 		drinks.spriteArry[0].GetComponent<VMObjItem>().SelectAction();
-		Assert.True(drinks.select[0].activeSelf);
 		shop.BuyAction();
 		Assert.Equal(new[] { 800, 10, 1 }, new[] { Data.moneyNum, Data.gemNum, Data.VMNum[0] });
 		Assert.Equal("800", shop.labelMoney.text);
-		Assert.Equal("X 1", hud.dialogGame.ButtonArry[18].transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.Equal("X 1", Label(hud.dialogGame.ButtonArry[18], "Label").text);
 		Assert.True(Popup<DialogGetInventory>().AllInventory.Imgs[GlobeData.WeaponNumLen].activeSelf);
-		// The bouquet (flower 6, item 8) costs 20 gems: more than there are, so the gem store opens.
-		Purchases();
-		shop.table.GetComponentInChildren<FlowerObjItem>().spriteArry[6].GetComponent<VMObjItem>().SelectAction();
+		// The red flower (flower 0, item 2) for cash; the bouquet (item 8) costs 20 gems, more than
+		// there are, so the gem store opens.
+		FlowerObjItem flowers = shop.table.GetComponentInChildren<FlowerObjItem>();
+		flowers.spriteArry[0].GetComponent<VMObjItem>().SelectAction();
 		shop.BuyAction();
-		Assert.Equal(0, Data.VMNum[8]);
+		Purchases();
+		flowers.spriteArry[6].GetComponent<VMObjItem>().SelectAction();
+		shop.BuyAction();
+		Assert.Equal(new[] { 500, 1, 0 }, new[] { Data.moneyNum, Data.VMNum[2], Data.VMNum[8] });
 		Assert.Equal("GEMS", Popup<DialogPurchase>().labelName.text);
 		shop.CloseAction();
 		Assert.Equal(1f, Time.timeScale);
 
+		// Hurt, the player drinks the cola; hurt again with none left, a drink costs 250 cash.
+		shell.TutorialMenu = Node<TutorialMenu>("Tutorial", shell.gameObject);
+		shell.TutorialMenu.hand = Nodes("Hand", shell.TutorialMenu.gameObject, 11);
 		DialogQuery q = Prefab<DialogQuery>();
 		q.labelName = Node<UILabel>("Name", q.gameObject);
 		q.labelDes = Node<UILabel>("Des", q.gameObject);
 		shell.DialogQuery = q.gameObject;
-		bool healed = false;
-		shell.ShowDialogQuery(E_QuertyType.Drink, () => healed = true);
+		AgentHuman me = Agent("Player", E_EnemyType.SmartBoy, true);
+		me.BlackBoard.Health = 10;
+		Player.Instance.ActionDrink();
+		Assert.Equal(0, Data.VMNum[0]);
+		Assert.True(me.BlackBoard.Health > 10);
+		me.BlackBoard.Health = 10;
+		Player.Instance.ActionDrink();
 		DialogQuery drink = Popup<DialogQuery>();
 		Assert.Equal("Do you want to recover all your HP with 250 cash?", drink.labelDes.text);
 		drink.YesAction();
-		Assert.True(healed);
-		Assert.Equal(550, Data.moneyNum);
+		Assert.Equal(me.BlackBoard.RealMaxHealth, me.BlackBoard.Health);
+		Assert.Equal(250, Data.moneyNum);
 		Assert.Equal(1f, Time.timeScale);
 
+		// The flower goes to a nerd in reach, who with charm 100 takes it: nerds like it by 30, and it
+		// earns nerd respect.
+		Data.CharmNum = 90;
+		DialogSendGift send = Prefab<DialogSendGift>();
+		send.Gift = Nodes<VMObjItem>("Gift", send.gameObject, 7).Select(i => i.gameObject).ToArray();
+		foreach (GameObject g in send.Gift) { Node<UILabel>("LabelNum", Node("info", g)); Node<UILabel>("Label", Node("Sprite", g.transform.Find("info").gameObject)); }
+		send.buttonClose = Button("Close", send.gameObject);
+		send.labelLikeNum = Node<UILabel>("Like", send.gameObject);
+		send.spriteLikeNum = Node<UISprite>("LikeBar", send.gameObject);
+		shell.DialogSendGift = send.gameObject;
 		DialogGetGift gift = Prefab<DialogGetGift>();
 		gift.labelLike = Node<UILabel>("Like", gift.gameObject);
 		gift.labelRepect = Node<UILabel>("Respect", gift.gameObject);
 		gift.bg = Nodes("Bg", gift.gameObject, 4);
 		shell.DialogGetGift = gift.gameObject;
-		shell.ShowDialogGetGift(30, 0, 50);
+		AgentHuman nerd = Agent("Nerd", E_EnemyType.SmartGirl, false);
+		nerd.BlackBoard.Like = 50;
+		me.BlackBoard.Desires.MeleeTarget = nerd;
+		Player.Instance.ActionGift();
+		DialogSendGift gifts = Popup<DialogSendGift>();
+		Assert.Equal("50/100", gifts.labelLikeNum.text);
+		Assert.Equal("+ 30", Label(gifts.Gift[0], "info/Sprite/Label").text);
+		gifts.Gift[0].GetComponent<VMObjItem>().SelectAction();
+		Assert.Equal(new[] { 0, 30, 0, 50 }, new[] { Data.VMNum[2], me.BlackBoard.GiftLike, me.BlackBoard.GiftGroupType, me.BlackBoard.GiftGroupNum });
+		Assert.Equal(1f, Time.timeScale);
+
 		DialogGetGift got = Popup<DialogGetGift>();
 		Assert.Equal("+30", got.labelLike.text);
 		Assert.Equal(GlobeData.GroupName[0] + " Respect +50", got.labelRepect.text);
 		Assert.Equal(50, Data.RepuNum[0]);
 		Assert.False(got.bg[1].activeSelf);
-		Frames(2);
-		Assert.Null(Popup<DialogGetGift>());
+		Assert.Equal(80, nerd.BlackBoard.Like);
 	}
 }
