@@ -48,6 +48,8 @@ public abstract class GameTest : IDisposable
 	protected static void Restart()
 	{
 		Engine.Reset();
+		Engine.Levels.Clear();
+		Engine.Levels.AddRange(Enum.GetNames(typeof(E_SceneType)).Select(n => n.ToLower()));
 		foreach (var pair in firstValues)
 		{
 			if (!pair.Key.IsInitOnly) pair.Key.SetValue(null, Copy(pair.Value));
