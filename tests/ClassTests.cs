@@ -1,0 +1,286 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14-16: the chemistry, English and biology classes, and the rules of class results.
+public class ClassTests : GameTest
+{
+	readonly ModeManager mode;
+
+	public ClassTests()
+	{
+		// A new run: GameTest leaves AppManager.hasInit set and clears BackKeyManager's initialised field.
+		AppManager.hasInit = false;
+		BackKeyManager.Instance = new BackKeyManager();
+		mode = AppManager.Instance.ModeManager;
+		mode.MainNum = mode.SideNum = -1;
+	}
+
+	static GameObject Obj(string name, Component parent = null, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent) go.transform.parent = parent.transform;
+		go.SetActive(active);
+		return go;
+	}
+
+	static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
+
+	static GameObject[] Objs(int n, Component parent) { return Enumerable.Range(0, n).Select(i => Obj("o" + i, parent)).ToArray(); }
+
+	// A popup as its prefab holds it: the dialog with its ControlStateController, not yet awake.
+	static T Dialog<T>() where T : UIDialog
+	{
+		T dialog = Obj(typeof(T).Name, null, false).AddComponent<T>();
+		dialog.controller = dialog.gameObject.AddComponent<ControlStateController>();
+		return dialog;
+	}
+
+	// An NGUI button whose onClick calls the handler, clicked as NGUI clicks it.
+	static void Click(Component c) { c.SendMessage("OnClick"); }
+
+	static T Button<T>(Component parent, Func<T, EventDelegate.Callback> handler) where T : Component
+	{
+		T c = Add<T>(parent);
+		EventDelegate.Add(c.gameObject.AddComponent<UIButton>().onClick, handler(c));
+		return c;
+	}
+
+	[Fact]
+	public void ChemistryPoursElementsIntoTheAskedCompound()
+	{
+		var menu = Obj("TaskClassMenu").AddComponent<TaskClassMenu>();
+		menu.bg = Obj("bg", menu);
+		menu.labelName = Add<UILabel>(menu);
+		menu.labelDes = Add<UILabel>(menu);
+		menu.classArry = Enumerable.Range(0, 4).Select(i => Add<ClassItem>(menu)).ToArray();
+		foreach (ClassItem item in menu.classArry)
+		{
+			item.labelNum = item.labelName = Add<UILabel>(item);
+			item.spriteArry = Objs(5, item);
+			item.select = Add<UISprite>(item);
+		}
+		AppManager.Instance.StoreManager.gameData.ClassNum[0] = 2;
+		menu.OnEnter();
+		Assert.Equal("CHEMISTRY", menu.labelName.text);
+		Assert.Equal(new[] { true, true, false, false, false }, menu.classArry[0].spriteArry.Select(s => s.activeSelf));
+		Assert.True(menu.classArry[0].select.gameObject.activeSelf);
+
+		// Main mission 3 teaches the class with fixed tubes of 1, 2 and 3 and a compound of 1 A and 6 B.
+		mode.MainNum = 3;
+		var dialog = Dialog<DialogChemistry>();
+		dialog.labelInfo = Add<UILabel>(dialog);
+		var chem = dialog.manager = Add<ChemistryManager>(dialog);
+		chem.line = Objs(24, chem);
+		chem.black = Objs(9, chem);
+		chem.complete = Objs(3, chem);
+		chem.spriteTime = Add<UISprite>(chem);
+		chem.bowlImg = Enumerable.Range(0, 3).Select(i => Add<TweenPosition>(chem).gameObject).ToArray();
+		chem.bowl = Enumerable.Range(0, 3).Select(i => Button<ChemistryBowl>(chem, b => b.BowlClick)).ToArray();
+		chem.simple = Enumerable.Range(0, 3).Select(i => Button<ChemistrySample>(chem, s => s.SampleClick)).ToArray();
+		chem.compound = Enumerable.Range(0, 3).Select(i => Button<ChemistryCompound>(chem, c => c.CompoundClick)).ToArray();
+		foreach (ChemistryBowl bowl in chem.bowl) bowl.labelNum = Add<UILabel>(bowl);
+		foreach (ChemistryCompound c in chem.compound) c.labelCompoundNum = Enumerable.Range(0, 3).Select(i => Add<UILabel>(Obj("slot", c).transform)).ToArray();
+		dialog.gameObject.SetActive(true);
+		dialog.Set(0);
+		dialog.Show();
+		Frames(1);
+		Assert.Equal(new[] { "0/1", "0/2", "0/3" }, chem.bowl.Select(b => b.labelNum.text));
+		Assert.Equal("0/6", chem.compound[0].labelCompoundNum[1].text);
+		Assert.False(chem.compound[1].gameObject.activeSelf);
+
+		// Tube 1 takes A and empties into the compound; tube 3 takes B and pours 2 into tube 2.
+		Click(chem.bowl[0]); Click(chem.simple[0]); Click(chem.compound[0]);
+		Click(chem.bowl[2]); Click(chem.simple[1]); Click(chem.bowl[1]);
+		Assert.Equal("(B)1/3", chem.bowl[2].labelNum.text);
+		Assert.Equal("(B)2/2", chem.bowl[1].labelNum.text);
+		Click(chem.compound[0]);
+		Click(chem.bowl[1]); Click(chem.compound[0]);
+		Assert.Equal(new[] { "1/1", "3/6" }, chem.compound[0].labelCompoundNum.Take(2).Select(l => l.text));
+		Assert.False(mode.GameIsOver);
+		Click(chem.bowl[2]); Click(chem.simple[1]); Click(chem.compound[0]);
+		Assert.Equal("6/6", chem.compound[0].labelCompoundNum[1].text);
+		Assert.True(chem.complete[0].activeSelf);
+		Assert.True(mode.ClassDone);
+		Assert.True(mode.GameIsOver);
+		Frames(20);
+		Assert.True(dialog == null);
+	}
+
+	[Fact]
+	public void EnglishCountsTheLettersPickedInTheBox()
+	{
+		var word = (GameObject)Resources.Load("Mode/English/word");
+		if (!word.GetComponent<EnglishWord>())
+		{
+			// A picked letter flies out of the lane.
+			word.AddComponent<UISprite>();
+			word.AddComponent<EnglishWord>().label = Add<UILabel>(word.transform);
+			var fly = word.AddComponent<TweenPosition>();
+			fly.from = fly.to = new Vector3(-400, 15, 0);
+			fly.duration = 0.2f;
+		}
+		var dialog = Dialog<DialogEnglish>();
+		dialog.tutorial = Obj("tutorial", dialog);
+		var english = dialog.Manager = Add<EnglishManager>(dialog);
+		english.cache = new WordCache { MaxCount = 5 };
+		english.labelInfo = Add<UILabel>(english);
+		english.labelCurrent = Add<UILabel>(english);
+		english.button = Enumerable.Range(0, 5).Select(i => Obj("button", english, false).AddComponent<EnglishButton>()).ToArray();
+		foreach (EnglishButton b in english.button) b.gameObject.AddComponent<UIButton>();
+		dialog.gameObject.SetActive(true);
+		dialog.Set(0);
+		dialog.Show();
+		Frames(20);
+		Assert.True(mode.ClassPasue);
+		Assert.False(english.button[4].gameObject.activeSelf);
+
+		// Level 0 runs two rounds of 15 letters A to D; the first three pass unpicked.
+		int seen = 0;
+		var inBox = new EnglishWord[0];
+		for (int frame = 0; frame < 2000 && !mode.GameIsOver; frame++)
+		{
+			var now = english.GetComponentsInChildren<EnglishWord>().Where(w => w.transform.localPosition.x > -150 && w.transform.localPosition.x < -20).ToArray();
+			foreach (EnglishWord w in now.Except(inBox))
+				if (++seen > 3) Input.PressKey(KeyCode.A + (w.label.text[0] - 'A'));
+			inBox = now;
+			Frames(1, 0.05f);
+			foreach (KeyCode k in new[] { KeyCode.A, KeyCode.B, KeyCode.C, KeyCode.D }) Input.ReleaseKey(k);
+		}
+		Assert.Equal(30, seen);
+		// The box shows 26 of 29 when the last letter, picked, ends the class with 27 of 30.
+		Assert.Equal("Current: 89%", english.labelCurrent.text);
+		Assert.True(mode.GameIsOver);
+		Assert.True(mode.ClassDone);
+	}
+
+	// A biology board as DialogBiology.Set lays it out, with each tile's row, column and kind (its book and symbol).
+	(BiologyBook book, int row, int col, string kind)[] Biology(out BiologyManager biology)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			var book = (GameObject)Resources.Load("Mode/Biology/book" + i);
+			if (book.GetComponent<BiologyBook>()) continue;
+			book.AddComponent<UISprite>();
+			Objs(4, book.transform);
+			book.AddComponent<BiologyBook>();
+		}
+		var dialog = Dialog<DialogBiology>();
+		dialog.labelInfo = Add<UILabel>(dialog);
+		biology = dialog.manager = Add<BiologyManager>(dialog);
+		biology.line = Enumerable.Range(0, 3).Select(i => Add<UISprite>(dialog)).ToArray();
+		biology.spriteTime = Add<UISprite>(dialog);
+		dialog.gameObject.SetActive(true);
+		dialog.Set();
+		dialog.Show();
+		Frames(1);
+		return biology.GetComponentsInChildren<BiologyBook>().Select(b => (b, (int)Math.Round((96 - b.transform.localPosition.y) / 46),
+			(int)Math.Round((b.transform.localPosition.x + 200) / 70), b.name + b.GetComponentsInChildren<Transform>().Skip(1).First(t => t.gameObject.activeSelf).name)).ToArray();
+	}
+
+	[Fact]
+	public void BiologyLinksTwoMatchingTiles()
+	{
+		var tiles = Biology(out BiologyManager biology);
+		Assert.Equal(56, tiles.Length);
+		// The top row holds 8 tiles of 6 kinds, so two match, and they link around the board's edge.
+		var pair = tiles.Where(t => t.row == 0).GroupBy(t => t.kind).First(g => g.Count() > 1).Take(2).ToArray();
+		Click(pair[0].book);
+		Assert.NotEqual(Color.white, pair[0].book.GetComponent<UISprite>().color);
+		Click(pair[1].book);
+		Assert.True(biology.line[0].gameObject.activeSelf);
+		Frames(5);
+		Assert.False(pair[0].book.gameObject.activeSelf);
+		Assert.False(pair[1].book.gameObject.activeSelf);
+		Assert.False(biology.line[0].gameObject.activeSelf);
+		Assert.Equal(54, tiles.Count(t => t.book.gameObject.activeSelf));
+
+		// The clock runs out: the class ends failed, the tiles go and the dialog closes.
+		Frames(600);
+		Assert.True(mode.GameIsOver);
+		Assert.False(mode.ClassDone);
+		Assert.True(tiles.All(t => t.book == null));
+		Assert.True(biology == null);
+	}
+
+	[Fact]
+	public void BiologyLinksMatchingTilesOnlyAlongAFreePath()
+	{
+		var tiles = Biology(out BiologyManager biology);
+		Func<int, int, BiologyBook> at = (r, c) => tiles.First(t => t.row == r && t.col == c).book;
+		Action<BiologyBook, BiologyBook> link = (a, b) => { Click(a); Click(b); Frames(6); };
+
+		// Different kinds never link; the selection is dropped.
+		var top = tiles.Where(t => t.row == 0).ToArray();
+		var odd = top.First(t => t.kind != top[0].kind);
+		link(top[0].book, odd.book);
+		Assert.True(top[0].book.gameObject.activeSelf && odd.book.gameObject.activeSelf);
+		Assert.Equal(Color.white, top[0].book.GetComponent<UISprite>().color);
+
+		// Clicking the selected tile again (after the half second a tile ignores clicks) deselects it.
+		Click(top[0].book);
+		Frames(6);
+		Click(top[0].book);
+		Assert.Equal(Color.white, top[0].book.GetComponent<UISprite>().color);
+
+		// Inside the full board a path meets other tiles at once: two of a kind apart stay.
+		var inner = tiles.Where(t => t.row > 0 && t.row < 6 && t.col > 0 && t.col < 7).GroupBy(t => t.kind).OrderByDescending(g => g.Count()).First().ToArray();
+		var far = inner.SelectMany(a => inner.Where(b => Math.Abs(a.row - b.row) + Math.Abs(a.col - b.col) > 1).Select(b => (a, b))).First();
+		link(far.a.book, far.b.book);
+		Assert.True(far.a.book.gameObject.activeSelf && far.b.book.gameObject.activeSelf);
+
+		// Two of a kind in the bottom row link below the board; the tiles above them drop a row.
+		var pair = tiles.Where(t => t.row == 6).GroupBy(t => t.kind).First(g => g.Count() > 1).Take(2).ToArray();
+		var above = at(5, pair[0].col);
+		link(pair[0].book, pair[1].book);
+		Frames(10);
+		Assert.False(pair[0].book.gameObject.activeSelf || pair[1].book.gameObject.activeSelf);
+		Assert.Equal(96 - 6 * 46, above.transform.localPosition.y, 1);
+		Assert.Equal(96 - 1 * 46, at(0, pair[0].col).transform.localPosition.y, 1);
+		Assert.False(mode.GameIsOver);
+	}
+
+	[Fact]
+	public void ClassResultRaisesTheTierAndPaysItsReward()
+	{
+		AppManager app = AppManager.Instance;
+		GameData data = app.StoreManager.gameData;
+		int strength = data.StrengthNum, exp = data.ExpNum;
+
+		// A biology pass at tier 2 pays 3 strength and moves to tier 3.
+		mode.ClassNum = 1;
+		data.ClassNum[1] = 2;
+		mode.ClassDone = true;
+		app.UpdateClassData();
+		Assert.Equal((1, 3, 3, strength + 3), (app.ClassRewardType, app.ClassRewardNum, data.ClassNum[1], data.StrengthNum));
+
+		// A fail keeps the tier; only the first fail at a tier counts as first.
+		mode.ClassDone = false;
+		app.UpdateClassData();
+		Assert.True(mode.ClassFirstFail);
+		app.UpdateClassData();
+		Assert.False(mode.ClassFirstFail);
+		Assert.Equal((0, 100, 3, 3), (app.ClassRewardType, app.ClassRewardNum, data.ClassNum[1], data.LastClassNum[1]));
+
+		// The briefing: passed tiers green, the current one red after a fail there, the rest hidden.
+		var info = Obj("ClassInfo").AddComponent<ClassInfo>();
+		info.labelName = info.labelDes = Add<UILabel>(info);
+		info.progress = Enumerable.Range(0, 5).Select(i => Add<UISprite>(info)).ToArray();
+		info.Set(1);
+		Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red }, info.progress.Take(4).Select(p => p.color));
+		Assert.False(info.progress[4].gameObject.activeSelf);
+
+		// Past the fifth tier a pass pays 200 experience instead.
+		mode.ClassNum = 3;
+		data.ClassNum[3] = 5;
+		mode.ClassDone = true;
+		app.UpdateClassData();
+		Assert.Equal((4, 5, exp + 200), (app.ClassRewardType, data.ClassNum[3], data.ExpNum));
+
+		Restart();
+		AppManager.hasInit = false;
+		Assert.Equal(3, AppManager.Instance.StoreManager.gameData.ClassNum[1]);
+		Assert.Equal(exp + 200, AppManager.Instance.StoreManager.gameData.ExpNum);
+	}
+}
