@@ -102,7 +102,6 @@ public class BiologyManager : MonoBehaviour
             }
             updateTime += Time.deltaTime;
             gameTime -= Time.deltaTime;
-            gameTime -= Time.deltaTime;
             ratio = gameTime/defTime;
             if (ratio<0)
             {

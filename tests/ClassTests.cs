@@ -197,7 +197,7 @@ public class ClassTests : GameTest
 		Assert.Equal(54, tiles.Count(t => t.book.gameObject.activeSelf));
 
 		// The clock runs out: the class ends failed, the tiles go and the dialog closes.
-		Frames(600);
+		Frames(1200);
 		Assert.True(mode.GameIsOver);
 		Assert.False(mode.ClassDone);
 		Assert.True(tiles.All(t => t.book == null));
