@@ -268,11 +268,10 @@ public class AgentHuman : Agent
 	}
 
 	/// <summary>
-	/// Holds one entry per EnemyType value and sets how high the health bar sits, plus 0.1.
-	/// EnemyType values must stay below 13, the length of this table. Example: a ratio of 0.3 puts
-	/// the bar 0.4 above the position.
+	/// Holds one entry per EnemyType value, the last for None (the player), and sets how high the
+	/// health bar sits, plus 0.1. Example: a ratio of 0.3 puts the bar 0.4 above the position.
 	/// </summary>
-	static float[] enemyRatio = new float[] { 0.3f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.4f, 0.5f, 0.3f, 0.5f, 0.6f};
+	static float[] enemyRatio = new float[] { 0.3f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.4f, 0.5f, 0.3f, 0.5f, 0.6f, 0.3f};
 	public void UpdateHpProgress_Pot()
 	{
 		Vector3 pos = Transform.position + Vector3.up * (enemyRatio[(int)BlackBoard.EnemyType] + 0.1f);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the current mission state. The constructor sets nothing, so GoalFlag, CollectRandom and
-/// CollectFlag stay null until callers assign them.
+/// Holds the current mission state. The constructor only marks no main, side or class mission, so
+/// GoalFlag, CollectRandom and CollectFlag stay null until callers assign them.
 /// </summary>
 public class ModeManager
 {
@@ -111,7 +111,8 @@ public class ModeManager
     //c#构造函数
     public ModeManager()
     {
-
+        // -1 is "no mission of this kind", as GetTargtNum and the mission screens read it.
+        MainNum = SideNum = ClassNum = -1;
     }
 
     //---------------------

@@ -9,7 +9,7 @@ namespace Sage
     /// "Defense"), each on its own animation layer, are in one state at a time and play that
     /// state's clip on animationTarget. Base always runs; the others run between their Start_ and
     /// Stop_ calls. Triggers and Force_ calls change state, a Once state moves on when its clip has
-    /// played, and speed moves Base between idle and run. Each frame the current state of every
+    /// played (a blow at once when a combo hit is queued), and speed moves Base between idle and run. Each frame the current state of every
     /// running machine gets its updated delegate; a state that is left gets its exited delegate.
     /// </summary>
     public class SageLibrary_BaseController : MonoBehaviour
@@ -116,7 +116,10 @@ namespace Sage
                 {
                     UpdateLocomotion(m);
                 }
-                if (States[m.State].Mode == E_Mode.Once && !animationTarget.IsPlaying(m.Clip))
+                // A combo hit queued by the blow's update goes on at once, as the boxing parameter
+                // moves it; other Once states when their clip has played.
+                if (m.State == AnimName.Attack0State && boxing >= 1f || m.State == AnimName.Attack1State && boxing >= 2f
+                    || States[m.State].Mode == E_Mode.Once && !animationTarget.IsPlaying(m.Clip))
                 {
                     Enter(m, NextState(m), 0.2f);
                 }
@@ -264,9 +267,9 @@ namespace Sage
         }
 
         /// <summary>
-        /// Where a Once state goes when its clip has played: the next combo hit while one is
-        /// queued, the stance after an attack, the aim or guard of its machine, and otherwise the
-        /// last looping Base state.
+        /// Where a Once state goes when it ends: the next combo hit while one is queued, the stance
+        /// after an attack, the aim or guard of its machine, and otherwise the last looping Base
+        /// state.
         /// </summary>
         private string NextState(Machine m)
         {

@@ -1,0 +1,225 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// The school scene as its file and prefabs hold it, for the open-world tests: the kept first-scene
+// objects (ShellManager, audio, minimap), the level's GameManager, HUD, camera and Mission, the player
+// prefab and the NPC prefabs at Resources "Enemy/Enemy" + type. Objects are built inactive and woken
+// together, as a scene load wakes them; Frames runs their Start.
+public abstract class SchoolTest : GameTest
+{
+	// A new run builds AppManager anew on first use, as GameTest's reset of its instance means.
+	protected SchoolTest()
+	{
+		AppManager.hasInit = false;
+	}
+
+	// Plays on for the given seconds at 30 frames a second.
+	protected static void Play(float seconds)
+	{
+		Frames((int)Math.Round(seconds * 30), 1 / 30f);
+	}
+
+	// A child at the path below parent, made on the way.
+	protected static GameObject Child(GameObject parent, string path)
+	{
+		Transform t = parent.transform;
+		foreach (string name in path.Split('/'))
+		{
+			Transform c = t.Find(name);
+			if (c == null) { c = new GameObject(name).transform; c.parent = t; }
+			t = c;
+		}
+		return t.gameObject;
+	}
+
+	protected static T Child<T>(GameObject parent, string path) where T : Component
+	{
+		GameObject go = Child(parent, path);
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	protected static GameObject Inactive(string name)
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// A prefab asset (a blank one from Resources) that holds the component T.
+	protected static T Prefab<T>(string path) where T : Component
+	{
+		var go = (GameObject)Resources.Load(path);
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	// Points the named fields of c at children of that name, as the scene wires them: a GameObject, a
+	// component (added to the child), or an array "name:count" of either.
+	protected static void Wire(Component c, params string[] names)
+	{
+		foreach (string entry in names)
+		{
+			string[] part = entry.Split(':');
+			FieldInfo f = c.GetType().GetField(part[0]);
+			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			Func<string, object> make = n => type == typeof(GameObject) ? Child(c.gameObject, n) : (object)Child(c.gameObject, n).AddComponent(type);
+			if (!f.FieldType.IsArray) { f.SetValue(c, make(part[0])); continue; }
+			Array a = Array.CreateInstance(type, int.Parse(part[1]));
+			for (int i = 0; i < a.Length; i++) a.SetValue(make(part[0] + i), i);
+			f.SetValue(c, a);
+		}
+	}
+
+	protected static GameObject[] Children(GameObject parent, string name, int count)
+	{
+		return Enumerable.Range(0, count).Select(i => Child(parent, name + i)).ToArray();
+	}
+
+	// A character model: clips the controller plays, bones the weapons hang on.
+	protected static void Model(GameObject character)
+	{
+		var anim = Child<Animation>(character, "Model");
+		foreach (string clip in new[] { "Idle", "Walk", "BoxingWalk", "Run", "RunFast", "AttackIdle", "Attack0", "Attack1", "Attack2",
+			"Thump", "Injury", "HitLeft", "HitRight", "Rest", "Jump", "Death", "Bat", "SlingAim", "SlingShot", "ObjAim", "ObjShot",
+			"Defense", "DefenseHit", "Hello", "Provoke", "Kiss", "DodgeLeft", "DodgeRight" })
+			anim.AddClip(new AnimationClip { length = 0.8f }, clip);
+		const string neck = "Model/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck";
+		Child(character, neck + "/Bip001 Head");
+		Child(character, neck + "/Bip001 R Clavicle/Bip001 R UpperArm/Bip001 R Forearm/Bip001 R Hand/Bip001 R Finger1");
+		Child(character, neck + "/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand");
+		Child(character, "Target");
+		Child(character, "CameraTargetPos").transform.localPosition = new Vector3(0, 2, -3);
+	}
+
+	protected static ComponentPlayer BuildPlayer()
+	{
+		GameObject go = Inactive("Player");
+		Model(go);
+		go.AddComponent<ComponentPlayer>();
+		go.AddComponent<ComponentSensors>();
+		go.GetComponent<CharacterController>().center = Vector3.up;
+		return go.GetComponent<ComponentPlayer>();
+	}
+
+	// The first scene: ShellManager with its menus and the audio and minimap objects kept across
+	// loads. Its Awake loads the saved scene at the end of the first frame.
+	protected static void StartGame()
+	{
+		GameObject shell = Inactive("ShellManager");
+		var sm = shell.AddComponent<ShellManager>();
+		Wire(sm, "UICamera", "Loading", "popupsRoot");
+		var uiCam = sm.UICamera.AddComponent<Camera>();
+		uiCam.orthographic = true;
+		uiCam.orthographicSize = 1;
+		UICamera.currentCamera = uiCam;
+		foreach (FieldInfo f in typeof(ShellManager).GetFields())
+			if (f.Name.StartsWith("Dialog") && f.FieldType == typeof(GameObject)) f.SetValue(sm, Resources.Load("Dialog/" + f.Name));
+		sm.TutorialMenu = Child<TutorialMenu>(shell, "TutorialMenu");
+		Wire(sm.TutorialMenu, "hand:8", "hp", "crim", "black");
+		GameObject talk = Child(shell, "TalkMenu");
+		for (int i = 0; i < 2; i++)
+		{
+			Child<UILabel>(talk, "Talk" + i + "/LabelInfo");
+			Child<UILabel>(talk, "Talk" + i + "/LabelName");
+			Children(Child(talk, "Talk" + i + "/bg"), "Npc", 8);
+		}
+		Child<UILabel>(talk, "Talk2/Label");
+		Child(talk, "bg");
+		sm.TalkMenu = talk.AddComponent<TalkMenu>();
+
+		var audio = Inactive("AudioManager").AddComponent<AudioManager>();
+		audio.soundIds = (SoundIds[])Enum.GetValues(typeof(SoundIds));
+		audio.audioSources = audio.soundIds.Select(_ => audio.gameObject.AddComponent<AudioSource>()).ToArray();
+		foreach (string group in new[] { "hitMan", "hitWoman", "hiMan", "hiWoman", "screamMan", "hey", "laughMan" })
+			typeof(AudioManager).GetField(group).SetValue(audio, new[] { audio.gameObject.AddComponent<AudioSource>() });
+
+		var map = Inactive("MiniMap").AddComponent<MiniMapManager>();
+		Wire(map, "mainCamera", "miniCamera", "mapArry:5", "mapTransform:5");
+		map.miniCamera.AddComponent<Camera>();
+		Child<LineRenderer>(map.gameObject, "Line");
+
+		foreach (GameObject go in new[] { audio.gameObject, map.gameObject, shell }) go.SetActive(true);
+	}
+
+	// The school scene (level 1), on a floor, as the first scene's load leaves it. The game puts the
+	// player at the saved place.
+	protected static ComponentPlayer LoadSchool()
+	{
+		Frames(1);
+		GameObject cam = Inactive("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		Child<Camera>(cam, "Near");
+		cam.AddComponent<GameCamera>();
+		new GameObject("UIRoot3D").tag = "UIRoot3D";
+		var black = Inactive("BlackScreen").AddComponent<BlackScreen>();
+		Wire(black, "black");
+
+		var ui = Inactive("UIPlaying").AddComponent<UIPlaying>();
+		Wire(ui, "View", "Joystick", "collectLabelInfo", "slingLabelInfo", "interMid", "interRight", "interLeft", "dialogGame",
+			"slingAim", "dialogText", "objUp", "arrow", "runProgress", "basketObj", "weaponSprite:3", "missionStart", "missionInfo",
+			"gameStart", "gameInfo", "classStart", "classInfo", "shopInfo", "hpBlackBorad", "aimBlackBoard", "mapHand");
+		ui.Joystick.gameObject.AddComponent<UITexture>();
+		ui.Joystick.transform.localScale = Vector3.one * (2f / Screen.height);
+		ui.Joystick.ThumbGO = Child<UISprite>(ui.Joystick.gameObject, "Thumb").gameObject;
+		Wire(ui.dialogGame, "ButtonArry:" + Enum.GetValues(typeof(E_ButtonType)).Length);
+		GameObject drink = ui.dialogGame.ButtonArry[(int)E_ButtonType.Drink];
+		Child<UILabel>(drink, "Label");
+		Children(drink, "drink", 2);
+		Child(drink, "Sprite");
+		Wire(ui.arrow.AddComponent<TargetLabelPicPos>(), "label");
+		Wire(ui.hpBlackBorad, "playerSprite", "HpSprite", "AlarmSprite", "MainSprite");
+		ui.hpBlackBorad.HpSprite.gameObject.AddComponent<TweenPosition>();
+		ui.hpBlackBorad.AlarmSprite.gameObject.AddComponent<TweenPosition>();
+		Wire(ui.aimBlackBoard, "Bg:4", "Target:3", "Check:3", "labelInfo:3", "protectName", "protectProgress", "protectObj", "backButton");
+
+		GameObject mission = Inactive("Mission");
+		mission.AddComponent<Mission>();
+		Wire(Prefab<HPProgress>("Object/HPProgress"), "Attack", "Defense", "Normal", "Info", "uiSlider");
+		Prefab<ProjectileBoxing>("Projectile/" + E_ProjectileType.Boxing);
+		for (int i = 0; i < 12; i++) Child((GameObject)Resources.Load("Data/CollectionItem"), "Weapon" + i / 4 + "/Level" + i % 4);
+		GameObject gm = Inactive("GameManager");
+		gm.AddComponent<GameManager>();
+		gm.AddComponent<GameComponentMode>().Type = E_SceneType.SCHOOL;
+		gm.AddComponent<GameComponentCreateObj>();
+		gm.AddComponent<GameComponentFightClub>();
+		gm.AddComponent<GameComponentPolice>();
+		Child(gm, "Portal0").AddComponent<InteractionEnterScene>();
+
+		var floor = new GameObject("Floor").AddComponent<BoxCollider>();
+		floor.size = new Vector3(200, 1, 200);
+		floor.transform.position = new Vector3(0, -0.5f, 0);
+
+		ComponentPlayer player = BuildPlayer();
+		foreach (GameObject go in new[] { cam, black.gameObject, ui.gameObject, mission, gm, player.gameObject })
+			go.SetActive(true);
+		return player;
+	}
+
+	// The NPC prefab at Resources "Enemy/Enemy" + type, with the enemy component C.
+	protected static void EnemyPrefab<C>(E_EnemyType type) where C : ComponentEnemy
+	{
+		var prefab = (GameObject)Resources.Load("Enemy/Enemy" + (int)type);
+		if (prefab.GetComponent<C>() != null) return;
+		Model(prefab);
+		prefab.AddComponent<C>();
+		prefab.AddComponent<ComponentSensors>();
+		prefab.AddComponent<ComponentWeapons>();
+		prefab.AddComponent<Rigidbody>();
+		Child<BoxCollider>(prefab, "Body");
+		Child<SkinnedMeshRenderer>(prefab, "Model/Mesh");
+	}
+
+	// A spawn point of the scene for the NPC type, at position facing the way given.
+	protected static SpawnPointEnemy SpawnPoint(E_EnemyType type, Vector3 position, Vector3 forward)
+	{
+		var spawn = new GameObject("Spawn" + type).AddComponent<SpawnPointEnemy>();
+		spawn.EnemyType = type;
+		spawn.InitSightFov = 120;
+		spawn.InitSightRange = 10;
+		spawn.transform.position = position;
+		spawn.transform.rotation = Quaternion.LookRotation(forward);
+		return spawn;
+	}
+}
