@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The player's camera rig for GameCamera. The camera state follows what the player does: sling
 /// aim view, a kiss, the basketball class; otherwise the camera takes the player's
-/// CameraTargetPos child. IsInit tells GameCamera to jump there instead of easing, once.
+/// CameraTargetPos child, turned about the player as the sling view turns, so the view follows the
+/// desired rotation (the view drag) and not the body. IsInit tells GameCamera to jump there instead
+/// of easing, once.
 /// </summary>
 public class CameraBehaviour : MonoBehaviour
 {
@@ -11,6 +13,8 @@ public class CameraBehaviour : MonoBehaviour
 
 	private AgentHuman Owner;
 	private Transform DefaultTransform;
+	private Vector3 DefaultPosition;
+	private Quaternion DefaultRotation;
 	private bool DefaultInit = true;
 	private CameraState Current;
 	private CameraStateSling Sling;
@@ -22,6 +26,8 @@ public class CameraBehaviour : MonoBehaviour
 		Owner = GetComponent<AgentHuman>();
 		CameraOrigin = Owner.TransformTarget;
 		DefaultTransform = transform.Find("CameraTargetPos");
+		DefaultPosition = DefaultTransform.localPosition;
+		DefaultRotation = DefaultTransform.localRotation;
 	}
 
 	public Transform GetDesiredCameraTransform()
@@ -52,7 +58,14 @@ public class CameraBehaviour : MonoBehaviour
 				Current.Activate(transform);
 			}
 		}
-		return Current == null ? DefaultTransform : Current.GetDesiredCameraTransform();
+		if (Current != null)
+		{
+			return Current.GetDesiredCameraTransform();
+		}
+		DefaultTransform.localPosition = DefaultPosition;
+		DefaultTransform.localRotation = DefaultRotation;
+		DefaultTransform.RotateAround(transform.position, Vector3.up, Owner.BlackBoard.Desires.Rotation.eulerAngles.y - transform.eulerAngles.y);
+		return DefaultTransform;
 	}
 
 	public bool IsInit()

@@ -169,6 +169,8 @@ public abstract class SchoolTest : GameTest
 		Children(drink, "drink", 2);
 		Child(drink, "Sprite");
 		Wire(ui.arrow.AddComponent<TargetLabelPicPos>(), "label");
+		Wire(ui.missionStart, "labelType", "labelName", "medal:3");
+		Wire(ui.missionInfo, "labelType", "labelName", "labelInfo", "medal:3", "bg:2", "labelReward:5", "rewardImg:3", "rewardObj");
 		Wire(ui.hpBlackBorad, "playerSprite", "HpSprite", "AlarmSprite", "MainSprite");
 		ui.hpBlackBorad.HpSprite.gameObject.AddComponent<TweenPosition>();
 		ui.hpBlackBorad.AlarmSprite.gameObject.AddComponent<TweenPosition>();
@@ -209,6 +211,13 @@ public abstract class SchoolTest : GameTest
 		prefab.AddComponent<Rigidbody>();
 		Child<BoxCollider>(prefab, "Body");
 		Child<SkinnedMeshRenderer>(prefab, "Model/Mesh");
+	}
+
+	// Saves what a level-data builder (Build*Data) made into the prefab at path, as the editor does.
+	protected static void SaveAsPrefab<T>(string path) where T : Component
+	{
+		T built = GameObject.Find(path.Substring(path.LastIndexOf('/') + 1)).GetComponent<T>(), prefab = Prefab<T>(path);
+		foreach (FieldInfo f in typeof(T).GetFields()) f.SetValue(prefab, f.GetValue(built));
 	}
 
 	// A spawn point of the scene for the NPC type, at position facing the way given.
