@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// AI ranged attack: stops, turns to the action's Target and aims for 0.5 s, shoots the current
-/// weapon (sling or throw) at it, and ends 0.5 s later.
+/// AI attack: stops, turns to the action's Target and aims for 0.5 s, strikes with the current
+/// weapon (a blow of fists or bat, a shot of sling or throw) at it, and ends 0.5 s later.
 /// </summary>
 public class AnimStateFireAI : AnimState
 {
@@ -50,7 +50,11 @@ public class AnimStateFireAI : AnimState
         {
             Fired = true;
             Sage.TriggerAttack();
-            Owner.WeaponsComponent.GetCurrentWeapon().Fire((Action.Target.Position - Owner.Transform.position).normalized);
+            // Fists and bat land their blow in TriggerAttack; other weapons shoot here.
+            if (Owner.WeaponsComponent.CurrentWeapon != E_WeaponType.Boxing && Owner.WeaponsComponent.CurrentWeapon != E_WeaponType.Bat)
+            {
+                Owner.WeaponsComponent.GetCurrentWeapon().Fire((Action.Target.Position - Owner.Transform.position).normalized);
+            }
         }
         if (EndOfStateTime <= Time.timeSinceLevelLoad)
         {

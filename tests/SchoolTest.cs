@@ -82,7 +82,7 @@ public abstract class SchoolTest : GameTest
 		var anim = Child<Animation>(character, "Model");
 		foreach (string clip in new[] { "Idle", "Walk", "BoxingWalk", "Run", "RunFast", "AttackIdle", "Attack0", "Attack1", "Attack2",
 			"Thump", "Injury", "HitLeft", "HitRight", "Rest", "Jump", "Death", "Bat", "SlingAim", "SlingShot", "ObjAim", "ObjShot",
-			"Defense", "DefenseHit", "Hello", "Provoke", "Kiss", "DodgeLeft", "DodgeRight" })
+			"Defense", "DefenseHit", "Hello", "Provoke", "Kiss", "DodgeLeft", "DodgeRight", "Afraid", "Threat" })
 			anim.AddClip(new AnimationClip { length = 0.8f }, clip);
 		const string neck = "Model/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck";
 		Child(character, neck + "/Bip001 Head");
@@ -115,6 +115,12 @@ public abstract class SchoolTest : GameTest
 		UICamera.currentCamera = uiCam;
 		foreach (FieldInfo f in typeof(ShellManager).GetFields())
 			if (f.Name.StartsWith("Dialog") && f.FieldType == typeof(GameObject)) f.SetValue(sm, Resources.Load("Dialog/" + f.Name));
+		var top = Child<TopMenu>(shell, "TopMenu");
+		Wire(top, "money", "gem", "backButton:2");
+		sm.TopMenu = top;
+		sm.LevelData = Child<LevelData>(shell, "LevelData");
+		sm.LevelData.levelScene = new E_SceneType[38];
+		sm.LevelData.levelPos = new Vector3[38];
 		sm.TutorialMenu = Child<TutorialMenu>(shell, "TutorialMenu");
 		Wire(sm.TutorialMenu, "hand:8", "hp", "crim", "black");
 		GameObject talk = Child(shell, "TalkMenu");
@@ -125,7 +131,7 @@ public abstract class SchoolTest : GameTest
 			Children(Child(talk, "Talk" + i + "/bg"), "Npc", 8);
 		}
 		Child<UILabel>(talk, "Talk2/Label");
-		Child(talk, "bg");
+		EventDelegate.Add(Child<UIButton>(talk, "bg").onClick, sm.AddTalkDialog);
 		sm.TalkMenu = talk.AddComponent<TalkMenu>();
 
 		var audio = Inactive("AudioManager").AddComponent<AudioManager>();

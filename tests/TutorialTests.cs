@@ -1,0 +1,77 @@
+using UnityEngine;
+using Xunit;
+
+// Job 19: the fight tutorial, main mission 0-1. At its marker the check button starts it: the
+// bully picks on the nerd, the talk is clicked through, the bully's first blow holds time and
+// points at dodge, then at disrupt; the bully falls, the closing talk runs and the mission is done,
+// which moves the saved story on to 3.
+public class TutorialTests : SchoolTest
+{
+	[Fact]
+	public void FightTutorialRunsThroughToTheStory()
+	{
+		GameData data = AppManager.Instance.StoreManager.gameData;
+		data.IsTutorial = true;
+		data.MainNum = 1;
+		data.StrengthNum = 100;
+		AppManager.Instance.StoreManager.Save();
+		var marker = Child((GameObject)Resources.Load("Task/Good/Task0"), "Main/Main2");
+		marker.transform.position = new Vector3(-49.14f, 0, 18.9f);
+		marker.AddComponent<InteractionMode>().Mode = E_GameMode.Tutorial;
+		marker.AddComponent<BoxCollider>().isTrigger = true;
+		var places = Prefab<NpcData>("Mode/NpcData/NpcData1");
+		places.NpcPos = Children(places.gameObject, "Npc", 5);
+		// The player's place, the nerd's, the bully's (facing the player), and the closing talk's two.
+		float[] x = { 0, 2.5f, 1.2f, 0, 1.5f };
+		for (int i = 0; i < 5; i++)
+		{
+			places.NpcPos[i].transform.position = new Vector3(x[i], 0, i == 1 ? 1 : 0);
+			places.NpcPos[i].transform.rotation = Quaternion.LookRotation(new Vector3(i == 2 || i == 4 ? -1 : 1, 0, 0));
+		}
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SmartBoy);
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.BullyBoy);
+		Play(1);
+
+		var ui = MonoInstance<UIPlaying>.Instance;
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 - 200, Screen.height / 2);
+		ui.Joystick.gameObject.SendMessage("OnPress", true);
+		Play(1.5f);
+		ui.Joystick.gameObject.SendMessage("OnPress", false);
+		ui.ButtonCheck();
+		Play(1);
+		Assert.Equal(E_GameMode.Tutorial, AppManager.Instance.ModeManager.ModeType);
+		Assert.Equal(2, AppManager.Instance.ModeManager.MainNum);
+
+		TutorialMenu hands = ShellManager.Instance.TutorialMenu;
+		GameObject talk = ShellManager.Instance.TalkMenu.bg;
+		AgentHuman bully = Mission.Instance.GetActiveAgents()[2].GetComponent<AgentHuman>();
+		for (int i = 0; i < 20 && bully.BlackBoard.Health != 16; i++)
+			talk.SendMessage("OnClick");
+		for (int i = 0; i < 100 && !hands.hand[3].active; i++)
+			Play(0.1f);
+		Assert.True(Time.timeScale < 1);
+		ui.ButtonDodge();
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(hands.hand[4].active);
+		Play(1);
+		ui.ButtonDisrupt();
+		Assert.False(hands.hand[4].active);
+		for (int i = 0; i < 10 && bully.IsAlive; i++)
+		{
+			ui.ButtonBoxing();
+			Play(0.7f);
+		}
+		Assert.False(bully.IsAlive);
+		Play(4);
+		for (int i = 0; i < 20 && AppManager.Instance.ModeManager.ModeType == E_GameMode.Tutorial; i++)
+		{
+			talk.SendMessage("OnClick");
+			Play(0.1f);
+		}
+		Play(1);
+		Assert.Equal(E_GameMode.Normal, AppManager.Instance.ModeManager.ModeType);
+		Assert.Equal(3, data.MainNum);
+	}
+}
