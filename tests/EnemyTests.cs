@@ -9,11 +9,7 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void PlayerFightsAJockAndThePoliceComes()
 	{
-		GameData data = AppManager.Instance.StoreManager.gameData;
-		data.IsTutorial = true;
-		data.MainNum = 22;
-		data.StrengthNum = 130;
-		AppManager.Instance.StoreManager.Save();
+		GameData data = Saved(22, 130);
 		int respect = data.RepuNum[(int)E_GroupType.Jocks];
 		StartGame();
 		ComponentPlayer player = LoadSchool();
@@ -21,8 +17,8 @@ public class EnemyTests : SchoolTest
 		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
 		Play(1);
 		Vector3 at = player.transform.position;
-		var jock = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, at + new Vector3(1.2f, 0, 0), new Vector3(-1, 0, 0))).GetComponent<AgentHuman>();
-		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, at + new Vector3(0, 0, 20), new Vector3(0, 0, -1))).GetComponent<AgentHuman>();
+		var jock = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, at + new Vector3(1.2f, 0, 0), new Vector3(-1, 0, 0), 10)).GetComponent<AgentHuman>();
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, at + new Vector3(0, 0, 20), new Vector3(0, 0, -1), 10)).GetComponent<AgentHuman>();
 		Play(1);
 
 		var ui = MonoInstance<UIPlaying>.Instance;
@@ -49,5 +45,29 @@ public class EnemyTests : SchoolTest
 		Assert.True(data.RepuNum[(int)E_GroupType.Jocks] < respect);
 		Play(2);
 		Assert.False(jock.gameObject.activeSelf);
+	}
+
+	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
+	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
+	// has noticed nothing does what its spawn point says.
+	[Theory]
+	[InlineData(10, 1, E_EventTypes.None, 0, E_GOAPGoals.KillTarget)]
+	[InlineData(0, -1, E_EventTypes.EnemyInjuredMe, 0, E_GOAPGoals.Chase)]
+	[InlineData(0, 1, E_EventTypes.EnemyInjuredMe, 100, E_GOAPGoals.RunAway)]
+	[InlineData(0, 1, E_EventTypes.SayHelloToMe, 0, E_GOAPGoals.CheckEvent)]
+	[InlineData(0, -1, E_EventTypes.None, 0, E_GOAPGoals.SpawnAction)]
+	public void PlannerPicksTheGoal(float sight, int facing, E_EventTypes fact, float fear, E_GOAPGoals goal)
+	{
+		Saved(2);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		var npc = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, player.transform.position + new Vector3(2, 0, 0),
+			new Vector3(-facing, 0, 0), sight)).GetComponent<AgentHuman>();
+		npc.BlackBoard.Fear = fear;
+		if (fact != E_EventTypes.None) npc.AddFactToMemory(fact, player.Owner, 5, 0);
+		Play(0.1f);
+		Assert.Equal(goal, npc.GetCurrentGoalsType());
 	}
 }

@@ -10,15 +10,8 @@ public class ModeTests : SchoolTest
 	[Fact]
 	public void FightClubFromLevelDataRunsToItsEnd()
 	{
-		GameData data = AppManager.Instance.StoreManager.gameData;
-		data.IsTutorial = true;
-		data.MainNum = 22;
-		data.StrengthNum = 400;
-		AppManager.Instance.StoreManager.Save();
-		var marker = Child((GameObject)Resources.Load("Task/Good/Task0"), "Side1/1");
-		marker.transform.position = new Vector3(-49.14f, 0, 12.9f);
-		marker.AddComponent<InteractionMode>().Mode = E_GameMode.FightClub;
-		marker.AddComponent<BoxCollider>().isTrigger = true;
+		Saved(22, 400);
+		Marker("Side1/1", E_GameMode.FightClub, 12.9f);
 		StartGame();
 		ComponentPlayer player = LoadSchool();
 		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);

@@ -8,9 +8,8 @@ public class PlayerTests : SchoolTest
 	[Fact]
 	public void PlayerMovesChangesWeaponAndDrinks()
 	{
-		GameData data = AppManager.Instance.StoreManager.gameData;
-		data.IsTutorial = data.TutorialDrink = true;
-		data.MainNum = 22;
+		GameData data = Saved(22);
+		data.TutorialDrink = true;
 		data.VMNum[0] = 2;
 		AppManager.Instance.StoreManager.playerBaseData.Heath = 40;
 		AppManager.Instance.StoreManager.Save();

@@ -15,6 +15,26 @@ public abstract class SchoolTest : GameTest
 		AppManager.hasInit = false;
 	}
 
+	// A saved game past the first-run tutorial, at main mission mainNum, with strength bought.
+	protected static GameData Saved(int mainNum, int strength = 0)
+	{
+		GameData data = AppManager.Instance.StoreManager.gameData;
+		data.IsTutorial = true;
+		data.MainNum = mainNum;
+		data.StrengthNum = strength;
+		AppManager.Instance.StoreManager.Save();
+		return data;
+	}
+
+	// A mission marker for the mode in the school's task prefab, on the player's saved way at z.
+	protected static void Marker(string path, E_GameMode mode, float z)
+	{
+		GameObject marker = Child((GameObject)Resources.Load("Task/Good/Task0"), path);
+		marker.transform.position = new Vector3(-49.14f, 0, z);
+		marker.AddComponent<InteractionMode>().Mode = mode;
+		marker.AddComponent<BoxCollider>().isTrigger = true;
+	}
+
 	// Plays on for the given seconds at 30 frames a second.
 	protected static void Play(float seconds)
 	{
@@ -80,9 +100,8 @@ public abstract class SchoolTest : GameTest
 	protected static void Model(GameObject character)
 	{
 		var anim = Child<Animation>(character, "Model");
-		foreach (string clip in new[] { "Idle", "Walk", "BoxingWalk", "Run", "RunFast", "AttackIdle", "Attack0", "Attack1", "Attack2",
-			"Thump", "Injury", "HitLeft", "HitRight", "Rest", "Jump", "Death", "Bat", "SlingAim", "SlingShot", "ObjAim", "ObjShot",
-			"Defense", "DefenseHit", "Hello", "Provoke", "Kiss", "DodgeLeft", "DodgeRight", "Afraid", "Threat" })
+		foreach (string clip in ("Idle Walk BoxingWalk Run RunFast AttackIdle Attack0 Attack1 Attack2 Thump Injury HitLeft HitRight Rest Jump " +
+			"Death Bat SlingAim SlingShot ObjAim ObjShot Defense DefenseHit Hello Provoke Kiss DodgeLeft DodgeRight Afraid Threat").Split(' '))
 			anim.AddClip(new AnimationClip { length = 0.8f }, clip);
 		const string neck = "Model/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck";
 		Child(character, neck + "/Bip001 Head");
@@ -90,16 +109,6 @@ public abstract class SchoolTest : GameTest
 		Child(character, neck + "/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand");
 		Child(character, "Target");
 		Child(character, "CameraTargetPos").transform.localPosition = new Vector3(0, 2, -3);
-	}
-
-	protected static ComponentPlayer BuildPlayer()
-	{
-		GameObject go = Inactive("Player");
-		Model(go);
-		go.AddComponent<ComponentPlayer>();
-		go.AddComponent<ComponentSensors>();
-		go.GetComponent<CharacterController>().center = Vector3.up;
-		return go.GetComponent<ComponentPlayer>();
 	}
 
 	// The first scene: ShellManager with its menus and the audio and minimap objects kept across
@@ -148,8 +157,7 @@ public abstract class SchoolTest : GameTest
 		foreach (GameObject go in new[] { audio.gameObject, map.gameObject, shell }) go.SetActive(true);
 	}
 
-	// The school scene (level 1), on a floor, as the first scene's load leaves it. The game puts the
-	// player at the saved place.
+	// The school scene (level 1) on a floor, with the player, whom the game puts at the saved place.
 	protected static ComponentPlayer LoadSchool()
 	{
 		Frames(1);
@@ -199,10 +207,14 @@ public abstract class SchoolTest : GameTest
 		floor.size = new Vector3(200, 1, 200);
 		floor.transform.position = new Vector3(0, -0.5f, 0);
 
-		ComponentPlayer player = BuildPlayer();
-		foreach (GameObject go in new[] { cam, black.gameObject, ui.gameObject, mission, gm, player.gameObject })
+		GameObject player = Inactive("Player");
+		Model(player);
+		player.AddComponent<ComponentPlayer>();
+		player.AddComponent<ComponentSensors>();
+		player.GetComponent<CharacterController>().center = Vector3.up;
+		foreach (GameObject go in new[] { cam, black.gameObject, ui.gameObject, mission, gm, player })
 			go.SetActive(true);
-		return player;
+		return player.GetComponent<ComponentPlayer>();
 	}
 
 	// The NPC prefab at Resources "Enemy/Enemy" + type, with the enemy component C.
@@ -226,13 +238,14 @@ public abstract class SchoolTest : GameTest
 		foreach (FieldInfo f in typeof(T).GetFields()) f.SetValue(prefab, f.GetValue(built));
 	}
 
-	// A spawn point of the scene for the NPC type, at position facing the way given.
-	protected static SpawnPointEnemy SpawnPoint(E_EnemyType type, Vector3 position, Vector3 forward)
+	// A spawn point of the scene for the NPC type, at position facing the way given, with the sight
+	// range the NPC starts with (none: it has noticed nothing).
+	protected static SpawnPointEnemy SpawnPoint(E_EnemyType type, Vector3 position, Vector3 forward, float sight)
 	{
 		var spawn = new GameObject("Spawn" + type).AddComponent<SpawnPointEnemy>();
 		spawn.EnemyType = type;
-		spawn.InitSightFov = 120;
-		spawn.InitSightRange = 10;
+		spawn.InitSightFov = sight > 0 ? 120 : 0;
+		spawn.InitSightRange = sight;
 		spawn.transform.position = position;
 		spawn.transform.rotation = Quaternion.LookRotation(forward);
 		return spawn;

@@ -10,15 +10,8 @@ public class TutorialTests : SchoolTest
 	[Fact]
 	public void FightTutorialRunsThroughToTheStory()
 	{
-		GameData data = AppManager.Instance.StoreManager.gameData;
-		data.IsTutorial = true;
-		data.MainNum = 1;
-		data.StrengthNum = 100;
-		AppManager.Instance.StoreManager.Save();
-		var marker = Child((GameObject)Resources.Load("Task/Good/Task0"), "Main/Main2");
-		marker.transform.position = new Vector3(-49.14f, 0, 18.9f);
-		marker.AddComponent<InteractionMode>().Mode = E_GameMode.Tutorial;
-		marker.AddComponent<BoxCollider>().isTrigger = true;
+		GameData data = Saved(1, 100);
+		Marker("Main/Main2", E_GameMode.Tutorial, 18.9f);
 		var places = Prefab<NpcData>("Mode/NpcData/NpcData1");
 		places.NpcPos = Children(places.gameObject, "Npc", 5);
 		// The player's place, the nerd's, the bully's (facing the player), and the closing talk's two.
