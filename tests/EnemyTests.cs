@@ -1,0 +1,73 @@
+using UnityEngine;
+using Xunit;
+
+// Job 12: a jock and a policeman spawn in the school. The player's punches hurt the jock, who hits
+// back; each hit raises the crime level, and the policeman, alarmed, comes after the player. The
+// jock falls, costs respect with the jocks and goes back to the pool.
+public class EnemyTests : SchoolTest
+{
+	[Fact]
+	public void PlayerFightsAJockAndThePoliceComes()
+	{
+		GameData data = Saved(22, 130);
+		int respect = data.RepuNum[(int)E_GroupType.Jocks];
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Play(1);
+		Vector3 at = player.transform.position;
+		var jock = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, at + new Vector3(1.2f, 0, 0), new Vector3(-1, 0, 0), 10)).GetComponent<AgentHuman>();
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, at + new Vector3(0, 0, 20), new Vector3(0, 0, -1), 10)).GetComponent<AgentHuman>();
+		Play(1);
+
+		var ui = MonoInstance<UIPlaying>.Instance;
+		float health = jock.BlackBoard.Health;
+		for (int i = 0; i < 4 && jock.BlackBoard.Health == health; i++)
+		{
+			ui.ButtonBoxing();
+			Play(0.7f);
+		}
+		Assert.Equal(health - 150f / 7, jock.BlackBoard.Health, 2);
+		Assert.Equal(1, AppManager.Instance.CrimeManager.CrimeNum);
+		Play(1);
+		Assert.Same(player.Owner, police.BlackBoard.DangerousEnemy);
+		Assert.Equal(E_GOAPGoals.Chase, police.GetCurrentGoalsType());
+
+		for (int i = 0; i < 10 && jock.IsAlive; i++)
+		{
+			ui.ButtonBoxing();
+			Play(0.7f);
+		}
+		Assert.False(jock.IsAlive);
+		Assert.True(player.Owner.BlackBoard.Health < 100);
+		Assert.True(Vector3.Distance(police.Position, at) < 15);
+		Assert.True(data.RepuNum[(int)E_GroupType.Jocks] < respect);
+		Play(2);
+		Assert.False(jock.gameObject.activeSelf);
+	}
+
+	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
+	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
+	// has noticed nothing does what its spawn point says.
+	[Theory]
+	[InlineData(10, 1, E_EventTypes.None, 0, E_GOAPGoals.KillTarget)]
+	[InlineData(0, -1, E_EventTypes.EnemyInjuredMe, 0, E_GOAPGoals.Chase)]
+	[InlineData(0, 1, E_EventTypes.EnemyInjuredMe, 100, E_GOAPGoals.RunAway)]
+	[InlineData(0, 1, E_EventTypes.SayHelloToMe, 0, E_GOAPGoals.CheckEvent)]
+	[InlineData(0, -1, E_EventTypes.None, 0, E_GOAPGoals.SpawnAction)]
+	public void PlannerPicksTheGoal(float sight, int facing, E_EventTypes fact, float fear, E_GOAPGoals goal)
+	{
+		Saved(2);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		var npc = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, player.transform.position + new Vector3(2, 0, 0),
+			new Vector3(-facing, 0, 0), sight)).GetComponent<AgentHuman>();
+		npc.BlackBoard.Fear = fear;
+		if (fact != E_EventTypes.None) npc.AddFactToMemory(fact, player.Owner, 5, 0);
+		Play(0.1f);
+		Assert.Equal(goal, npc.GetCurrentGoalsType());
+	}
+}
