@@ -58,6 +58,7 @@ public class BasketballTests : GameTest
 		foreach (var f in typeof(AnimName).GetFields().Where(f => f.FieldType == typeof(string)))
 			anim.AddClip(new AnimationClip { length = 1f }, (string)f.GetValue(null));
 		player.AddComponent<ComponentSensors>();
+		Obj("CameraTargetPos", player.transform);
 		// The player prefab names a kind from the AI table (None lies past it).
 		player.AddComponent<ComponentPlayer>().GetComponent<AgentHuman>().BlackBoard.EnemyType = E_EnemyType.SmartBoy;
 		player.SetActive(true);

@@ -83,7 +83,10 @@ namespace UnityEngine
 		// Clears the scene and the clocks, as a new run of the program has them.
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
+			// As at the end of a run, an exception in a script's OnDestroy is logged and the rest still go.
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null && !go.destroyed)
+					try { DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingLevel = null;
 			Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = Time.deltaTime = 0f;
