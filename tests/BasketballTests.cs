@@ -12,8 +12,6 @@ public class BasketballTests : GameTest
 
 	public BasketballTests()
 	{
-		AppManager.hasInit = false;
-		BackKeyManager.Instance = new BackKeyManager();
 		mode = AppManager.Instance.ModeManager;
 		mode.MainNum = mode.SideNum = -1;
 		mode.ClassNum = 3;

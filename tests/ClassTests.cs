@@ -10,9 +10,6 @@ public class ClassTests : GameTest
 
 	public ClassTests()
 	{
-		// A new run: GameTest leaves AppManager.hasInit set and clears BackKeyManager's initialised field.
-		AppManager.hasInit = false;
-		BackKeyManager.Instance = new BackKeyManager();
 		mode = AppManager.Instance.ModeManager;
 		mode.MainNum = mode.SideNum = -1;
 	}
@@ -279,7 +276,6 @@ public class ClassTests : GameTest
 		Assert.Equal((4, 5, exp + 200), (app.ClassRewardType, data.ClassNum[3], data.ExpNum));
 
 		Restart();
-		AppManager.hasInit = false;
 		Assert.Equal(3, AppManager.Instance.StoreManager.gameData.ClassNum[1]);
 		Assert.Equal(exp + 200, AppManager.Instance.StoreManager.gameData.ExpNum);
 	}

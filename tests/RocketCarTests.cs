@@ -12,8 +12,6 @@ public class RocketCarTests : GameTest
 
 	public RocketCarTests()
 	{
-		AppManager.hasInit = false;
-		BackKeyManager.Instance = new BackKeyManager();
 		mode = AppManager.Instance.ModeManager;
 		mode.MainNum = mode.SideNum = mode.ClassNum = -1;
 		mode.ModeType = E_GameMode.Game;

@@ -9,12 +9,6 @@ using UnityEngine;
 // together, as a scene load wakes them; Frames runs their Start.
 public abstract class SchoolTest : GameTest
 {
-	// A new run builds AppManager anew on first use, as GameTest's reset of its instance means.
-	protected SchoolTest()
-	{
-		AppManager.hasInit = false;
-	}
-
 	// A saved game past the first-run tutorial, at main mission mainNum, with strength bought.
 	protected static GameData Saved(int mainNum, int strength = 0)
 	{
