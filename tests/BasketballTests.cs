@@ -18,16 +18,6 @@ public class BasketballTests : GameTest
 		mode.ModeType = E_GameMode.Basketball;
 	}
 
-	static GameObject Obj(string name, Component parent = null, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
-
 	// The shell, the level's HUD, mission and player, and the basket that GameComponentCreateObj places.
 	void Court()
 	{

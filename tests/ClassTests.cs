@@ -14,16 +14,6 @@ public class ClassTests : GameTest
 		mode.MainNum = mode.SideNum = -1;
 	}
 
-	static GameObject Obj(string name, Component parent = null, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
-
 	static GameObject[] Objs(int n, Component parent) { return Enumerable.Range(0, n).Select(i => Obj("o" + i, parent)).ToArray(); }
 
 	// A popup as its prefab holds it: the dialog with its ControlStateController, not yet awake.

@@ -57,6 +57,17 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// A scene object, under parent where one is given.
+	protected static GameObject Obj(string name, Component parent = null, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent) go.transform.parent = parent.transform;
+		go.SetActive(active);
+		return go;
+	}
+
+	protected static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
+
 	protected static void Frames(int count, float seconds = 0.1f)
 	{
 		for (int i = 0; i < count; i++) Engine.Frame(seconds);

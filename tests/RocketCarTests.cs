@@ -17,16 +17,6 @@ public class RocketCarTests : GameTest
 		mode.ModeType = E_GameMode.Game;
 	}
 
-	static GameObject Obj(string name, Component parent = null, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
-
 	static Transform At(Component parent, float x, float y)
 	{
 		Transform t = Obj("point", parent).transform;
