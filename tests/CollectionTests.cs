@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -109,5 +110,49 @@ public class CollectionTests : ShopTest
 		Assert.Equal(gems, Data.gemNum);
 		Assert.False(Data.WeaponFlag[GlobeData.BatStartNum + 4]);
 		Assert.Equal(pieces >= 5, collect.labelClam[0].gameObject.activeSelf);
+	}
+}
+
+// Job 8 in the open world: after main mission 4 the unlock dialog closes back to play and lays the
+// pieces not yet found at the points of the collection data; the player picks one up by walking
+// into it.
+public class UnLockCollectTests : SchoolTest
+{
+	[Fact]
+	public void UnlockLaysThePiecesNotFoundAndThePlayerPicksOneUp()
+	{
+		GameData data = Saved(3);
+		data.WeaponCollect[1][1] = true;
+		var items = (GameObject)Resources.Load("Data/CollectionItem");
+		for (int n = 1; n <= 2; n++)
+			Child(items, "Weapon1/Level0/" + n).transform.position = new Vector3(-47.5f, 0, 15.9f + n - 1);
+		Child(items, "Weapon1/Level1/3");
+		Prefab<InteractionObjectCollectWeapon>("Object/InventoryCollect1").gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		var unlock = Prefab<DialogUnLockCollect>("Dialog/DialogUnLockCollect");
+		unlock.controller = unlock.gameObject.AddComponent<ControlStateController>();
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		Play(1);
+		Assert.Empty(GameManager.Instance.GetComponentsInChildren<InteractionObjectCollectWeapon>());
+
+		// Mission 4 is done (the saved MainNum follows it) and its end dialog opens this one over the map.
+		data.MainNum = 4;
+		var ui = MonoInstance<UIPlaying>.Instance;
+		ui.ShowMap();
+		ShellManager.Instance.ShowDialogUnLockCollect();
+		Play(0.5f);
+		ShellManager.Instance.popupsRoot.GetComponentInChildren<DialogUnLockCollect>().CloseAction();
+		Play(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, ShellManager.Instance.popupsRoot.childCount);
+		var piece = GameManager.Instance.GetComponentsInChildren<InteractionObjectCollectWeapon>().Single();
+		Assert.Equal(new Vector3(-47.5f, 0, 15.9f), piece.transform.position);
+
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2, Screen.height / 2 + 200);
+		ui.Joystick.gameObject.SendMessage("OnPress", true);
+		Play(1);
+		Assert.True(piece == null);
+		Assert.True(new StoreManager().gameData.WeaponCollect[1][0]);
+		Assert.Equal("DialogGetPiece(Clone)", ShellManager.Instance.popupsRoot.GetChild(0).name);
 	}
 }

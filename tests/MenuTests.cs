@@ -34,3 +34,58 @@ public class MenuTests : ShellTest
 		Assert.Equal(0, shell.popupsRoot.childCount);
 	}
 }
+
+// Job 4 in the open world: the pause button opens the main menu over the school (the daily bonus
+// once after install, the big map up, the game camera off, the top bar refreshed, the gloves hand
+// shown) and the back key returns to play.
+public class MainMenuTests : SchoolTest
+{
+	[Fact]
+	public void PauseOpensTheMapMenuOnceWithTheBonusAndBackReturnsToPlay()
+	{
+		GameData data = Saved(22);
+		data.moneyNum = 777;
+		data.LockGloves = false;
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		ShellManager sm = ShellManager.Instance;
+		sm.TopMenu.mainController = sm.TopMenu.gameObject.AddComponent<ControlStateController>();
+		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
+		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
+		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
+		Wire(menu.map, "PlayerSprite", "Main", "SidePrefab");
+		Wire(menu.ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
+		sm.MainMenu = menu;
+		var ui = MonoInstance<UIPlaying>.Instance;
+		var pause = Child<UIButton>(ui.View, "Pause");
+		EventDelegate.Add(pause.onClick, sm.ShowMainMenu);
+		Play(1);
+
+		pause.gameObject.SendMessage("OnClick");
+		Play(0.5f);
+		Assert.Same(menu, sm.activeMenu);
+		Assert.Equal("777", ((TopMenu)sm.TopMenu).money.text);
+		Assert.Equal("DialogDailyBonus(Clone)", sm.popupsRoot.GetChild(0).name);
+		Assert.False(GameCamera.Instance.MainCamera.gameObject.activeSelf);
+		Assert.True(MiniMapManager.Instance.mainCamera.activeSelf);
+		Assert.True(menu.map.gameObject.activeSelf);
+		Assert.True(sm.TutorialMenu.hand[8].activeSelf);
+		Assert.True(Time.timeScale < 0.001f);
+
+		Input.PressKey(KeyCode.Escape);
+		Play(0.5f);
+		Assert.Null(sm.activeMenu);
+		Assert.True(GameCamera.Instance.MainCamera.gameObject.activeSelf);
+		Assert.False(MiniMapManager.Instance.mainCamera.activeSelf);
+		Assert.False(menu.map.gameObject.activeSelf);
+		Assert.False(sm.TutorialMenu.hand[8].activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(AppManager.Instance.StoreManager.gameData.TutorialGloves);
+
+		// The bonus came once after install: the second pause opens the menu alone.
+		pause.gameObject.SendMessage("OnClick");
+		Play(0.5f);
+		Assert.Same(menu, sm.activeMenu);
+		Assert.Equal(1, sm.popupsRoot.childCount);
+	}
+}

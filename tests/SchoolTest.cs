@@ -77,7 +77,7 @@ public abstract class SchoolTest : GameTest
 			string[] part = entry.Split(':');
 			FieldInfo f = c.GetType().GetField(part[0]);
 			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			Func<string, object> make = n => type == typeof(GameObject) ? Child(c.gameObject, n) : (object)Child(c.gameObject, n).AddComponent(type);
+			Func<string, object> make = n => type == typeof(GameObject) ? Child(c.gameObject, n) : type == typeof(Transform) ? Child(c.gameObject, n).transform : (object)Child(c.gameObject, n).AddComponent(type);
 			if (!f.FieldType.IsArray) { f.SetValue(c, make(part[0])); continue; }
 			Array a = Array.CreateInstance(type, int.Parse(part[1]));
 			for (int i = 0; i < a.Length; i++) a.SetValue(make(part[0] + i), i);
@@ -125,7 +125,7 @@ public abstract class SchoolTest : GameTest
 		sm.LevelData.levelScene = new E_SceneType[38];
 		sm.LevelData.levelPos = new Vector3[38];
 		sm.TutorialMenu = Child<TutorialMenu>(shell, "TutorialMenu");
-		Wire(sm.TutorialMenu, "hand:8", "hp", "crim", "black");
+		Wire(sm.TutorialMenu, "hand:9", "hp", "crim", "black");
 		GameObject talk = Child(shell, "TalkMenu");
 		for (int i = 0; i < 2; i++)
 		{
