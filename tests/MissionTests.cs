@@ -4,8 +4,9 @@ using UnityEngine;
 using Xunit;
 
 // Job 9: missions end with a medal and rewards, fail with retry offers, and level the player up;
+// with a player in the school, the panels close back to play and a death is revived or skipped;
 // then the rules of medals, rewards, levels and fail offers.
-public class MissionTests : GameTest
+public class MissionTests : SchoolTest
 {
 	// A prefab: kept out of the scene until it is instantiated.
 	internal static GameObject Prefab(string name, params Type[] components)
@@ -24,7 +25,7 @@ public class MissionTests : GameTest
 		return go;
 	}
 
-	internal static T Child<T>(GameObject parent, string name) where T : Component
+	internal static new T Child<T>(GameObject parent, string name) where T : Component
 	{
 		return (T)Child(parent, name, typeof(T)).GetComponent(typeof(T));
 	}
@@ -182,8 +183,9 @@ public class MissionTests : GameTest
 		return menu;
 	}
 
-	// The state a main mission's mode leaves when it ends: its number, its slot and the goals met.
-	static void EndMainMission(int slot, bool goal1, bool goal2)
+	// The state a main mission's mode leaves when it ends (or, with end false, holds while it runs):
+	// its number, its slot and the goals met.
+	static void EndMainMission(int slot, bool goal1, bool goal2, bool end = true)
 	{
 		ModeManager mode = AppManager.Instance.ModeManager;
 		mode.ModeType = E_GameMode.Attack;
@@ -192,7 +194,7 @@ public class MissionTests : GameTest
 		mode.ClassNum = -1;
 		mode.MissionNum = slot;
 		mode.GoalFlag = new[] { goal1, goal2 };
-		AppManager.Instance.UpdateData();
+		if (end) AppManager.Instance.UpdateData();
 	}
 
 	[Fact]
@@ -418,5 +420,95 @@ public class MissionTests : GameTest
 		Assert.Equal(buttons, offered);
 		Assert.Equal(buttons.Select((b, i) => i * 100 - 50 * (buttons.Length - 1f)), offered.Select(i => shown.Button[i].transform.localPosition.x));
 		Assert.True(new StoreManager().gameData.MissionData[2].NotFirst);
+	}
+
+	// In the school with a player: the end panel (and the level-up one if due) closes back to play.
+	[Theory]
+	[InlineData(190, true)]
+	[InlineData(0, false)]
+	public void ClosingTheEndPanelGoesBackToPlayThroughAnyLevelUp(int exp, bool levelUp)
+	{
+		Saved(5).ExpNum = exp;
+		StartGame();
+		ShellManager shell = ShellManager.Instance;
+		EndPanel(shell);
+		var up = Dialog<DialogLevelUp>(out shell.DialogLevelUp);
+		up.labelLevel = Child<UILabel>(up.gameObject, "Level");
+		up.labelName = Objs<UILabel>(up.gameObject, "Name", 4);
+		foreach (UILabel name in up.labelName) Child<UILabel>(name.gameObject, "Label");
+		ComponentPlayer player = LoadSchool();
+		Play(1);
+		var ui = MonoInstance<UIPlaying>.Instance;
+		player.Owner.BlackBoard.Health = 30;
+
+		// Main mission 6 ends; its released mode hands back to free play while the panel is up.
+		EndMainMission(3, true, true);
+		AppManager.Instance.ModeManager.ModeType = E_GameMode.Normal;
+		Play(1.2f);
+		Assert.False(ui.Joystick.gameObject.activeSelf);
+		shell.popupsRoot.GetComponentInChildren<DialogMissionEnd>().CloseAction();
+
+		DialogLevelUp shown = shell.popupsRoot.GetComponentInChildren<DialogLevelUp>();
+		Assert.Equal(levelUp, shown != null);
+		if (levelUp)
+		{
+			Assert.Equal("Lv.1-> Lv.2", shown.labelLevel.text);
+			Assert.Equal("Strength", shown.labelName[0].text);
+			Assert.Equal(player.Owner.BlackBoard.RealMaxHealth, player.Owner.BlackBoard.Health);
+			shown.CloseAction();
+		}
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(ui.Joystick.gameObject.activeSelf);
+		Assert.True(ui.View.activeSelf);
+	}
+
+	// Killed in main mission 5, played before and never cleared: revive or skip, each for 10 gems.
+	// A revive heals and goes on with the mission; a skip clears it with one medal, returns the NPCs,
+	// revives the player in free play and shows the next mission's marker.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DeathInAMissionRevivesOrSkipsForGems(bool skip)
+	{
+		GameData data = Saved(4);
+		data.gemNum = 25;
+		data.MissionData[2].NotFirst = true;
+		Marker("Main/Main5", E_GameMode.Attack, 30);
+		Marker("Main/Main6", E_GameMode.Attack, 40);
+		StartGame();
+		ShellManager shell = ShellManager.Instance;
+		var fail = Dialog<DialogMissionFail>(out shell.DialogMissionFail);
+		fail.labelName = Child<UILabel>(fail.gameObject, "Name");
+		fail.labelType = Child<UILabel>(fail.gameObject, "Type");
+		fail.Button = Objs(fail.gameObject, "Button", 4, typeof(BoxCollider));
+		var query = Dialog<DialogQuery>(out shell.DialogQuery);
+		query.labelName = Child<UILabel>(query.gameObject, "Name");
+		query.labelDes = Child<UILabel>(query.gameObject, "Des");
+		query.adsObj = Child(query.gameObject, "Ads");
+		query.unAdsObj = Child(query.gameObject, "UnAds");
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		AgentHuman npc = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy,
+			player.transform.position + new Vector3(0, 0, 5), Vector3.forward, 0)).GetComponent<AgentHuman>();
+		EndMainMission(2, false, false, false);
+		player.Owner.BlackBoard.Health = 1;
+		player.Owner.OnProjectileDone(npc);
+		Play(2);
+
+		DialogMissionFail shown = shell.popupsRoot.GetComponentInChildren<DialogMissionFail>();
+		Assert.True(shown.Button[2].activeSelf && shown.Button[3].activeSelf);
+		if (skip) shown.PassAction(); else shown.RevivalAction();
+		shell.popupsRoot.GetComponentInChildren<DialogQuery>().YesAction();
+		Play(1);
+		Assert.Equal(15, new StoreManager().gameData.gemNum);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(player.Owner.IsAlive);
+		Assert.Equal(player.Owner.BlackBoard.RealMaxHealth, player.Owner.BlackBoard.Health);
+		Assert.Equal(skip ? E_GameMode.Normal : E_GameMode.Attack, AppManager.Instance.ModeManager.ModeType);
+		Assert.Equal(!skip, npc.gameObject.activeSelf);
+		Assert.Equal(skip ? 1 : 0, data.MissionData[2].completeNum);
+		Assert.Equal(skip ? 5 : 4, data.MainNum);
+		Assert.Equal(skip, GameManager.Instance.MainTask[5].gameObject.activeSelf);
 	}
 }

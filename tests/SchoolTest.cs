@@ -69,7 +69,7 @@ public abstract class SchoolTest : GameTest
 	}
 
 	// Points the named fields of c at children of that name, as the scene wires them: a GameObject, a
-	// component (added to the child), or an array "name:count" of either.
+	// component (the child's own, or added to it), or an array "name:count" of either.
 	protected static void Wire(Component c, params string[] names)
 	{
 		foreach (string entry in names)
@@ -77,7 +77,7 @@ public abstract class SchoolTest : GameTest
 			string[] part = entry.Split(':');
 			FieldInfo f = c.GetType().GetField(part[0]);
 			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			Func<string, object> make = n => type == typeof(GameObject) ? Child(c.gameObject, n) : (object)Child(c.gameObject, n).AddComponent(type);
+			Func<string, object> make = n => type == typeof(GameObject) ? Child(c.gameObject, n) : (object)(Child(c.gameObject, n).GetComponent(type) ?? Child(c.gameObject, n).AddComponent(type));
 			if (!f.FieldType.IsArray) { f.SetValue(c, make(part[0])); continue; }
 			Array a = Array.CreateInstance(type, int.Parse(part[1]));
 			for (int i = 0; i < a.Length; i++) a.SetValue(make(part[0] + i), i);

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static MissionTests;
 
-// Job 23: talks with NPCs, line by line, each with its speaker.
-public class TalkTests : GameTest
+// Job 23: talks with NPCs, line by line, each with its speaker; the last line hands play back.
+public class TalkTests : SchoolTest
 {
 	// The talk box as the scene holds it: two panels of eight portraits, the bubble and the backdrop.
 	static TalkMenu TalkBox(GameObject parent)
@@ -53,5 +53,33 @@ public class TalkTests : GameTest
 		Assert.Equal("Wiky", talk.labelName[0].text);
 		Assert.Equal("They always are. I feel safer with you around.", talk.labelInfo[0].text);
 		Assert.False(ended);
+	}
+
+	// A mission's talk step: Wiky is spawned as the talk's NPC and the player held; the last line
+	// returns Wiky to the NPC cache, ends the talk and frees the player.
+	[Fact]
+	public void LastLineReturnsTheNpcAndFreesThePlayer()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SmartBoy);
+		Play(0.5f);
+		GameObject wiky = GameManager.Instance.SpawnEnemy(2, player.transform.position + Vector3.forward, Quaternion.identity);
+		bool ended = false;
+		ShellManager.Instance.ShowTalk(2, () => ended = true, wiky);
+		player.SetUnActive();
+
+		GameObject box = ShellManager.Instance.TalkMenu.bg;
+		box.SendMessage("OnClick");
+		box.SendMessage("OnClick");
+		Assert.True(wiky.activeSelf);
+		Assert.True(player.Owner.BlackBoard.IsRest);
+		box.SendMessage("OnClick");
+		Assert.False(wiky.activeSelf);
+		Assert.True(ended);
+		Assert.False(box.activeSelf);
+		Assert.False(player.Owner.BlackBoard.IsRest);
+		Assert.True(MonoInstance<UIPlaying>.Instance.Joystick.gameObject.activeSelf);
 	}
 }
