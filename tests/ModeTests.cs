@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,12 +29,7 @@ public class ModeTests : SchoolTest
 		Play(1);
 		SaveAsPrefab<FightClubData>("Mode/FightClub/Data/FightClubData0");
 
-		// The stick to the right walks the player (facing +x) onto the marker.
-		var ui = MonoInstance<UIPlaying>.Instance;
-		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + 200, Screen.height / 2);
-		ui.Joystick.gameObject.SendMessage("OnPress", true);
-		Play(1.5f);
-		ui.Joystick.gameObject.SendMessage("OnPress", false);
+		UIPlaying ui = WalkOntoMarker();
 		Assert.Equal(E_CheckType.Start, player.CheckType);
 		Assert.Equal("[26FF40]SIDE MISSION[-]", ui.missionInfo.labelType.text);
 
@@ -54,5 +50,94 @@ public class ModeTests : SchoolTest
 		Assert.Equal(E_GameMode.Normal, AppManager.Instance.ModeManager.ModeType);
 		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		Assert.False(rival.gameObject.activeSelf);
+	}
+
+	// The stick to the right walks the player (facing +x) onto the marker.
+	static UIPlaying WalkOntoMarker()
+	{
+		var ui = MonoInstance<UIPlaying>.Instance;
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + 200, Screen.height / 2);
+		ui.Joystick.gameObject.SendMessage("OnPress", true);
+		Play(1.5f);
+		ui.Joystick.gameObject.SendMessage("OnPress", false);
+		return ui;
+	}
+
+	// Collect: the layout's first half of items is placed in order and counted on the HUD. The item
+	// prefabs' pickup script is not in src (nothing else writes CollectNum), so the count it would
+	// keep is set here; at the full count the mission ends, its items go and free play returns.
+	[Fact]
+	public void CollectFromLevelDataPlacesItemsAndEndsAtTheCount()
+	{
+		Saved(22, 400);
+		// Resources keep the school's task prefab for the whole run: each test walks to its own spot.
+		AppManager.Instance.StoreManager.playerBaseData.PlayerPos.z = 4590;
+		Marker("Side1/2", E_GameMode.Collect, 42.9f);
+		StartGame();
+		LoadSchool();
+		var build = new GameObject("Collect0").AddComponent<BuildCollectData>();
+		build.dataName = "CollectData0";
+		build.TaskType = E_TaskType.Order;
+		build.StepData = new[] { new StepData { Type = E_StepType.MISSION } };
+		Child(build.gameObject, "Player");
+		for (int i = 0; i < 4; i++) Child(build.gameObject, "Item" + i).transform.position = new Vector3(3 + i, 0, 5);
+		build.BuildFlag = true;
+		Play(1);
+		SaveAsPrefab<CollectData>("Mode/Collect/Data/CollectData0");
+
+		UIPlaying ui = WalkOntoMarker();
+		ui.ButtonCheck();
+		Play(1);
+		Assert.IsType<ModeCollect>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal("Current: 0/2", ui.collectLabelInfo.text);
+		Assert.True(ui.collectLabelInfo.gameObject.activeSelf);
+		Assert.Equal(new[] { 3f, 4f }, new[] { "0", "1" }.Select(n => GameObject.Find(n).transform.position.x));
+		Assert.Null(GameObject.Find("2"));
+
+		AppManager.Instance.ModeManager.CollectNum = 2;
+		Play(1);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Null(GameObject.Find("0"));
+	}
+
+	// Job 17 from the school: the basketball class marker's check button enters ModeBasketball, which
+	// swaps the bat in hand for fists, places the basket at the stand and freezes the player to throw.
+	[Fact]
+	public void BasketballClassMarkerEntersTheClassWithFists()
+	{
+		Saved(22, 400);
+		AppManager.Instance.StoreManager.playerBaseData.PlayerPos.z = 7590;
+		Marker("Class/3", E_GameMode.Basketball, 72.9f);
+		var data = Prefab<BasketballData>("Mode/Basketball/Data/BasketData0");
+		data.Player = Child(data.gameObject, "Player");
+		data.Stand = Child(data.gameObject, "Stand");
+		data.Stand.transform.position = new Vector3(5, 0, 0);
+		GameObject basket = Prefab<BasketBallManager>("Mode/Basketball/Objs/Basket").gameObject;
+		basket.AddComponent<BasketBallCache>();
+		basket.AddComponent<BasketPlayerControl>();
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		player.GetComponentInChildren<Animation>().AddClip(new AnimationClip { length = 0.8f }, "Basketball");
+		Child(player.gameObject, "CameraBasketballPos");
+		Child(player.gameObject, "CameraBasketballDir").transform.localPosition = Vector3.forward;
+		var ui = MonoInstance<UIPlaying>.Instance;
+		Wire(ui, "basketLabel:2");
+		Wire(ui.classStart, "progress:5", "labelName");
+		Wire(ui.classInfo, "progress:5", "labelName", "labelDes");
+		Play(1);
+		ui.ButtonUseBat();
+		Play(1);
+		Assert.Equal(E_WeaponType.Bat, player.Owner.WeaponsComponent.CurrentWeapon);
+
+		WalkOntoMarker();
+		Assert.Equal("BASKETBALL", ui.classInfo.labelName.text);
+		ui.ButtonCheck();
+		Play(2);
+		Assert.IsType<ModeBasketball>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal(E_WeaponType.Boxing, player.Owner.WeaponsComponent.CurrentWeapon);
+		Assert.Equal(7.03f, GameObject.Find("Basket(Clone)").transform.position.x, 3);
+		Assert.True(ui.basketObj.activeSelf);
+		Assert.Equal("Shoot 5 balls", ui.aimBlackBoard.labelInfo[0].text);
+		Assert.True(player.Owner.BlackBoard.IsRest);
 	}
 }
