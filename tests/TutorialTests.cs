@@ -67,4 +67,35 @@ public class TutorialTests : SchoolTest
 		Assert.Equal(E_GameMode.Normal, AppManager.Instance.ModeManager.ModeType);
 		Assert.Equal(3, data.MainNum);
 	}
+
+	// Job 19, the first run: on a new save the school's TutorialManager walls the way, brings the
+	// counselor to his place and saves the first login at once, so a restart does not log it again.
+	// Its first talk waits for the joystick, but nothing in src shows it on a new save (UINormalInit
+	// builds no HUD before the tutorial is done, and Player.SetActive has no caller here); the part
+	// of the scene that starts it, and the mark-point triggers that would call ShowClassroom,
+	// ShowDormPoint and ShowDorm, are not in src, so the run stops at its first step.
+	[Fact]
+	public void FirstRunSetsUpTheTutorialAndWaitsForTheHud()
+	{
+		StartGame();
+		LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.Teacher);
+		var tutorial = Inactive("TutorialManager").AddComponent<TutorialManager>();
+		tutorial.NpcPos = Children(tutorial.gameObject, "Npc", 1);
+		tutorial.NpcPos[0].transform.position = new Vector3(-45, 0, 16);
+		tutorial.ClassroomPos = Child(tutorial.gameObject, "Classroom");
+		tutorial.DormPos = Child(tutorial.gameObject, "Dorm");
+		tutorial.gameObject.SetActive(true);
+		Play(2);
+
+		AgentHuman counselor = Mission.Instance.GetActiveAgents()[1].GetComponent<AgentHuman>();
+		Assert.Equal(E_EnemyType.Teacher, counselor.BlackBoard.EnemyType);
+		Assert.Equal(-45, counselor.Position.x, 1);
+		Assert.NotNull(GameObject.Find("Tutorial0(Clone)"));
+		Assert.False(MonoInstance<UIPlaying>.Instance.Joystick.gameObject.activeSelf);
+		Assert.Equal(E_TutorialStep.ShowTalk, tutorial.Step);
+		Restart();
+		Assert.True(AppManager.Instance.StoreManager.settingData.IsFirstLogin);
+		Assert.False(AppManager.Instance.StoreManager.gameData.IsTutorial);
+	}
 }
