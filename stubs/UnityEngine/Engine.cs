@@ -95,6 +95,7 @@ namespace UnityEngine
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = Levels.Count > 0 ? Levels[0] : "";
 			Input.Reset();
+			Resources.Clear();
 			PlayerPrefs.Reload();
 		}
 

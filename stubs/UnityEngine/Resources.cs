@@ -25,6 +25,9 @@ namespace UnityEngine
 			return asset;
 		}
 
+		// A new run has loaded nothing yet.
+		internal static void Clear() { loaded.Clear(); }
+
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
 	}
 
