@@ -44,24 +44,32 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += seconds;
 			Time.frameCount++;
 			foreach (Behaviour b in Running())
-				if (!b.started && b.enabledNow) { b.started = true; Start(b); }
-			foreach (Behaviour b in Running()) Call(b, "FixedUpdate", null);
-			foreach (Behaviour b in Running()) if (b.started) Call(b, "Update", null);
+				if (!b.started && b.enabledNow) { b.started = true; Safe(() => Start(b)); }
+			foreach (Behaviour b in Running()) Safe(() => Call(b, "FixedUpdate", null));
+			foreach (Behaviour b in Running()) if (b.started) Safe(() => Call(b, "Update", null));
 			foreach (var inv in invokes.ToArray())
 			{
 				if (inv.due > Time.time || !invokes.Contains(inv)) continue;
 				invokes.Remove(inv);
 				if (inv.owner.destroyed) continue;
 				if (inv.rate >= 0) invokes.Add((inv.owner, inv.method, inv.due + Math.Max(inv.rate, 0.0001f), inv.rate));
-				Invoke(inv.owner, inv.method, null);
+				Safe(() => Invoke(inv.owner, inv.method, null));
 			}
-			foreach (Coroutine c in coroutines.ToArray()) if (!(c.waitFor is WaitForEndOfFrame)) Resume(c);
-			foreach (Behaviour b in Running()) if (b.started) Call(b, "LateUpdate", null);
-			foreach (Coroutine c in coroutines.ToArray()) if (c.waitFor is WaitForEndOfFrame) Resume(c);
+			foreach (Coroutine c in coroutines.ToArray()) if (!(c.waitFor is WaitForEndOfFrame)) Safe(() => Resume(c), c);
+			foreach (Behaviour b in Running()) if (b.started) Safe(() => Call(b, "LateUpdate", null));
+			foreach (Coroutine c in coroutines.ToArray()) if (c.waitFor is WaitForEndOfFrame) Safe(() => Resume(c), c);
 			foreach (var d in toDestroy.ToArray())
 				if (d.due <= Time.time) { toDestroy.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
 			if (pendingLevel.HasValue) LoadPendingLevel();
+		}
+
+		// As the engine does, an exception in a script's message is logged and the frame goes on; a coroutine
+		// that throws ends.
+		static void Safe(Action call, Coroutine routine = null)
+		{
+			try { call(); }
+			catch (Exception e) { Debug.LogException(e); if (routine != null) Finish(routine); }
 		}
 
 		static List<Behaviour> Running()
