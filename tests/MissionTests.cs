@@ -19,8 +19,7 @@ public class MissionTests : SchoolTest
 
 	internal static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
-		var go = new GameObject(name);
-		go.transform.parent = parent.transform;
+		GameObject go = Obj(name, parent.transform);
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}

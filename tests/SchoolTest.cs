@@ -56,9 +56,7 @@ public abstract class SchoolTest : GameTest
 
 	protected static GameObject Inactive(string name)
 	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
+		return Obj(name, null, false);
 	}
 
 	// A prefab asset (a blank one from Resources) that holds the component T.

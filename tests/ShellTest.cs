@@ -12,9 +12,7 @@ public abstract class ShellTest : GameTest
 
 	protected static GameObject Child(GameObject parent, string name)
 	{
-		var go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		return Obj(name, parent.transform);
 	}
 
 	// A child object of parent carrying T.

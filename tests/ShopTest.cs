@@ -13,9 +13,7 @@ public abstract class ShopTest : GameTest
 
 	protected static GameObject Node(string name, GameObject parent)
 	{
-		var go = new GameObject(name);
-		go.transform.parent = parent == null ? null : parent.transform;
-		return go;
+		return Obj(name, parent == null ? null : parent.transform);
 	}
 
 	protected static T Node<T>(string name, GameObject parent) where T : Component

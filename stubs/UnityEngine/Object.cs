@@ -61,7 +61,6 @@ namespace UnityEngine
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			foreach (var pair in map)
 				if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-			copy.transform.parentTransform = null;
 			Engine.Register(copy);
 			copy.Activated();
 			return original is Component oc ? (Object)map[oc] : copy;
