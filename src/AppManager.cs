@@ -1346,9 +1346,7 @@ public class AppManager
         }
 
         // compeleteNum was copied in UpdateGoal before completeNum was raised, so 0 here means
-        // this mission had never been cleared before this run. UpdateSkipMission calls this
-        // without UpdateGoal, so there the value left by an earlier UpdateGoal call is what
-        // decides.
+        // this mission had never been cleared before this run; UpdateSkipMission copies it the same way.
         if (this.ModeManager.compeleteNum == 0)  //首次游玩
         {
             //获得现金奖励
@@ -1553,6 +1551,7 @@ public class AppManager
         }
 
         // A skip always records completion level 1, so a later full clear can still raise it.
+        this.ModeManager.compeleteNum = this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum;
         this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum = 1;
         UpdateMissionInfo();
         GetMissionComReward();

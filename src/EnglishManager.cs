@@ -396,8 +396,8 @@ public class EnglishManager : MonoBehaviour {
 		
 		dialog.Close();
 		
-		// Passing needs strictly more than 80% correct.
-		if(correctNum*1.0f/allNum > 0.8f)
+		// Passing needs the class run to its end and strictly more than 80% correct.
+		if(flag && correctNum*1.0f/allNum > 0.8f)
 		{
 			AppManager.Instance.ModeManager.ClassDone = true;
 		}

@@ -70,7 +70,7 @@ public class HatDataList {
         int i = 0;
         while (i < (HatData.Length))
         {
-            if (int.Parse(HatData[i].model) == index && int.Parse(HatData[i].upgradeLvl) == AppManager.Instance.StoreManager.gameData.WeaponLevel[index + 9])
+            if (int.Parse(HatData[i].model) == index && int.Parse(HatData[i].upgradeLvl) == AppManager.Instance.StoreManager.gameData.WeaponLevel[index + startNum])
             {
                 return HatData[i].des;
             }

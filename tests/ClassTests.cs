@@ -95,8 +95,8 @@ public class ClassTests : GameTest
 		Assert.True(dialog == null);
 	}
 
-	[Fact]
-	public void EnglishCountsTheLettersPickedInTheBox()
+	// The English class at level 0, opened and shown as DialogEnglish.Set does.
+	EnglishManager English(out DialogEnglish dialog)
 	{
 		var word = (GameObject)Resources.Load("Mode/English/word");
 		if (!word.GetComponent<EnglishWord>())
@@ -108,7 +108,7 @@ public class ClassTests : GameTest
 			fly.from = fly.to = new Vector3(-400, 15, 0);
 			fly.duration = 0.2f;
 		}
-		var dialog = Dialog<DialogEnglish>();
+		dialog = Dialog<DialogEnglish>();
 		dialog.tutorial = Obj("tutorial", dialog);
 		var english = dialog.Manager = Add<EnglishManager>(dialog);
 		english.cache = new WordCache { MaxCount = 5 };
@@ -120,26 +120,57 @@ public class ClassTests : GameTest
 		dialog.Set(0);
 		dialog.Show();
 		Frames(20);
-		Assert.True(mode.ClassPasue);
-		Assert.False(english.button[4].gameObject.activeSelf);
+		return english;
+	}
 
-		// Level 0 runs two rounds of 15 letters A to D; the first three pass unpicked.
+	// Picks with its key each letter that reaches the box, after the first skip, until the class ends
+	// or last letters have been seen; returns the letters seen.
+	int PickLetters(EnglishManager english, int skip, int last = 1000)
+	{
 		int seen = 0;
 		var inBox = new EnglishWord[0];
-		for (int frame = 0; frame < 2000 && !mode.GameIsOver; frame++)
+		for (int frame = 0; frame < 2000 && !mode.GameIsOver && seen < last; frame++)
 		{
 			var now = english.GetComponentsInChildren<EnglishWord>().Where(w => w.transform.localPosition.x > -150 && w.transform.localPosition.x < -20).ToArray();
 			foreach (EnglishWord w in now.Except(inBox))
-				if (++seen > 3) Input.PressKey(KeyCode.A + (w.label.text[0] - 'A'));
+				if (++seen > skip) Input.PressKey(KeyCode.A + (w.label.text[0] - 'A'));
 			inBox = now;
 			Frames(1, 0.05f);
 			foreach (KeyCode k in new[] { KeyCode.A, KeyCode.B, KeyCode.C, KeyCode.D }) Input.ReleaseKey(k);
 		}
-		Assert.Equal(30, seen);
+		return seen;
+	}
+
+	[Fact]
+	public void EnglishCountsTheLettersPickedInTheBox()
+	{
+		EnglishManager english = English(out _);
+		Assert.True(mode.ClassPasue);
+		Assert.False(english.button[4].gameObject.activeSelf);
+
+		// Level 0 runs two rounds of 15 letters A to D; the first three pass unpicked.
+		Assert.Equal(30, PickLetters(english, 3));
 		// The box shows 26 of 29 when the last letter, picked, ends the class with 27 of 30.
 		Assert.Equal("Current: 89%", english.labelCurrent.text);
 		Assert.True(mode.GameIsOver);
 		Assert.True(mode.ClassDone);
+	}
+
+	// Leaving the class (Back, then Yes in the query) fails it, however well it went so far.
+	[Fact]
+	public void LeavingTheEnglishClassFailsItAndKeepsTheTier()
+	{
+		GameData data = AppManager.Instance.StoreManager.gameData;
+		mode.ClassNum = 2;
+		EnglishManager english = English(out DialogEnglish dialog);
+		PickLetters(english, 0, 4);
+		// The query marks the class not done as it opens.
+		mode.ClassDone = false;
+		dialog.SendMessage("ExitClass");
+		Assert.True(mode.GameIsOver);
+		Assert.False(mode.ClassDone);
+		AppManager.Instance.UpdateClassData();
+		Assert.Equal(0, data.ClassNum[2]);
 	}
 
 	// A biology board as DialogBiology.Set lays it out, with each tile's row, column and kind (its book and symbol).

@@ -72,6 +72,7 @@ public class InventoryTests : ShopTest
 		Assert.NotNull(Popup<DialogUpgradeDone>());
 		Assert.True(inv.StarYes[0].activeSelf);
 		Assert.False(inv.StarYes[1].activeSelf);
+		Assert.Equal("All properties +2.", inv.labelDesHat.text);
 
 		// Wearing the hat again takes it off.
 		Frames(1, 1f);

@@ -341,8 +341,9 @@ public class MissionTests : SchoolTest
 	[Fact]
 	public void GoalsAddUpOverRunsAndRepeatRunsPayTheRepeatRewards()
 	{
-		Shell();
-		Hud();
+		ShellManager shell = Shell(s => EndPanel(s));
+		MiniMap();
+		HudParts();
 		GameData data = AppManager.Instance.StoreManager.gameData;
 		EndMainMission(1, false, false);
 		Assert.Equal(new[] { 100, -50, 0, 0 }, data.RepuNum);
@@ -361,6 +362,14 @@ public class MissionTests : SchoolTest
 		// "The Counselor" pays respect to every group.
 		EndMainMission(7, false, false);
 		Assert.Equal(new[] { 290, -10, 50, 50 }, data.RepuNum);
+
+		// A skip right after a replay pays the skipped mission's first-clear rewards.
+		EndMainMission(1, false, false);
+		int money = data.moneyNum, exp = data.ExpNum;
+		EndMainMission(3, false, false, false);
+		AppManager.Instance.UpdateSkipMission();
+		Assert.Equal((money + 450, exp + 190), (data.moneyNum, data.ExpNum));
+		Assert.Equal("[27FF06]450[-]", shell.popupsRoot.GetComponentInChildren<MissionEnd>().labelReward[0].text);
 	}
 
 	[Theory]
