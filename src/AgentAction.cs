@@ -54,11 +54,6 @@ public abstract class AgentAction
         return Status == E_State.Active;
     }
 
-    public bool IsSuccess()
-    {
-        return Status == E_State.Success;
-    }
-
     public bool IsFailed()
     {
         return Status == E_State.Failed;

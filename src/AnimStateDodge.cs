@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// AI side step: the navmesh agent strafes RollDistance to the action's side in 0.4 s, during which
-/// BlackBoard.IsDodoge is set and hits are ignored.
+/// Side step: the body moves RollDistance to the action's side in 0.4 s, during which
+/// BlackBoard.IsDodoge is set and hits are ignored. The AI strafes on its navmesh agent.
 /// </summary>
 public class AnimStateDodge : AnimState
 {
-    private const float DodgeDuration = 0.4f;
-    private AgentActionDodgeStrafe Action;
+    protected const float DodgeDuration = 0.4f;
+    private AgentAction Action;
     private float EndOfStateTime;
 
     public AnimStateDodge(Animation anims, AgentHuman owner, SageLibrary_GameController sage)
@@ -18,17 +18,14 @@ public class AnimStateDodge : AnimState
     protected override void Initialize(AgentAction action)
     {
         base.Initialize(action);
-        Action = action as AgentActionDodgeStrafe;
-        Vector3 side = Action.StrafeDirection == E_StrafeDirection.Left ? -Owner.Transform.right : Owner.Transform.right;
-        Owner.NavMeshAgent.updateRotation = false;
-        Owner.NavMeshAgent.speed = Owner.BlackBoard.BaseSetup.RollDistance / DodgeDuration;
-        SetTargetLocation(Owner.Transform.position + side * Owner.BlackBoard.BaseSetup.RollDistance);
+        Action = action;
+        E_StrafeDirection direction = action is AgentActionDodgePlayer ? (action as AgentActionDodgePlayer).StrafeDirection : (action as AgentActionDodgeStrafe).StrafeDirection;
+        Move(direction == E_StrafeDirection.Left ? -Owner.Transform.right : Owner.Transform.right);
         Owner.BlackBoard.IsDodoge = true;
         Owner.BlackBoard.DodgeTime = Time.timeSinceLevelLoad + DodgeDuration;
         EndOfStateTime = Time.timeSinceLevelLoad + DodgeDuration;
-        Owner.BlackBoard.Speed = 0f;
         Sage.speed = 0f;
-        if (Action.StrafeDirection == E_StrafeDirection.Left)
+        if (direction == E_StrafeDirection.Left)
         {
             Sage.Trigger_DodgeLeft();
         }
@@ -38,10 +35,23 @@ public class AnimStateDodge : AnimState
         }
     }
 
+    protected virtual void Move(Vector3 side)
+    {
+        Owner.NavMeshAgent.updateRotation = false;
+        Owner.NavMeshAgent.speed = Owner.BlackBoard.BaseSetup.RollDistance / DodgeDuration;
+        SetTargetLocation(Owner.Transform.position + side * Owner.BlackBoard.BaseSetup.RollDistance);
+        Owner.BlackBoard.Speed = 0f;
+    }
+
+    protected virtual void Stop()
+    {
+        Owner.NavMeshAgent.updateRotation = true;
+    }
+
     public override void OnDeactivate()
     {
         base.OnDeactivate();
-        Owner.NavMeshAgent.updateRotation = true;
+        Stop();
         Owner.BlackBoard.IsDodoge = false;
         Action.SetSuccess();
         Action = null;

@@ -8,11 +8,6 @@ public abstract class FSMState
 {
 	private Dictionary<Transition, FSMState> map = new Dictionary<Transition, FSMState>();
 
-	public void AddTransition(Transition trans, FSMState state)
-	{
-		map[trans] = state;
-	}
-
 	public FSMState GetOutputState(Transition trans)
 	{
 		FSMState state;

@@ -1,17 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Screen measures in UI units. The UI is 480 units high, so screenRatioWidth is the screen's width
-/// in those units and screenWidthFit that width over the 800 of the 800x480 layout.
+/// Screen measures in UI units, on QualityManager's standard layout: screenRatioWidth is the
+/// screen's width in units at the standard height, screenWidthFit that width over the standard width.
 /// </summary>
 public class GlobalDefine
 {
-    public static float screenRatioWidth = 800f;
+    public static float screenRatioWidth = QualityManager.STANDARD_SCREEN_WIDTH;
     public static float screenWidthFit = 1f;
 
     public static void Init()
     {
-        screenRatioWidth = 480f * Screen.width / Screen.height;
-        screenWidthFit = screenRatioWidth / 800f;
+        screenRatioWidth = QualityManager.STANDARD_SCREEN_HEIGHT * Screen.width / Screen.height;
+        screenWidthFit = screenRatioWidth / QualityManager.STANDARD_SCREEN_WIDTH;
     }
 }

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
 [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-public class SlingshotDataListSlingshotData {
+public partial class SlingshotDataListSlingshotData {
     
     private string idField;
     
@@ -46,7 +46,7 @@ public class SlingshotDataListSlingshotData {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlAttributeAttribute()]
+    [System.Xml.Serialization.XmlAttributeAttribute(DataType="integer")]
     public string name {
         get {
             return this.nameField;

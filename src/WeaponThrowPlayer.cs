@@ -11,11 +11,6 @@ public class WeaponThrowPlayer : WeaponBase
         Initialize(E_WeaponType.ThrowPlayer, E_ProjectileType.ThrowPlayerPick);
     }
 
-    public override void Fire(Vector3 direction)
-    {
-        SpawnProjectile(direction);
-    }
-
     public void DelayThrow()
     {
         Invoke("Throw", 0.3f);

@@ -49,17 +49,8 @@ public class WorldState
 		case E_PropType.Bool:
 			SetWSProperty(key, other.Bool);
 			break;
-		case E_PropType.Int:
-			Set(key, WorldStatePropFactory.Create(key, other.Int));
-			break;
-		case E_PropType.Float:
-			Set(key, WorldStatePropFactory.Create(key, other.Float));
-			break;
 		case E_PropType.Vector:
 			SetWSProperty(key, other.Vector);
-			break;
-		case E_PropType.Agent:
-			Set(key, WorldStatePropFactory.Create(key, other.Agent));
 			break;
 		case E_PropType.Event:
 			SetWSProperty(key, other.EventType);

@@ -45,14 +45,8 @@ public class WorldStateProp
 		{
 		case E_PropType.Bool:
 			return Bool == other.Bool;
-		case E_PropType.Int:
-			return Int == other.Int;
-		case E_PropType.Float:
-			return Float == other.Float;
 		case E_PropType.Vector:
 			return Vector == other.Vector;
-		case E_PropType.Agent:
-			return Agent == other.Agent;
 		case E_PropType.Event:
 			return EventType == other.EventType;
 		}
