@@ -1,6 +1,6 @@
 /// <summary>
 /// Normal is 0: ModeManager.ModeType starts at the default value, and the game starts in free
-/// roaming. NONE (no mode pending) lies past the modes.
+/// roaming. NONE (no mode pending) is Normal: free roaming has no mode to enter after a level load.
 /// </summary>
 public enum E_GameMode
 {
@@ -34,5 +34,5 @@ public enum E_GameMode
 
     Tutorial,
 
-    NONE,
+    NONE = Normal,
 }

@@ -100,6 +100,41 @@ public class ModeTests : SchoolTest
 		Assert.Null(GameObject.Find("0"));
 	}
 
+	// Free play shows the portals after every load. A Stolen mission entered in the school loads the
+	// ground, its book's scene, and resumes there with the portals hidden; once it is left, the next
+	// load is free play again.
+	[Fact]
+	public void FreePlayShowsPortalsAfterEveryLoadAndStolenResumesInItsScene()
+	{
+		Saved(22);
+		var data = Prefab<StolenData>("Mode/Stolen/Data/StolenData0");
+		data.SceneType = E_SceneType.GROUND;
+		data.Player = Child(data.gameObject, "Player");
+		data.Obj = Child(data.gameObject, "Book");
+		data.Obj.transform.position = new Vector3(3, 0, 0);
+		StartGame();
+		LoadSchool();
+		Play(1);
+		Assert.True(GameManager.Instance.Portal[0].gameObject.activeSelf);
+
+		GameManager.Instance.BlackBoard.GameModeEnter(GameManager.Instance.GetGameMode(E_GameMode.Stolen));
+		Play(1);
+		Assert.Equal("loading", Application.loadedLevelName);
+		Application.LoadLevel((int)AppManager.Instance.PortalData.type);
+		LoadSchool();
+		Play(1);
+		Assert.IsType<ModeStolen>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal(3, GameObject.Find("Book(Clone)").transform.position.x);
+		Assert.False(GameManager.Instance.Portal[0].gameObject.activeSelf);
+
+		GameManager.Instance.GameComponentMode.FailAction();
+		Play(1);
+		Application.LoadLevel((int)E_SceneType.SCHOOL);
+		LoadSchool();
+		Play(1);
+		Assert.True(GameManager.Instance.Portal[0].gameObject.activeSelf);
+	}
+
 	// Job 17 from the school: the basketball class marker's check button enters ModeBasketball, which
 	// swaps the bat in hand for fists, places the basket at the stand and freezes the player to throw.
 	[Fact]

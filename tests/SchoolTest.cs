@@ -150,6 +150,7 @@ public abstract class SchoolTest : GameTest
 	}
 
 	// The school scene (level 1) on a floor, with the player, whom the game puts at the saved place.
+	// Another level loaded instead is built alike, with its task root in the scene.
 	protected static ComponentPlayer LoadSchool()
 	{
 		Frames(1);
@@ -194,6 +195,7 @@ public abstract class SchoolTest : GameTest
 		gm.AddComponent<GameComponentFightClub>();
 		gm.AddComponent<GameComponentPolice>();
 		Child(gm, "Portal0").AddComponent<InteractionEnterScene>();
+		if (Application.loadedLevel != 1) Child(gm, "Task");
 
 		var floor = new GameObject("Floor").AddComponent<BoxCollider>();
 		floor.size = new Vector3(200, 1, 200);
