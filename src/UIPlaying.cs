@@ -1485,14 +1485,16 @@ public class UIPlaying : MonoInstance<UIPlaying>
     }
 
     /// <summary>
-    /// The common HUD is built only when gameData.IsTutorial is true. Otherwise the modes that call
-    /// this get none of the arrow, minimap or joystick.
+    /// The common HUD is built only when gameData.IsTutorial is true. Before that (the first-run
+    /// tutorial) only the joystick is shown and the player freed, which the tutorial's first talk
+    /// waits for; its steps bring in the arrow and minimap.
     /// </summary>
     void UINormalInit()
     {
 
         if (!AppManager.Instance.StoreManager.gameData.IsTutorial)
         {
+            Player.Instance.SetActive();
             return;
         }
 

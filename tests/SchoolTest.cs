@@ -124,6 +124,7 @@ public abstract class SchoolTest : GameTest
 		sm.LevelData.levelPos = new Vector3[38];
 		sm.TutorialMenu = Child<TutorialMenu>(shell, "TutorialMenu");
 		Wire(sm.TutorialMenu, "hand:9", "hp", "crim", "black");
+		EventDelegate.Add(sm.TutorialMenu.black.AddComponent<UIButton>().onClick, sm.TutorialMenu.BlackAction);
 		GameObject talk = Child(shell, "TalkMenu");
 		for (int i = 0; i < 2; i++)
 		{
@@ -166,6 +167,7 @@ public abstract class SchoolTest : GameTest
 		Wire(ui, "View", "Joystick", "collectLabelInfo", "slingLabelInfo", "interMid", "interRight", "interLeft", "dialogGame",
 			"slingAim", "dialogText", "objUp", "arrow", "runProgress", "basketObj", "weaponSprite:3", "missionStart", "missionInfo",
 			"gameStart", "gameInfo", "classStart", "classInfo", "shopInfo", "hpBlackBorad", "aimBlackBoard", "mapHand");
+		ui.View.AddComponent<MyViewCtl>();
 		ui.Joystick.gameObject.AddComponent<UITexture>();
 		ui.Joystick.transform.localScale = Vector3.one * (2f / Screen.height);
 		ui.Joystick.ThumbGO = Child<UISprite>(ui.Joystick.gameObject, "Thumb").gameObject;

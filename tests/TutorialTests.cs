@@ -68,14 +68,11 @@ public class TutorialTests : SchoolTest
 		Assert.Equal(3, data.MainNum);
 	}
 
-	// Job 19, the first run: on a new save the school's TutorialManager walls the way, brings the
-	// counselor to his place and saves the first login at once, so a restart does not log it again.
-	// Its first talk waits for the joystick, but nothing in src shows it on a new save (UINormalInit
-	// builds no HUD before the tutorial is done, and Player.SetActive has no caller here); the part
-	// of the scene that starts it, and the mark-point triggers that would call ShowClassroom,
-	// ShowDormPoint and ShowDorm, are not in src, so the run stops at its first step.
+	// Job 19, the first run: on a new save the school's TutorialManager walls the way and brings the
+	// counselor; once the HUD is up his talk opens, then the player walks to the classroom mark, drags
+	// the view round and clicks the HP and violence-point overlay twice, which ends the tutorial for good.
 	[Fact]
-	public void FirstRunSetsUpTheTutorialAndWaitsForTheHud()
+	public void FirstRunTutorialRunsToItsEnd()
 	{
 		StartGame();
 		LoadSchool();
@@ -83,19 +80,31 @@ public class TutorialTests : SchoolTest
 		var tutorial = Inactive("TutorialManager").AddComponent<TutorialManager>();
 		tutorial.NpcPos = Children(tutorial.gameObject, "Npc", 1);
 		tutorial.NpcPos[0].transform.position = new Vector3(-45, 0, 16);
-		tutorial.ClassroomPos = Child(tutorial.gameObject, "Classroom");
+		tutorial.ClassroomPos = Obj("Classroom", tutorial, false);
+		tutorial.ClassroomPos.transform.position = new Vector3(-49.14f, 0, 18);
+		tutorial.ClassroomPos.AddComponent<ClassroomPoint>();
+		tutorial.ClassroomPos.AddComponent<BoxCollider>().isTrigger = true;
 		tutorial.DormPos = Child(tutorial.gameObject, "Dorm");
 		tutorial.gameObject.SetActive(true);
 		Play(2);
 
-		AgentHuman counselor = Mission.Instance.GetActiveAgents()[1].GetComponent<AgentHuman>();
-		Assert.Equal(E_EnemyType.Teacher, counselor.BlackBoard.EnemyType);
-		Assert.Equal(-45, counselor.Position.x, 1);
-		Assert.NotNull(GameObject.Find("Tutorial0(Clone)"));
-		Assert.False(MonoInstance<UIPlaying>.Instance.Joystick.gameObject.activeSelf);
-		Assert.Equal(E_TutorialStep.ShowTalk, tutorial.Step);
+		var ui = MonoInstance<UIPlaying>.Instance;
+		for (int i = 0; i < 20 && !ui.Joystick.gameObject.active; i++)
+			ShellManager.Instance.TalkMenu.bg.SendMessage("OnClick");
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 - 200, Screen.height / 2);
+		ui.Joystick.gameObject.SendMessage("OnPress", true);
+		for (int i = 0; i < 60 && tutorial.Step == E_TutorialStep.ShowClassroomPoint; i++)
+			Play(0.1f);
+		for (int i = 0; i < 10; i++)
+		{
+			ui.View.SendMessage("OnDrag", new Vector2(40, 0));
+			Play(1 / 30f);
+		}
+		Play(1.5f);
+		ShellManager.Instance.TutorialMenu.black.SendMessage("OnClick");
+		ShellManager.Instance.TutorialMenu.black.SendMessage("OnClick");
 		Restart();
-		Assert.True(AppManager.Instance.StoreManager.settingData.IsFirstLogin);
-		Assert.False(AppManager.Instance.StoreManager.gameData.IsTutorial);
+		Assert.True(AppManager.Instance.StoreManager.gameData.IsTutorial);
+		Assert.Equal(1, AppManager.Instance.StoreManager.gameData.MainNum);
 	}
 }
