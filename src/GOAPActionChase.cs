@@ -1,6 +1,6 @@
 /// <summary>
 /// Runs after BlackBoard.DangerousEnemy (AgentActionChase) until within attack range of it:
-/// melee range for a melee attacker, combat range for a ranged one.
+/// the reach of a blow (ProjectileBoxing.Reach) for a melee attacker, combat range for a ranged one.
 /// </summary>
 public class GOAPActionChase : GOAPAction
 {
@@ -25,7 +25,7 @@ public class GOAPActionChase : GOAPAction
 		BlackBoard bb = Owner.BlackBoard;
 		AgentActionChase action = AgentActionFactory.Create(AgentActionFactory.E_Type.Chase) as AgentActionChase;
 		action.Motion = E_MotionType.Run;
-		action.MinDistance = bb.AttackType == E_AIAttackType.Melee ? bb.MeleeRange : bb.CombatRange;
+		action.MinDistance = bb.AttackType == E_AIAttackType.Melee ? ProjectileBoxing.Reach : bb.CombatRange;
 		SendAction(action);
 	}
 }

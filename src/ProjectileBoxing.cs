@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class ProjectileBoxing : Projectile
 {
+    public const float Reach = 1.5f;
+
     public override void ProjectileUpdate()
     {
         // Setting Timer above the 1 s limit makes IsFinished true after this single update.
@@ -18,7 +20,7 @@ public class ProjectileBoxing : Projectile
             if(this.Agent.GameObject == agents[i]) {
                 continue;
             }
-            if(Vector3.Distance(this.Agent.Transform.position, agents[i].transform.position) < 1.5f 
+            if(Vector3.Distance(this.Agent.Transform.position, agents[i].transform.position) < Reach 
                 && Utils.isForward(this.Agent.Transform.forward, agents[i].transform.position - this.Agent.Transform.position)){
                 agents[i].transform.SendMessage("OnProjectileHit", this, SendMessageOptions.DontRequireReceiver);
             }

@@ -64,7 +64,7 @@ public class SensorEyesAI : SensorBase
 		ws.SetWSProperty(E_PropKey.SeeEnemy, see);
 		ws.SetWSProperty(E_PropKey.LookingAtTarget, see && Owner.IsHumanFoward(enemy.Position, LookAngle));
 		ws.SetWSProperty(E_PropKey.EnemyLookingAtMe, see && enemy.IsHumanFoward(Owner.Position, LookAngle));
-		ws.SetWSProperty(E_PropKey.AheadOfEnemy, see && bb.DistanceToTarget <= (bb.AttackType == E_AIAttackType.Melee ? bb.MeleeRange : bb.CombatRange));
+		ws.SetWSProperty(E_PropKey.AheadOfEnemy, see && bb.DistanceToTarget <= (bb.AttackType == E_AIAttackType.Melee ? ProjectileBoxing.Reach : bb.CombatRange));
 
 		if (!see && MyEnemy == null && Player.Instance != null)
 			CheckPlayerNear(Player.Instance.Owner);

@@ -47,6 +47,21 @@ public class EnemyTests : SchoolTest
 		Assert.False(jock.gameObject.activeSelf);
 	}
 
+	// A jock that sees the player runs up within a fist's reach of him and lands its blow on a player
+	// who stands still.
+	[Fact]
+	public void HostileJockHitsAStillPlayer()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, player.transform.position + new Vector3(6, 0, 0), new Vector3(-1, 0, 0), 10));
+		Play(4);
+		Assert.True(player.Owner.BlackBoard.Health < 100);
+	}
+
 	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
 	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
 	// has noticed nothing does what its spawn point says.
