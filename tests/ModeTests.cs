@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,7 +31,7 @@ public class ModeTests : SchoolTest
 		Play(1);
 		SaveAsPrefab<FightClubData>("Mode/FightClub/Data/FightClubData0");
 
-		UIPlaying ui = WalkOntoMarker();
+		UIPlaying ui = WalkRight();
 		Assert.Equal(E_CheckType.Start, player.CheckType);
 		Assert.Equal("[26FF40]SIDE MISSION[-]", ui.missionInfo.labelType.text);
 
@@ -52,8 +54,9 @@ public class ModeTests : SchoolTest
 		Assert.False(rival.gameObject.activeSelf);
 	}
 
-	// The stick to the right walks the player (facing +x) onto the marker.
-	static UIPlaying WalkOntoMarker()
+	// The stick to the right walks the player (facing +x) 4 m along -z: onto the marker, or over
+	// what lies on that way.
+	static UIPlaying WalkRight()
 	{
 		var ui = MonoInstance<UIPlaying>.Instance;
 		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + 200, Screen.height / 2);
@@ -63,41 +66,133 @@ public class ModeTests : SchoolTest
 		return ui;
 	}
 
-	// Collect: the layout's first half of items is placed in order and counted on the HUD. The item
-	// prefabs' pickup script is not in src (nothing else writes CollectNum), so the count it would
-	// keep is set here; at the full count the mission ends, its items go and free play returns.
+	// A mode entered at a side-mission marker from the level data that its builder B makes of the
+	// children lay adds (its one step the mission), saved as the data prefab D, as the editor does.
+	static UIPlaying StartMode<B, D>(E_GameMode mode, Action<B> lay) where B : BuildDataBase where D : Component
+	{
+		Saved(22, 400);
+		Marker("Side1/2", mode, 12.9f);
+		StartGame();
+		LoadSchool();
+		var build = new GameObject(mode + "0").AddComponent<B>();
+		build.dataName = mode + "Data0";
+		build.StepData = new[] { new StepData { Type = E_StepType.MISSION } };
+		Child(build.gameObject, "Player").transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0));
+		lay(build);
+		build.BuildFlag = true;
+		Play(1);
+		SaveAsPrefab<D>("Mode/" + mode + "/Data/" + build.dataName);
+		UIPlaying ui = WalkRight();
+		ui.ButtonCheck();
+		Play(1);
+		return ui;
+	}
+
+	// An object prefab the player walks into: a trigger with its script.
+	static void TriggerPrefab<T>(string path) where T : Component
+	{
+		Prefab<T>(path).gameObject.AddComponent<BoxCollider>().isTrigger = true;
+	}
+
+	// Collect: the layout's first half of items is placed in order and counted on the HUD as the
+	// player walks onto them; at the full count the mission ends and free play returns.
 	[Fact]
 	public void CollectFromLevelDataPlacesItemsAndEndsAtTheCount()
 	{
-		Saved(22, 400);
-		// Resources keep the school's task prefab for the whole run: each test walks to its own spot.
-		AppManager.Instance.StoreManager.playerBaseData.PlayerPos.z = 4590;
-		Marker("Side1/2", E_GameMode.Collect, 42.9f);
-		StartGame();
-		LoadSchool();
-		var build = new GameObject("Collect0").AddComponent<BuildCollectData>();
-		build.dataName = "CollectData0";
-		build.TaskType = E_TaskType.Order;
-		build.StepData = new[] { new StepData { Type = E_StepType.MISSION } };
-		Child(build.gameObject, "Player");
-		for (int i = 0; i < 4; i++) Child(build.gameObject, "Item" + i).transform.position = new Vector3(3 + i, 0, 5);
-		build.BuildFlag = true;
-		Play(1);
-		SaveAsPrefab<CollectData>("Mode/Collect/Data/CollectData0");
-
-		UIPlaying ui = WalkOntoMarker();
-		ui.ButtonCheck();
-		Play(1);
+		TriggerPrefab<CollectObj>("Mode/Collect/Objs/ZaWu34");
+		UIPlaying ui = StartMode<BuildCollectData, CollectData>(E_GameMode.Collect, build =>
+		{
+			build.TaskType = E_TaskType.Order;
+			for (int i = 0; i < 4; i++) Child(build.gameObject, "Item" + i).transform.position = new Vector3(0, 0, -1 - i);
+		});
 		Assert.IsType<ModeCollect>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		Assert.Equal("Current: 0/2", ui.collectLabelInfo.text);
 		Assert.True(ui.collectLabelInfo.gameObject.activeSelf);
-		Assert.Equal(new[] { 3f, 4f }, new[] { "0", "1" }.Select(n => GameObject.Find(n).transform.position.x));
+		Assert.Equal(new[] { -1f, -2f }, new[] { "0", "1" }.Select(n => GameObject.Find(n).transform.position.z));
 		Assert.Null(GameObject.Find("2"));
 
-		AppManager.Instance.ModeManager.CollectNum = 2;
+		WalkRight();
+		Assert.Equal(new[] { true, true }, AppManager.Instance.ModeManager.CollectFlag);
 		Play(1);
 		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		Assert.Null(GameObject.Find("0"));
+	}
+
+	// Run: a bar at each of the run NPC's route points, shown two at a time; the player passes them
+	// in order and at the last one the mission ends.
+	[Fact]
+	public void RunFromLevelDataEndsAtTheLastBar()
+	{
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		TriggerPrefab<RunObj>("Mode/Run/Objs/Bar");
+		UIPlaying ui = StartMode<BuildRunData, RunData>(E_GameMode.Run, build =>
+		{
+			Wire(MonoInstance<UIPlaying>.Instance, "spriteRunProgress");
+			var npc = Child<SpawnPointEnemy>(build.gameObject, "Enemy");
+			npc.EnemyType = E_EnemyType.SportBoy;
+			npc.InitState = SpawnPointEnemy.E_InitState.Run;
+			npc.transform.position = new Vector3(3, 0, 0);
+			npc.Route = Child<PatrolRoute>(npc.gameObject, "Route");
+			npc.Route.list = new List<PatrolPoint>();
+			for (int i = 0; i < 3; i++)
+			{
+				npc.Route.list.Add(Child<PatrolPoint>(npc.Route.gameObject, "P" + i));
+				npc.Route.list[i].transform.position = new Vector3(0, 0, -1 - 1.2f * i);
+			}
+		});
+		Assert.IsType<ModeRun>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal(new[] { true, true, false }, GameManager.Instance.GameComponentCreateObj.Objs.Select(bar => bar.activeSelf));
+		ui.ButtonSpeed();
+		WalkRight();
+		Play(1);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+	}
+
+	// Stolen: the player takes the book; back in the school the mission moves past its first step,
+	// its last, and ends.
+	[Fact]
+	public void StolenFromLevelDataEndsOnceTheBookIsTaken()
+	{
+		TriggerPrefab<StolenObj>("Mode/Stolen/Objs/Book");
+		StartMode<BuildStolenData, StolenData>(E_GameMode.Stolen, build =>
+		{
+			build.SceneType = E_SceneType.SCHOOL;
+			Child(build.gameObject, "Book").transform.position = new Vector3(0, 0, -2);
+		});
+		Assert.IsType<ModeStolen>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		WalkRight();
+		Assert.Null(GameObject.Find("Book(Clone)"));
+
+		// Back through the portal: the school loads again.
+		Application.LoadLevel((int)E_SceneType.SCHOOL);
+		LoadSchool();
+		Play(1);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+	}
+
+	// Sling: each shot the player fires counts toward the hit rate; two misses bring it to 0.
+	[Fact]
+	public void SlingFromLevelDataCountsTheShotsFired()
+	{
+		Prefab<SpawnPointEnemy>("Mode/Sling/Objs/SlingNpc");
+		UIPlaying ui = StartMode<BuildSlingData, SlingData>(E_GameMode.Sling, build =>
+		{
+			// The sling view's camera marks on the player.
+			Child(Player.Instance.gameObject, "CameraSlingPos");
+			Child(Player.Instance.gameObject, "CameraSlingDir").transform.localPosition = Vector3.forward;
+			for (int i = 0; i < 4; i++) Child(build.gameObject, i.ToString()).transform.position = new Vector3(10, 0, i - 2);
+		});
+		Assert.IsType<ModeSling>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		GameObject shot = ui.dialogGame.ButtonArry[(int)E_ButtonType.Shot];
+		shot.AddComponent<AttackAim>();
+		for (int i = 0; i < 2; i++)
+		{
+			shot.SendMessage("OnPress", true);
+			Play(0.5f);
+			shot.SendMessage("OnPress", false);
+			Play(0.5f);
+		}
+		Assert.Equal(0, AppManager.Instance.ModeManager.SlingRatio);
 	}
 
 	// Job 17 from the school: the basketball class marker's check button enters ModeBasketball, which
@@ -129,7 +224,7 @@ public class ModeTests : SchoolTest
 		Play(1);
 		Assert.Equal(E_WeaponType.Bat, player.Owner.WeaponsComponent.CurrentWeapon);
 
-		WalkOntoMarker();
+		WalkRight();
 		Assert.Equal("BASKETBALL", ui.classInfo.labelName.text);
 		ui.ButtonCheck();
 		Play(2);

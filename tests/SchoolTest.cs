@@ -191,6 +191,7 @@ public abstract class SchoolTest : GameTest
 		gm.AddComponent<GameManager>();
 		gm.AddComponent<GameComponentMode>().Type = E_SceneType.SCHOOL;
 		gm.AddComponent<GameComponentCreateObj>();
+		gm.AddComponent<GameComponentCreateAI>();
 		gm.AddComponent<GameComponentFightClub>();
 		gm.AddComponent<GameComponentPolice>();
 		Child(gm, "Portal0").AddComponent<InteractionEnterScene>();
