@@ -454,7 +454,6 @@ public class ComponentPlayer : MonoBehaviour
     {
          Owner.BlackBoard.Desires.WeaponTriggerOn = false;
          Owner.BlackBoard.Desires.WeaponTriggerUp = true;
-         AppManager.Instance.ModeManager.SlingShotAllNum++;
          // In aim view the sling re-aims 0.6 s after each shot. StartAimView checks IsAimView, so
          // leaving aim view ends the loop.
          if (Owner.BlackBoard.IsAimView)
