@@ -87,7 +87,7 @@ public class BasketballTests : GameTest
 	// The ball in the air enters one of the rim's triggers (0 above the ring, 1 below it).
 	void Pass(int trigger)
 	{
-		Collider ball = Enumerable.Range(0, 3).Select(i => GameObject.Find("Ball(Clone)" + i)).First(b => !b.GetComponent<Rigidbody>().isKinematic).collider;
+		Collider ball = Enumerable.Range(0, 3).Select(i => GameObject.Find("Ball(Clone)" + i)).First(b => !b.GetComponent<Rigidbody>().isKinematic).GetComponent<Collider>();
 		rim[trigger].SendMessage("OnTriggerEnter", ball);
 	}
 

@@ -136,7 +136,6 @@ public class ClassTests : GameTest
 				if (++seen > skip) Input.PressKey(KeyCode.A + (w.label.text[0] - 'A'));
 			inBox = now;
 			Frames(1, 0.05f);
-			foreach (KeyCode k in new[] { KeyCode.A, KeyCode.B, KeyCode.C, KeyCode.D }) Input.ReleaseKey(k);
 		}
 		return seen;
 	}

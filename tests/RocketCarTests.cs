@@ -108,7 +108,7 @@ public class RocketCarTests : GameTest
 		int score = game.score;
 		Assert.Equal(score, AppManager.Instance.StoreManager.gameData.GameHighestScore);
 		Frames(21);
-		var end = Object.FindObjectOfType<DialogCarEnd>();
+		var end = ShellManager.Instance.GetComponentInChildren<DialogCarEnd>();
 		Assert.Equal((score.ToString(), score.ToString()), (end.labelScore.text, end.labelBestScore.text));
 		end.CloseAction();
 		Frames(1);
@@ -146,7 +146,7 @@ public class RocketCarTests : GameTest
 		// A score below the best leaves the best as it was.
 		int score = game.score;
 		Frames(41, 0.05f);
-		var end = Object.FindObjectOfType<DialogCarEnd>();
+		var end = ShellManager.Instance.GetComponentInChildren<DialogCarEnd>();
 		Assert.Equal((score.ToString(), "100000"), (end.labelScore.text, end.labelBestScore.text));
 		Assert.Equal(100000, AppManager.Instance.StoreManager.gameData.GameHighestScore);
 	}

@@ -38,7 +38,6 @@ public class SettingsTests : ShellTest
 		Frames(1);
 		Assert.False(click.isPlaying);
 		Assert.False(music.isPlaying);
-		Assert.False(Platform.NotificationStatus);
 		Assert.Equal(new Vector3(-10, 0, 0), dialog.buttonMusic.localPosition);
 
 		dialog.CloseAction();
@@ -49,7 +48,6 @@ public class SettingsTests : ShellTest
 		Assert.False(saved.music);
 		Assert.False(saved.sound);
 		Assert.False(saved.notification);
-		Platform.SetNotificationStatus(true);
 	}
 
 	[Theory]

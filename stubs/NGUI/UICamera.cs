@@ -1,5 +1,4 @@
-// Stands in for NGUI's UICamera: keeps the current touch and camera as state, and Notify sends an
-// event (OnClick, OnPress(bool), OnDrag(Vector2) ...) to the object hit the way NGUI does.
+// Stands in for NGUI's UICamera: keeps the current touch and camera as state.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -13,12 +12,4 @@ public class UICamera : MonoBehaviour
 	public static int currentTouchID = -1;
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 	public static Vector2 lastTouchPosition = Vector2.zero;
-
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (go != null && go.activeInHierarchy)
-		{
-			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-		}
-	}
 }

@@ -1,6 +1,5 @@
 // Stands in for NGUI's UITweener: on each engine frame moves from its start (0) to its end (1) over
-// duration, then (style Once) stops, disables itself and runs onFinished.
-using System.Collections.Generic;
+// duration, then (style Once, the only one src uses) stops and disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -8,15 +7,12 @@ public abstract class UITweener : MonoBehaviour
 	public enum Style
 	{
 		Once,
-		Loop,
-		PingPong,
 	}
 
 	public Style style = Style.Once;
 	public bool ignoreTimeScale = true;
 	public float duration = 1f;
 	public int tweenGroup = 0;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool mForward = true;
 	float mFactor = 0f;
@@ -26,31 +22,11 @@ public abstract class UITweener : MonoBehaviour
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		mFactor += (duration > 0f ? delta / duration : 1000f) * (mForward ? 1f : -1f);
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= (float)System.Math.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - (float)System.Math.Floor(mFactor));
-				mForward = !mForward;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= (float)System.Math.Floor(mFactor);
-				mForward = !mForward;
-			}
-		}
-
-		if (style == Style.Once && (mForward ? mFactor >= 1f : mFactor <= 0f))
+		if (mForward ? mFactor >= 1f : mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp(mFactor, 0f, 1f);
 			Sample(mFactor, true);
 			enabled = false;
-			EventDelegate.Execute(onFinished);
 		}
 		else
 		{
@@ -72,11 +48,6 @@ public abstract class UITweener : MonoBehaviour
 	public void PlayForward()
 	{
 		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
 	}
 
 	// Back to the start of the current direction: 0 going forward, 1 going in reverse.

@@ -8,19 +8,16 @@ public static class Platform
 {
 	// Pack sizes by billing id: 0-5 cash packs, 6-11 gem packs.
 	public static int[] coinCount = { 1000, 5500, 12000, 26000, 70000, 150000, 10, 55, 120, 260, 700, 1500 };
-	// Prices by billing id: 0-5 and 6-11 the same six tiers, 12-15 DialogSale's offers 0-3.
+	// The six price tiers, which DialogPurchase shows for both currencies.
 	public static string[] moneyNum =
 	{
 		"$0.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99",
-		"$0.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99",
-		"$1.99", "$4.99", "$9.99", "$0.99",
 	};
 
 	const string BonusCountKey = "Platform.BonusCount";
 	const string BonusDayKey = "Platform.BonusDay";
 
 	static HashSet<int> paid = new HashSet<int>();
-	public static bool NotificationStatus { get; private set; } = true;
 
 	// For tests only: the next Billing call for this id is answered as paid.
 	public static void SetPaid(int id)
@@ -104,7 +101,6 @@ public static class Platform
 
 	public static void SetNotificationStatus(bool on)
 	{
-		NotificationStatus = on;
 		Debug.Log("Platform.SetNotificationStatus " + on);
 	}
 

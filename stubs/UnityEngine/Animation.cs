@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Once = 1, Loop = 2, ClampForever = 8 }
 
 	public sealed class AnimationEvent
 	{
@@ -26,16 +26,13 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
-		internal AnimationState(string name, AnimationClip clip) { this.name = name; this.clip = clip; }
+		internal AnimationState(AnimationClip clip) { this.clip = clip; }
 
-		public string name { get; }
 		public AnimationClip clip { get; }
 		public float length { get { return clip.length; } }
 		public bool enabled { get; set; }
 		public int layer { get; set; }
-		public float speed { get; set; } = 1f;
 		public float time { get; set; }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 		public WrapMode wrapMode { get; set; }
 	}
 
@@ -51,11 +48,10 @@ namespace UnityEngine
 			{
 				if (states.TryGetValue(name, out AnimationState state)) return state;
 				int i = m_Names.IndexOf(name);
-				return i < 0 ? null : states[name] = new AnimationState(name, m_Clips[i]);
+				return i < 0 ? null : states[name] = new AnimationState(m_Clips[i]);
 			}
 		}
 
-		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
 
 		public AnimationClip GetClip(string name) { int i = m_Names.IndexOf(name); return i < 0 ? null : m_Clips[i]; }
@@ -82,21 +78,15 @@ namespace UnityEngine
 		}
 
 		// The fade is not blended: the state takes over at once, as Play.
-		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-
-		public void Stop()
-		{
-			foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0f; }
-		}
 
 		void Update()
 		{
 			foreach (AnimationState s in states.Values.Where(s => s.enabled).ToArray())
 			{
 				float before = s.time, len = s.length;
-				s.time += Time.deltaTime * s.speed;
-				bool repeats = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong;
+				s.time += Time.deltaTime;
+				bool repeats = s.wrapMode == WrapMode.Loop;
 				foreach (AnimationEvent e in s.clip.events.ToArray())
 				{
 					float at = e.time;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's audio: AudioSource keeps its clip and volume and plays nothing, but is
+// Stand-in for the Unity engine's audio: AudioSource keeps its clip and plays nothing, but is
 // playing from Play until Stop, or until its clip's length has passed (in real time) unless it loops;
 // AudioClip has the length set by whoever makes it (no sound data is loaded).
 namespace UnityEngine
@@ -11,12 +11,10 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		[SerializeField] AudioClip m_Clip;
-		[SerializeField] float m_Volume = 1f;
 		[SerializeField] bool m_Loop;
 		float played;
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
-		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp(value, 0f, 1f); } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
 		public bool isPlaying { get; private set; }
 

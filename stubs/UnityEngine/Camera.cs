@@ -18,7 +18,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject go in Engine.AllObjects())
-					if (go.activeInHierarchy && go.CompareTag("MainCamera"))
+					if (go.activeInHierarchy && go.tag == "MainCamera")
 						foreach (Component c in go.components)
 							if (c is Camera cam && cam.enabled && !cam.destroyed) return cam;
 				return null;

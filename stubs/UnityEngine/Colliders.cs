@@ -1,14 +1,14 @@
 // Stand-in for the Unity engine's colliders and bodies: Collider with world-space shapes (BoxCollider a box
 // from center and size through the transform, CharacterController a capsule), CharacterController.Move that
-// moves its transform and is pushed out of the colliders it runs into, and Rigidbody, which keeps its state
-// (no body is simulated).
+// moves its transform and is pushed out of the colliders it runs into, and Rigidbody, which keeps whether it is
+// kinematic (no body is simulated, so a force moves nothing).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Acceleration = 5 }
 
 	public abstract class Collider : Component
 	{
@@ -116,7 +116,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
 	}
 
@@ -128,8 +127,6 @@ namespace UnityEngine
 		HashSet<Collider> triggersInside = new HashSet<Collider>();
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
 
 		// Whether the last Move ended touching something under the capsule.
 		public bool isGrounded { get; private set; }
@@ -213,7 +210,7 @@ namespace UnityEngine
 				Vector3 normal = (s - q) / gap;
 				transform.position += normal * (r - gap);
 				if (q.y < a.y) isGrounded = true;
-				hits.Add(new ControllerColliderHit { collider = c, point = q, normal = normal });
+				hits.Add(new ControllerColliderHit { collider = c, normal = normal });
 			}
 			foreach (ControllerColliderHit hit in hits) gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
 			foreach (Collider c in inside.Where(c => !triggersInside.Contains(c)).ToArray())
@@ -227,25 +224,11 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		[SerializeField] float m_Mass = 1f;
 		[SerializeField] bool m_IsKinematic;
 
-		public float mass { get { return m_Mass; } set { m_Mass = value; } }
 		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-		public Vector3 velocity { get; set; }
 
-		// A force changes the velocity as one physics step of it would; a kinematic body takes none.
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (m_IsKinematic) return;
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / m_Mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / m_Mass; break;
-				default: velocity += force; break;
-			}
-		}
+		public void AddForce(Vector3 force) { }
+		public void AddForce(Vector3 force, ForceMode mode) { }
 	}
 }

@@ -13,8 +13,8 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour owner, string method, float due, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
-		static readonly List<(Object obj, float due)> toDestroy = new List<(Object, float)>();
+		static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
+		static readonly List<Object> toDestroy = new List<Object>();
 		static (int index, string name, AsyncOperation op)? pendingLevel;
 
 		// The build's scene list: a level's index is its place here. The start sets it.
@@ -39,7 +39,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += seconds;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Time.realtimeSinceStartup += seconds;
 			Time.frameCount++;
@@ -52,14 +51,12 @@ namespace UnityEngine
 				if (inv.due > Time.time || !invokes.Contains(inv)) continue;
 				invokes.Remove(inv);
 				if (inv.owner.destroyed) continue;
-				if (inv.rate >= 0) invokes.Add((inv.owner, inv.method, inv.due + Math.Max(inv.rate, 0.0001f), inv.rate));
 				Safe(() => Invoke(inv.owner, inv.method, null));
 			}
 			foreach (Coroutine c in coroutines.ToArray()) if (!(c.waitFor is WaitForEndOfFrame)) Safe(() => Resume(c), c);
 			foreach (Behaviour b in Running()) if (b.started) Safe(() => Call(b, "LateUpdate", null));
 			foreach (Coroutine c in coroutines.ToArray()) if (c.waitFor is WaitForEndOfFrame) Safe(() => Resume(c), c);
-			foreach (var d in toDestroy.ToArray())
-				if (d.due <= Time.time) { toDestroy.Remove(d); DestroyNow(d.obj); }
+			foreach (Object d in toDestroy.ToArray()) { toDestroy.Remove(d); DestroyNow(d); }
 			Input.EndFrame();
 			if (pendingLevel.HasValue) LoadPendingLevel();
 		}
@@ -85,7 +82,7 @@ namespace UnityEngine
 		static void Start(Behaviour b)
 		{
 			MethodInfo start = Find(b.GetType(), "Start", null);
-			if (start != null && Run(b, start, null) is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine, "Start");
+			if (start != null && Run(b, start, null) is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine);
 		}
 
 		// Clears the scene and the clocks, as a new run of the program has them.
@@ -97,7 +94,7 @@ namespace UnityEngine
 					try { DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingLevel = null;
-			Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = Time.deltaTime = 0f;
+			Time.time = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = Time.deltaTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Application.loadedLevel = 0;
@@ -130,7 +127,7 @@ namespace UnityEngine
 			MethodInfo m = Find(c.GetType(), name, arg);
 			if (m == null) return false;
 			object result = Run(c, m, arg);
-			if (result is IEnumerator routine && c is MonoBehaviour mb && name != "Start") StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine && c is MonoBehaviour mb && name != "Start") StartCoroutine(mb, routine);
 			return true;
 		}
 
@@ -152,9 +149,9 @@ namespace UnityEngine
 
 		// --- coroutines and delayed calls ---
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -168,7 +165,7 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: if (Time.time < c.resumeAt) return; break;
 				case Coroutine inner: if (!inner.done) return; break;
-				case AsyncOperation op: if (!op.isDone) return; break;
+				case AsyncOperation op: if (!op.done) return; break;
 				default: if (c.steppedFrame == Time.frameCount && !(c.waitFor is WaitForEndOfFrame)) return; break;
 			}
 			Step(c);
@@ -179,25 +176,23 @@ namespace UnityEngine
 			c.steppedFrame = Time.frameCount;
 			if (!c.routine.MoveNext()) { Finish(c); return; }
 			object current = c.routine.Current;
-			if (current is IEnumerator nested) current = StartCoroutine(c.owner, nested, null);
+			if (current is IEnumerator nested) current = StartCoroutine(c.owner, nested);
 			c.waitFor = current;
 			if (current is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
 		}
 
 		static void Finish(Coroutine c) { c.done = true; coroutines.Remove(c); }
 
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine c in coroutines.ToArray()) if (c.owner == (object)owner && which(c)) Finish(c);
+			foreach (Coroutine c in coroutines.ToArray()) if (c.owner == (object)owner) Finish(c);
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate) { invokes.Add((owner, method, Time.time + time, rate)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == (object)owner && i.method == method); }
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
 
 		// --- destruction ---
 
-		internal static void QueueDestroy(Object obj, float t) { toDestroy.Add((obj, Time.time + t)); }
+		internal static void QueueDestroy(Object obj) { toDestroy.Add(obj); }
 
 		internal static void DestroyNow(Object obj)
 		{

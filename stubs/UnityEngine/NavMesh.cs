@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public Vector3 position { get; internal set; }
 		public float distance { get; internal set; }
-		public bool hit { get; internal set; }
 	}
 
 	public sealed class NavMeshPath

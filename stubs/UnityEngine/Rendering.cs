@@ -14,8 +14,6 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
 	}
 
-	public class MeshRenderer : Renderer { }
-
 	public class SkinnedMeshRenderer : Renderer { }
 
 	public sealed class LineRenderer : Renderer
@@ -29,8 +27,6 @@ namespace UnityEngine
 			if (index < 0 || index >= m_Positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
 			m_Positions[index] = position;
 		}
-
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 	}
 
 	public sealed class GUITexture : Behaviour
