@@ -36,6 +36,14 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Clone(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in Engine.AllObjects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components) if (type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+
 		static Object Clone(Object original)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
