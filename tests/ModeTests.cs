@@ -205,29 +205,53 @@ public class ModeTests : SchoolTest
 		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
 	}
 
-	// Sling: each shot the player fires counts toward the hit rate; two misses bring it to 0.
+	// Sling: in aim view the player fires the shot button once ahead, where no one walks, then
+	// drags the view onto a marked NPC on the lane at the right before each shot, until ten hits
+	// end the side mission; the hit rate counts every shot.
 	[Fact]
-	public void SlingFromLevelDataCountsTheShotsFired()
+	public void SlingFromLevelDataEndsAtTheHitGoal()
 	{
-		Prefab<SpawnPointEnemy>("Mode/Sling/Objs/SlingNpc");
+		// NPCs of the ten types a sling spawn draws, with a body a shot strikes.
+		for (int t = 0; t < 10; t++)
+		{
+			EnemyPrefab<ComponentEnemyBoy>((E_EnemyType)t);
+			((GameObject)Resources.Load("Enemy/Enemy" + t)).AddComponent<BoxCollider>().center = Vector3.up;
+		}
+		var npc = Prefab<SpawnPointEnemy>("Mode/Sling/Objs/SlingNpc");
+		npc.EnemyType = E_EnemyType.SmartBoy;
+		npc.InitState = SpawnPointEnemy.E_InitState.Sling;
+		Prefab<ProjectileSling>("Projectile/" + E_ProjectileType.Sling);
 		UIPlaying ui = StartMode<BuildSlingData, SlingData>(E_GameMode.Sling, build =>
 		{
 			// The sling view's camera marks on the player.
 			Child(Player.Instance.gameObject, "CameraSlingPos");
 			Child(Player.Instance.gameObject, "CameraSlingDir").transform.localPosition = Vector3.forward;
-			for (int i = 0; i < 4; i++) Child(build.gameObject, i.ToString()).transform.position = new Vector3(10, 0, i - 2);
+			for (int i = 0; i < 4; i++) Child(build.gameObject, i.ToString()).transform.position = new Vector3(3 * i - 3, 0, -4);
 		});
 		Assert.IsType<ModeSling>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		AgentHuman player = Player.Instance.Owner;
 		GameObject shot = ui.dialogGame.ButtonArry[(int)E_ButtonType.Shot];
 		shot.AddComponent<AttackAim>();
-		for (int i = 0; i < 2; i++)
+		int shots = 0;
+		for (int i = 0; i < 200 && GameManager.Instance.GameComponentMode.CurrentModeState is ModeSling; i++)
 		{
-			shot.SendMessage("OnPress", true);
-			Play(0.5f);
-			shot.SendMessage("OnPress", false);
-			Play(0.5f);
+			AgentHuman target = Mission.Instance.GetActiveAgents().Select(a => a.GetComponent<AgentHuman>()).FirstOrDefault(a => a.BlackBoard.IsSlingNpc);
+			if (shots == 0 || target != null)
+			{
+				shot.SendMessage("OnPress", true);
+				if (shots++ > 0)
+				{
+					// The drag turns the view 0.2 degrees a pixel; the body turns after the view.
+					float yaw = Quaternion.LookRotation(target.Position - player.Position).eulerAngles.y - player.BlackBoard.Desires.Rotation.eulerAngles.y;
+					ui.View.SendMessage("OnDrag", new Vector2((yaw + 540) % 360 - 180, 0) / 0.2f);
+				}
+				Play(0.3f);
+				shot.SendMessage("OnPress", false);
+			}
+			Play(1);
 		}
-		Assert.Equal(0, AppManager.Instance.ModeManager.SlingRatio);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal(1000f / shots, AppManager.Instance.ModeManager.SlingRatio);
 	}
 
 	// Job 17 from the school: the basketball class marker's check button enters ModeBasketball, which
