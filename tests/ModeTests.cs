@@ -243,7 +243,7 @@ public class ModeTests : SchoolTest
 				{
 					// The drag turns the view 0.2 degrees a pixel; the body turns after the view.
 					float yaw = Quaternion.LookRotation(target.Position - player.Position).eulerAngles.y - player.BlackBoard.Desires.Rotation.eulerAngles.y;
-					ui.View.SendMessage("OnDrag", new Vector2((yaw + 540) % 360 - 180, 0) / 0.2f);
+					ui.View.SendMessage("OnDrag", new Vector2(((yaw + 540) % 360 - 180) / 0.2f, 0));
 				}
 				Play(0.3f);
 				shot.SendMessage("OnPress", false);
