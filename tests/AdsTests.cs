@@ -4,28 +4,15 @@ using Xunit;
 
 // Job 22: ad offers show as ready only when an ad is; the stand-in never has one, so the offers show their
 // not-ready face and a tap gives nothing. Rule: which offer shows, by the day's ad allowances.
-public class AdsTests : ShellTest
+public class AdsTests : SchoolTest
 {
-	UIAds Offers(int flag)
+	static UIAds Offers(int flag)
 	{
-		UIAds ads = Add<UIAds>(shell.gameObject, "Ads");
-		ads.AdsGem = Child(ads.gameObject, "AdsGem");
-		ads.AdsMoney = Child(ads.gameObject, "AdsMoney");
-		ads.UnAdsGem = Child(ads.gameObject, "UnAdsGem");
-		ads.UnAdsMoney = Child(ads.gameObject, "UnAdsMoney");
+		UIAds ads = Child<UIAds>(ShellManager.Instance.gameObject, "Ads");
+		Wire(ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
 		ads.flag = flag;
 		ads.IsShow = true;
 		return ads;
-	}
-
-	DialogQuery Query()
-	{
-		DialogQuery prefab = Dialog<DialogQuery>("DialogQuery");
-		prefab.labelName = Add<UILabel>(prefab.gameObject, "Name");
-		prefab.labelDes = Add<UILabel>(prefab.gameObject, "Des");
-		prefab.adsObj = Child(prefab.gameObject, "Ads");
-		prefab.unAdsObj = Child(prefab.gameObject, "UnAds");
-		return prefab;
 	}
 
 	static string Shown(UIAds ads)
@@ -36,8 +23,9 @@ public class AdsTests : ShellTest
 	[Fact]
 	public void OffersShowNotReadyAndATapGivesNothing()
 	{
-		DialogQuery query = Query();
-		Boot(s => { s.DialogQuery = query.gameObject; s.DialogAds = Dialog<DialogAds>("DialogAds").gameObject; });
+		QueryDialog();
+		Dialog<DialogAds>();
+		ShellManager shell = StartGame();
 		UIAds ads = Offers(0);
 		bool revived = false, skipped = false;
 		shell.ShowDialogQuery(E_QuertyType.Revival, () => revived = true);
@@ -69,7 +57,7 @@ public class AdsTests : ShellTest
 		GameData data = AppManager.Instance.StoreManager.gameData;
 		data.AdsGemNum = gemAds;
 		data.AdsDay = DateTime.Now.Ticks / GlobeData.dayTime - daysAgo;
-		Boot();
+		StartGame();
 		UIAds ads = Offers(flag);
 		Frames(1);
 		Assert.Equal(shown, Shown(ads));
@@ -85,9 +73,8 @@ public class AdsTests : ShellTest
 		GameData data = AppManager.Instance.StoreManager.gameData;
 		data.AdsSkipNum = skipAds;
 		data.AdsDay = DateTime.Now.Ticks / GlobeData.dayTime;
-		DialogQuery prefab = Query();
-		Boot(s => s.DialogQuery = prefab.gameObject);
-		shell.ShowDialogQuery(type, null);
+		QueryDialog();
+		StartGame().ShowDialogQuery(type, null);
 		Frames(1);
 		Assert.Equal(offered, Popup<DialogQuery>().unAdsObj.activeSelf);
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Job 8: weapon pieces are counted, their rewards claimed and the weapon unlocked; death boxes show
-// their loot.
+// their loot. Rules: piece rewards by count; in the open world, the unlock lays the pieces not found.
 public class CollectionTests : ShopTest
 {
 	InventoryMenu inv;
@@ -11,23 +11,13 @@ public class CollectionTests : ShopTest
 	void Build()
 	{
 		inv = Inventory();
-		Shell(inv);
-		shell.InventoryMenu = inv;
 		GotItems();
-		DialogCollect c = Prefab<DialogCollect>();
-		GameObject g = c.gameObject;
-		c.labelTitle = Node<UILabel>("Title", g);
-		c.labelInfo0 = Node<UILabel>("Info0", g);
-		c.labelInfo1 = Node<UILabel>("Info1", g);
-		c.labelNum = Node<UILabel>("Num", g);
-		c.labelPrice = Node<UILabel>("Price", g);
-		c.spriteProgress = Node<UISprite>("Progress", g);
-		c.labelClam = Nodes<UILabel>("Clam", g, 3);
-		c.lockObj = Nodes("Lock", g, 3);
-		c.imgObj = Nodes("Img", g, 3);
-		c.Light = Nodes("Light", g, 3);
-		c.ButtonArry = new[] { Button("Buy", g), Button("Close", g) };
-		shell.DialogCollect = g;
+		DialogCollect c = Dialog<DialogCollect>();
+		Wire(c, "labelTitle", "labelInfo0", "labelInfo1", "labelNum", "labelPrice", "spriteProgress", "labelClam:3", "lockObj:3", "imgObj:3",
+			"Light:3", "ButtonArry:2");
+		foreach (GameObject b in c.ButtonArry) b.AddComponent<BoxCollider>();
+		StartGame(inv).InventoryMenu = inv;
+		Frames(1);
 	}
 
 	static void Pieces(int type, int count)
@@ -44,10 +34,9 @@ public class CollectionTests : ShopTest
 		Data.BatNum = 0;
 		Pieces(1, 19);
 		Build();
-		DialogGetPiece piece = Prefab<DialogGetPiece>();
+		DialogGetPiece piece = Dialog<DialogGetPiece>();
 		piece.AllInventory = Images(piece, 3);
-		piece.label = Node<UILabel>("Label", piece.gameObject);
-		shell.DialogGetPiece = piece.gameObject;
+		Wire(piece, "label");
 
 		// The last piece is picked up: saved, then shown.
 		Data.WeaponCollect[1][19] = true;
@@ -80,10 +69,9 @@ public class CollectionTests : ShopTest
 		Frames(1);
 		Assert.Null(Popup<DialogCollect>());
 
-		DialogGetDeathBox box = Prefab<DialogGetDeathBox>();
+		DialogGetDeathBox box = Dialog<DialogGetDeathBox>();
 		box.AllInventory = Images(box, 3);
-		box.label = Node<UILabel>("Label", box.gameObject);
-		shell.DialogGetDeathBox = box.gameObject;
+		Wire(box, "label");
 		shell.ShowDialogGetDeathBox(2, 5);
 		Assert.Equal("X 5", Popup<DialogGetDeathBox>().label.text);
 		Assert.True(Popup<DialogGetDeathBox>().AllInventory.Imgs[2].activeSelf);
@@ -111,13 +99,10 @@ public class CollectionTests : ShopTest
 		Assert.False(Data.WeaponFlag[GlobeData.BatStartNum + 4]);
 		Assert.Equal(pieces >= 5, collect.labelClam[0].gameObject.activeSelf);
 	}
-}
 
-// Job 8 in the open world: after main mission 4 the unlock dialog closes back to play and lays the
-// pieces not yet found at the points of the collection data; the player picks one up by walking
-// into it.
-public class UnLockCollectTests : SchoolTest
-{
+	// Rule, in the open world: after main mission 4 the unlock dialog closes back to play and lays the
+	// pieces not yet found at the points of the collection data; the player picks one up by walking
+	// into it.
 	[Fact]
 	public void UnlockLaysThePiecesNotFoundAndThePlayerPicksOneUp()
 	{
@@ -128,8 +113,7 @@ public class UnLockCollectTests : SchoolTest
 			Child(items, "Weapon1/Level0/" + n).transform.position = new Vector3(-47.5f, 0, 15.9f + n - 1);
 		Child(items, "Weapon1/Level1/3");
 		Prefab<InteractionObjectCollectWeapon>("Object/InventoryCollect1").gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		var unlock = Prefab<DialogUnLockCollect>("Dialog/DialogUnLockCollect");
-		unlock.controller = unlock.gameObject.AddComponent<ControlStateController>();
+		Dialog<DialogUnLockCollect>();
 		StartGame();
 		ComponentPlayer player = LoadSchool();
 		Play(1);

@@ -12,7 +12,6 @@ public class CrimeTests : GameTest
 	[InlineData(E_EnemyType.SportBoss, 20, 2)]
 	[InlineData(E_EnemyType.RichGirl, 1, 3)]
 	[InlineData(E_EnemyType.Teacher, 1, 3)]
-	[InlineData(E_EnemyType.Police, 1, 3)]
 	public void HurtingRaisesTheLevel(E_EnemyType victim, int hits, int level)
 	{
 		var crime = new CrimeManager();

@@ -3,38 +3,23 @@ using Xunit;
 
 // Job 20: the daily bonus dialog offers today's day, which is claimed once and shows on the top bar. Rule:
 // the day is the claims so far, counted round a week, and each day grants what its cell shows.
-public class DailyBonusTests : ShellTest
+public class DailyBonusTests : SchoolTest
 {
 	static GameObject Cell(string name)
 	{
-		GameObject go = Prefab(name);
-		DailyItem item = go.AddComponent<DailyItem>();
-		item.LabelDay = Add<UILabel>(go, "Day");
-		item.labelNum = Add<UILabel>(go, "Num");
-		item.Check = Child(go, "Check");
-		item.Select = Child(go, "Select");
-		item.img = new GameObject[5];
-		for (int i = 0; i < 5; i++) item.img[i] = Child(go, "Img" + i);
-		return go;
+		DailyItem item = Prefab<DailyItem>(name);
+		Wire(item, "LabelDay", "labelNum", "Check", "Select", "img:5");
+		return item.gameObject;
 	}
 
-	DailyItem[] Open()
+	static DailyItem[] Open()
 	{
-		DialogDailyBonus prefab = Dialog<DialogDailyBonus>("DialogDailyBonus");
-		prefab.parent = Child(prefab.gameObject, "Grid");
-		prefab.ButtonClose = Child(prefab.gameObject, "Close");
+		DialogDailyBonus prefab = Dialog<DialogDailyBonus>();
+		Wire(prefab, "parent", "ButtonClose", "leftImg:4", "leftLabel:4");
 		prefab.ButtonClose.AddComponent<BoxCollider>();
 		prefab.dailyItemShort = Cell("DailyItemShort");
 		prefab.dailyItemLong = Cell("DailyItemLong");
-		prefab.leftImg = new GameObject[4];
-		prefab.leftLabel = new UILabel[4];
-		for (int i = 0; i < 4; i++)
-		{
-			prefab.leftImg[i] = Child(prefab.gameObject, "LeftImg" + i);
-			prefab.leftLabel[i] = Add<UILabel>(prefab.gameObject, "LeftLabel" + i);
-		}
-		Boot(s => s.DialogDailyBonus = prefab.gameObject);
-		shell.ShowDialogDailyBonus();
+		StartGame().ShowDialogDailyBonus();
 		return Popup<DialogDailyBonus>().parent.GetComponentsInChildren<DailyItem>();
 	}
 
@@ -49,13 +34,13 @@ public class DailyBonusTests : ShellTest
 		days[0].ClickAction();
 		days[0].ClickAction();
 		Assert.Equal(1100, AppManager.Instance.StoreManager.gameData.moneyNum);
-		Assert.Equal("1100", top.money.text);
+		Assert.Equal("1100", ((TopMenu)ShellManager.Instance.TopMenu).money.text);
 		Assert.True(days[0].Check.activeSelf);
 		Assert.False(days[0].Select.activeSelf);
 
 		Popup<DialogDailyBonus>().CloseAction();
 		Frames(1);
-		Assert.Equal(0, shell.popupsRoot.childCount);
+		Assert.Equal(0, ShellManager.Instance.popupsRoot.childCount);
 		Restart();
 		Assert.Equal(1100, new StoreManager().gameData.moneyNum);
 	}

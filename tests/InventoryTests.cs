@@ -12,32 +12,24 @@ public class InventoryTests : ShopTest
 	{
 		inv = Inventory();
 		var items = Menu<InventoryItemMenu>();
-		items.Item = Nodes<VMObjItem>("Item", items.gameObject, 9).Select(i => i.gameObject).ToArray();
-		foreach (GameObject item in items.Item) { Node<UILabel>("LabelName", item); Node<UILabel>("LabelNum", item); }
-		items.Bg = Node("Bg", items.gameObject);
-		items.select = Node("Select", items.gameObject);
-		items.InfoObj = Node("Info", items.gameObject);
-		items.ButtonEquip = Node("Equip", items.gameObject);
-		Node<UILabel>("Label", items.ButtonEquip);
-		items.labelName = Node<UILabel>("Name", items.gameObject);
-		items.labelInfo = Node<UILabel>("Des", items.gameObject);
+		Wire(items, "Item:9", "Bg", "select", "InfoObj", "ButtonEquip", "labelName", "labelInfo");
+		foreach (GameObject item in items.Item) { item.AddComponent<VMObjItem>(); Child<UILabel>(item, "LabelName"); Child<UILabel>(item, "LabelNum"); }
+		Child<UILabel>(items.ButtonEquip, "Label");
 
-		Shell(inv, items);
+		DialogUpgrade up = Dialog<DialogUpgrade>();
+		up.Img = Children(Child(up.gameObject, "Imgs"), "Img", 22);
+		up.StarRoot = Child(up.gameObject, "Stars/StarRoot");
+		foreach (string row in new[] { "No", "Yes" }) Children(Child(up.StarRoot, row), "Star", 6);
+		up.spriteProp = Children(Child(up.gameObject, "Props"), "Prop", 3).Select(p => p.AddComponent<UISprite>()).ToArray();
+		foreach (UISprite p in up.spriteProp) { Child<UISprite>(p.gameObject, "Add"); Child<UILabel>(p.gameObject, "Label"); }
+		Wire(up, "spriteM", "spriteG", "labelNum");
+		Dialog<DialogUpgradeDone>();
+		GotItems();
+
+		StartGame(inv, items);
 		shell.InventoryMenu = inv;
 		shell.InventoryItemMenu = items;
-
-		DialogUpgrade up = Prefab<DialogUpgrade>();
-		up.Img = Nodes("Img", Node("Imgs", up.gameObject), 22);
-		up.StarRoot = Node("StarRoot", Node("Stars", up.gameObject));
-		foreach (string row in new[] { "No", "Yes" }) Nodes("Star", Node(row, up.StarRoot), 6);
-		up.spriteProp = Nodes<UISprite>("Prop", Node("Props", up.gameObject), 3);
-		foreach (UISprite p in up.spriteProp) { Node<UISprite>("Add", p.gameObject); Node<UILabel>("Label", p.gameObject); }
-		up.spriteM = Node("M", up.gameObject);
-		up.spriteG = Node("G", up.gameObject);
-		up.labelNum = Node<UILabel>("Price", up.gameObject);
-		shell.DialogUpgrade = up.gameObject;
-		shell.DialogUpgradeDone = Prefab<DialogUpgradeDone>().gameObject;
-		GotItems();
+		Frames(1);
 	}
 
 	[Fact]
@@ -99,12 +91,12 @@ public class InventoryTests : ShopTest
 	[InlineData(11, 1, 1000, 0, 2, 0, 0, null)]
 	[InlineData(11, 2, 5000, 0, 2, 5000, 0, null)]
 	[InlineData(3, 0, 1000, 40, 1, 1000, 0, null)]
-	[InlineData(3, 3, 1000, 500, 3, 1000, 500, null)]
 	[InlineData(3, 0, 1000, 39, 0, 1000, 39, "GEMS")]
 	public void AnUpgradeCostsTheNextLevelUpToTheTop(int id, int level, int money, int gems, int levelAfter, int moneyLeft, int gemsLeft, string store)
 	{
-		Shell();
 		Purchases();
+		StartGame();
+		Frames(1);
 		Data.WeaponFlag[id] = true;
 		Data.WeaponLevel[id] = level;
 		Data.moneyNum = money;

@@ -1,44 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Job 4: the top bar shows the saved money and gems, menus switch through ShellManager.SetActiveMenu, and
-// the back key, through BackKeyManager, asks to exit from a blank menu.
-public class MenuTests : ShellTest
-{
-	[Fact]
-	public void TopBarShowsSavedMoneyMenusSwitchAndBackKeyAsksToExit()
-	{
-		AppManager.Instance.StoreManager.gameData.moneyNum = 2500;
-		AppManager.Instance.StoreManager.gameData.gemNum = 35;
-		AppManager.Instance.StoreManager.Save();
-		Restart();
-		DialogExitGame exitPrefab = Dialog<DialogExitGame>("DialogExitGame");
-		exitPrefab.button = Child(exitPrefab.gameObject, "Button").transform;
-		exitPrefab.label = Child(exitPrefab.gameObject, "Label").transform;
-		Boot(s => s.DialogExitGame = exitPrefab.gameObject);
-		Frames(1);
-		Assert.Equal("2500", top.money.text);
-		Assert.Equal("35", top.gem.text);
-
-		shell.SetActiveMenu(shell.BlankMenu);
-		Assert.Equal(ControlStateController.ControlState.BringIn, shell.BlankMenu.Controller.State);
-		Assert.False(top.backButton[0].activeSelf);
-		Assert.True(top.backButton[1].activeSelf);
-
-		Input.PressKey(KeyCode.Escape);
-		Frames(1);
-		DialogExitGame exit = Popup<DialogExitGame>();
-		Assert.Equal(new Vector3(0, -180, 0), exit.button.localPosition);
-		exit.NoAction();
-		Frames(1);
-		Assert.Equal(0, shell.popupsRoot.childCount);
-	}
-}
-
 // Job 4 in the open world: the pause button opens the main menu over the school (the daily bonus
 // once after install, the big map up, the game camera off, the top bar refreshed, the gloves hand
-// shown) and the back key returns to play.
-public class MainMenuTests : SchoolTest
+// shown) and the back key returns to play. Rule: from another menu the back key asks to exit.
+public class MenuTests : SchoolTest
 {
 	[Fact]
 	public void PauseOpensTheMapMenuOnceWithTheBonusAndBackReturnsToPlay()
@@ -49,7 +15,6 @@ public class MainMenuTests : SchoolTest
 		StartGame();
 		ComponentPlayer player = LoadSchool();
 		ShellManager sm = ShellManager.Instance;
-		sm.TopMenu.mainController = sm.TopMenu.gameObject.AddComponent<ControlStateController>();
 		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
 		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
 		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
@@ -87,5 +52,31 @@ public class MainMenuTests : SchoolTest
 		Play(0.5f);
 		Assert.Same(menu, sm.activeMenu);
 		Assert.Equal(1, sm.popupsRoot.childCount);
+	}
+
+	// Rule: a menu other than the main one switches the top bar to its second back button, and there
+	// the back key (through BackKeyManager) asks to exit.
+	[Fact]
+	public void BackKeyAsksToExitFromAMenuOtherThanTheMain()
+	{
+		Wire(Dialog<DialogExitGame>(), "button", "label");
+		var blank = Menu<ShellMenu>();
+		ShellManager shell = StartGame(blank);
+		shell.BlankMenu = blank;
+		TopMenu top = (TopMenu)shell.TopMenu;
+		Frames(1);
+
+		shell.SetActiveMenu(shell.BlankMenu);
+		Assert.Equal(ControlStateController.ControlState.BringIn, shell.BlankMenu.Controller.State);
+		Assert.False(top.backButton[0].activeSelf);
+		Assert.True(top.backButton[1].activeSelf);
+
+		Input.PressKey(KeyCode.Escape);
+		Frames(1);
+		DialogExitGame exit = Popup<DialogExitGame>();
+		Assert.Equal(new Vector3(0, -180, 0), exit.button.localPosition);
+		exit.NoAction();
+		Frames(1);
+		Assert.Equal(0, shell.popupsRoot.childCount);
 	}
 }

@@ -1,35 +1,29 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static MissionTests;
 
 // Job 10: respect with the school's groups; then the bands respect falls into.
-public class RespectTests : GameTest
+public class RespectTests : SchoolTest
 {
 	static RepuItem Item(GameObject parent, string name)
 	{
 		var item = Child<RepuItem>(parent, name);
-		item.labelName = Child<UILabel>(item.gameObject, "Name");
-		item.labelNum = Child<UILabel>(item.gameObject, "Num");
-		item.spriteProgress = Child<UISprite>(item.gameObject, "Progress");
+		Wire(item, "labelName", "labelNum", "spriteProgress");
 		return item;
 	}
 
 	[Fact]
 	public void RespectMenuShowsEachGroupAndPopupsTellTheChange()
 	{
-		TaskRespectMenu menu = null;
-		ShellManager shell = Shell(s =>
-		{
-			s.TaskRespectMenu = menu = Child<TaskRespectMenu>(s.gameObject, "RespectMenu");
-			menu.bg = Child(menu.gameObject, "Bg");
-			menu.repuArry = Enumerable.Range(0, 4).Select(i => Item(menu.gameObject, "Group" + i)).ToArray();
-			DialogRespect respect = Dialog<DialogRespect>(out s.DialogRespect);
-			respect.label = Child<UILabel>(respect.gameObject, "Label");
-			respect.bg = Objs(respect.gameObject, "Bg", 4);
-			Dialog<DialogTutorialRespect>(out s.DialogTutorialRespect);
-		});
-		Audio();
+		var menu = Menu<TaskRespectMenu>();
+		Wire(menu, "bg");
+		menu.repuArry = Enumerable.Range(0, 4).Select(i => Item(menu.gameObject, "Group" + i)).ToArray();
+		Wire(Dialog<DialogRespect>(), "label", "bg:4");
+		Dialog<DialogTutorialRespect>();
+		StartGame(menu);
+		ShellManager shell = ShellManager.Instance;
+		shell.TaskRespectMenu = menu;
+		Frames(1);
 		AppManager.Instance.StoreManager.gameData.RepuNum = new[] { -250, 0, 700, 6000 };
 
 		shell.TaskRespectPressed();
@@ -37,14 +31,15 @@ public class RespectTests : GameTest
 		Assert.Equal(new[] { "Nerds", "Bullies", "Jocks", "Preppies" }, menu.repuArry.Select(r => r.labelName.text));
 		Assert.Equal(new[] { "Hatred -250/0", "Normal 0/5000", "Frendly 700/5000", "Worship 6000/20000" }, menu.repuArry.Select(r => r.labelNum.text));
 		Assert.Equal(new[] { 49, 99, 237, 402 }, menu.repuArry.Select(r => r.spriteProgress.width));
+		Assert.Equal(E_GroupLevel.Frendly, AppManager.Instance.GetGroupLevel(E_EnemyType.Police));
 
 		// Hitting a bully costs respect; the popup tells it and goes once it is in.
 		shell.ShowDialogRespect(1, -2);
-		DialogRespect shown = shell.popupsRoot.GetComponentInChildren<DialogRespect>();
+		DialogRespect shown = Popup<DialogRespect>();
 		Assert.Equal("Bullies Respect -2", shown.label.text);
 		Assert.Equal(new[] { false, true, false, false }, shown.bg.Select(b => b.activeSelf));
 		Frames(1);
-		Assert.Null(shell.popupsRoot.GetComponentInChildren<DialogRespect>());
+		Assert.Null(Popup<DialogRespect>());
 
 		// The first time, play holds under the tutorial until the back key closes it.
 		shell.ShowDialogTutorialRespect();
@@ -52,7 +47,7 @@ public class RespectTests : GameTest
 		Input.PressKey(KeyCode.Escape);
 		Frames(1);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Null(shell.popupsRoot.GetComponentInChildren<DialogTutorialRespect>());
+		Assert.Null(Popup<DialogTutorialRespect>());
 	}
 
 	[Theory]
@@ -70,7 +65,6 @@ public class RespectTests : GameTest
 		item.Set((int)Utils.GetGroupType(type));
 
 		Assert.Equal(level, AppManager.Instance.GetGroupLevel(type));
-		Assert.Equal(E_GroupLevel.Frendly, AppManager.Instance.GetGroupLevel(E_EnemyType.Police));
 		Assert.Equal(text, item.labelNum.text);
 		Assert.Equal(width, item.spriteProgress.width);
 	}

@@ -66,6 +66,36 @@ public abstract class SchoolTest : GameTest
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
+	// A popup prefab at Resources "Dialog/" + its name, where StartGame finds it: the dialog with its controller.
+	protected static T Dialog<T>() where T : UIDialog
+	{
+		T dialog = Prefab<T>("Dialog/" + typeof(T).Name);
+		dialog.controller = dialog.gameObject.AddComponent<ControlStateController>();
+		return dialog;
+	}
+
+	// The query popup: its question, and the ad and no-ad faces of its offer.
+	protected static DialogQuery QueryDialog()
+	{
+		var query = Dialog<DialogQuery>();
+		Wire(query, "labelName", "labelDes", "adsObj", "unAdsObj");
+		return query;
+	}
+
+	// The popup of that type opened last.
+	protected static T Popup<T>() where T : Component
+	{
+		return ShellManager.Instance.popupsRoot.GetComponentsInChildren<T>().LastOrDefault();
+	}
+
+	// A menu of the first scene with its controller, not yet awake: StartGame puts it under ShellManager.
+	protected static T Menu<T>() where T : ShellMenu
+	{
+		T menu = Inactive(typeof(T).Name).AddComponent<T>();
+		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
+		return menu;
+	}
+
 	// Points the named fields of c at children of that name, as the scene wires them: a GameObject, a
 	// component (the child's own, or added to it), or an array "name:count" of either.
 	protected static void Wire(Component c, params string[] names)
@@ -103,9 +133,9 @@ public abstract class SchoolTest : GameTest
 		Child(character, "CameraTargetPos").transform.localPosition = new Vector3(0, 2, -3);
 	}
 
-	// The first scene: ShellManager with its menus and the audio and minimap objects kept across
-	// loads. Its Awake loads the saved scene at the end of the first frame.
-	protected static void StartGame()
+	// The first scene: ShellManager with its top bar, the menus given and the audio and minimap objects
+	// kept across loads. Its Awake loads the saved scene at the end of the first frame.
+	protected static ShellManager StartGame(params ShellMenu[] menus)
 	{
 		GameObject shell = Inactive("ShellManager");
 		var sm = shell.AddComponent<ShellManager>();
@@ -117,8 +147,11 @@ public abstract class SchoolTest : GameTest
 		foreach (FieldInfo f in typeof(ShellManager).GetFields())
 			if (f.Name.StartsWith("Dialog") && f.FieldType == typeof(GameObject)) f.SetValue(sm, Resources.Load("Dialog/" + f.Name));
 		var top = Child<TopMenu>(shell, "TopMenu");
+		top.mainController = top.gameObject.AddComponent<ControlStateController>();
 		Wire(top, "money", "gem", "backButton:2");
 		sm.TopMenu = top;
+		sm.AllMenu = menus.Prepend(top).ToArray();
+		foreach (ShellMenu m in menus) { m.transform.parent = shell.transform; m.gameObject.SetActive(true); }
 		sm.LevelData = Child<LevelData>(shell, "LevelData");
 		sm.LevelData.levelScene = new E_SceneType[38];
 		sm.LevelData.levelPos = new Vector3[38];
@@ -139,6 +172,8 @@ public abstract class SchoolTest : GameTest
 		var audio = Inactive("AudioManager").AddComponent<AudioManager>();
 		audio.soundIds = (SoundIds[])Enum.GetValues(typeof(SoundIds));
 		audio.audioSources = audio.soundIds.Select(_ => audio.gameObject.AddComponent<AudioSource>()).ToArray();
+		foreach (AudioSource s in audio.audioSources) s.clip = new AudioClip { length = 1 };
+		audio.audioSources[(int)SoundIds.BgmGame].loop = audio.audioSources[(int)SoundIds.BgmChase].loop = true;
 		foreach (string group in new[] { "hitMan", "hitWoman", "hiMan", "hiWoman", "screamMan", "hey", "laughMan" })
 			typeof(AudioManager).GetField(group).SetValue(audio, new[] { audio.gameObject.AddComponent<AudioSource>() });
 
@@ -148,6 +183,7 @@ public abstract class SchoolTest : GameTest
 		Child<LineRenderer>(map.gameObject, "Line");
 
 		foreach (GameObject go in new[] { audio.gameObject, map.gameObject, shell }) go.SetActive(true);
+		return sm;
 	}
 
 	// The school scene (level 1) on a floor, with the player, whom the game puts at the saved place.

@@ -3,25 +3,17 @@ using Xunit;
 
 // Job 21: the settings dialog switches music, sound and notifications, and keeps them when it closes. Rule:
 // the saved settings and the crime level choose what plays after a restart.
-public class SettingsTests : ShellTest
+public class SettingsTests : SchoolTest
 {
-	static Transform Button(GameObject dialog, string name)
-	{
-		GameObject go = Child(dialog, name);
-		go.AddComponent<BoxCollider>();
-		return go.transform;
-	}
-
 	[Fact]
 	public void SwitchesAreShownAndKeptWhenTheDialogCloses()
 	{
-		DialogSetting prefab = Dialog<DialogSetting>("DialogSetting");
-		prefab.buttonClose = Button(prefab.gameObject, "Close").gameObject;
-		prefab.buttonCredits = Button(prefab.gameObject, "Credits").gameObject;
-		prefab.buttonMusic = Button(prefab.gameObject, "Music");
-		prefab.buttonSound = Button(prefab.gameObject, "Sound");
-		prefab.buttonNotification = Button(prefab.gameObject, "Notification");
-		Boot(s => s.DialogSetting = prefab.gameObject);
+		string[] buttons = { "buttonClose", "buttonCredits", "buttonMusic", "buttonSound", "buttonNotification" };
+		DialogSetting prefab = Dialog<DialogSetting>();
+		foreach (string b in buttons) Child<BoxCollider>(prefab.gameObject, b);
+		Wire(prefab, buttons);
+		ShellManager shell = StartGame();
+		AudioManager audio = AudioManager.Instance;
 		AudioSource click = audio.audioSources[(int)SoundIds.Button_click], music = audio.audioSources[(int)SoundIds.BgmGame];
 		Frames(1);
 		Assert.True(music.isPlaying);
@@ -64,7 +56,8 @@ public class SettingsTests : ShellTest
 		settings.sound = sound;
 		AppManager.Instance.StoreManager.Save();
 		Restart();
-		Boot();
+		StartGame();
+		AudioManager audio = AudioManager.Instance;
 		AppManager.Instance.CrimeManager.CrimeNum = crime;
 		Frames(1);
 		audio.PlaySound(SoundIds.Button_click);

@@ -1,127 +1,38 @@
 using System.Linq;
 using UnityEngine;
 
-// Builds what the first scene and the popup prefabs hold for the shop, store and collection tests:
-// the ShellManager object with its top bar, popups root and sounds, and prefabs kept inactive as assets.
-public abstract class ShopTest : GameTest
+// The popups and menus of the first scene that the shop, store and collection tests share: the
+// currency store, the got-item popup and the inventory screen.
+public abstract class ShopTest : SchoolTest
 {
-	protected ShellManager shell;
-	protected TopMenu top;
-	protected GameObject prefabs;
-
 	protected static GameData Data { get { return AppManager.Instance.StoreManager.gameData; } }
+	protected static ShellManager shell { get { return ShellManager.Instance; } }
+	protected static TopMenu top { get { return (TopMenu)shell.TopMenu; } }
 
-	protected static GameObject Node(string name, GameObject parent)
+	// The currency store popup: six packs with their buy buttons (with colliders, which the popup
+	// refreshes as it comes in), and the ad offers.
+	protected static void Purchases()
 	{
-		return Obj(name, parent == null ? null : parent.transform);
-	}
-
-	protected static T Node<T>(string name, GameObject parent) where T : Component
-	{
-		return Node(name, parent).AddComponent<T>();
-	}
-
-	protected static T[] Nodes<T>(string name, GameObject parent, int count) where T : Component
-	{
-		return Enumerable.Range(0, count).Select(i => Node<T>(name + i, parent)).ToArray();
-	}
-
-	protected static GameObject[] Nodes(string name, GameObject parent, int count)
-	{
-		return Enumerable.Range(0, count).Select(i => Node(name + i, parent)).ToArray();
-	}
-
-	// The first scene's object, wired while inactive and then activated so ShellManager.Awake runs; the
-	// menus given join AllMenu. One frame later the saved scene has loaded.
-	protected void Shell(params ShellMenu[] menus)
-	{
-		GameObject root = new GameObject("ShellManager");
-		root.SetActive(false);
-		shell = root.AddComponent<ShellManager>();
-		shell.popupsRoot = Node("Popups", root).transform;
-		top = Node<TopMenu>("TopMenu", root);
-		top.money = Node<UILabel>("Money", top.gameObject);
-		top.gem = Node<UILabel>("Gem", top.gameObject);
-		top.backButton = Nodes("Back", top.gameObject, 2);
-		shell.TopMenu = top;
-		shell.AllMenu = new ShellMenu[] { top }.Concat(menus).ToArray();
-		foreach (ShellMenu m in menus) m.transform.parent = root.transform;
-		AudioManager audio = Node<AudioManager>("Audio", root);
-		audio.audioSources = Enumerable.Range(0, 30).Select(i => audio.gameObject.AddComponent<AudioSource>()).ToArray();
-		audio.laughMan = new[] { audio.audioSources[0] };
-		prefabs = Node("Prefabs", root);
-		prefabs.SetActive(false);
-		root.SetActive(true);
-		Frames(1);
-	}
-
-	// A menu object as the scene holds it, wired before Shell() initialises it.
-	protected static T Menu<T>() where T : ShellMenu
-	{
-		T menu = new GameObject(typeof(T).Name).AddComponent<T>();
-		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
-		return menu;
-	}
-
-	// A popup prefab: the dialog with its ControlStateController, kept among the inactive assets.
-	protected T Prefab<T>() where T : UIDialog
-	{
-		GameObject go = Node(typeof(T).Name, prefabs);
-		T dialog = go.AddComponent<T>();
-		dialog.controller = go.AddComponent<ControlStateController>();
-		return dialog;
-	}
-
-	// The popup of that type now open under the popups root.
-	protected T Popup<T>() where T : UIDialog
-	{
-		return shell.popupsRoot.GetComponentsInChildren<T>().LastOrDefault();
-	}
-
-	// A button of a popup: an object with a collider, so the popup can refresh it after bringing in.
-	protected static GameObject Button(string name, GameObject parent)
-	{
-		GameObject go = Node(name, parent);
-		go.AddComponent<BoxCollider>();
-		return go;
-	}
-
-	// The currency store popup: six packs with their buy buttons, and the ad offers.
-	protected void Purchases()
-	{
-		DialogPurchase p = Prefab<DialogPurchase>();
-		UIAds ads = p.gameObject.AddComponent<UIAds>();
-		GameObject[] a = Nodes("Ads", p.gameObject, 4);
-		ads.AdsGem = a[0]; ads.AdsMoney = a[1]; ads.UnAdsGem = a[2]; ads.UnAdsMoney = a[3];
-		p.labelName = Node<UILabel>("Name", p.gameObject);
-		p.labelNum = Nodes<UILabel>("Num", p.gameObject, 6);
-		p.labelPrice = Nodes<UILabel>("Price", p.gameObject, 6);
-		p.spriteGem = Nodes("Gem", p.gameObject, 6);
-		p.spriteMoney = Nodes("Money", p.gameObject, 6);
-		p.buttonBuy = new GameObject[6];
-		for (int i = 0; i < 6; i++)
-		{
-			p.buttonBuy[i] = Button("Buy" + i, p.gameObject);
-			p.buttonBuy[i].AddComponent<MoneyItem>();
-		}
-		p.buttonClose = Button("Close", p.gameObject);
-		shell.DialogPurchase = p.gameObject;
+		DialogPurchase p = Dialog<DialogPurchase>();
+		Wire(p.gameObject.AddComponent<UIAds>(), "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
+		Wire(p, "labelName", "labelNum:6", "labelPrice:6", "spriteGem:6", "spriteMoney:6", "buttonBuy:6", "buttonClose");
+		foreach (GameObject b in p.buttonBuy.Append(p.buttonClose)) b.AddComponent<BoxCollider>();
+		foreach (GameObject b in p.buttonBuy) b.AddComponent<MoneyItem>();
 	}
 
 	// A popup's item images, one shown at a time.
 	protected static AllInventory Images(UIDialog popup, int count)
 	{
 		AllInventory all = popup.gameObject.AddComponent<AllInventory>();
-		all.Imgs = Nodes("Img", popup.gameObject, count);
+		Wire(all, "Imgs:" + count);
 		return all;
 	}
 
 	// The got-item popup, with an image for each shop and vending item.
-	protected void GotItems()
+	protected static void GotItems()
 	{
-		DialogGetInventory got = Prefab<DialogGetInventory>();
+		DialogGetInventory got = Dialog<DialogGetInventory>();
 		got.AllInventory = Images(got, 31);
-		shell.DialogGetInventory = got.gameObject;
 	}
 
 	protected static UILabel Label(GameObject go, string path)
@@ -134,32 +45,21 @@ public abstract class ShopTest : GameTest
 	{
 		InventoryMenu inv = Menu<InventoryMenu>();
 		GameObject g = inv.gameObject;
-		inv.bg = Node("Bg", g);
-		inv.LeftImgArry = Nodes("Left", g, 22);
-		inv.RightImgArry = Nodes("Right", g, 22);
-		inv.RightBg = Nodes<InventoryItem>("Slot", g, 6).Select(s => s.gameObject).ToArray();
-		inv.RightInfo = Nodes("Info", g, 6);
+		Wire(inv, "bg", "LeftImgArry:22", "RightImgArry:22", "RightBg:6", "RightInfo:6", "LockObj", "Select", "LabelName", "labelDes",
+			"labelDesHat", "spritePro:3", "Button:2", "StarYes:3", "StarNo:3");
+		foreach (GameObject slot in inv.RightBg) slot.AddComponent<InventoryItem>();
 		foreach (GameObject info in inv.RightInfo)
 		{
-			Node<UILabel>("LabelNum", info); Node<UILabel>("LabelInfo", info); Node("SpriteM", info); Node("SpriteG", info);
+			Child<UILabel>(info, "LabelNum"); Child<UILabel>(info, "LabelInfo"); Child(info, "SpriteM"); Child(info, "SpriteG");
 		}
-		inv.LockObj = Node("Lock", g);
-		Node<UILabel>("Label", inv.LockObj);
-		inv.Select = Node("Select", g);
-		inv.LabelName = Node<UILabel>("Name", g);
-		inv.labelDes = Node<UILabel>("Des", g);
-		inv.labelDesHat = Node<UILabel>("DesHat", g);
-		inv.labelProName = Nodes<UILabel>("ProName", Node("Pro", g), 3);
-		inv.spritePro = Nodes<UISprite>("Bar", g, 3);
-		foreach (UISprite bar in inv.spritePro) { Node<UISprite>("Reduce", bar.gameObject); Node<UISprite>("Add", bar.gameObject); }
-		inv.Button = Nodes("Button", g, 2);
+		Child<UILabel>(inv.LockObj, "Label");
+		inv.labelProName = Children(Child(g, "Pro"), "ProName", 3).Select(n => n.AddComponent<UILabel>()).ToArray();
+		foreach (UISprite bar in inv.spritePro) { Child<UISprite>(bar.gameObject, "Reduce"); Child<UISprite>(bar.gameObject, "Add"); }
 		foreach (GameObject b in inv.Button)
 		{
-			Node<UILabel>("LabelNum", b); Node("LabelBg", b); Node("SpriteG", b); Node("SpriteM", b);
+			Child<UILabel>(b, "LabelNum"); Child(b, "LabelBg"); Child(b, "SpriteG"); Child(b, "SpriteM");
 		}
-		Node<UILabel>("LabelInfo", inv.Button[1]);
-		inv.StarYes = Nodes("Yes", g, 3);
-		inv.StarNo = Nodes("No", g, 3);
+		Child<UILabel>(inv.Button[1], "LabelInfo");
 		return inv;
 	}
 }

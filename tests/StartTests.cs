@@ -4,12 +4,13 @@ using Xunit;
 // Job 1: the first scene wakes (a first install saves a new record, the menus are set up hidden, the saved
 // scene loads); the loading scene loads the portal's scene. Rule: the quality level and what the lowest
 // one keeps of the save.
-public class StartTests : ShellTest
+public class StartTests : SchoolTest
 {
 	[Fact]
 	public void FirstSceneSavesNewRecordSetsUpMenusAndLoadsSavedScene()
 	{
-		Boot();
+		ShellManager shell = StartGame();
+		TopMenu top = (TopMenu)shell.TopMenu;
 		Assert.True(AppManager.Instance.StoreManager.gameData.IsFirst);
 		Assert.Equal("1000", top.money.text);
 		Assert.Equal(ControlStateController.ControlState.Inactive, top.Controller.State);
@@ -32,7 +33,7 @@ public class StartTests : ShellTest
 		AppManager.Instance.PortalData = new PortalData { type = portal };
 		var go = new GameObject("LoadingScene");
 		go.SetActive(false);
-		go.AddComponent<LoadingScene>().loading = Add<UISprite>(go, "Bar");
+		go.AddComponent<LoadingScene>().loading = Child<UISprite>(go, "Bar");
 		go.SetActive(true);
 		Frames(5);
 		Assert.Equal((int)loaded, Application.loadedLevel);
@@ -56,7 +57,7 @@ public class StartTests : ShellTest
 		SystemInfo.graphicsMemorySize = graphics;
 		try
 		{
-			Boot();
+			StartGame();
 			Frames(1);
 		}
 		finally

@@ -10,12 +10,12 @@ public class StoreTests : ShopTest
 	{
 		var menu = Menu<StorePurchaseMenu>();
 		menu.Type = ECurrencyType.HARD;
-		menu.labelNum = Nodes<UILabel>("Num", menu.gameObject, 6);
-		menu.moneyItem = Nodes<MoneyItem>("Item", menu.gameObject, 6);
+		Wire(menu, "labelNum:6", "moneyItem:6");
 		var bundle = Menu<StoreBundleMenu>();
-		bundle.bg = Node("Bg", bundle.gameObject);
-		Shell(menu, bundle);
+		Wire(bundle, "bg");
 		Purchases();
+		StartGame(menu, bundle);
+		Frames(1);
 		Assert.Equal("1500", menu.labelNum[5].text);
 		Assert.Equal(11, menu.moneyItem[5].id);
 		shell.SetActiveMenu(bundle);
@@ -39,11 +39,11 @@ public class StoreTests : ShopTest
 		Assert.Equal(1000, Data.moneyNum);
 
 		// The daily pack (sale offer 3, billing id 15): unpaid it stays open, paid it grants and closes.
-		DialogSale sale = Prefab<DialogSale>();
-		sale.buttonBuy = Button("Buy", sale.gameObject);
-		sale.buttonClose = Button("Close", sale.gameObject);
+		DialogSale sale = Dialog<DialogSale>();
+		sale.buttonBuy = Child<BoxCollider>(sale.gameObject, "Buy").gameObject;
+		sale.buttonClose = Child<BoxCollider>(sale.gameObject, "Close").gameObject;
 		shell.DialogSale = new[] { null, null, null, sale.gameObject };
-		Node<MainMenu>("MainMenu", shell.gameObject).ShowDailyPack();
+		Child<MainMenu>(shell.gameObject, "MainMenu").ShowDailyPack();
 		DialogSale offer = Popup<DialogSale>();
 		offer.BuyAction();
 		Assert.Equal(0, Data.VMNum[8]);
@@ -64,8 +64,9 @@ public class StoreTests : ShopTest
 	[InlineData(3, 1000, 49, 1000, 49, false, "GEMS")]
 	public void AnItemCostsItsOwnCurrencyAndAPackCreditsItsOwn(int id, int money, int gems, int moneyLeft, int gemsLeft, bool owned, string store)
 	{
-		Shell();
 		Purchases();
+		StartGame();
+		Frames(1);
 		Data.moneyNum = money;
 		Data.gemNum = gems;
 		AppManager.Instance.BuyInventory(id, () => { });

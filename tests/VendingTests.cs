@@ -7,65 +7,36 @@ using Xunit;
 public class VendingTests : ShopTest
 {
 	// A vending row prefab: its slots Sprite0.. with the parts the row's Set looks up.
-	GameObject Row<T>(int slots) where T : UIVTableItem
+	static GameObject Row<T>(int slots) where T : UIVTableItem
 	{
-		GameObject row = Node(typeof(T).Name, prefabs);
-		row.AddComponent<T>();
+		GameObject row = Prefab<T>("Vending/" + typeof(T).Name).gameObject;
 		for (int i = 0; i < slots; i++)
 		{
-			GameObject slot = Button("Sprite" + i, row);
+			GameObject slot = Child<BoxCollider>(row, "Sprite" + i).gameObject;
 			slot.AddComponent<VMObjItem>();
-			Node("Select", slot); Node("SpritebG", slot); Node("SpritebM", slot);
-			Node<UILabel>("LabelName", slot); Node<UILabel>("LabelNum", slot);
+			Child(slot, "Select"); Child(slot, "SpritebG"); Child(slot, "SpritebM");
+			Child<UILabel>(slot, "LabelName"); Child<UILabel>(slot, "LabelNum");
 		}
 		return row;
-	}
-
-	// The in-play HUD as the play scene holds it, with its drink button.
-	UIPlaying Hud()
-	{
-		GameObject go = new GameObject("UIPlaying");
-		go.SetActive(false);
-		UIPlaying hud = go.AddComponent<UIPlaying>();
-		hud.interMid = hud.interLeft = hud.interRight = Node("Inter", go).transform;
-		hud.dialogGame = Node<DialogGame>("Game", go);
-		hud.dialogGame.ButtonArry = Nodes("Button", hud.dialogGame.gameObject, 19);
-		GameObject drink = hud.dialogGame.ButtonArry[18];
-		Node<UILabel>("Label", drink); Node("drink0", drink); Node("drink1", drink); Node("Sprite", drink);
-		go.SetActive(true);
-		return hud;
-	}
-
-	// A player or schoolmate as its prefab holds it (its type set before Awake), with no mission running.
-	static AgentHuman Agent(string name, E_EnemyType type, bool player)
-	{
-		AppManager.Instance.ModeManager.MainNum = AppManager.Instance.ModeManager.SideNum = -1;
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		go.AddComponent<CharacterController>();
-		AgentHuman agent = go.AddComponent<AgentHuman>();
-		agent.BlackBoard.EnemyType = type;
-		if (player) go.AddComponent<ComponentPlayer>();
-		go.SetActive(true);
-		return agent;
 	}
 
 	[Fact]
 	public void DrinksAndFlowersAreBoughtADrinkIsPaidForAndAGiftEarnsRespect()
 	{
-		Shell();
 		GotItems();
-		DialogVendingMachine vm = Prefab<DialogVendingMachine>();
+		DialogVendingMachine vm = Dialog<DialogVendingMachine>();
 		vm.DrinksObj = Row<DrinksObjItem>(2);
 		vm.FlowersObj = Row<FlowerObjItem>(7);
-		vm.table = Node<UIVTable>("Table", vm.gameObject);
-		vm.ButtonBuy = Button("Buy", vm.gameObject);
-		vm.ButtonBuyBg = Node("BuyBg", vm.gameObject);
-		vm.ButtonClose = Button("Close", vm.gameObject);
-		vm.ButtonBg = Button("Bg", vm.gameObject);
-		vm.labelMoney = Node<UILabel>("Money", vm.gameObject);
-		shell.DialogVendingMachine = vm.gameObject;
-		UIPlaying hud = Hud();
+		string[] buttons = { "ButtonBuy", "ButtonClose", "ButtonBg" };
+		foreach (string b in buttons) Child<BoxCollider>(vm.gameObject, b);
+		Wire(vm, buttons);
+		Wire(vm, "table", "ButtonBuyBg", "labelMoney");
+		QueryDialog();
+		Saved(0);
+		StartGame();
+		AgentHuman me = LoadSchool().Owner;
+		Play(1);
+		UIPlaying hud = MonoInstance<UIPlaying>.Instance;
 
 		hud.ButtonShop();
 		DialogVendingMachine shop = Popup<DialogVendingMachine>();
@@ -93,13 +64,6 @@ public class VendingTests : ShopTest
 		Assert.Equal(1f, Time.timeScale);
 
 		// Hurt, the player drinks the cola; hurt again with none left, a drink costs 250 cash.
-		shell.TutorialMenu = Node<TutorialMenu>("Tutorial", shell.gameObject);
-		shell.TutorialMenu.hand = Nodes("Hand", shell.TutorialMenu.gameObject, 11);
-		DialogQuery q = Prefab<DialogQuery>();
-		q.labelName = Node<UILabel>("Name", q.gameObject);
-		q.labelDes = Node<UILabel>("Des", q.gameObject);
-		shell.DialogQuery = q.gameObject;
-		AgentHuman me = Agent("Player", E_EnemyType.SmartBoy, true);
 		me.BlackBoard.Health = 10;
 		Player.Instance.ActionDrink();
 		Assert.Equal(0, Data.VMNum[0]);
@@ -116,19 +80,13 @@ public class VendingTests : ShopTest
 		// The flower goes to a nerd in reach, who with charm 100 takes it: nerds like it by 30, and it
 		// earns nerd respect.
 		Data.CharmNum = 90;
-		DialogSendGift send = Prefab<DialogSendGift>();
-		send.Gift = Nodes<VMObjItem>("Gift", send.gameObject, 7).Select(i => i.gameObject).ToArray();
-		foreach (GameObject g in send.Gift) { Node<UILabel>("LabelNum", Node("info", g)); Node<UILabel>("Label", Node("Sprite", g.transform.Find("info").gameObject)); }
-		send.buttonClose = Button("Close", send.gameObject);
-		send.labelLikeNum = Node<UILabel>("Like", send.gameObject);
-		send.spriteLikeNum = Node<UISprite>("LikeBar", send.gameObject);
-		shell.DialogSendGift = send.gameObject;
-		DialogGetGift gift = Prefab<DialogGetGift>();
-		gift.labelLike = Node<UILabel>("Like", gift.gameObject);
-		gift.labelRepect = Node<UILabel>("Respect", gift.gameObject);
-		gift.bg = Nodes("Bg", gift.gameObject, 4);
-		shell.DialogGetGift = gift.gameObject;
-		AgentHuman nerd = Agent("Nerd", E_EnemyType.SmartGirl, false);
+		DialogSendGift send = Dialog<DialogSendGift>();
+		Wire(send, "Gift:7", "labelLikeNum", "spriteLikeNum");
+		foreach (GameObject g in send.Gift) { g.AddComponent<VMObjItem>(); Child<UILabel>(g, "info/LabelNum"); Child<UILabel>(g, "info/Sprite/Label"); }
+		send.buttonClose = Child<BoxCollider>(send.gameObject, "Close").gameObject;
+		Wire(Dialog<DialogGetGift>(), "labelLike", "labelRepect", "bg:4");
+		EnemyPrefab<ComponentEnemyGirl>(E_EnemyType.SmartGirl);
+		AgentHuman nerd = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SmartGirl, me.Position + Vector3.forward, -Vector3.forward, 0)).GetComponent<AgentHuman>();
 		nerd.BlackBoard.Like = 50;
 		me.BlackBoard.Desires.MeleeTarget = nerd;
 		Player.Instance.ActionGift();
