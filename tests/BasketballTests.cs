@@ -4,7 +4,7 @@ using Xunit;
 
 // Job 17: the basketball class, swipes thrown at the basket and scored. The engine stand-in does not fly the
 // ball, so a basket is delivered as the engine would: the ball's collider entering the rim's two triggers.
-public class BasketballTests : GameTest
+public class BasketballTests : SchoolTest
 {
 	readonly ModeManager mode;
 	UIPlaying ui;
@@ -15,58 +15,34 @@ public class BasketballTests : GameTest
 		mode = AppManager.Instance.ModeManager;
 		mode.MainNum = mode.SideNum = -1;
 		mode.ClassNum = 3;
-		mode.ModeType = E_GameMode.Basketball;
 	}
 
-	// The shell, the level's HUD, mission and player, and the basket that GameComponentCreateObj places.
+	// The school with the player, and the class's basket with its ball and throw positions, as
+	// GameComponentCreateObj places it.
 	void Court()
 	{
-		var shell = Obj("Shell", null, false).AddComponent<ShellManager>();
-		shell.TutorialMenu = Add<TutorialMenu>(shell);
-		shell.TutorialMenu.hand = Enumerable.Range(0, 6).Select(i => Obj("hand", shell)).ToArray();
-		shell.gameObject.SetActive(true);
-		Frames(1);
-
-		ui = Obj("UIPlaying", null, false).AddComponent<UIPlaying>();
-		ui.interMid = ui.interLeft = ui.interRight = ui.transform;
-		ui.m_UIRoot3D = ui.gameObject;
-		ui.basketLabel = new[] { Add<UILabel>(ui), Add<UILabel>(ui) };
-		ui.classInfo = Add<ClassInfo>(ui);
-		var board = ui.aimBlackBoard = Add<AimBlackBoard>(ui);
-		board.Bg = board.Target = board.Check = new[] { Obj("line", board), Obj("line", board) };
-		board.labelInfo = new[] { Add<UILabel>(board) };
-		board.backButton = Obj("back", board);
-		ui.gameObject.SetActive(true);
-		Obj("Mission").AddComponent<Mission>();
-		var hp = (GameObject)Resources.Load("Object/HPProgress");
-		if (!hp.GetComponent<HPProgress>()) hp.AddComponent<HPProgress>();
-
-		var player = Obj("Player", null, false);
-		var anim = Add<Animation>(player.transform);
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		var anim = player.GetComponentInChildren<Animation>();
 		foreach (var f in typeof(AnimName).GetFields().Where(f => f.FieldType == typeof(string)))
 			anim.AddClip(new AnimationClip { length = 1f }, (string)f.GetValue(null));
-		player.AddComponent<ComponentSensors>();
-		Obj("CameraTargetPos", player.transform);
-		// The player prefab names a kind from the AI table (None lies past it).
-		player.AddComponent<ComponentPlayer>().GetComponent<AgentHuman>().BlackBoard.EnemyType = E_EnemyType.SmartBoy;
-		player.SetActive(true);
+		ui = MonoInstance<UIPlaying>.Instance;
+		Wire(ui, "basketLabel:2");
+		Play(1);
 
 		Obj("GameTuning").AddComponent<GameTuning>().playerTuning = new GameTuning.PlayerTuning
 			{ nearMinForce = 300, nearMaxForce = 400, midMinForce = 400, midMaxForce = 500, farMinForce = 500, farMaxForce = 600, swipeSpeedFactor = 1, swipeDistanceFactor = 1 };
-		var ball = (GameObject)Resources.Load("Mode/Basketball/Objs/Ball");
-		if (!ball.GetComponent<BasketBall>())
-		{
-			ball.AddComponent<BoxCollider>();
-			ball.AddComponent<Rigidbody>().isKinematic = true;
-			ball.AddComponent<BasketBall>();
-		}
+		var ball = Prefab<BasketBall>("Mode/Basketball/Objs/Ball");
+		ball.gameObject.AddComponent<BoxCollider>();
+		ball.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		var basket = Obj("Basket", null, false);
 		basket.AddComponent<BasketBallCache>().MaxCount = 3;
 		var manager = basket.AddComponent<BasketBallManager>();
 		basket.AddComponent<BasketPlayerControl>().common = new BasketPlayerControl.PlayerTuning { minSwipeDistance = 0.1f, maxSwipeDistance = 0.5f, maxSwipeTime = 0.5f };
 		basket.AddComponent<BasketBallInput>();
-		for (int i = 0; i < 15; i++) Obj("v" + i, basket.transform).transform.localPosition = new Vector3(i - 7, 0, 5);
-		rim = new[] { Add<BasketTrigger>(basket.transform), Add<BasketTrigger>(basket.transform) };
+		for (int i = 0; i < 15; i++) Child(basket, "v" + i).transform.localPosition = new Vector3(i - 7, 0, 5);
+		rim = new[] { Child<BasketTrigger>(basket, "Rim0"), Child<BasketTrigger>(basket, "Rim1") };
 		rim[1].id = 1;
 		manager.BasketballData = Obj("Basketball").AddComponent<BasketballData>();
 		basket.SetActive(true);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 14-16: the chemistry, English and biology classes, and the rules of class results.
-public class ClassTests : GameTest
+public class ClassTests : SchoolTest
 {
 	readonly ModeManager mode;
 
@@ -14,64 +14,44 @@ public class ClassTests : GameTest
 		mode.MainNum = mode.SideNum = -1;
 	}
 
-	static GameObject[] Objs(int n, Component parent) { return Enumerable.Range(0, n).Select(i => Obj("o" + i, parent)).ToArray(); }
-
-	// A popup as its prefab holds it: the dialog with its ControlStateController, not yet awake.
-	static T Dialog<T>() where T : UIDialog
+	// An NGUI button whose onClick calls the handler (on the popup, as its prefab's buttons do), clicked
+	// as NGUI clicks it.
+	static void Buttons<T>(T[] parts, Func<T, EventDelegate.Callback> handler) where T : Component
 	{
-		T dialog = Obj(typeof(T).Name, null, false).AddComponent<T>();
-		dialog.controller = dialog.gameObject.AddComponent<ControlStateController>();
-		return dialog;
+		foreach (T c in parts) EventDelegate.Add(c.gameObject.AddComponent<UIButton>().onClick, handler(c));
 	}
 
-	// An NGUI button whose onClick calls the handler, clicked as NGUI clicks it.
 	static void Click(Component c) { c.SendMessage("OnClick"); }
-
-	static T Button<T>(Component parent, Func<T, EventDelegate.Callback> handler) where T : Component
-	{
-		T c = Add<T>(parent);
-		EventDelegate.Add(c.gameObject.AddComponent<UIButton>().onClick, handler(c));
-		return c;
-	}
 
 	[Fact]
 	public void ChemistryPoursElementsIntoTheAskedCompound()
 	{
-		var menu = Obj("TaskClassMenu").AddComponent<TaskClassMenu>();
-		menu.bg = Obj("bg", menu);
-		menu.labelName = Add<UILabel>(menu);
-		menu.labelDes = Add<UILabel>(menu);
-		menu.classArry = Enumerable.Range(0, 4).Select(i => Add<ClassItem>(menu)).ToArray();
-		foreach (ClassItem item in menu.classArry)
-		{
-			item.labelNum = item.labelName = Add<UILabel>(item);
-			item.spriteArry = Objs(5, item);
-			item.select = Add<UISprite>(item);
-		}
+		var menu = Menu<TaskClassMenu>();
+		Wire(menu, "bg", "labelName", "labelDes", "classArry:4");
+		foreach (ClassItem item in menu.classArry) Wire(item, "labelNum", "labelName", "spriteArry:5", "select");
+		var prefab = Dialog<DialogChemistry>();
+		Wire(prefab, "labelInfo", "manager");
+		ChemistryManager parts = prefab.manager;
+		Wire(parts, "line:24", "black:9", "complete:3", "spriteTime", "bowlImg:3", "bowl:3", "simple:3", "compound:3");
+		foreach (GameObject img in parts.bowlImg) img.AddComponent<TweenPosition>();
+		foreach (ChemistryBowl bowl in parts.bowl) Wire(bowl, "labelNum");
+		foreach (ChemistryCompound c in parts.compound) c.labelCompoundNum = Children(c.gameObject, "slot", 3).Select(slot => Child<UILabel>(slot, "num")).ToArray();
+		ShellManager shell = StartGame(menu);
+		shell.TaskClassMenu = menu;
 		AppManager.Instance.StoreManager.gameData.ClassNum[0] = 2;
-		menu.OnEnter();
+		shell.TaskClassPressed();
 		Assert.Equal("CHEMISTRY", menu.labelName.text);
 		Assert.Equal(new[] { true, true, false, false, false }, menu.classArry[0].spriteArry.Select(s => s.activeSelf));
 		Assert.True(menu.classArry[0].select.gameObject.activeSelf);
 
 		// Main mission 3 teaches the class with fixed tubes of 1, 2 and 3 and a compound of 1 A and 6 B.
 		mode.MainNum = 3;
-		var dialog = Dialog<DialogChemistry>();
-		dialog.labelInfo = Add<UILabel>(dialog);
-		var chem = dialog.manager = Add<ChemistryManager>(dialog);
-		chem.line = Objs(24, chem);
-		chem.black = Objs(9, chem);
-		chem.complete = Objs(3, chem);
-		chem.spriteTime = Add<UISprite>(chem);
-		chem.bowlImg = Enumerable.Range(0, 3).Select(i => Add<TweenPosition>(chem).gameObject).ToArray();
-		chem.bowl = Enumerable.Range(0, 3).Select(i => Button<ChemistryBowl>(chem, b => b.BowlClick)).ToArray();
-		chem.simple = Enumerable.Range(0, 3).Select(i => Button<ChemistrySample>(chem, s => s.SampleClick)).ToArray();
-		chem.compound = Enumerable.Range(0, 3).Select(i => Button<ChemistryCompound>(chem, c => c.CompoundClick)).ToArray();
-		foreach (ChemistryBowl bowl in chem.bowl) bowl.labelNum = Add<UILabel>(bowl);
-		foreach (ChemistryCompound c in chem.compound) c.labelCompoundNum = Enumerable.Range(0, 3).Select(i => Add<UILabel>(Obj("slot", c).transform)).ToArray();
-		dialog.gameObject.SetActive(true);
-		dialog.Set(0);
-		dialog.Show();
+		shell.ShowDialogChemistry(0);
+		var dialog = Popup<DialogChemistry>();
+		ChemistryManager chem = dialog.manager;
+		Buttons(chem.bowl, b => b.BowlClick);
+		Buttons(chem.simple, b => b.SampleClick);
+		Buttons(chem.compound, b => b.CompoundClick);
 		Frames(1);
 		Assert.Equal(new[] { "0/1", "0/2", "0/3" }, chem.bowl.Select(b => b.labelNum.text));
 		Assert.Equal("0/6", chem.compound[0].labelCompoundNum[1].text);
@@ -103,24 +83,21 @@ public class ClassTests : GameTest
 		{
 			// A picked letter flies out of the lane.
 			word.AddComponent<UISprite>();
-			word.AddComponent<EnglishWord>().label = Add<UILabel>(word.transform);
+			Wire(word.AddComponent<EnglishWord>(), "label");
 			var fly = word.AddComponent<TweenPosition>();
 			fly.from = fly.to = new Vector3(-400, 15, 0);
 			fly.duration = 0.2f;
 		}
-		dialog = Dialog<DialogEnglish>();
-		dialog.tutorial = Obj("tutorial", dialog);
-		var english = dialog.Manager = Add<EnglishManager>(dialog);
-		english.cache = new WordCache { MaxCount = 5 };
-		english.labelInfo = Add<UILabel>(english);
-		english.labelCurrent = Add<UILabel>(english);
-		english.button = Enumerable.Range(0, 5).Select(i => Obj("button", english, false).AddComponent<EnglishButton>()).ToArray();
-		foreach (EnglishButton b in english.button) b.gameObject.AddComponent<UIButton>();
-		dialog.gameObject.SetActive(true);
-		dialog.Set(0);
-		dialog.Show();
+		var prefab = Dialog<DialogEnglish>();
+		Wire(prefab, "tutorial", "Manager");
+		EnglishManager parts = prefab.Manager;
+		parts.cache = new WordCache { MaxCount = 5 };
+		Wire(parts, "labelInfo", "labelCurrent", "button:5");
+		foreach (EnglishButton b in parts.button) { b.gameObject.AddComponent<UIButton>(); b.gameObject.SetActive(false); }
+		StartGame().ShowDialogEnglish(0);
 		Frames(20);
-		return english;
+		dialog = Popup<DialogEnglish>();
+		return dialog.Manager;
 	}
 
 	// Picks with its key each letter that reaches the box, after the first skip, until the class ends
@@ -181,18 +158,17 @@ public class ClassTests : GameTest
 			var book = (GameObject)Resources.Load("Mode/Biology/book" + i);
 			if (book.GetComponent<BiologyBook>()) continue;
 			book.AddComponent<UISprite>();
-			Objs(4, book.transform);
+			Children(book, "o", 4);
 			book.AddComponent<BiologyBook>();
 		}
-		var dialog = Dialog<DialogBiology>();
-		dialog.labelInfo = Add<UILabel>(dialog);
-		biology = dialog.manager = Add<BiologyManager>(dialog);
-		biology.line = Enumerable.Range(0, 3).Select(i => Add<UISprite>(dialog)).ToArray();
-		biology.spriteTime = Add<UISprite>(dialog);
-		dialog.gameObject.SetActive(true);
-		dialog.Set();
-		dialog.Show();
+		var prefab = Dialog<DialogBiology>();
+		Wire(prefab, "labelInfo", "manager");
+		Wire(prefab.manager, "line:3", "spriteTime");
+		ShellManager shell = StartGame();
 		Frames(1);
+		shell.ShowDialogBiology();
+		Frames(1);
+		biology = Popup<DialogBiology>().manager;
 		return biology.GetComponentsInChildren<BiologyBook>().Select(b => (b, (int)Math.Round((96 - b.transform.localPosition.y) / 46),
 			(int)Math.Round((b.transform.localPosition.x + 200) / 70), b.name + b.GetComponentsInChildren<Transform>().Skip(1).First(t => t.gameObject.activeSelf).name)).ToArray();
 	}
@@ -283,8 +259,7 @@ public class ClassTests : GameTest
 
 		// The briefing: passed tiers green, the current one red after a fail there, the rest hidden.
 		var info = Obj("ClassInfo").AddComponent<ClassInfo>();
-		info.labelName = info.labelDes = Add<UILabel>(info);
-		info.progress = Enumerable.Range(0, 5).Select(i => Add<UISprite>(info)).ToArray();
+		Wire(info, "labelName", "labelDes", "progress:5");
 		info.Set(1);
 		Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red }, info.progress.Take(4).Select(p => p.color));
 		Assert.False(info.progress[4].gameObject.activeSelf);

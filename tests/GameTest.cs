@@ -66,8 +66,6 @@ public abstract class GameTest : IDisposable
 		return go;
 	}
 
-	protected static T Add<T>(Component parent) where T : Component { return Obj(typeof(T).Name, parent).AddComponent<T>(); }
-
 	protected static void Frames(int count, float seconds = 0.1f)
 	{
 		for (int i = 0; i < count; i++) Engine.Frame(seconds);

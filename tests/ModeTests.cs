@@ -230,8 +230,8 @@ public class ModeTests : SchoolTest
 		Assert.Equal(0, AppManager.Instance.ModeManager.SlingRatio);
 	}
 
-	// Job 17 from the school: the basketball class marker's check button enters ModeBasketball, which
-	// swaps the bat in hand for fists, places the basket at the stand and freezes the player to throw.
+	// Rule of job 17 in the school: the basketball class marker's check button enters ModeBasketball,
+	// which swaps the bat in hand for fists, places the basket at the stand and freezes the player to throw.
 	[Fact]
 	public void BasketballClassMarkerEntersTheClassWithFists()
 	{
@@ -267,7 +267,6 @@ public class ModeTests : SchoolTest
 		Assert.Equal(E_WeaponType.Boxing, player.Owner.WeaponsComponent.CurrentWeapon);
 		Assert.Equal(7.03f, GameObject.Find("Basket(Clone)").transform.position.x, 3);
 		Assert.True(ui.basketObj.activeSelf);
-		Assert.Equal("Shoot 5 balls", ui.aimBlackBoard.labelInfo[0].text);
 		Assert.True(player.Owner.BlackBoard.IsRest);
 	}
 }

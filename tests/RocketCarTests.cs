@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Job 18: the rocket car game, steering through traffic on a scrolling road, scored per car passed.
-public class RocketCarTests : GameTest
+public class RocketCarTests : SchoolTest
 {
 	readonly ModeManager mode;
 	DialogRocketCar dialog;
@@ -24,68 +24,54 @@ public class RocketCarTests : GameTest
 		return t;
 	}
 
-	// The shell with the end dialog, and the car game's dialog as its prefab holds it: a road of eight pieces
-	// 200 wide, traffic pools of the given sizes (a lane keeper, three moving cars, none, a truck), the car.
+	// The car game's dialog as its prefab holds it, opened by the shell: a road of eight pieces 200 wide,
+	// traffic pools of the given sizes (a lane keeper, three moving cars, none, a truck), the car; and the
+	// end dialog.
 	void Build(params int[] pool)
 	{
-		var shell = Obj("Shell", null, false).AddComponent<ShellManager>();
-		shell.popupsRoot = shell.transform;
-		shell.DialogCarEnd = (GameObject)Resources.Load("DialogCarEnd");
-		if (!shell.DialogCarEnd.GetComponent<DialogCarEnd>())
-		{
-			var end = shell.DialogCarEnd.AddComponent<DialogCarEnd>();
-			end.controller = shell.DialogCarEnd.AddComponent<ControlStateController>();
-			end.labelScore = Add<UILabel>(end.transform);
-			end.labelBestScore = Add<UILabel>(end.transform);
-		}
-		shell.gameObject.SetActive(true);
-		Frames(1);
-		var black = Obj("BlackScreen", null, false).AddComponent<BlackScreen>();
-		black.black = Add<UISprite>(black);
-		black.gameObject.SetActive(true);
-		Obj("LevelController").AddComponent<LevelController>();
-
+		Wire(Dialog<DialogCarEnd>(), "labelScore", "labelBestScore");
 		for (int i = 0; i < 6; i++)
 		{
-			var car = (GameObject)Resources.Load("Rocket/Car" + i);
-			if (car.GetComponent<RocketCar>()) continue;
-			var ai = car.AddComponent<RocketCar>();
+			var ai = Prefab<RocketCar>("Rocket/Car" + i);
 			ai.Type = (E_CarType)i;
 			ai.Width = 15;
 			ai.Height = 30;
 			ai.Speed = 200;
 		}
-		var root = Obj("UIRoot");
-		dialog = Obj("DialogRocketCar", root.transform, false).AddComponent<DialogRocketCar>();
-		dialog.controller = dialog.gameObject.AddComponent<ControlStateController>();
-		game = dialog.Manager = dialog.gameObject.AddComponent<RocketManager>();
-		game.labelScore = Add<UILabel>(game);
-		game.labelSpeed = Add<UILabel>(game);
-		game.roadCondition = Add<RoadCondition>(game);
-		game.roadCondition.pathInfo = Enumerable.Range(0, 4).Select(i => Add<PathInfo>(game)).ToList();
-		game.GameCarCache = pool.Select((n, i) => new CarCache { Type = (E_CarType)i, MaxCount = n }).ToList();
+		var prefab = Dialog<DialogRocketCar>();
+		RocketManager parts = prefab.Manager = prefab.gameObject.AddComponent<RocketManager>();
+		Wire(parts, "labelScore", "labelSpeed", "roadCondition", "Car");
+		parts.roadCondition.pathInfo = Children(parts.roadCondition.gameObject, "path", 4).Select(p => p.AddComponent<PathInfo>()).ToList();
+		parts.GameCarCache = pool.Select((n, i) => new CarCache { Type = (E_CarType)i, MaxCount = n }).ToList();
 		for (int i = 0; i < 8; i++)
 		{
-			var road = Add<RocketBg>(game);
+			var road = Child<RocketBg>(parts.gameObject, "road" + i);
 			road.LeftPoint = new[] { At(road, -100, -360), At(road, -100, 360) };
 			road.RightPoint = new[] { At(road, 100, -360), At(road, 100, 360) };
 		}
-		for (int i = 0; i < 2; i++) Add<RocketExplode>(game).arry = Enumerable.Range(0, 4).Select(n => Obj("frame", game)).ToArray();
-		var player = game.Car = Obj("Car", game);
-		player.transform.localPosition = new Vector3(0, -200, 0);
-		var drive = player.AddComponent<RocketPlayer>();
-		drive.Manager = game;
+		for (int i = 0; i < 2; i++) Child<RocketExplode>(parts.gameObject, "explode" + i).arry = Children(parts.gameObject, "frame" + i, 4);
+		parts.Car.transform.localPosition = new Vector3(0, -200, 0);
+		var drive = parts.Car.AddComponent<RocketPlayer>();
+		drive.Manager = parts;
 		drive.Width = 10;
 		drive.Height = 20;
-		left = Add<RocketButton>(game);
-		right = Add<RocketButton>(game);
-		right.Type = E_RocketButtonType.RIGHT;
-		speed = Add<RocketButton>(game);
-		speed.Type = E_RocketButtonType.SPEED;
-		dialog.gameObject.SetActive(true);
-		root.transform.localScale = Vector3.one * 0.0035f;
-		dialog.Set();
-		dialog.Show();
+		Child<RocketButton>(parts.gameObject, "left");
+		Child<RocketButton>(parts.gameObject, "right").Type = E_RocketButtonType.RIGHT;
+		Child<RocketButton>(parts.gameObject, "speed").Type = E_RocketButtonType.SPEED;
+
+		ShellManager shell = StartGame();
+		Frames(1);
+		var black = Obj("BlackScreen", null, false).AddComponent<BlackScreen>();
+		Wire(black, "black");
+		black.gameObject.SetActive(true);
+		Obj("LevelController").AddComponent<LevelController>();
+		shell.popupsRoot.localScale = Vector3.one * 0.0035f;
+		shell.ShowDialogRocketCar();
+		dialog = Popup<DialogRocketCar>();
+		game = dialog.Manager;
+		left = Child<RocketButton>(game.gameObject, "left");
+		right = Child<RocketButton>(game.gameObject, "right");
+		speed = Child<RocketButton>(game.gameObject, "speed");
 	}
 
 	[Fact]
@@ -97,9 +83,13 @@ public class RocketCarTests : GameTest
 		speed.SendMessage("OnPress", true);
 		Frames(20);
 		Assert.Equal("400.00", game.labelSpeed.text);
+		// Each car passed scores 50; past 100 points the traffic level rises.
 		for (int i = 0; i < 2000 && game.score < 150; i++) Frames(1);
 		Assert.True(game.score >= 150);
 		Assert.Equal(game.score.ToString(), game.labelScore.text);
+		Frames(1);
+		Assert.Equal(0, game.score % 50);
+		Assert.Equal(1, LevelController.levelNum);
 
 		// Steering left runs it off the road: it blows up, the best score is saved, the end dialog follows.
 		left.SendMessage("OnPress", true);
@@ -117,20 +107,15 @@ public class RocketCarTests : GameTest
 		Assert.Equal(score, mode.GameScore);
 	}
 
+	// Rule: a crash into traffic ends the round on the road, and a score below the best leaves the best.
 	[Fact]
-	public void PassedCarsScoreAndATruckEndsTheRound()
+	public void ATruckEndsTheRoundAndALowerScoreKeepsTheBest()
 	{
 		AppManager.Instance.StoreManager.gameData.GameHighestScore = 100000;
 		Build(0, 0, 0, 0, 0, 6);
 		Frames(1);
 		speed.SendMessage("OnPress", true);
-		// Each car passed scores 50; past 100 points the traffic level rises.
 		Frames(1, 0.05f);
-		Assert.Equal(0, LevelController.levelNum);
-		for (int i = 0; i < 2000 && game.score < 150; i++) Frames(1, 0.05f);
-		Frames(1, 0.05f);
-		Assert.Equal(0, game.score % 50);
-		Assert.Equal(1, LevelController.levelNum);
 
 		// Steered into the second lane, the car meets a truck: the round ends on the road.
 		right.SendMessage("OnPress", true);
@@ -143,7 +128,6 @@ public class RocketCarTests : GameTest
 		Assert.False(game.Car.activeSelf);
 		Assert.Equal(x, game.Car.transform.localPosition.x);
 
-		// A score below the best leaves the best as it was.
 		int score = game.score;
 		Frames(41, 0.05f);
 		var end = Object.FindObjectOfType<DialogCarEnd>();

@@ -3,10 +3,10 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-// The school scene as its file and prefabs hold it, for the open-world tests: the kept first-scene
-// objects (ShellManager, audio, minimap), the level's GameManager, HUD, camera and Mission, the player
-// prefab and the NPC prefabs at Resources "Enemy/Enemy" + type. Objects are built inactive and woken
-// together, as a scene load wakes them; Frames runs their Start.
+// The first scene and the school scene as their files and prefabs hold them: the kept first-scene
+// objects (ShellManager with its menus, audio, minimap) and the popup prefabs it clones, the level's
+// GameManager, HUD, camera and Mission, the player prefab and the NPC prefabs at Resources "Enemy/Enemy"
+// + type. Objects are built inactive and woken together, as a scene load wakes them; Frames runs their Start.
 public abstract class SchoolTest : GameTest
 {
 	// A saved game past the first-run tutorial, at main mission mainNum, with strength bought.
@@ -54,11 +54,6 @@ public abstract class SchoolTest : GameTest
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
-	protected static GameObject Inactive(string name)
-	{
-		return Obj(name, null, false);
-	}
-
 	// A prefab asset (a blank one from Resources) that holds the component T.
 	protected static T Prefab<T>(string path) where T : Component
 	{
@@ -91,7 +86,7 @@ public abstract class SchoolTest : GameTest
 	// A menu of the first scene with its controller, not yet awake: StartGame puts it under ShellManager.
 	protected static T Menu<T>() where T : ShellMenu
 	{
-		T menu = Inactive(typeof(T).Name).AddComponent<T>();
+		T menu = Obj(typeof(T).Name, null, false).AddComponent<T>();
 		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
 		return menu;
 	}
@@ -137,7 +132,7 @@ public abstract class SchoolTest : GameTest
 	// kept across loads. Its Awake loads the saved scene at the end of the first frame.
 	protected static ShellManager StartGame(params ShellMenu[] menus)
 	{
-		GameObject shell = Inactive("ShellManager");
+		GameObject shell = Obj("ShellManager", null, false);
 		var sm = shell.AddComponent<ShellManager>();
 		Wire(sm, "UICamera", "Loading", "popupsRoot");
 		var uiCam = sm.UICamera.AddComponent<Camera>();
@@ -169,7 +164,7 @@ public abstract class SchoolTest : GameTest
 		EventDelegate.Add(Child<UIButton>(talk, "bg").onClick, sm.AddTalkDialog);
 		sm.TalkMenu = talk.AddComponent<TalkMenu>();
 
-		var audio = Inactive("AudioManager").AddComponent<AudioManager>();
+		var audio = Obj("AudioManager", null, false).AddComponent<AudioManager>();
 		audio.soundIds = (SoundIds[])Enum.GetValues(typeof(SoundIds));
 		audio.audioSources = audio.soundIds.Select(_ => audio.gameObject.AddComponent<AudioSource>()).ToArray();
 		foreach (AudioSource s in audio.audioSources) s.clip = new AudioClip { length = 1 };
@@ -177,7 +172,7 @@ public abstract class SchoolTest : GameTest
 		foreach (string group in new[] { "hitMan", "hitWoman", "hiMan", "hiWoman", "screamMan", "hey", "laughMan" })
 			typeof(AudioManager).GetField(group).SetValue(audio, new[] { audio.gameObject.AddComponent<AudioSource>() });
 
-		var map = Inactive("MiniMap").AddComponent<MiniMapManager>();
+		var map = Obj("MiniMap", null, false).AddComponent<MiniMapManager>();
 		Wire(map, "mainCamera", "miniCamera", "mapArry:5", "mapTransform:5");
 		map.miniCamera.AddComponent<Camera>();
 		Child<LineRenderer>(map.gameObject, "Line");
@@ -191,16 +186,16 @@ public abstract class SchoolTest : GameTest
 	protected static ComponentPlayer LoadSchool()
 	{
 		Frames(1);
-		GameObject cam = Inactive("Main Camera");
+		GameObject cam = Obj("Main Camera", null, false);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		Child<Camera>(cam, "Near");
 		cam.AddComponent<GameCamera>();
 		new GameObject("UIRoot3D").tag = "UIRoot3D";
-		var black = Inactive("BlackScreen").AddComponent<BlackScreen>();
+		var black = Obj("BlackScreen", null, false).AddComponent<BlackScreen>();
 		Wire(black, "black");
 
-		var ui = Inactive("UIPlaying").AddComponent<UIPlaying>();
+		var ui = Obj("UIPlaying", null, false).AddComponent<UIPlaying>();
 		Wire(ui, "View", "Joystick", "collectLabelInfo", "slingLabelInfo", "interMid", "interRight", "interLeft", "dialogGame",
 			"slingAim", "dialogText", "objUp", "arrow", "runProgress", "basketObj", "weaponSprite:3", "missionStart", "missionInfo",
 			"gameStart", "gameInfo", "classStart", "classInfo", "shopInfo", "hpBlackBorad", "aimBlackBoard", "mapHand");
@@ -221,12 +216,12 @@ public abstract class SchoolTest : GameTest
 		ui.hpBlackBorad.AlarmSprite.gameObject.AddComponent<TweenPosition>();
 		Wire(ui.aimBlackBoard, "Bg:4", "Target:3", "Check:3", "labelInfo:3", "protectName", "protectProgress", "protectObj", "backButton");
 
-		GameObject mission = Inactive("Mission");
+		GameObject mission = Obj("Mission", null, false);
 		mission.AddComponent<Mission>();
 		Wire(Prefab<HPProgress>("Object/HPProgress"), "Attack", "Defense", "Normal", "Info", "uiSlider");
 		Prefab<ProjectileBoxing>("Projectile/" + E_ProjectileType.Boxing);
 		for (int i = 0; i < 12; i++) Child((GameObject)Resources.Load("Data/CollectionItem"), "Weapon" + i / 4 + "/Level" + i % 4);
-		GameObject gm = Inactive("GameManager");
+		GameObject gm = Obj("GameManager", null, false);
 		gm.AddComponent<GameManager>();
 		gm.AddComponent<GameComponentMode>().Type = E_SceneType.SCHOOL;
 		gm.AddComponent<GameComponentCreateObj>();
@@ -240,7 +235,7 @@ public abstract class SchoolTest : GameTest
 		floor.size = new Vector3(200, 1, 200);
 		floor.transform.position = new Vector3(0, -0.5f, 0);
 
-		GameObject player = Inactive("Player");
+		GameObject player = Obj("Player", null, false);
 		Model(player);
 		player.AddComponent<ComponentPlayer>();
 		player.AddComponent<ComponentSensors>();

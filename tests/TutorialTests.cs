@@ -77,7 +77,7 @@ public class TutorialTests : SchoolTest
 		StartGame();
 		LoadSchool();
 		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.Teacher);
-		var tutorial = Inactive("TutorialManager").AddComponent<TutorialManager>();
+		var tutorial = Obj("TutorialManager", null, false).AddComponent<TutorialManager>();
 		tutorial.NpcPos = Children(tutorial.gameObject, "Npc", 1);
 		tutorial.NpcPos[0].transform.position = new Vector3(-45, 0, 16);
 		tutorial.ClassroomPos = Obj("Classroom", tutorial, false);
