@@ -34,6 +34,14 @@ public class ModeTests : SchoolTest
 		UIPlaying ui = WalkRight();
 		Assert.Equal(E_CheckType.Start, player.CheckType);
 		Assert.Equal("[26FF40]SIDE MISSION[-]", ui.missionInfo.labelType.text);
+		GameObject check = ui.dialogGame.ButtonArry[(int)E_ButtonType.Check];
+		Assert.True(check.activeSelf);
+		WalkRight();
+		Assert.False(ui.missionInfo.gameObject.activeSelf);
+		Assert.False(check.activeSelf);
+		Assert.Equal(E_CheckType.None, player.CheckType);
+		WalkRight(-200);
+		Assert.True(check.activeSelf);
 
 		ui.ButtonCheck();
 		Play(1);
@@ -55,11 +63,11 @@ public class ModeTests : SchoolTest
 	}
 
 	// The stick to the right walks the player (facing +x) 4 m along -z: onto the marker, or over
-	// what lies on that way.
-	static UIPlaying WalkRight()
+	// what lies on that way; to the left (x < 0) back along +z.
+	static UIPlaying WalkRight(int x = 200)
 	{
 		var ui = MonoInstance<UIPlaying>.Instance;
-		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + 200, Screen.height / 2);
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + x, Screen.height / 2);
 		ui.Joystick.gameObject.SendMessage("OnPress", true);
 		Play(1.5f);
 		ui.Joystick.gameObject.SendMessage("OnPress", false);

@@ -20,11 +20,12 @@ public abstract class SchoolTest : GameTest
 		return data;
 	}
 
-	// A mission marker for the mode in the school's task prefab, on the player's saved way at z.
+	// A mission marker (3 m wide) for the mode in the school's task prefab, on the player's saved way at z.
 	protected static void Marker(string path, E_GameMode mode, float z)
 	{
 		GameObject marker = Child((GameObject)Resources.Load("Task/Good/Task0"), path);
 		marker.transform.position = new Vector3(-49.14f, 0, z);
+		marker.transform.localScale = new Vector3(3, 3, 3);
 		marker.AddComponent<InteractionMode>().Mode = mode;
 		marker.AddComponent<BoxCollider>().isTrigger = true;
 	}

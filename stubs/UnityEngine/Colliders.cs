@@ -190,7 +190,7 @@ namespace UnityEngine
 
 		// Moves by the motion, then steps out of each solid collider the capsule went into (those on this object
 		// and its children, and those on ignored layer pairs, aside), telling the object of each contact with
-		// OnControllerColliderHit; a trigger entered gets OnTriggerEnter, as does this object.
+		// OnControllerColliderHit; a trigger entered gets OnTriggerEnter and one left OnTriggerExit, as does this object.
 		public void Move(Vector3 motion)
 		{
 			transform.position += motion;
@@ -217,6 +217,11 @@ namespace UnityEngine
 			{
 				c.gameObject.SendMessage("OnTriggerEnter", this, SendMessageOptions.DontRequireReceiver);
 				gameObject.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
+			}
+			foreach (Collider c in triggersInside.Where(c => !inside.Contains(c)).ToArray())
+			{
+				c.gameObject.SendMessage("OnTriggerExit", this, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("OnTriggerExit", c, SendMessageOptions.DontRequireReceiver);
 			}
 			triggersInside = inside;
 		}
