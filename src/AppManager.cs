@@ -286,6 +286,7 @@ public class AppManager
                     Platform.FlurryLogEventMap(FlurryTitle.ChargeSoure, FlurryEvent.ItemUpgrade, "show " + indexName + " " + LvIndex);
                     DialogPurchase.FlurryFirst = FlurryEvent.ItemUpgrade;
                     DialogPurchase.FlurrySecond = indexName + " " + LvIndex;
+                    NoBack.Invoke();
                     ShellManager.Instance.ShowDialogPurchase(ECurrencyType.HARD, null);
                 }
             }
@@ -304,6 +305,7 @@ public class AppManager
                     Platform.FlurryLogEventMap(FlurryTitle.ChargeSoure, FlurryEvent.ItemUpgrade, "show " + indexName + " " + LvIndex);
                     DialogPurchase.FlurryFirst = FlurryEvent.ItemUpgrade;
                     DialogPurchase.FlurrySecond = indexName + " " + LvIndex;
+                    NoBack.Invoke();
                     ShellManager.Instance.ShowDialogPurchase(ECurrencyType.SOFT, null);
                 }
             }

@@ -113,7 +113,7 @@ public class ModeFSM
             StepNum = 0;
             return;
         }
-        else if (CurrentModeState.StepData == null || StepNum == CurrentModeState.StepData.Length)
+        else if (CurrentModeState.StepData == null || StepNum >= CurrentModeState.StepData.Length)
         {
             Debug.Log("end of sd");
             CurrentModeState.Release();

@@ -86,10 +86,11 @@ public class InventoryTests : ShopTest
 	}
 
 	// Rule: an upgrade costs the next level's price in that level's currency, and stops at the top
-	// level; short of the currency, the level stays and that store opens.
+	// level; short of the currency, the level stays, the upgrade popup is told to close and that store opens.
 	[Theory]
 	[InlineData(11, 1, 1000, 0, 2, 0, 0, null)]
 	[InlineData(11, 2, 5000, 0, 2, 5000, 0, null)]
+	[InlineData(11, 1, 999, 0, 1, 999, 0, "CASH")]
 	[InlineData(3, 0, 1000, 40, 1, 1000, 0, null)]
 	[InlineData(3, 0, 1000, 39, 0, 1000, 39, "GEMS")]
 	public void AnUpgradeCostsTheNextLevelUpToTheTop(int id, int level, int money, int gems, int levelAfter, int moneyLeft, int gemsLeft, string store)
@@ -101,8 +102,10 @@ public class InventoryTests : ShopTest
 		Data.WeaponLevel[id] = level;
 		Data.moneyNum = money;
 		Data.gemNum = gems;
-		AppManager.Instance.UpgradeInventory(id, () => { }, () => { });
+		bool refused = false;
+		AppManager.Instance.UpgradeInventory(id, () => { }, () => refused = true);
 		Assert.Equal(new[] { levelAfter, moneyLeft, gemsLeft }, new[] { Data.WeaponLevel[id], Data.moneyNum, Data.gemNum });
+		Assert.Equal(store != null, refused);
 		Assert.Equal(store, Popup<DialogPurchase>()?.labelName.text);
 	}
 

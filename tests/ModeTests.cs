@@ -103,7 +103,8 @@ public class ModeTests : SchoolTest
 	}
 
 	// Collect: the layout's first half of items is placed in order and counted on the HUD as the
-	// player walks onto them; at the full count the mission ends and free play returns.
+	// player walks onto them; at the full count the mission ends and free play returns, also with
+	// an empty step list (what an unfilled list in a scene holds).
 	[Fact]
 	public void CollectFromLevelDataPlacesItemsAndEndsAtTheCount()
 	{
@@ -111,6 +112,7 @@ public class ModeTests : SchoolTest
 		UIPlaying ui = StartMode<BuildCollectData, CollectData>(E_GameMode.Collect, build =>
 		{
 			build.TaskType = E_TaskType.Order;
+			build.StepData = new StepData[0];
 			for (int i = 0; i < 4; i++) Child(build.gameObject, "Item" + i).transform.position = new Vector3(0, 0, -1 - i);
 		});
 		Assert.IsType<ModeCollect>(GameManager.Instance.GameComponentMode.CurrentModeState);
