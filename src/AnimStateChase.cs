@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Chases BlackBoard.DangerousEnemy over the navmesh and ends once within the action's
-/// MinDistance of it, or when there is no living enemy. The body faces the LookTarget when one is
-/// given and UseNavMeshAgentRotation is off, else the way it moves.
+/// MinDistance of it and facing it, or when there is no living enemy. The body faces the LookTarget
+/// when one is given and UseNavMeshAgentRotation is off, else the way it moves.
 /// </summary>
 public class AnimStateChase : AnimState
 {
@@ -30,9 +30,24 @@ public class AnimStateChase : AnimState
     public override void Update()
     {
         AgentHuman target = Owner.BlackBoard.DangerousEnemy;
-        if (target == null || !target.IsAlive || Vector3.Distance(Owner.Transform.position, target.Position) < Action.MinDistance)
+        if (target == null || !target.IsAlive)
         {
             Release();
+            return;
+        }
+        if (Vector3.Distance(Owner.Transform.position, target.Position) < Action.MinDistance)
+        {
+            // Within range it stops and turns in place, and ends once it faces the enemy.
+            if (Owner.IsHumanFoward(target.Position, SensorEyesAI.LookAngle))
+            {
+                Release();
+                return;
+            }
+            Owner.NavMeshAgent.destination = Owner.Transform.position;
+            Vector3 dir = target.Position - Owner.Transform.position;
+            dir.y = 0f;
+            Owner.BlackBoard.Desires.Rotation.SetLookRotation(dir.normalized);
+            Owner.Transform.rotation = Quaternion.Lerp(Owner.Transform.rotation, Owner.BlackBoard.Desires.Rotation, Time.deltaTime * 10f);
             return;
         }
         SetTargetLocation(target.Position);

@@ -12,4 +12,17 @@ public class GOAPActionThrowAI : GOAPActionFireAI
 	{
 		return ValidateAction() && Owner.BlackBoard.AttackType == E_AIAttackType.Remote;
 	}
+
+	// The throw is made with the ThrowAI weapon; the fists are back in hand after it.
+	public override void Activate()
+	{
+		Owner.WeaponsComponent.SwitchWeapons(E_WeaponType.ThrowAI);
+		base.Activate();
+	}
+
+	public override void Deactivate()
+	{
+		base.Deactivate();
+		Owner.WeaponsComponent.SwitchWeapons(E_WeaponType.Boxing);
+	}
 }

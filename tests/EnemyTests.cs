@@ -62,6 +62,26 @@ public class EnemyTests : SchoolTest
 		Assert.True(player.Owner.BlackBoard.Health < 100);
 	}
 
+	// A policeman alarmed at crime level 3 that took the ranged attack, already within its range but
+	// facing away, turns to a still player and hits him with a throw.
+	[Fact]
+	public void RangedPoliceWithinRangeTurnsAndHitsAStillPlayer()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Prefab<ProjectileThrowAI>("Projectile/" + E_ProjectileType.ThrowAI);
+		Play(0.5f);
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, player.transform.position + new Vector3(5, 0, 0), new Vector3(1, 0, 1), 0)).GetComponent<AgentHuman>();
+		AppManager.Instance.CrimeManager.HandlerCrime(E_EnemyType.RichGirl);
+		Play(0.1f);
+		police.BlackBoard.AttackType = E_AIAttackType.Remote;
+		Play(5);
+		Assert.True(police.IsHumanFoward(player.transform.position, SensorEyesAI.LookAngle));
+		Assert.True(player.Owner.BlackBoard.Health < 100);
+	}
+
 	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
 	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
 	// has noticed nothing does what its spawn point says.

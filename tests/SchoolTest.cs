@@ -238,6 +238,7 @@ public abstract class SchoolTest : GameTest
 
 		GameObject player = Obj("Player", null, false);
 		Model(player);
+		player.layer = LayerMask.NameToLayer("Player");
 		player.AddComponent<ComponentPlayer>();
 		player.AddComponent<ComponentSensors>();
 		player.GetComponent<CharacterController>().center = Vector3.up;
