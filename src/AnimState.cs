@@ -121,6 +121,19 @@ public abstract class AnimState
     }
 
     /// <summary>
+    /// Sets the desired rotation to face the position on the level.
+    /// </summary>
+    protected void LookAt(Vector3 position)
+    {
+        Vector3 dir = position - Owner.Transform.position;
+        dir.y = 0f;
+        if (dir != Vector3.zero)
+        {
+            Owner.BlackBoard.Desires.Rotation.SetLookRotation(dir.normalized);
+        }
+    }
+
+    /// <summary>
     /// Sends the navmesh agent to the position; false when no path leads there.
     /// </summary>
     protected bool SetTargetLocation(Vector3 position)

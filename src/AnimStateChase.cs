@@ -44,9 +44,7 @@ public class AnimStateChase : AnimState
                 return;
             }
             Owner.NavMeshAgent.destination = Owner.Transform.position;
-            Vector3 dir = target.Position - Owner.Transform.position;
-            dir.y = 0f;
-            Owner.BlackBoard.Desires.Rotation.SetLookRotation(dir.normalized);
+            LookAt(target.Position);
             Owner.Transform.rotation = Quaternion.Lerp(Owner.Transform.rotation, Owner.BlackBoard.Desires.Rotation, Time.deltaTime * 10f);
             return;
         }

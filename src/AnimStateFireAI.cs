@@ -40,12 +40,7 @@ public class AnimStateFireAI : AnimState
 
     public override void Update()
     {
-        Vector3 dir = Action.Target.Position - Owner.Transform.position;
-        dir.y = 0f;
-        if (dir != Vector3.zero)
-        {
-            Owner.BlackBoard.Desires.Rotation.SetLookRotation(dir.normalized);
-        }
+        LookAt(Action.Target.Position);
         if (!Fired && FireTime <= Time.timeSinceLevelLoad)
         {
             Fired = true;
