@@ -213,17 +213,19 @@ namespace UnityEngine
 				hits.Add(new ControllerColliderHit { collider = c, normal = normal });
 			}
 			foreach (ControllerColliderHit hit in hits) gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
-			foreach (Collider c in inside.Where(c => !triggersInside.Contains(c)).ToArray())
-			{
-				c.gameObject.SendMessage("OnTriggerEnter", this, SendMessageOptions.DontRequireReceiver);
-				gameObject.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
-			}
-			foreach (Collider c in triggersInside.Where(c => !inside.Contains(c)).ToArray())
-			{
-				c.gameObject.SendMessage("OnTriggerExit", this, SendMessageOptions.DontRequireReceiver);
-				gameObject.SendMessage("OnTriggerExit", c, SendMessageOptions.DontRequireReceiver);
-			}
+			Tell("OnTriggerEnter", inside.Where(c => !triggersInside.Contains(c)).ToArray());
+			Tell("OnTriggerExit", triggersInside.Where(c => !inside.Contains(c)).ToArray());
 			triggersInside = inside;
+		}
+
+		// Sends the message to each trigger's object, and to this object with the trigger.
+		void Tell(string message, Collider[] triggers)
+		{
+			foreach (Collider c in triggers)
+			{
+				c.gameObject.SendMessage(message, this, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 
