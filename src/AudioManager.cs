@@ -40,6 +40,7 @@ public class AudioManager : MonoBehaviour
         }
         else {
             DestroyImmediate(this.gameObject);     //删除多余对象
+            return;
         }
 
         PlaySound(SoundIds.BgmGame);

@@ -49,6 +49,7 @@ public class MiniMapManager : MonoBehaviour {
 			DontDestroyOnLoad(this.gameObject);
 		} else {
 			DestroyImmediate(this.gameObject);
+			return;
 		}
 		mainCam = miniCamera.GetComponent<Camera>();	
 		lineRender = GetComponentInChildren<LineRenderer>();
@@ -172,9 +173,10 @@ public class MiniMapManager : MonoBehaviour {
 		if(sp != null) {
 			sp.enabled = false;
 		}
-		// Indoor scenes were switched to map 0 by ShowBigMap. UpdateMap brings back their own map,
-		// and it must run after isShowMap is cleared or it returns early.
+		// Indoor scenes were switched to map 0 by ShowBigMap. Their own map is brought back, and
+		// UpdateMap must run after isShowMap is cleared or it returns early.
 		if(sceneType != E_SceneType.SCHOOL && sceneType != E_SceneType.GROUND) {
+			SetMapArry(GetId());
 			UpdateMap();
 		}
 		mainCamera.SetActiveRecursively(false);

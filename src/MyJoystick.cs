@@ -212,6 +212,7 @@ public class MyJoystick : MonoBehaviour {
             ShowDynaimc();
             // Only the finger that pressed can drag or release this joystick.
             lastTouchId = UICamera.currentTouchID;
+            isHolding = true;
             CalculateJoystickAxis();
 
             if (On_JoystickMoveStart != null)
@@ -230,6 +231,7 @@ public class MyJoystick : MonoBehaviour {
             // event, so listeners see the release position, and the thumb is recentred afterwards.
             if (UICamera.currentTouchID == lastTouchId)
             {
+                isHolding = false;
                 HideDynamic();
 
                 CalculateJoystickAxis();
@@ -247,6 +249,7 @@ public class MyJoystick : MonoBehaviour {
 
     public void JoystickEnd()
     {
+        isHolding = false;
         if (On_JoystickMoveEnd != null)
         {
             On_JoystickMoveEnd(this);

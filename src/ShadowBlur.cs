@@ -19,6 +19,7 @@ public class ShadowBlur : MonoBehaviour
             {
                 // This overwrites the shader field, so whatever the inspector holds is ignored.
                 shader = Shader.Find("Hidden/Huse");
+                if (shader == null) return null;
                 curMaterial = new Material(shader);
                 // HideAndDontSave keeps the runtime material out of the scene, so it must be
                 // destroyed by hand in OnDisable.
@@ -37,7 +38,7 @@ public class ShadowBlur : MonoBehaviour
             return;
         }
 
-        if (myMaterial.shader != null && !myMaterial.shader.isSupported)
+        if (myMaterial != null && !myMaterial.shader.isSupported)
         {
             enabled = false;
         }
@@ -45,7 +46,7 @@ public class ShadowBlur : MonoBehaviour
 
     void OnRenderImage(RenderTexture sourceTexture, RenderTexture destTexture)
     {
-        if (myMaterial.shader!=null)
+        if (myMaterial!=null)
         {
             Graphics.Blit(sourceTexture, destTexture, myMaterial);
         }

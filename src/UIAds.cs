@@ -26,7 +26,7 @@ public class UIAds : MonoBehaviour
 	void Update () {
         if (IsShow)
         {
-            ftime += Time.fixedDeltaTime;
+            ftime += Time.unscaledDeltaTime;
             if (ftime > 0.5f)
             {
                 ftime = 0;

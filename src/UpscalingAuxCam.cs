@@ -18,5 +18,9 @@ public class UpscalingAuxCam : MonoBehaviour
 			/* レンダーテクスチャをコピー */
 			Graphics.Blit( m_RenderTex, dst );
 		}
+		else
+		{
+			Graphics.Blit( src, dst );
+		}
 	}
 }

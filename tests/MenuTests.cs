@@ -3,7 +3,8 @@ using Xunit;
 
 // Job 4 in the open world: the pause button opens the main menu over the school (the daily bonus
 // once after install, the big map up, the game camera off, the top bar refreshed, the gloves hand
-// shown) and the back key returns to play. Rule: from another menu the back key asks to exit.
+// shown) and the back key returns to play. Rule: from another menu the back key asks to exit. Rule: a
+// retry from the big map in an indoor scene brings back that scene's own minimap.
 public class MenuTests : SchoolTest
 {
 	[Fact]
@@ -78,5 +79,35 @@ public class MenuTests : SchoolTest
 		exit.NoAction();
 		Frames(1);
 		Assert.Equal(0, shell.popupsRoot.childCount);
+	}
+
+	// Rule: in the fight club the big map opens on the school's map, and a retry from the menu brings
+	// the club's own map back.
+	[Fact]
+	public void RetryFromTheBigMapInTheClubBringsBackTheClubsMap()
+	{
+		Saved(22);
+		AppManager.Instance.StoreManager.playerBaseData.Type = E_SceneType.CLUB;
+		AppManager.Instance.StoreManager.Save();
+		var blank = Menu<ShellMenu>();
+		ShellManager sm = StartGame(blank);
+		sm.BlankMenu = blank;
+		LoadSchool();
+		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
+		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
+		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
+		Wire(menu.map, "PlayerSprite", "Main", "SidePrefab");
+		Wire(menu.ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
+		sm.MainMenu = menu;
+		Play(1);
+		GameObject[] maps = MiniMapManager.Instance.mapArry;
+		Assert.True(maps[1].activeSelf);
+
+		sm.ShowMainMenu();
+		Play(0.5f);
+		Assert.True(maps[0].activeSelf);
+		sm.RestartMission();
+		Assert.True(maps[1].activeSelf);
+		Assert.False(maps[0].activeSelf);
 	}
 }

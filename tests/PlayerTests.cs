@@ -18,12 +18,17 @@ public class PlayerTests : SchoolTest
 		Play(1);
 		var ui = MonoInstance<UIPlaying>.Instance;
 
-		// Thumb pushed up past the stick's rim: straight ahead, seen from the camera.
+		// Thumb pushed up past the stick's rim: straight ahead, seen from the camera. The stick tells
+		// it is held each frame until it is let go.
+		int held = 0;
+		MyJoystick.On_JoystickHolding += joystick => held++;
 		UICamera.currentTouch.pos = new Vector2(Screen.width / 2, Screen.height / 2 + 200);
 		ui.Joystick.gameObject.SendMessage("OnPress", true);
 		Play(2);
+		Assert.Equal(60, held);
 		ui.Joystick.gameObject.SendMessage("OnPress", false);
 		Play(1);
+		Assert.Equal(60, held);
 		// Saved facing is +x, and the camera looks that way from behind.
 		Vector3 pos = player.transform.position;
 		Assert.InRange(pos.x, -46f, -40f);
