@@ -390,6 +390,7 @@ public class UIPlaying : MonoInstance<UIPlaying>
     }
 
     int preMissionId = -1;
+    E_TaskType preMissionType;
     void ShowMissionStart(int id, E_TaskType type)
     {
         // Start prompts are not shown while any info panel is open, so a prompt never covers the
@@ -400,23 +401,26 @@ public class UIPlaying : MonoInstance<UIPlaying>
         }
         // Calls Set again only when the prompt is hidden or the nearest mission changed, so the
         // twice-a-second check does not reset a prompt that is already open.
-        if (!missionStart.gameObject.active || preMissionId != id)
+        if (!missionStart.gameObject.active || preMissionId != id || preMissionType != type)
         {
             missionStart.Set(id, type);
         }
         preMissionId = id;
+        preMissionType = type;
     }
 
+    int preClassId = -1;
     void ShowClassStart(int id)
     {
         if (IsInfoShow())
         {
             return;
         }
-        if (!classStart.gameObject.active)
+        if (!classStart.gameObject.active || preClassId != id)
         {
             classStart.Set(id);
         }
+        preClassId = id;
     }
     void ShowGameStart()
     {

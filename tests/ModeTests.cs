@@ -303,4 +303,24 @@ public class ModeTests : SchoolTest
 		Assert.True(ui.basketObj.activeSelf);
 		Assert.True(player.Owner.BlackBoard.IsRest);
 	}
+
+	// The class start prompt names the nearest class marker, and the next one as the player comes nearer to it.
+	[Fact]
+	public void ClassPromptFollowsTheNearestClassMarker()
+	{
+		Saved(22);
+		Marker("Class/0", E_GameMode.Chemistry, 12.9f);
+		Marker("Class/1", E_GameMode.Biology, 6.9f);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		var ui = MonoInstance<UIPlaying>.Instance;
+		Wire(ui.classStart, "progress:5", "labelName");
+		Play(1);
+		Assert.Equal("CHEMISTRY 1", ui.classStart.labelName.text);
+
+		player.transform.position = new Vector3(-49.14f, 0, 4.9f);
+		Play(1);
+		Assert.True(ui.classStart.gameObject.activeSelf);
+		Assert.Equal("BIOLOGY 1", ui.classStart.labelName.text);
+	}
 }
