@@ -142,6 +142,12 @@ public class ControlStateController : MonoBehaviour
                 Awake();
             }
 
+            //force the dismiss animation to end before the bring in animation
+            if (state == ControlState.Dismiss)
+            {
+                DisableTweenGroup(dismissTweenGroup);
+            }
+
             StartTweenGroup(bringInTweenGroup);
             // Anchors stay off while the tween moves the widgets. Update turns them back on once
             // the tween has finished.
@@ -441,10 +447,9 @@ public class ControlStateController : MonoBehaviour
                     {
 
                         //force to update the panel
-                        if (transform.parent.gameObject.GetComponent<UIPanel>() != null)
+                        if (transform.parent != null && transform.parent.gameObject.GetComponent<UIPanel>() != null)
                         {
-                            // When OnBringInComplete is set, this needs a parent transform,
-                            // otherwise it throws.
+                            // A root object has no parent panel and falls to its own widget below.
                             transform.parent.gameObject.GetComponent<UIPanel>().SetDirty();
                         }
                         else if (GetComponent<UIWidget>() != null)

@@ -79,4 +79,29 @@ public class MenuTests : SchoolTest
 		Frames(1);
 		Assert.Equal(0, shell.popupsRoot.childCount);
 	}
+
+	// Rule: a menu brought in again while its dismiss still plays ends shown where its bring-in puts it.
+	[Fact]
+	public void MenuBroughtInWhileDismissingEndsShown()
+	{
+		GameObject menu = Obj("Menu");
+		var slideIn = menu.AddComponent<TweenPosition>();
+		slideIn.tweenGroup = 2;
+		slideIn.from = new Vector3(0, -500, 0);
+		slideIn.duration = 0.5f;
+		var slideOut = menu.AddComponent<TweenPosition>();
+		slideOut.tweenGroup = 1;
+		slideOut.to = new Vector3(0, -500, 0);
+		var control = menu.AddComponent<ControlStateController>();
+		control.spicalState = true;
+		control.BringIn();
+		Frames(10);
+		control.Dismiss();
+		Frames(2);
+
+		control.BringIn();
+		Frames(15);
+		Assert.Equal(ControlStateController.ControlState.Active, control.State);
+		Assert.Equal(0f, menu.transform.localPosition.y);
+	}
 }
