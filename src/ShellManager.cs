@@ -756,6 +756,10 @@ public class ShellManager : MonoBehaviour
         {
             tParam._obj.GetComponent<DialogGetPiece>().Close();
         }
+        else if (tParam != null)
+        {
+            BackKeyManager.Instance.PushToStack(tParam._type, tParam._obj);
+        }
         GameObject go = (GameObject)Instantiate(DialogGetPiece);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetPiece>();

@@ -54,8 +54,8 @@ public class StorePurchaseMenu : ShellMenu
 	public override void OnEnter()
 	{
 		base.OnEnter();
-		// The handler is added on every enter and never removed, so repeated entries stack extra
-		// calls.
+		// The handler is taken off before it is added, so repeated entries keep a single call.
+		this.mainController.OnBringInComplete -= this.UpdateButton;
 		this.mainController.OnBringInComplete = (Action<ControlStateController>)Delegate.Combine(this.mainController.OnBringInComplete, new Action<ControlStateController>(this.UpdateButton));
 		this.bg.SetActiveRecursively(true);
 	}

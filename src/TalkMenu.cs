@@ -101,6 +101,10 @@ public class TalkMenu : MonoBehaviour
 	{
 		int num = this.nowNum ^ 1;
 		this.TalkObj[num].SetActiveRecursively(false);
+		if (this.TalkObj[num].transform.localPosition.y == -90f)
+		{
+			this.TalkObj[num].transform.localPosition = new Vector3(0f, -170f, 0f);
+		}
 		this.TalkObj[this.nowNum].SetActiveRecursively(true);
 		this.bg.SetActiveRecursively(true);
 		for (int i = 0; i < 8; i++)
