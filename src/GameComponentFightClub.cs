@@ -23,6 +23,9 @@ public class GameComponentFightClub : GameComponent
 	public override void HandleModeLeave (GameMode mode)
 	{	
 		if (mode is GameModeFightClub) {
+			IsFight = false;
+			IsWait = false;
+			StopAllCoroutines();
 			Mission.Instance.ReturnAllAgent();
 		}
 	}

@@ -62,6 +62,29 @@ public class ModeTests : SchoolTest
 		Assert.False(rival.gameObject.activeSelf);
 	}
 
+	// A fight club of two waves failed during the first: free play spawns no later wave.
+	[Fact]
+	public void FightClubLeftMidWaveSpawnsNoLaterWave()
+	{
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		StartMode<BuildFightClubData, FightClubData>(E_GameMode.FightClub, build =>
+		{
+			build.GroupId = new[] { 0, 1 };
+			for (int i = 0; i < 2; i++)
+			{
+				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
+				enemy.EnemyType = E_EnemyType.SportBoy;
+				enemy.transform.position = new Vector3(5, 0, 2 * i);
+			}
+		});
+		Assert.IsType<ModeFightClub>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Equal(2, Mission.Instance.GetActiveAgents().Count);
+		GameManager.Instance.GameComponentMode.FailAction();
+		Play(3);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Single(Mission.Instance.GetActiveAgents());
+	}
+
 	// The stick to the right walks the player (facing +x) 4 m along -z: onto the marker, or over
 	// what lies on that way; to the left (x < 0) back along +z.
 	static UIPlaying WalkRight(int x = 200)
