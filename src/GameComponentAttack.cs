@@ -35,6 +35,9 @@ public class GameComponentAttack : GameComponent
 	{	
 		if (mode is GameModeAttack) {
 			IsAttack = false;
+			IsWait = false;
+			StopAllCoroutines();
+			CancelInvoke("Over");
 			for (int i = 0; i < Data.Enmeys.Length; i++) {
 					Data.Enmeys[i].IsAlwaysAlive = false;
 			}			

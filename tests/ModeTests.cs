@@ -85,6 +85,39 @@ public class ModeTests : SchoolTest
 		Assert.Single(Mission.Instance.GetActiveAgents());
 	}
 
+	// An attack mission of one or two waves, failed as its first wave falls: in free play no later
+	// wave spawns and the mission's delayed end does not come.
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void AttackLeftAsAWaveFallsSpawnsAndEndsNothingLater(int waves)
+	{
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		StartMode<BuildAttackData, AttackData>(E_GameMode.Attack, build =>
+		{
+			GameManager.Instance.gameObject.AddComponent<GameComponentAttack>();
+			build.AttackType = E_AttackDataType.KillAll;
+			build.GroupId = new[] { 0, 1 }.Take(waves).ToArray();
+			for (int i = 0; i < waves; i++)
+			{
+				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
+				enemy.EnemyType = E_EnemyType.SportBoy;
+				enemy.transform.position = new Vector3(5, 0, 2 * i);
+			}
+		});
+		Assert.IsType<ModeAttack>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		AgentHuman rival = Mission.Instance.GetActiveAgents()[1].GetComponent<AgentHuman>();
+		rival.BlackBoard.Health = 1;
+		rival.OnProjectileDone(Player.Instance.Owner);
+		while (Mission.Instance.GetActiveAgents().Count > 1) Frames(1);
+		Frames(1);
+		GameManager.Instance.GameComponentMode.FailAction();
+		Play(3);
+		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
+		Assert.Single(Mission.Instance.GetActiveAgents());
+		Assert.False(AppManager.Instance.ModeManager.GameIsOver);
+	}
+
 	// The stick to the right walks the player (facing +x) 4 m along -z: onto the marker, or over
 	// what lies on that way; to the left (x < 0) back along +z.
 	static UIPlaying WalkRight(int x = 200)

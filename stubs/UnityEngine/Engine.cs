@@ -189,6 +189,7 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
+		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && i.method == method); }
 
 		// --- destruction ---
 
