@@ -145,7 +145,7 @@ public class ModeAttack : ModeState
 				return false;	
 			}
 		} else if(Type == E_TargetType.AttackNoTakeDownOther){
-			if(AppManager.Instance.ModeManager.AttackNum > 1){
+			if(AppManager.Instance.ModeManager.AttackNum <= 1){
 				return true;	
 			}else{
 				return false;	

@@ -85,6 +85,24 @@ public class ModeTests : SchoolTest
 		Assert.Single(Mission.Instance.GetActiveAgents());
 	}
 
+	// An attack mission of the type from level data, with an enemy of each group id given.
+	static UIPlaying StartAttack(E_AttackDataType type, params int[] groups)
+	{
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		return StartMode<BuildAttackData, AttackData>(E_GameMode.Attack, build =>
+		{
+			GameManager.Instance.gameObject.AddComponent<GameComponentAttack>();
+			build.AttackType = type;
+			build.GroupId = groups;
+			for (int i = 0; i < groups.Length; i++)
+			{
+				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
+				enemy.EnemyType = E_EnemyType.SportBoy;
+				enemy.transform.position = new Vector3(5, 0, 2 * i);
+			}
+		});
+	}
+
 	// An attack mission of one or two waves, failed as its first wave falls: in free play no later
 	// wave spawns and the mission's delayed end does not come.
 	[Theory]
@@ -92,19 +110,7 @@ public class ModeTests : SchoolTest
 	[InlineData(2)]
 	public void AttackLeftAsAWaveFallsSpawnsAndEndsNothingLater(int waves)
 	{
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
-		StartMode<BuildAttackData, AttackData>(E_GameMode.Attack, build =>
-		{
-			GameManager.Instance.gameObject.AddComponent<GameComponentAttack>();
-			build.AttackType = E_AttackDataType.KillAll;
-			build.GroupId = new[] { 0, 1 }.Take(waves).ToArray();
-			for (int i = 0; i < waves; i++)
-			{
-				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
-				enemy.EnemyType = E_EnemyType.SportBoy;
-				enemy.transform.position = new Vector3(5, 0, 2 * i);
-			}
-		});
+		StartAttack(E_AttackDataType.KillAll, new[] { 0, 1 }.Take(waves).ToArray());
 		Assert.IsType<ModeAttack>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		AgentHuman rival = Mission.Instance.GetActiveAgents()[1].GetComponent<AgentHuman>();
 		rival.BlackBoard.Health = 1;
@@ -116,6 +122,22 @@ public class ModeTests : SchoolTest
 		Assert.IsType<ModeNormal>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		Assert.Single(Mission.Instance.GetActiveAgents());
 		Assert.False(AppManager.Instance.ModeManager.GameIsOver);
+	}
+
+	// The goal to take down no one but the target is checked before any takedown and after the boss's.
+	[Fact]
+	public void AttackNoOtherTakedownGoalIsMetBeforeAndAfterTheBossFalls()
+	{
+		UIPlaying ui = StartAttack(E_AttackDataType.KillBoss, 0);
+		Prefab<AttackData>("Mode/Attack/Data/AttackData0").TargetData = new[] { new TargetData { Type = E_TargetType.AttackNoTakeDownOther } };
+		Play(0.5f);
+		Assert.True(ui.aimBlackBoard.Check[0].activeSelf);
+		AgentHuman boss = Mission.Instance.GetActiveAgents()[1].GetComponent<AgentHuman>();
+		boss.BlackBoard.Health = 1;
+		boss.OnProjectileDone(Player.Instance.Owner);
+		Play(0.5f);
+		Assert.Equal(1, AppManager.Instance.ModeManager.AttackNum);
+		Assert.True(ui.aimBlackBoard.Check[0].activeSelf);
 	}
 
 	// The stick to the right walks the player (facing +x) 4 m along -z: onto the marker, or over
