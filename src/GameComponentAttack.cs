@@ -38,8 +38,8 @@ public class GameComponentAttack : GameComponent
 			IsWait = false;
 			StopAllCoroutines();
 			CancelInvoke("Over");
-			for (int i = 0; i < Data.Enmeys.Length; i++) {
-					Data.Enmeys[i].IsAlwaysAlive = false;
+			for (int i = 0; i < (mode as GameModeAttack).Data.Enmeys.Length; i++) {
+					(mode as GameModeAttack).Data.Enmeys[i].IsAlwaysAlive = false;
 			}			
 
 			Mission.Instance.ReturnAllAgent();

@@ -370,8 +370,8 @@ public class GameComponentCreateAI : GameComponent
         {
             obj = Manager.SpawnEnemy(moveData.Enemys[i]);
             // When MainNum is 3, every spawned move NPC has its max and current health set to 10;
-            // the returned object is used without a null check.
-            if (AppManager.Instance.ModeManager.MainNum == 3)
+            // a spawn that returns null is skipped.
+            if (AppManager.Instance.ModeManager.MainNum == 3 && obj != null)
             {
                 obj.GetComponent<AgentHuman>().BlackBoard.BaseSetup.MaxHealth = 10;
                 obj.GetComponent<AgentHuman>().BlackBoard.Health = 10;

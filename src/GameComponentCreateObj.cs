@@ -173,7 +173,7 @@ public class GameComponentCreateObj : GameComponent
     void CreateMoveObj(MoveData Data, bool isFirst = true)
     {
         // Num is picked before the isFirst check, but it is stored as MoveRandom only on the first
-        // call.
+        // call, and the item is placed at MoveRandom on every call.
         lenNum = Data.Objs.Length;
         int Num = UnityEngine.Random.Range(0, lenNum);
         if (isFirst)
@@ -228,8 +228,8 @@ public class GameComponentCreateObj : GameComponent
                     if (AppManager.Instance.ModeManager.MoveSceneId == Application.loadedLevel)//如果跳转的目标场景是当前场景才产生物体
                     {
                         Objs[0] = Instantiate(Prefab) as GameObject;
-                        Objs[0].transform.position = Data.Objs[Num].transform.position;
-                        Objs[0].transform.rotation = Data.Objs[Num].transform.rotation;
+                        Objs[0].transform.position = Data.Objs[AppManager.Instance.ModeManager.MoveRandom].transform.position;
+                        Objs[0].transform.rotation = Data.Objs[AppManager.Instance.ModeManager.MoveRandom].transform.rotation;
                     }
                 }
             }

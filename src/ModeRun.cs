@@ -109,7 +109,7 @@ public class ModeRun : ModeState
 						AppManager.Instance.ModeManager.GoalFlag[i] = true;
 				    }
 				}
-				else if (AppManager.Instance.ModeManager.RunNoStop)
+				else if (Data.TargetData[i].Type == E_TargetType.RunNoStop && AppManager.Instance.ModeManager.RunNoStop)
 				{
 					AppManager.Instance.ModeManager.GoalFlag[i] = true;
 				}
