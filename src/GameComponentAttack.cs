@@ -35,8 +35,11 @@ public class GameComponentAttack : GameComponent
 	{	
 		if (mode is GameModeAttack) {
 			IsAttack = false;
-			for (int i = 0; i < Data.Enmeys.Length; i++) {
-					Data.Enmeys[i].IsAlwaysAlive = false;
+			IsWait = false;
+			StopAllCoroutines();
+			CancelInvoke("Over");
+			for (int i = 0; i < (mode as GameModeAttack).Data.Enmeys.Length; i++) {
+					(mode as GameModeAttack).Data.Enmeys[i].IsAlwaysAlive = false;
 			}			
 
 			Mission.Instance.ReturnAllAgent();
