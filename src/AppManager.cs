@@ -1516,12 +1516,11 @@ public class AppManager
     //一次射击
     public void AddShot()
     {
-        // This method counts with ShootNum, the same field that holds the shooting stat in
-        // GetPlayerProperty.
-        this.StoreManager.gameData.ShootNum++;
-        if (Instance.StoreManager.gameData.ShootNum >= 30)
+        // Same pattern: 30 shots give one shooting point, within the same cap.
+        this.StoreManager.gameData.ShootCount++;
+        if (Instance.StoreManager.gameData.ShootCount >= 30)
         {
-            this.StoreManager.gameData.ShootNum = 0;
+            this.StoreManager.gameData.ShootCount = 0;
             if (this.StoreManager.gameData.ExtraShootNum < GlobeData.ExtraPropNum)
             {
                 this.StoreManager.gameData.ExtraShootNum++;

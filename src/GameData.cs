@@ -120,6 +120,8 @@ public class GameData : RWData
 
 	public int GiftCount;
 
+	public int ShootCount;
+
 	public bool IsTutorial;
 
 	public bool TutorialGloves;

@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 11: open-world play. The stick moves the player and the minimap camera follows; the bat button
-// puts the bat in the hand and its buttons on the HUD; the drink button drinks from the stock.
+// puts the bat in the hand and its buttons on the HUD; the drink button drinks from the stock; shots
+// count toward a shooting point.
 public class PlayerTests : SchoolTest
 {
 	[Fact]
@@ -41,5 +42,12 @@ public class PlayerTests : SchoolTest
 		Assert.Equal(90, player.Owner.BlackBoard.Health);
 		Assert.Equal(1, AppManager.Instance.StoreManager.gameData.VMNum[0]);
 		Assert.Equal("X 1", ui.dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("Label").GetComponent<UILabel>().text);
+
+		// Thirty shots give one shooting point; the shots before it leave the stat as it was.
+		data.ShootNum = 40;
+		AppManager.Instance.AddShot();
+		Assert.Equal(40, data.ShootNum);
+		for (int i = 1; i < 30; i++) AppManager.Instance.AddShot();
+		Assert.Equal((41, 1), (data.ShootNum, data.ExtraShootNum));
 	}
 }
