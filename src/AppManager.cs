@@ -1551,9 +1551,12 @@ public class AppManager
             this.ModeManager.MainNum = 3;
         }
 
-        // A skip always records completion level 1, so a later full clear can still raise it.
+        // A skip records completion level 1 where none was earned, so a later full clear can still raise it.
         this.ModeManager.compeleteNum = this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum;
-        this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum = 1;
+        if (this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum < 1)
+        {
+            this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum = 1;
+        }
         UpdateMissionInfo();
         GetMissionComReward();
         if (this.ModeManager.MainNum != -1)

@@ -214,6 +214,11 @@ public class MissionTests : SchoolTest
 		AppManager.Instance.UpdateSkipMission();
 		Assert.Equal((money + 450, exp + 190), (data.moneyNum, data.ExpNum));
 		Assert.Equal("[27FF06]450[-]", Popup<MissionEnd>().labelReward[0].text);
+
+		// A skip of a mission cleared with three medals keeps them.
+		EndMainMission(2, false, false, false);
+		AppManager.Instance.UpdateSkipMission();
+		Assert.Equal(3, data.MissionData[2].completeNum);
 	}
 
 	[Theory]
