@@ -95,7 +95,7 @@ public class TutorialManager : MonoBehaviour
                 IsShowClass = true;
             }
             // Camera step ends after the view turns over 30 degrees from where it was, plus one
-            // more second.
+            // more second, and sends the player on to the dorm mark point.
             if (Quaternion.Angle(angle, Player.Instance.Owner.BlackBoard.Desires.Rotation) > 30f && !IsDown)
             {
                 time = 0;
@@ -106,7 +106,7 @@ public class TutorialManager : MonoBehaviour
                 time+=Time.deltaTime;
                 if (time > 1f)
                 {
-                    ShowHp();
+                    ShowDormPoint();
                 }
             }
 

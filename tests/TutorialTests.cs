@@ -70,12 +70,17 @@ public class TutorialTests : SchoolTest
 
 	// Job 19, the first run: on a new save the school's TutorialManager walls the way and brings the
 	// counselor; once the HUD is up his talk opens, then the player walks to the classroom mark, drags
-	// the view round and clicks the HP and violence-point overlay twice, which ends the tutorial for good.
+	// the view round, walks to the dorm mark, drags the view to the dorm and clicks the HP and
+	// violence-point overlay twice, which ends the tutorial for good.
 	[Fact]
 	public void FirstRunTutorialRunsToItsEnd()
 	{
 		StartGame();
 		LoadSchool();
+		// The school's portals up to the dorm's, Portal2, which lies west of the dorm mark.
+		GameManager gm = GameManager.Instance;
+		gm.Portal = new[] { gm.Portal[0], Child<InteractionEnterScene>(gm.gameObject, "Portal1"), Child<InteractionEnterScene>(gm.gameObject, "Portal2") };
+		gm.Portal[2].transform.position = new Vector3(-60, 0, 5);
 		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.Teacher);
 		var tutorial = Obj("TutorialManager", null, false).AddComponent<TutorialManager>();
 		tutorial.NpcPos = Children(tutorial.gameObject, "Npc", 1);
@@ -84,7 +89,10 @@ public class TutorialTests : SchoolTest
 		tutorial.ClassroomPos.transform.position = new Vector3(-49.14f, 0, 18);
 		tutorial.ClassroomPos.AddComponent<ClassroomPoint>();
 		tutorial.ClassroomPos.AddComponent<BoxCollider>().isTrigger = true;
-		tutorial.DormPos = Child(tutorial.gameObject, "Dorm");
+		tutorial.DormPos = Obj("Dorm", tutorial, false);
+		tutorial.DormPos.transform.position = new Vector3(-48.4f, 0, 12.8f);
+		tutorial.DormPos.AddComponent<DormPoint>();
+		tutorial.DormPos.AddComponent<BoxCollider>().isTrigger = true;
 		tutorial.gameObject.SetActive(true);
 		Play(2);
 
@@ -101,6 +109,20 @@ public class TutorialTests : SchoolTest
 			Play(1 / 30f);
 		}
 		Play(1.5f);
+		// On to the dorm mark ahead, then the view turns to the dorm's portal.
+		Assert.Equal(E_TutorialStep.ShowDormPoint, tutorial.Step);
+		UICamera.currentTouch.pos = new Vector2(Screen.width / 2, Screen.height / 2 + 200);
+		ui.Joystick.gameObject.SendMessage("OnPress", true);
+		for (int i = 0; i < 60 && tutorial.Step == E_TutorialStep.ShowDormPoint; i++)
+			Play(0.1f);
+		for (int i = 0; i < 10; i++)
+		{
+			ui.View.SendMessage("OnDrag", new Vector2(40, 0));
+			Play(1 / 30f);
+		}
+		Play(1.5f);
+		Assert.Equal(E_TutorialStep.ShowHp, tutorial.Step);
+		Assert.True(AppManager.Instance.GuideFlag[4] && AppManager.Instance.GuideFlag[5]);
 		ShellManager.Instance.TutorialMenu.black.SendMessage("OnClick");
 		ShellManager.Instance.TutorialMenu.black.SendMessage("OnClick");
 		Restart();
