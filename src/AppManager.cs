@@ -524,7 +524,7 @@ public class AppManager
             {
                 int tem = instance.ModeManager.MainNum - 2;
                 Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + tem);
-                Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipClass, " ");
+                Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipMission, " ");
             }
             else if (instance.ModeManager.SideNum != -1)
             {
@@ -697,7 +697,7 @@ public class AppManager
             // Casual runs pick enemy level around the player level, from 4 below to 1 above (Range
             // with ints excludes the upper bound); mission runs read a fixed level from the
             // mission table.
-            levelIndex = GetExpLevel() - 1 + UnityEngine.Random.Range(-4, 3);
+            levelIndex = GetExpLevel() - 1 + UnityEngine.Random.Range(-4, 2);
         }
         else
         {
@@ -1545,10 +1545,11 @@ public class AppManager
     public void UpdateSkipMission()
     {
         // MainNum 2 is moved on to 3 before rewards so the skip counts as clearing it and can
-        // raise the saved MainNum.
+        // raise the saved MainNum; its slot is 0, as in UpdateData.
         if (this.ModeManager.MainNum == 2)//任务0-1
         {
             this.ModeManager.MainNum = 3;
+            this.ModeManager.MissionNum = 0;
         }
 
         // A skip records completion level 1 where none was earned, so a later full clear can still raise it.

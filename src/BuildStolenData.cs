@@ -40,7 +40,7 @@ public class BuildStolenData : BuildDataBase
         StolenData.StepData = StepData;
         StolenData.NpcPos = new GameObject[npcnum];
 		StolenData.Enmeys = new SpawnPointEnemy[bossnum];
-        StolenData.ObjType = E_StolenObjType.Book;
+        StolenData.ObjType = ObjType;
 
         for (int i = 0; i < count; i++)
 		{

@@ -219,6 +219,11 @@ public class MissionTests : SchoolTest
 		EndMainMission(2, false, false, false);
 		AppManager.Instance.UpdateSkipMission();
 		Assert.Equal(3, data.MissionData[2].completeNum);
+
+		// A skip of the fight tutorial (main mission 2, which runs with no slot) clears slot 0.
+		EndMainMission(-1, false, false, false);
+		AppManager.Instance.UpdateSkipMission();
+		Assert.Equal(1, data.MissionData[0].completeNum);
 	}
 
 	[Theory]
