@@ -524,7 +524,7 @@ public class AppManager
             {
                 int tem = instance.ModeManager.MainNum - 2;
                 Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + tem);
-                Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipClass, " ");
+                Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipMission, " ");
             }
             else if (instance.ModeManager.SideNum != -1)
             {
@@ -697,7 +697,7 @@ public class AppManager
             // Casual runs pick enemy level around the player level, from 4 below to 1 above (Range
             // with ints excludes the upper bound); mission runs read a fixed level from the
             // mission table.
-            levelIndex = GetExpLevel() - 1 + UnityEngine.Random.Range(-4, 3);
+            levelIndex = GetExpLevel() - 1 + UnityEngine.Random.Range(-4, 2);
         }
         else
         {
@@ -1516,12 +1516,11 @@ public class AppManager
     //一次射击
     public void AddShot()
     {
-        // This method counts with ShootNum, the same field that holds the shooting stat in
-        // GetPlayerProperty.
-        this.StoreManager.gameData.ShootNum++;
-        if (Instance.StoreManager.gameData.ShootNum >= 30)
+        // Same pattern: 30 shots give one shooting point, within the same cap.
+        this.StoreManager.gameData.ShootCount++;
+        if (Instance.StoreManager.gameData.ShootCount >= 30)
         {
-            this.StoreManager.gameData.ShootNum = 0;
+            this.StoreManager.gameData.ShootCount = 0;
             if (this.StoreManager.gameData.ExtraShootNum < GlobeData.ExtraPropNum)
             {
                 this.StoreManager.gameData.ExtraShootNum++;
@@ -1546,15 +1545,19 @@ public class AppManager
     public void UpdateSkipMission()
     {
         // MainNum 2 is moved on to 3 before rewards so the skip counts as clearing it and can
-        // raise the saved MainNum.
+        // raise the saved MainNum; its slot is 0, as in UpdateData.
         if (this.ModeManager.MainNum == 2)//任务0-1
         {
             this.ModeManager.MainNum = 3;
+            this.ModeManager.MissionNum = 0;
         }
 
-        // A skip always records completion level 1, so a later full clear can still raise it.
+        // A skip records completion level 1 where none was earned, so a later full clear can still raise it.
         this.ModeManager.compeleteNum = this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum;
-        this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum = 1;
+        if (this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum < 1)
+        {
+            this.StoreManager.gameData.MissionData[this.ModeManager.MissionNum].completeNum = 1;
+        }
         UpdateMissionInfo();
         GetMissionComReward();
         if (this.ModeManager.MainNum != -1)
