@@ -961,7 +961,7 @@ public class AgentHuman : Agent
 			{
 				// Patrol copies the spawn point's list, while Run and Sling share the spawn
 				// point's own list instance.
-				BlackBoard.Desires.PatrolPoints.Clear();
+				BlackBoard.Desires.PatrolPoints = new List<GameObject>();
 				List<GameObject> temp = (spawn as SpawnPointEnemy).PatrolPoints;
 				for(int i = 0 ; i < temp.Count ; ++ i)
 					BlackBoard.Desires.PatrolPoints.Add(temp[i]);

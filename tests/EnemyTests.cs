@@ -82,6 +82,32 @@ public class EnemyTests : SchoolTest
 		Assert.True(player.Owner.BlackBoard.Health < 100);
 	}
 
+	// A jock back in the pool after a Run spawn point's way, sent out again at a Patrol spawn point,
+	// leaves the Run point's way as it was.
+	[Fact]
+	public void PooledJockKeepsTheRunPointsWay()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		Vector3 at = player.transform.position + new Vector3(0, 0, 20);
+		SpawnPointEnemy run = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0), patrol = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0);
+		run.InitState = SpawnPointEnemy.E_InitState.Run;
+		patrol.InitState = SpawnPointEnemy.E_InitState.Patrol;
+		for (int i = 0; i < 2; i++)
+		{
+			run.PatrolPoints.Add(Obj("Run" + i));
+			patrol.PatrolPoints.Add(Obj("Patrol" + i));
+		}
+		GameObject jock = GameManager.Instance.SpawnEnemy(run);
+		Play(0.5f);
+		Mission.Instance.ReturnAgent(jock);
+		Assert.Same(jock, GameManager.Instance.SpawnEnemy(patrol));
+		Assert.Equal(new[] { "Run0", "Run1" }, run.PatrolPoints.ConvertAll(p => p.name));
+	}
+
 	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
 	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
 	// has noticed nothing does what its spawn point says.
