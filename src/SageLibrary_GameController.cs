@@ -436,6 +436,7 @@ public class SageLibrary_GameController : SageLibrary_BaseController {
     public void StartShotAttack() {
         // This cancels any pending ShotAttack or StopAttack before scheduling again.
         base.StopAllCoroutines();
+        isStop = false;
         if(aimTime > Time.timeSinceLevelLoad) {
             StartCoroutine(ShotAttack());
         } else if(Owner.WeaponsComponent.CurrentWeapon == E_WeaponType.Sling && !Is_UseSlingSM_Active()) {

@@ -82,6 +82,29 @@ public class EnemyTests : SchoolTest
 		Assert.True(player.Owner.BlackBoard.Health < 100);
 	}
 
+	// A throw that starts while a stop of the aim waits cancels that stop; the aim still stops after
+	// the next stop.
+	[Fact]
+	public void ThrowAimStopsAfterAThrowCutAStopShort()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Play(0.5f);
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, player.transform.position + new Vector3(0, 0, 10), Vector3.forward, 0)).GetComponent<AgentHuman>();
+		var sage = police.GetComponent<SageLibrary_GameController>();
+		police.WeaponsComponent.SwitchWeapons(E_WeaponType.ThrowAI);
+		sage.StopAimAttack();
+		Play(0.1f);
+		sage.TriggerAttack();
+		Play(1);
+		Assert.True(sage.Is_UseObjSM_Active());
+		sage.StopAimAttack();
+		Play(1);
+		Assert.False(sage.Is_UseObjSM_Active());
+	}
+
 	// A jock back in the pool after a Run spawn point's way, sent out again at a Patrol spawn point,
 	// leaves the Run point's way as it was.
 	[Fact]
