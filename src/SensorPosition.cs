@@ -50,15 +50,16 @@ public class SensorPosition : SensorBase
 				if(Owner.BlackBoard.AiRecon.Positions[PosIndex].Distance >0 && Owner.BlackBoard.DangerousEnemy != null)
 				{
 					bool canSee = true;
-					Vector3 dir = NavMeshHit.position + Vector3.up * 1.5f - Owner.BlackBoard.DangerousEnemy.TransformTarget.position;
-					// The ray is cast from eye height, 1.5 units above the sampled point. Its
-					// length is the point's NavMesh distance.
-					RaycastHit[] hits = Physics.RaycastAll(NavMeshHit.position + Vector3.up * 1.5f,dir.normalized,Owner.BlackBoard.AiRecon.Positions[PosIndex].Distance);
+					Vector3 dir = Owner.BlackBoard.DangerousEnemy.TransformTarget.position - (NavMeshHit.position + Vector3.up * 1.5f);
+					// The ray is cast from eye height, 1.5 units above the sampled point, to the
+					// enemy's target.
+					RaycastHit[] hits = Physics.RaycastAll(NavMeshHit.position + Vector3.up * 1.5f,dir.normalized,dir.magnitude);
 		        	
 					foreach(RaycastHit hit in hits)
 					{
-						// Triggers and the owner's own controller never block the view.
-						if(hit.collider.isTrigger ||(hit.collider  == Owner.CharacterController))
+						// Triggers, the owner's own controller and the enemy itself never block the
+						// view.
+						if(hit.collider.isTrigger ||(hit.collider  == Owner.CharacterController) || hit.transform.IsChildOf(Owner.BlackBoard.DangerousEnemy.Transform))
 							continue;
 						// Any other collider along the ray counts as an obstruction.
 						canSee = false;

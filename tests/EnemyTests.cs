@@ -82,6 +82,28 @@ public class EnemyTests : SchoolTest
 		Assert.True(player.Owner.BlackBoard.Health < 100);
 	}
 
+	// A policeman after the player marks which of the points around him see the player: the one on
+	// the player's side of a wall does, the one behind it does not.
+	[Fact]
+	public void PoliceMarksThePointsThatSeeThePlayer()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Play(0.5f);
+		Vector3 at = player.transform.position;
+		player.Owner.TransformTarget.localPosition = Vector3.up;
+		var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+		wall.size = new Vector3(0.5f, 4, 20);
+		wall.transform.position = at + new Vector3(8, 1, 0);
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, at + new Vector3(6, 0, 0), Vector3.right, 0)).GetComponent<AgentHuman>();
+		police.AddFactToMemory(E_EventTypes.EnemyInjuredMe, player.Owner, 5, 0);
+		Play(0.5f);
+		Assert.False(police.BlackBoard.AiRecon.Positions[0].SeeEnemy);
+		Assert.True(police.BlackBoard.AiRecon.Positions[4].SeeEnemy);
+	}
+
 	// A throw that starts while a stop of the aim waits cancels that stop; the aim still stops after
 	// the next stop.
 	[Fact]
