@@ -53,13 +53,13 @@ public static class WorldStatePropFactory
         if (m_UnusedProps.Count > 0)
         {
             prop = m_UnusedProps.Pop();
-            prop.PropKey = key;
             prop.Float = state;
         }
         else
             prop = new WorldStateProp(state);
 
         prop.Time = Time.timeSinceLevelLoad;
+        prop.PropKey = key;
         prop.PropType = E_PropType.Float;
         return prop;
     }

@@ -153,6 +153,15 @@ public class EnemyTests : SchoolTest
 		Assert.Equal(new[] { "Run0", "Run1" }, run.PatrolPoints.ConvertAll(p => p.name));
 	}
 
+	// A world state prop made for a float value carries its key, whether the pool had one to reuse
+	// or not.
+	[Fact]
+	public void FloatPropsCarryTheirKey()
+	{
+		for (int i = 0; i < 1000; i++)
+			Assert.Equal(E_PropKey.TargetNode, WorldStatePropFactory.Create(E_PropKey.TargetNode, 1f).PropKey);
+	}
+
 	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
 	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
 	// has noticed nothing does what its spawn point says.
