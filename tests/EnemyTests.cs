@@ -82,6 +82,86 @@ public class EnemyTests : SchoolTest
 		Assert.True(player.Owner.BlackBoard.Health < 100);
 	}
 
+	// A policeman after the player marks which of the points around him see the player: the one on
+	// the player's side of a wall does, the one behind it does not.
+	[Fact]
+	public void PoliceMarksThePointsThatSeeThePlayer()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Play(0.5f);
+		Vector3 at = player.transform.position;
+		player.Owner.TransformTarget.localPosition = Vector3.up;
+		var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+		wall.size = new Vector3(0.5f, 4, 20);
+		wall.transform.position = at + new Vector3(8, 1, 0);
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, at + new Vector3(6, 0, 0), Vector3.right, 0)).GetComponent<AgentHuman>();
+		police.AddFactToMemory(E_EventTypes.EnemyInjuredMe, player.Owner, 5, 0);
+		Play(0.5f);
+		Assert.False(police.BlackBoard.AiRecon.Positions[0].SeeEnemy);
+		Assert.True(police.BlackBoard.AiRecon.Positions[4].SeeEnemy);
+	}
+
+	// A throw that starts while a stop of the aim waits cancels that stop; the aim still stops after
+	// the next stop.
+	[Fact]
+	public void ThrowAimStopsAfterAThrowCutAStopShort()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		Play(0.5f);
+		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, player.transform.position + new Vector3(0, 0, 10), Vector3.forward, 0)).GetComponent<AgentHuman>();
+		var sage = police.GetComponent<SageLibrary_GameController>();
+		police.WeaponsComponent.SwitchWeapons(E_WeaponType.ThrowAI);
+		sage.StopAimAttack();
+		Play(0.1f);
+		sage.TriggerAttack();
+		Play(1);
+		Assert.True(sage.Is_UseObjSM_Active());
+		sage.StopAimAttack();
+		Play(1);
+		Assert.False(sage.Is_UseObjSM_Active());
+	}
+
+	// A jock back in the pool after a Run spawn point's way, sent out again at a Patrol spawn point,
+	// leaves the Run point's way as it was.
+	[Fact]
+	public void PooledJockKeepsTheRunPointsWay()
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		Play(0.5f);
+		Vector3 at = player.transform.position + new Vector3(0, 0, 20);
+		SpawnPointEnemy run = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0), patrol = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0);
+		run.InitState = SpawnPointEnemy.E_InitState.Run;
+		patrol.InitState = SpawnPointEnemy.E_InitState.Patrol;
+		for (int i = 0; i < 2; i++)
+		{
+			run.PatrolPoints.Add(Obj("Run" + i));
+			patrol.PatrolPoints.Add(Obj("Patrol" + i));
+		}
+		GameObject jock = GameManager.Instance.SpawnEnemy(run);
+		Play(0.5f);
+		Mission.Instance.ReturnAgent(jock);
+		Assert.Same(jock, GameManager.Instance.SpawnEnemy(patrol));
+		Assert.Equal(new[] { "Run0", "Run1" }, run.PatrolPoints.ConvertAll(p => p.name));
+	}
+
+	// A world state prop made for a float value carries its key, whether the pool had one to reuse
+	// or not.
+	[Fact]
+	public void FloatPropsCarryTheirKey()
+	{
+		for (int i = 0; i < 1000; i++)
+			Assert.Equal(E_PropKey.TargetNode, WorldStatePropFactory.Create(E_PropKey.TargetNode, 1f).PropKey);
+	}
+
 	// The goal an NPC's planner picks from what it sees and knows: one that sees the player attacks,
 	// one hurt by an unseen player chases, a frightened one runs, a greeted one answers, and one that
 	// has noticed nothing does what its spawn point says.
