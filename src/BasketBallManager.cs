@@ -98,6 +98,7 @@ public class BasketBallManager : MonoBehaviour {
 	public GameObject GetBall ()
 	{ 
 		GameObject Ball = BasketBallCache.Get ();
+		if (Ball == null) return null;
 		Ball.transform.parent = Player.Instance.Owner.TransformRightHand;
 		Ball.transform.localPosition = defPos;
 		return Ball;

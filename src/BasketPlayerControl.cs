@@ -119,6 +119,8 @@ public class BasketPlayerControl : MonoBehaviour {
 
 
 		basketball = BasketManager.GetBall ();
+		// With every ball of the pool still in the air there is nothing to throw.
+		if (basketball == null) yield break;
 
 
 		Player.Instance.Owner.StartThrowBasketball ();

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -50,14 +52,14 @@ public class BasketballTests : SchoolTest
 	}
 
 	// A swipe up the screen by the given pixels; the throw leaves the hand 0.8 s after the release.
-	static void Swipe(float up)
+	static void Swipe(float up, int frames = 20)
 	{
 		Input.PressMouse(0, new Vector3(640, 100, 0));
 		Frames(1);
 		Input.mousePosition = new Vector3(640, 100 + up, 0);
 		Frames(1);
 		Input.ReleaseMouse(0);
-		Frames(20);
+		Frames(frames);
 	}
 
 	// The ball in the air enters one of the rim's triggers (0 above the ring, 1 below it).
@@ -90,6 +92,31 @@ public class BasketballTests : SchoolTest
 		Assert.True(mode.ClassDone);
 		Assert.Equal(1f, mode.BasketRatio);
 		Assert.Null(GameObject.Find("Ball(Clone)0"));
+	}
+
+	// A ball comes back 5 s after its throw: a swipe while all three are in the air throws nothing, and
+	// throws go on once one is back.
+	[Fact]
+	public void ASwipeWithEveryBallInTheAirThrowsNothing()
+	{
+		Court();
+		var control = GameObject.Find("Basket").GetComponent<BasketPlayerControl>();
+		TextWriter console = Console.Error;
+		var log = new StringWriter();
+		Console.SetError(log);
+		try
+		{
+			for (int n = 0; n < 4; n++) Swipe(200, 15);
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal(3, control.ThrowNum);
+		Frames(10);
+		Swipe(200);
+		Assert.Equal(4, control.ThrowNum);
 	}
 
 	[Fact]
