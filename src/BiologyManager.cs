@@ -362,6 +362,12 @@ public class BiologyManager : MonoBehaviour
                                 continue;
                             }
                         }
+                        // An empty cell another run reached first holds no more turns than this
+                        // run would give it, so the run goes on past it.
+                        else if (numMap[tox][toy] == -1)
+                        {
+                            continue;
+                        }
                         break;
                     }                    
                 }

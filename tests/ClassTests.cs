@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -232,6 +233,24 @@ public class ClassTests : SchoolTest
 		Assert.Equal(96 - 6 * 46, above.transform.localPosition.y, 1);
 		Assert.Equal(96 - 1 * 46, at(0, pair[0].col).transform.localPosition.y, 1);
 		Assert.False(mode.GameIsOver);
+	}
+
+	// Late in a class, five tiles left: two of a kind in the bottom rows, walled off below by a 4 and two 5s,
+	// link over the top of the board, although the runs from the empty cells beside the first cross their way.
+	[Fact]
+	public void BiologyLinksOverRunsThatCrossTheWay()
+	{
+		var tiles = Biology(out BiologyManager biology);
+		int[][] board = Enumerable.Range(0, 9).Select(_ => Enumerable.Repeat(-1, 10).ToArray()).ToArray();
+		board[6][3] = board[7][8] = 3;
+		board[7][3] = 4;
+		board[6][5] = board[7][5] = 5;
+		typeof(BiologyManager).GetField("numMap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(biology, board);
+		BiologyBook a = tiles.First(t => t.row == 5 && t.col == 2).book, b = tiles.First(t => t.row == 6 && t.col == 7).book;
+		Click(a);
+		Click(b);
+		Frames(6);
+		Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
 	}
 
 	[Fact]
