@@ -278,11 +278,12 @@ public class TrajectoryManager
 	/// </summary>
 	public static bool CalculateCollision(List<Vector3> trajectory, float duration, Matrix4x4 bat, float batTime, float deltaTime, ref Vector3 worldCollisionPoint, ref float collisionTime)
 	{
-		// Bat times outside the open flight interval never hit, which also keeps the samples
-		// around the window inside the trajectory.
+		// Bat times outside the open flight interval never hit, and the window starts no earlier
+		// than the throw, which keeps the samples around it inside the trajectory.
 		if (batTime > 0f && batTime < duration)
 		{
-			Vector3 v = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, batTime - deltaTime);
+			float startTime = Mathf.Max(batTime - deltaTime, 0f);
+			Vector3 v = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, startTime);
 			Vector3 v2 = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, batTime + deltaTime);
 			Vector3 v3 = bat.MultiplyPoint(v);
 			Vector3 v4 = bat.MultiplyPoint(v2);
@@ -303,7 +304,7 @@ public class TrajectoryManager
 				return false;
 			}
 			worldCollisionPoint = Vector3.Lerp(v, v2, t);
-			collisionTime = Mathf.Lerp(batTime - deltaTime, batTime + deltaTime, t);
+			collisionTime = Mathf.Lerp(startTime, batTime + deltaTime, t);
 			return true;
 		}
 		return false;
