@@ -106,7 +106,7 @@ public class RocketPlayer : MonoBehaviour {
             Manager.Speed = Mathf.Lerp(Manager.Speed, 0, Time.deltaTime * 10);
         }
 
-        if (fx > 0.01 || fx < 0.01) {
+        if (fx > 0.01 || fx < -0.01) {
             curPos.x = transform.localPosition.x + Time.deltaTime * fx * 400;
             transform.localPosition = Vector3.Lerp(transform.localPosition, curPos, Time.deltaTime * 200);
         }

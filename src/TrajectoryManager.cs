@@ -443,7 +443,7 @@ public class TrajectoryManager
 		else if (pitchData.pitchType == EPitchType.Spitball)
 		{
 			// A spitball takes one random side scale and one random drop scale, multiplies them
-			// into the Slurve shape, and stores the result in its own entry.
+			// into the Forkball shape, and stores the result in its own entry.
 			float num2 = UnityEngine.Random.Range(-16f, 16f);
 			float num3 = UnityEngine.Random.Range(0.5f, 4f);
 			for (int j = 1; j < pitchData.points.Length - 1; j++)
