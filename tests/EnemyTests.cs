@@ -6,6 +6,17 @@ using Xunit;
 // jock falls, costs respect with the jocks and goes back to the pool.
 public class EnemyTests : SchoolTest
 {
+	// The school on a game saved at main mission 22, with the prefab of the NPC type, half a second on.
+	static ComponentPlayer SchoolWith<C>(E_EnemyType type) where C : ComponentEnemy
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<C>(type);
+		Play(0.5f);
+		return player;
+	}
+
 	[Fact]
 	public void PlayerFightsAJockAndThePoliceComes()
 	{
@@ -52,11 +63,7 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void HostileJockHitsAStillPlayer()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyBoy>(E_EnemyType.SportBoy);
 		GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, player.transform.position + new Vector3(6, 0, 0), new Vector3(-1, 0, 0), 10));
 		Play(4);
 		Assert.True(player.Owner.BlackBoard.Health < 100);
@@ -67,12 +74,8 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void RangedPoliceWithinRangeTurnsAndHitsAStillPlayer()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
+		ComponentPlayer player = SchoolWith<ComponentEnemyPolice>(E_EnemyType.Police);
 		Prefab<ProjectileThrowAI>("Projectile/" + E_ProjectileType.ThrowAI);
-		Play(0.5f);
 		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, player.transform.position + new Vector3(5, 0, 0), new Vector3(1, 0, 1), 0)).GetComponent<AgentHuman>();
 		AppManager.Instance.CrimeManager.HandlerCrime(E_EnemyType.RichGirl);
 		Play(0.1f);
@@ -87,11 +90,7 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void PoliceMarksThePointsThatSeeThePlayer()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyPolice>(E_EnemyType.Police);
 		Vector3 at = player.transform.position;
 		player.Owner.TransformTarget.localPosition = Vector3.up;
 		var wall = new GameObject("Wall").AddComponent<BoxCollider>();
@@ -109,11 +108,7 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void ThrowAimStopsAfterAThrowCutAStopShort()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyPolice>(E_EnemyType.Police);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyPolice>(E_EnemyType.Police);
 		var police = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.Police, player.transform.position + new Vector3(0, 0, 10), Vector3.forward, 0)).GetComponent<AgentHuman>();
 		var sage = police.GetComponent<SageLibrary_GameController>();
 		police.WeaponsComponent.SwitchWeapons(E_WeaponType.ThrowAI);
@@ -132,11 +127,7 @@ public class EnemyTests : SchoolTest
 	[Fact]
 	public void PooledJockKeepsTheRunPointsWay()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyBoy>(E_EnemyType.SportBoy);
 		Vector3 at = player.transform.position + new Vector3(0, 0, 20);
 		SpawnPointEnemy run = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0), patrol = SpawnPoint(E_EnemyType.SportBoy, at, Vector3.forward, 0);
 		run.InitState = SpawnPointEnemy.E_InitState.Run;

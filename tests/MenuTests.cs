@@ -7,6 +7,18 @@ using Xunit;
 // retry from the big map in an indoor scene brings back that scene's own minimap.
 public class MenuTests : SchoolTest
 {
+	// The main menu with its big map and ad offers, on the shell.
+	static MainMenu MapMenu(ShellManager sm)
+	{
+		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
+		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
+		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
+		Wire(menu.map, "PlayerSprite", "Main", "SidePrefab");
+		Wire(menu.ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
+		sm.MainMenu = menu;
+		return menu;
+	}
+
 	[Fact]
 	public void PauseOpensTheMapMenuOnceWithTheBonusAndBackReturnsToPlay()
 	{
@@ -16,12 +28,7 @@ public class MenuTests : SchoolTest
 		StartGame();
 		ComponentPlayer player = LoadSchool();
 		ShellManager sm = ShellManager.Instance;
-		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
-		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
-		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
-		Wire(menu.map, "PlayerSprite", "Main", "SidePrefab");
-		Wire(menu.ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
-		sm.MainMenu = menu;
+		MainMenu menu = MapMenu(sm);
 		var ui = MonoInstance<UIPlaying>.Instance;
 		var pause = Child<UIButton>(ui.View, "Pause");
 		EventDelegate.Add(pause.onClick, sm.ShowMainMenu);
@@ -93,12 +100,7 @@ public class MenuTests : SchoolTest
 		ShellManager sm = StartGame(blank);
 		sm.BlankMenu = blank;
 		LoadSchool();
-		var menu = Child<MainMenu>(sm.gameObject, "MainMenu");
-		menu.mainController = menu.gameObject.AddComponent<ControlStateController>();
-		Wire(menu, "Sale", "SaleLabel", "DailyPack", "DailyLabel", "map", "RedPoint", "Task", "ads");
-		Wire(menu.map, "PlayerSprite", "Main", "SidePrefab");
-		Wire(menu.ads, "AdsGem", "AdsMoney", "UnAdsGem", "UnAdsMoney");
-		sm.MainMenu = menu;
+		MainMenu menu = MapMenu(sm);
 		Play(1);
 		GameObject[] maps = MiniMapManager.Instance.mapArry;
 		Assert.True(maps[1].activeSelf);

@@ -99,28 +99,25 @@ public class TutorialTests : SchoolTest
 		var ui = MonoInstance<UIPlaying>.Instance;
 		for (int i = 0; i < 20 && !ui.Joystick.gameObject.active; i++)
 			ShellManager.Instance.TalkMenu.bg.SendMessage("OnClick");
-		UICamera.currentTouch.pos = new Vector2(Screen.width / 2 - 200, Screen.height / 2);
-		ui.Joystick.gameObject.SendMessage("OnPress", true);
-		for (int i = 0; i < 60 && tutorial.Step == E_TutorialStep.ShowClassroomPoint; i++)
-			Play(0.1f);
-		for (int i = 0; i < 10; i++)
+		// The stick held one way until the mark is reached, then the view dragged round.
+		void WalkToTheMarkAndTurn(Vector2 stick)
 		{
-			ui.View.SendMessage("OnDrag", new Vector2(40, 0));
-			Play(1 / 30f);
+			E_TutorialStep step = tutorial.Step;
+			UICamera.currentTouch.pos = new Vector2(Screen.width / 2 + stick.x, Screen.height / 2 + stick.y);
+			ui.Joystick.gameObject.SendMessage("OnPress", true);
+			for (int i = 0; i < 60 && tutorial.Step == step; i++)
+				Play(0.1f);
+			for (int i = 0; i < 10; i++)
+			{
+				ui.View.SendMessage("OnDrag", new Vector2(40, 0));
+				Play(1 / 30f);
+			}
+			Play(1.5f);
 		}
-		Play(1.5f);
+		WalkToTheMarkAndTurn(new Vector2(-200, 0));
 		// On to the dorm mark ahead, then the view turns to the dorm's portal.
 		Assert.Equal(E_TutorialStep.ShowDormPoint, tutorial.Step);
-		UICamera.currentTouch.pos = new Vector2(Screen.width / 2, Screen.height / 2 + 200);
-		ui.Joystick.gameObject.SendMessage("OnPress", true);
-		for (int i = 0; i < 60 && tutorial.Step == E_TutorialStep.ShowDormPoint; i++)
-			Play(0.1f);
-		for (int i = 0; i < 10; i++)
-		{
-			ui.View.SendMessage("OnDrag", new Vector2(40, 0));
-			Play(1 / 30f);
-		}
-		Play(1.5f);
+		WalkToTheMarkAndTurn(new Vector2(0, 200));
 		Assert.Equal(E_TutorialStep.ShowHp, tutorial.Step);
 		Assert.True(AppManager.Instance.GuideFlag[4] && AppManager.Instance.GuideFlag[5]);
 		ShellManager.Instance.TutorialMenu.black.SendMessage("OnClick");
