@@ -9,11 +9,7 @@ public class CombatTests : SchoolTest
 {
 	static AgentHuman Spawn()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyBoy>(E_EnemyType.SportBoy);
 		var npc = GameManager.Instance.SpawnEnemy(SpawnPoint(E_EnemyType.SportBoy, player.transform.position + new Vector3(0, 0, 5),
 			new Vector3(0, 0, 1), 0)).GetComponent<AgentHuman>();
 		Play(0.1f);

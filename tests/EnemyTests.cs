@@ -6,17 +6,6 @@ using Xunit;
 // jock falls, costs respect with the jocks and goes back to the pool.
 public class EnemyTests : SchoolTest
 {
-	// The school on a game saved at main mission 22, with the prefab of the NPC type, half a second on.
-	static ComponentPlayer SchoolWith<C>(E_EnemyType type) where C : ComponentEnemy
-	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<C>(type);
-		Play(0.5f);
-		return player;
-	}
-
 	[Fact]
 	public void PlayerFightsAJockAndThePoliceComes()
 	{

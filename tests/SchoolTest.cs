@@ -247,6 +247,17 @@ public abstract class SchoolTest : GameTest
 		return player.GetComponent<ComponentPlayer>();
 	}
 
+	// The school on a game saved at main mission 22, with the prefab of the NPC type, half a second on.
+	protected static ComponentPlayer SchoolWith<C>(E_EnemyType type) where C : ComponentEnemy
+	{
+		Saved(22);
+		StartGame();
+		ComponentPlayer player = LoadSchool();
+		EnemyPrefab<C>(type);
+		Play(0.5f);
+		return player;
+	}
+
 	// The NPC prefab at Resources "Enemy/Enemy" + type, with the enemy component C.
 	protected static void EnemyPrefab<C>(E_EnemyType type) where C : ComponentEnemy
 	{

@@ -11,11 +11,7 @@ public class TalkTests : SchoolTest
 	[Fact]
 	public void TalkShowsEachLineWithItsSpeakerAndTheLastLineFreesThePlayer()
 	{
-		Saved(22);
-		StartGame();
-		ComponentPlayer player = LoadSchool();
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SmartBoy);
-		Play(0.5f);
+		ComponentPlayer player = SchoolWith<ComponentEnemyBoy>(E_EnemyType.SmartBoy);
 		GameObject wiky = GameManager.Instance.SpawnEnemy(2, player.transform.position + Vector3.forward, Quaternion.identity);
 		bool ended = false;
 		TalkMenu talk = ShellManager.Instance.TalkMenu;
