@@ -87,11 +87,11 @@ public class TutorialTests : SchoolTest
 		tutorial.NpcPos[0].transform.position = new Vector3(-45, 0, 16);
 		tutorial.ClassroomPos = Obj("Classroom", tutorial, false);
 		tutorial.ClassroomPos.transform.position = new Vector3(-49.14f, 0, 18);
-		tutorial.ClassroomPos.AddComponent<ClassroomPoint>();
+		tutorial.ClassroomPos.AddComponent<TutorialPoint>();
 		tutorial.ClassroomPos.AddComponent<BoxCollider>().isTrigger = true;
 		tutorial.DormPos = Obj("Dorm", tutorial, false);
 		tutorial.DormPos.transform.position = new Vector3(-48.4f, 0, 12.8f);
-		tutorial.DormPos.AddComponent<DormPoint>();
+		tutorial.DormPos.AddComponent<TutorialPoint>();
 		tutorial.DormPos.AddComponent<BoxCollider>().isTrigger = true;
 		tutorial.gameObject.SetActive(true);
 		Play(2);
