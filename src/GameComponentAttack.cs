@@ -28,8 +28,9 @@ public class GameComponentAttack : GameComponent
 	}	
 
 	/// <summary>
-	/// Undoes what CreateAttack set up: clears the always-alive flag on every enemy entry, returns
-	/// spawned agents and destroys the level wall.
+	/// Undoes what CreateAttack set up: stops a pending wave and the delayed Over, clears the
+	/// always-alive flag on every enemy entry of the mode left, returns spawned agents and destroys
+	/// the level wall.
 	/// </summary>
 	public override void HandleModeLeave (GameMode mode)
 	{	
@@ -38,8 +39,9 @@ public class GameComponentAttack : GameComponent
 			IsWait = false;
 			StopAllCoroutines();
 			CancelInvoke("Over");
-			for (int i = 0; i < (mode as GameModeAttack).Data.Enmeys.Length; i++) {
-					(mode as GameModeAttack).Data.Enmeys[i].IsAlwaysAlive = false;
+			SpawnPointEnemy[] enemies = (mode as GameModeAttack).Data.Enmeys;
+			for (int i = 0; i < enemies.Length; i++) {
+					enemies[i].IsAlwaysAlive = false;
 			}			
 
 			Mission.Instance.ReturnAllAgent();
