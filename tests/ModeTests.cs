@@ -66,16 +66,10 @@ public class ModeTests : SchoolTest
 	[Fact]
 	public void FightClubLeftMidWaveSpawnsNoLaterWave()
 	{
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
 		StartMode<BuildFightClubData, FightClubData>(E_GameMode.FightClub, build =>
 		{
 			build.GroupId = new[] { 0, 1 };
-			for (int i = 0; i < 2; i++)
-			{
-				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
-				enemy.EnemyType = E_EnemyType.SportBoy;
-				enemy.transform.position = new Vector3(5, 0, 2 * i);
-			}
+			Jocks(build.gameObject, 2);
 		});
 		Assert.IsType<ModeFightClub>(GameManager.Instance.GameComponentMode.CurrentModeState);
 		Assert.Equal(2, Mission.Instance.GetActiveAgents().Count);
@@ -85,21 +79,27 @@ public class ModeTests : SchoolTest
 		Assert.Single(Mission.Instance.GetActiveAgents());
 	}
 
+	// A mission's jock spawn points, count of them, 5 m east of its origin and 2 m apart, and the jock's prefab.
+	static void Jocks(GameObject build, int count)
+	{
+		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
+		for (int i = 0; i < count; i++)
+		{
+			var enemy = Child<SpawnPointEnemy>(build, i.ToString());
+			enemy.EnemyType = E_EnemyType.SportBoy;
+			enemy.transform.position = new Vector3(5, 0, 2 * i);
+		}
+	}
+
 	// An attack mission of the type from level data, with an enemy of each group id given.
 	static UIPlaying StartAttack(E_AttackDataType type, params int[] groups)
 	{
-		EnemyPrefab<ComponentEnemyBoy>(E_EnemyType.SportBoy);
 		return StartMode<BuildAttackData, AttackData>(E_GameMode.Attack, build =>
 		{
 			GameManager.Instance.gameObject.AddComponent<GameComponentAttack>();
 			build.AttackType = type;
 			build.GroupId = groups;
-			for (int i = 0; i < groups.Length; i++)
-			{
-				var enemy = Child<SpawnPointEnemy>(build.gameObject, i.ToString());
-				enemy.EnemyType = E_EnemyType.SportBoy;
-				enemy.transform.position = new Vector3(5, 0, 2 * i);
-			}
+			Jocks(build.gameObject, groups.Length);
 		});
 	}
 
