@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 22: ad offers show as ready only when an ad is; the stand-in never has one, so the offers show their
+// Ad offers show as ready only when an ad is; the stand-in never has one, so the offers show their
 // not-ready face and a tap gives nothing. Rule: which offer shows, by the day's ad allowances.
 public class AdsTests : SchoolTest
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 17: the basketball class, swipes thrown at the basket and scored. The engine stand-in does not fly the
+// The basketball class, swipes thrown at the basket and scored. The engine stand-in does not fly the
 // ball, so a basket is delivered as the engine would: the ball's collider entering the rim's two triggers.
 public class BasketballTests : SchoolTest
 {

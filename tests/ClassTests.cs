@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14-16: the chemistry, English and biology classes, and the rules of class results.
+// The chemistry, English and biology classes, and the rules of class results.
 public class ClassTests : SchoolTest
 {
 	readonly ModeManager mode;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 8: weapon pieces are counted, their rewards claimed and the weapon unlocked; death boxes show
+// Weapon pieces are counted, their rewards claimed and the weapon unlocked; death boxes show
 // their loot. Rules: piece rewards by count; in the open world, the unlock lays the pieces not found.
 public class CollectionTests : ShopTest
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: the daily bonus dialog offers today's day, which is claimed once and shows on the top bar. Rule:
+// The daily bonus dialog offers today's day, which is claimed once and shows on the top bar. Rule:
 // the day is the claims so far, counted round a week, and each day grants what its cell shows.
 public class DailyBonusTests : SchoolTest
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 3: every game data table loads through AppManager's StorageManager and answers from it.
+// Every game data table loads through AppManager's StorageManager and answers from it.
 public class DataTableTests : GameTest
 {
 	[Fact]

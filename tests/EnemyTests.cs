@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 12: a jock and a policeman spawn in the school. The player's punches hurt the jock, who hits
+// A jock and a policeman spawn in the school. The player's punches hurt the jock, who hits
 // back; each hit raises the crime level, and the policeman, alarmed, comes after the player. The
 // jock falls, costs respect with the jocks and goes back to the pool.
 public class EnemyTests : SchoolTest

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 24: a target reacts when its named game event is set to its state.
+// A target reacts when its named game event is set to its state.
 public class GameEventTests : GameTest
 {
 	[Theory]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 6: buy, equip and upgrade bats, slings, gloves and hats; equip a drink.
+// Buy, equip and upgrade bats, slings, gloves and hats; equip a drink.
 public class InventoryTests : ShopTest
 {
 	InventoryMenu inv;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 4 in the open world: the pause button opens the main menu over the school (the daily bonus
+// In the open world, the pause button opens the main menu over the school (the daily bonus
 // once after install, the big map up, the game camera off, the top bar refreshed, the gloves hand
 // shown) and the back key returns to play. Rule: from another menu the back key asks to exit. Rule: a
 // retry from the big map in an indoor scene brings back that scene's own minimap.

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 9: missions end with a medal and rewards, fail with retry offers, and level the player up;
+// Missions end with a medal and rewards, fail with retry offers, and level the player up;
 // with a player in the school, the panels close back to play and a death is revived or skipped;
 // then the rules of medals, rewards, levels and fail offers.
 public class MissionTests : SchoolTest

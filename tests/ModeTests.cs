@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 13: a mission mode built from its level data. The fight club's layout (the player's place and a
+// A mission mode built from its level data. The fight club's layout (the player's place and a
 // numbered enemy marker of wave 0) is built into its data; at the side-mission marker the check
 // button enters the mode, the wave spawns, and when its last enemy falls the mode ends back in
 // free play.
@@ -342,7 +342,7 @@ public class ModeTests : SchoolTest
 		Assert.Equal(1000f / shots, AppManager.Instance.ModeManager.SlingRatio);
 	}
 
-	// Rule of job 17 in the school: the basketball class marker's check button enters ModeBasketball,
+	// Rule, in the school: the basketball class marker's check button enters ModeBasketball,
 	// which swaps the bat in hand for fists, places the basket at the stand and freezes the player to throw.
 	[Fact]
 	public void BasketballClassMarkerEntersTheClassWithFists()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: open-world play. The stick moves the player and the minimap camera follows; the bat button
+// Open-world play. The stick moves the player and the minimap camera follows; the bat button
 // puts the bat in the hand and its buttons on the HUD; the drink button drinks from the stock; shots
 // count toward a shooting point.
 public class PlayerTests : SchoolTest

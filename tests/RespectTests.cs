@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 10: respect with the school's groups; then the bands respect falls into.
+// Respect with the school's groups; then the bands respect falls into.
 public class RespectTests : SchoolTest
 {
 	static RepuItem Item(GameObject parent, string name)

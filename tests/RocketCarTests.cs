@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 18: the rocket car game, steering through traffic on a scrolling road, scored per car passed.
+// The rocket car game, steering through traffic on a scrolling road, scored per car passed.
 public class RocketCarTests : SchoolTest
 {
 	readonly ModeManager mode;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 2: progress and settings are saved and come back after a restart.
+// Progress and settings are saved and come back after a restart.
 public class SaveTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: the settings dialog switches music, sound and notifications, and keeps them when it closes. Rule:
+// The settings dialog switches music, sound and notifications, and keeps them when it closes. Rule:
 // the saved settings and the crime level choose what plays after a restart.
 public class SettingsTests : SchoolTest
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: the first scene wakes (a first install saves a new record, the menus are set up hidden, the saved
+// The first scene wakes (a first install saves a new record, the menus are set up hidden, the saved
 // scene loads); the loading scene loads the portal's scene. Rule: the quality level and what the lowest
 // one keeps of the save.
 public class StartTests : SchoolTest

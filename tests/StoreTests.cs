@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: the currency store lists its packs with prices, billing answers unpaid until a purchase is
+// The currency store lists its packs with prices, billing answers unpaid until a purchase is
 // paid, and the sale and bundle offers.
 public class StoreTests : ShopTest
 {

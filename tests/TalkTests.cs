@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 23: talks with NPCs, line by line, each with its speaker; the last line hands play back.
+// Talks with NPCs, line by line, each with its speaker; the last line hands play back.
 public class TalkTests : SchoolTest
 {
 	// A mission's talk step: Wiky is spawned as the talk's NPC and the player held. Each tap on the box

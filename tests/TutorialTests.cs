@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 19: the fight tutorial, main mission 0-1. At its marker the check button starts it: the
+// The fight tutorial, main mission 0-1. At its marker the check button starts it: the
 // bully picks on the nerd, the talk is clicked through, the bully's first blow holds time and
 // points at dodge, then at disrupt; the bully falls, the closing talk runs and the mission is done,
 // which moves the saved story on to 3.
@@ -68,7 +68,7 @@ public class TutorialTests : SchoolTest
 		Assert.Equal(3, data.MainNum);
 	}
 
-	// Job 19, the first run: on a new save the school's TutorialManager walls the way and brings the
+	// The first run: on a new save the school's TutorialManager walls the way and brings the
 	// counselor; once the HUD is up his talk opens, then the player walks to the classroom mark, drags
 	// the view round, walks to the dorm mark, drags the view to the dorm and clicks the HP and
 	// violence-point overlay twice, which ends the tutorial for good.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 7: the vending machine sells drinks and flowers, a drink restores health for cash, a gift is
+// The vending machine sells drinks and flowers, a drink restores health for cash, a gift is
 // answered with respect.
 public class VendingTests : ShopTest
 {
