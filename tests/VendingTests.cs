@@ -47,7 +47,7 @@ public class VendingTests : ShopTest
 		shop.BuyAction();
 		Assert.Equal(new[] { 800, 10, 1 }, new[] { Data.moneyNum, Data.gemNum, Data.VMNum[0] });
 		Assert.Equal("800", shop.labelMoney.text);
-		Assert.Equal("X 1", Label(hud.dialogGame.ButtonArry[18], "Label").text);
+		Assert.Equal("X 1", Label(hud.dialogGame.ButtonArry[(int)E_ButtonType.Drink], "Label").text);
 		Assert.True(Popup<DialogGetInventory>().AllInventory.Imgs[GlobeData.WeaponNumLen].activeSelf);
 		// The red flower (flower 0, item 2) for cash; the bouquet (item 8) costs 20 gems, more than
 		// there are, so the gem store opens.
