@@ -234,10 +234,10 @@ public class MissionTests : SchoolTest
 	{
 		DialogLevel dialog = Dialog<DialogLevel>();
 		Wire(dialog, "labelLevel", "spriteArry:5");
-		foreach (UISprite bar5 in dialog.spriteArry.Skip(1))
+		foreach (UISprite statBar in dialog.spriteArry.Skip(1))
 		{
-			Child<UILabel>(bar5.gameObject, "LabelName");
-			Child<UILabel>(bar5.gameObject, "LabelNum");
+			Child<UILabel>(statBar.gameObject, "LabelName");
+			Child<UILabel>(statBar.gameObject, "LabelNum");
 		}
 		AppManager.Instance.StoreManager.gameData.ExpNum = exp;
 		StartGame();
