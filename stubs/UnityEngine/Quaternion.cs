@@ -57,7 +57,7 @@ namespace UnityEngine
 				}
 				else
 				{
-					ex = m12 < 0f ? PI2 : -PI2;
+					ex = m12 < 0f ? HalfPI : -HalfPI;
 					ey = (float)System.Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
 					ez = 0f;
 				}
@@ -66,7 +66,7 @@ namespace UnityEngine
 			set { this = Euler(value); }
 		}
 
-		private const float PI2 = Mathf.PI * 0.5f;
+		private const float HalfPI = Mathf.PI * 0.5f;
 
 		private static float Wrap(float deg)
 		{
