@@ -22,7 +22,7 @@ public class ComponentPlayer : MonoBehaviour
     public PlayerControlStates Controls = new PlayerControlStates();
     public E_CheckType CheckType;
     private float hatTime;
-    private int hatNum;
+    private int hatRecover;
 
     private float GameTime;
     //--------------------------------------------------
@@ -67,8 +67,8 @@ public class ComponentPlayer : MonoBehaviour
     /// </summary>
     public Vector3 GetRdPosition()
     {
-        int rd = UnityEngine.Random.Range(0,8);
-        return Owner.BlackBoard.AiRecon.Positions[rd].Position;
+        int index = UnityEngine.Random.Range(0,8);
+        return Owner.BlackBoard.AiRecon.Positions[index].Position;
     }
 
 
@@ -229,10 +229,10 @@ public class ComponentPlayer : MonoBehaviour
         hatTime += Time.deltaTime;
         if (hatTime > 5)
         {
-            hatNum = AppManager.Instance.GetHatRecover();
+            hatRecover = AppManager.Instance.GetHatRecover();
             hatTime = 0;
 
-            Owner.BlackBoard.Health += hatNum;
+            Owner.BlackBoard.Health += hatRecover;
             if (Owner.BlackBoard.Health > Owner.BlackBoard.RealMaxHealth)
             {
                 Owner.BlackBoard.Health = Owner.BlackBoard.RealMaxHealth;
@@ -289,11 +289,11 @@ public class ComponentPlayer : MonoBehaviour
         {
             IsFirstTutorialAttack = true;
 
-            int num = 10;
-            if (AppManager.Instance.GuideFlag[num] == false)
+            int guideStep = 10;
+            if (AppManager.Instance.GuideFlag[guideStep] == false)
             {
-                AppManager.Instance.GuideFlag[num] = true;
-                Platform.FlurryLogEventMap(FlurryTitle.Guide, FlurryEvent.Newbie, FlurryEvent.GuideArry[num]);
+                AppManager.Instance.GuideFlag[guideStep] = true;
+                Platform.FlurryLogEventMap(FlurryTitle.Guide, FlurryEvent.Newbie, FlurryEvent.GuideArry[guideStep]);
             }
         }
 
@@ -560,7 +560,7 @@ public class ComponentPlayer : MonoBehaviour
         }
         // DrinkNum selects which drink stock in VMNum is used. Drink 0 restores half of max
         // health; any other drink restores all of it.
-        int num = AppManager.Instance.StoreManager.gameData.DrinkNum;
+        int drink = AppManager.Instance.StoreManager.gameData.DrinkNum;
         
         ShellManager.Instance.TutorialMenu.hand[7].SetActiveRecursively(false);
         // Above 95% health nothing is used. The tutorial hand 7 is hidden even in that case.
@@ -569,10 +569,10 @@ public class ComponentPlayer : MonoBehaviour
             Platform.ToastShort("Your hp is full.");
             return;
         }
-        if (AppManager.Instance.StoreManager.gameData.VMNum[num] > 0)
+        if (AppManager.Instance.StoreManager.gameData.VMNum[drink] > 0)
         {
-            AppManager.Instance.StoreManager.gameData.VMNum[num] --;
-            if (num == 0)
+            AppManager.Instance.StoreManager.gameData.VMNum[drink] --;
+            if (drink == 0)
             {
                 // The integer cast truncates. Example: max 100 and stored 30 give 80; stored 70
                 // gives 120, capped to 100.
@@ -748,22 +748,22 @@ public class ComponentPlayer : MonoBehaviour
         // gives "0-3".
         if (AppManager.Instance.ModeManager.MainNum != -1)
         {
-            int num = AppManager.Instance.ModeManager.MainNum - 2;
-            if (num < 1)
+            int level = AppManager.Instance.ModeManager.MainNum - 2;
+            if (level < 1)
             {
-                num = 1;
+                level = 1;
             }
-            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "0-" + num);
+            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "0-" + level);
         }
         else if (AppManager.Instance.ModeManager.SideNum != -1)
         {
-            int num = AppManager.Instance.ModeManager.SideNum;
-            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "1-" + num);
+            int level = AppManager.Instance.ModeManager.SideNum;
+            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "1-" + level);
         }
         else if (AppManager.Instance.ModeManager.ClassNum != -1)
         {
-            int num = AppManager.Instance.ModeManager.ClassNum;
-            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "2-" + num + " " + AppManager.Instance.StoreManager.gameData.ClassNum[num]);
+            int level = AppManager.Instance.ModeManager.ClassNum;
+            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "2-" + level + " " + AppManager.Instance.StoreManager.gameData.ClassNum[level]);
         }
 
         // The mode is entered whether or not a label was logged.
@@ -836,8 +836,8 @@ public class ComponentPlayer : MonoBehaviour
         {
             // Pickable objects are pushed away from the player with a force of 100. This also runs
             // for agents blocked by the cooldown or the speed check.
-            InteractionObjectPick sb = hit.collider.GetComponent<InteractionObjectPick>();
-            if (sb != null)
+            InteractionObjectPick pick = hit.collider.GetComponent<InteractionObjectPick>();
+            if (pick != null)
             {
                 Vector3 dir = hit.collider.transform.position - Owner.Position;
                 dir.Normalize();
