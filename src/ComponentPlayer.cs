@@ -637,8 +637,8 @@ public class ComponentPlayer : MonoBehaviour
     //------------------------------------
     public void AcitonChangeWeapon()
     {
-        // Aim view is left and any held object is released before the next weapon is chosen. A
-        // NextWeapon of 0 means boxing; values other than 0, Sling or Bat change nothing.
+        // Aim view is left and any held object is released before the next weapon is chosen.
+        // NextWeapon values other than Boxing, Sling or Bat change nothing.
         if (Owner.BlackBoard.IsAimView)
         {
             AimViewLeave();
@@ -647,7 +647,7 @@ public class ComponentPlayer : MonoBehaviour
         {
             Owner.UseObjLeave();
         }
-        if ((int)MonoInstance<UIPlaying>.Instance.NextWeapon == 0)
+        if (MonoInstance<UIPlaying>.Instance.NextWeapon == E_WeaponType.Boxing)
         {
             Owner.UseBoxing();
         }
