@@ -8,10 +8,10 @@ public class HpBlackBoard : MonoBehaviour
 	public UISprite AlarmSprite;
 	public GameObject MainSprite;
 
-	private int h = 10;
-	private int Crimlen = 196;
-	private int hplen = 338;
-	private int w;
+	private int barHeight = 10;
+	private int crimeBarLength = 196;
+	private int hpBarLength = 338;
+	private int barWidth;
 
 	public UITweener hpTween;
 	public UITweener crimTween;
@@ -75,12 +75,12 @@ public class HpBlackBoard : MonoBehaviour
 		{
 			// At full health the bar is 338 pixels, and half health gives 169. The minimum of 4
 			// keeps it visible at zero.
-			w = (int)(Player.Instance.Owner.HealthPercent * hplen);
-			if (w < 4)
+			barWidth = (int)(Player.Instance.Owner.HealthPercent * hpBarLength);
+			if (barWidth < 4)
 			{
-				w = 4;
+				barWidth = 4;
 			}
-			HpSprite.SetDimensions(w,h);
+			HpSprite.SetDimensions(barWidth,barHeight);
 			// Below 30% health the bar flashes. Stopping the flash sets alpha back to 1 so the bar
 			// does not stay faded.
 			if (Player.Instance.Owner.HealthPercent < 0.3f)
@@ -94,8 +94,8 @@ public class HpBlackBoard : MonoBehaviour
 
 			// A crime ratio of 90 fills the 196-pixel alarm bar, and 45 gives 98. Anything under 2
 			// pixels hides the bar.
-			w = (int)((float)AppManager.Instance.CrimeManager.CrimeRatio/90 * (float)Crimlen);
-			if (w < 2)
+			barWidth = (int)((float)AppManager.Instance.CrimeManager.CrimeRatio/90 * (float)crimeBarLength);
+			if (barWidth < 2)
 			{
 				if (AlarmSprite.gameObject.active)
 				{
@@ -109,7 +109,7 @@ public class HpBlackBoard : MonoBehaviour
 					AlarmSprite.gameObject.active = true;
 				}
 			}
-			AlarmSprite.SetDimensions(w,h);
+			AlarmSprite.SetDimensions(barWidth,barHeight);
 
 			if (AppManager.Instance.CrimeManager.IsShowCrim())
 			{
