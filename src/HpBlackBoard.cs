@@ -94,7 +94,7 @@ public class HpBlackBoard : MonoBehaviour
 
 			// A crime ratio of 90 fills the 196-pixel alarm bar, and 45 gives 98. Anything under 2
 			// pixels hides the bar.
-			barWidth = (int)((float)AppManager.Instance.CrimeManager.CrimeRatio/90 * (float)crimeBarLength);
+			barWidth = (int)(AppManager.Instance.CrimeManager.CrimeRatio/90 * crimeBarLength);
 			if (barWidth < 2)
 			{
 				if (AlarmSprite.gameObject.active)

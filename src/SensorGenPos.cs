@@ -37,7 +37,7 @@ public class SensorGenPos : SensorBase
 		{
 			// Splits the full circle into MaxPosition equal steps. With MaxPosition 8 and PosIndex
 			// 2, the angle is PI/2 and the direction is (0,0,1).
-			float fAngle = (Mathf.PI * 2f) / (float)Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
+			float fAngle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
 
 	        Vector3 mTargetDir = new Vector3(Mathf.Cos(fAngle), 0, Mathf.Sin(fAngle));
 	

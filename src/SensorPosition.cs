@@ -35,7 +35,7 @@ public class SensorPosition : SensorBase
 		// Reset.
 		if(!Owner.BlackBoard.Stop && Owner.BlackBoard.DangerousEnemy != null)
 		{
-			float fAngle = (Mathf.PI * 2f) / (float)Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
+			float fAngle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
 
 	        Vector3 mTargetDir = new Vector3(Mathf.Cos(fAngle), 0, Mathf.Sin(fAngle));
 	
