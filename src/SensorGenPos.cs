@@ -37,12 +37,12 @@ public class SensorGenPos : SensorBase
 		{
 			// Splits the full circle into MaxPosition equal steps. With MaxPosition 8 and PosIndex
 			// 2, the angle is PI/2 and the direction is (0,0,1).
-			float fAngle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
+			float angle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
 
-	        Vector3 mTargetDir = new Vector3(Mathf.Cos(fAngle), 0, Mathf.Sin(fAngle));
+	        Vector3 targetDir = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
 	
 	        // An area mask of -1 lets the ray cross every NavMesh area.
-	        NavMesh.Raycast(Owner.Position, Owner.Position + Owner.BlackBoard.AiRecon.Distance * mTargetDir, out NavMeshHit,-1);     
+	        NavMesh.Raycast(Owner.Position, Owner.Position + Owner.BlackBoard.AiRecon.Distance * targetDir, out NavMeshHit,-1);     
 			// A stored point is replaced only when the new hit lies more than 1 unit away. Smaller
 			// shifts keep the old position and distance.
 			if((Owner.BlackBoard.AiRecon.Positions[PosIndex].Position - NavMeshHit.position).magnitude > 1.0f)

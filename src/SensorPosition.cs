@@ -1,7 +1,7 @@
 using UnityEngine;
 using Sage;
 /// <summary>
-/// Sensor to calculate data in neary position.
+/// Sensor to calculate data in nearby positions.
 /// </summary>
 public class SensorPosition : SensorBase 
 {
@@ -35,12 +35,12 @@ public class SensorPosition : SensorBase
 		// Reset.
 		if(!Owner.BlackBoard.Stop && Owner.BlackBoard.DangerousEnemy != null)
 		{
-			float fAngle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
+			float angle = (Mathf.PI * 2f) / Owner.BlackBoard.AiRecon.MaxPosition * PosIndex;
 
-	        Vector3 mTargetDir = new Vector3(Mathf.Cos(fAngle), 0, Mathf.Sin(fAngle));
+	        Vector3 targetDir = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
 	
 	        // Clips the probe at the first non-walkable edge within AiRecon.Distance.
-	        NavMesh.Raycast(Owner.Position, Owner.Position + Owner.BlackBoard.AiRecon.Distance * mTargetDir, out NavMeshHit,Owner.NavMeshAgent.walkableMask);     
+	        NavMesh.Raycast(Owner.Position, Owner.Position + Owner.BlackBoard.AiRecon.Distance * targetDir, out NavMeshHit,Owner.NavMeshAgent.walkableMask);     
 			if((Owner.BlackBoard.AiRecon.Positions[PosIndex].Position - NavMeshHit.position).magnitude > 1.0f)
 			{
 				Owner.BlackBoard.AiRecon.Positions[PosIndex].Position = NavMeshHit.position;
