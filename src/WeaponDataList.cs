@@ -25,8 +25,8 @@ public partial class WeaponDataList {
     public int GetPriceType(int index)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == 0)
             {
@@ -38,8 +38,8 @@ public partial class WeaponDataList {
     public int GetPrice(int index)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == 0)
             {
@@ -51,8 +51,8 @@ public partial class WeaponDataList {
     public string GetName(int index)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == 0)
             {
@@ -64,8 +64,8 @@ public partial class WeaponDataList {
     public string GetDes(int index)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == 0)
             {
@@ -77,8 +77,8 @@ public partial class WeaponDataList {
     public int GetPro(int index, int type, int level)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == level)
             {
@@ -98,8 +98,8 @@ public partial class WeaponDataList {
     public int GetUpgradeType(int index, int level)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == level)
             {
@@ -111,8 +111,8 @@ public partial class WeaponDataList {
     public int GetUpgradePrice(int index, int level)
     {
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index && int.Parse(weaponData[i].upgradeLvl) == level)
             {
@@ -123,20 +123,20 @@ public partial class WeaponDataList {
     }
     public int GetUpgradeMax(int index)
     {
-        int num = 0;
+        int maxLevel = 0;
         var weaponData = WeaponData;
-        var lenght = weaponData.Length;
-        for (var i = 0; i < lenght; i++)
+        var length = weaponData.Length;
+        for (var i = 0; i < length; i++)
         {
             if (int.Parse(weaponData[i].model) == index)
             {
-                if (num < int.Parse(weaponData[i].upgradeLvl))
+                if (maxLevel < int.Parse(weaponData[i].upgradeLvl))
                 {
-                    num = int.Parse(weaponData[i].upgradeLvl);
+                    maxLevel = int.Parse(weaponData[i].upgradeLvl);
                 }
             }
         }
-        return num;
+        return maxLevel;
     }
 }
 
