@@ -85,23 +85,23 @@ public class BuildAttackData : BuildDataBase
                     EnDataObj.transform.parent = DataObj.transform;
                     EnDataObj.name = "Enemy" + Id;
                     // 构造一个DataObj对象
-                    SpawnPointEnemy SpwanData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
+                    SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
 
                     SpawnPointEnemy EnData = EnDataObj.AddComponent<SpawnPointEnemy>();
-                    EnData.EnemyType = SpwanData.EnemyType;
-                    EnData.InitState = SpwanData.InitState;
-                    EnData.InitSightFov = SpwanData.InitSightFov;
-                    EnData.InitSightRange = SpwanData.InitSightRange;
+                    EnData.EnemyType = SpawnData.EnemyType;
+                    EnData.InitState = SpawnData.InitState;
+                    EnData.InitSightFov = SpawnData.InitSightFov;
+                    EnData.InitSightRange = SpawnData.InitSightRange;
                     EnData.PatrolPoints = new List<GameObject>();
 
                     // Patrol points are copied as children of the enemy copy and named point0,
                     // point1 in list order, so the stored data never refers to the scene markers.
-                    for (int j = 0; j < SpwanData.PatrolPoints.Count; j++)
+                    for (int j = 0; j < SpawnData.PatrolPoints.Count; j++)
                     {
                         GameObject PointObj = new GameObject();
                         PointObj.name = "point" + j;
-                        PointObj.transform.position = SpwanData.PatrolPoints[j].transform.position;
-                        PointObj.transform.rotation = SpwanData.PatrolPoints[j].transform.rotation;
+                        PointObj.transform.position = SpawnData.PatrolPoints[j].transform.position;
+                        PointObj.transform.rotation = SpawnData.PatrolPoints[j].transform.rotation;
                         PointObj.transform.parent = EnDataObj.transform;
 
                         EnData.PatrolPoints.Add(PointObj);
@@ -126,21 +126,21 @@ public class BuildAttackData : BuildDataBase
                     EnDataObj.transform.parent = DataObj.transform;
                     EnDataObj.name = "Enemy" + Id;
                     // 构造一个DataObj对象
-                    SpawnPointEnemy SpwanData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
+                    SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
 
 
                     SpawnPointEnemy EnData = EnDataObj.AddComponent<SpawnPointEnemy>();
-                    EnData.EnemyType = SpwanData.EnemyType;
-                    EnData.InitState = SpwanData.InitState;
-                    EnData.InitSightFov = SpwanData.InitSightFov;
-                    EnData.InitSightRange = SpwanData.InitSightRange;
+                    EnData.EnemyType = SpawnData.EnemyType;
+                    EnData.InitState = SpawnData.InitState;
+                    EnData.InitSightFov = SpawnData.InitSightFov;
+                    EnData.InitSightRange = SpawnData.InitSightRange;
                     EnData.PatrolPoints = new List<GameObject>();
-                    for (int j = 0; j < SpwanData.PatrolPoints.Count; j++)
+                    for (int j = 0; j < SpawnData.PatrolPoints.Count; j++)
                     {
                         GameObject PointObj = new GameObject();
                         PointObj.name = "point" + j;
-                        PointObj.transform.position = SpwanData.PatrolPoints[j].transform.position;
-                        PointObj.transform.rotation = SpwanData.PatrolPoints[j].transform.rotation;
+                        PointObj.transform.position = SpawnData.PatrolPoints[j].transform.position;
+                        PointObj.transform.rotation = SpawnData.PatrolPoints[j].transform.rotation;
                         PointObj.transform.parent = EnDataObj.transform;
 
                         EnData.PatrolPoints.Add(PointObj);

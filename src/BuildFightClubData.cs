@@ -56,19 +56,19 @@ public class BuildFightClubData : BuildDataBase
 				BuildObj.transform.parent = Obj.transform;
 				BuildObj.name = "Enemy" + Id;
 				// 构造一个FightClubDataObj对象
-				SpawnPointEnemy SpwanData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
+				SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
 				SpawnPointEnemy EnData = BuildObj.AddComponent<SpawnPointEnemy>();
-				EnData.EnemyType = SpwanData.EnemyType;
-				EnData.InitState = SpwanData.InitState;
-				EnData.InitSightFov = SpwanData.InitSightFov;
-				EnData.InitSightRange = SpwanData.InitSightRange;
+				EnData.EnemyType = SpawnData.EnemyType;
+				EnData.InitState = SpawnData.InitState;
+				EnData.InitSightFov = SpawnData.InitSightFov;
+				EnData.InitSightRange = SpawnData.InitSightRange;
 				EnData.PatrolPoints = new List<GameObject>();
-				for (int j = 0; j < SpwanData.PatrolPoints.Count; j++)
+				for (int j = 0; j < SpawnData.PatrolPoints.Count; j++)
 				{
 					GameObject PointObj = new GameObject();
 					PointObj.name = "point" + j;
-					PointObj.transform.position = SpwanData.PatrolPoints[j].transform.position;
-					PointObj.transform.rotation = SpwanData.PatrolPoints[j].transform.rotation;
+					PointObj.transform.position = SpawnData.PatrolPoints[j].transform.position;
+					PointObj.transform.rotation = SpawnData.PatrolPoints[j].transform.rotation;
 					PointObj.transform.parent = BuildObj.transform;
 
 					EnData.PatrolPoints.Add(PointObj);

@@ -23,7 +23,7 @@ public class BuildMoveData : BuildDataBase
         MoveData MoveData = MoveDataObj.AddComponent<MoveData>();
         MoveData.MoveType = MoveType;
         MoveData.TaskType = TaskType;
-        MoveData.SceneType = (E_SceneType)SceneType;
+        MoveData.SceneType = SceneType;
         int count = transform.childCount;
         // Objs has 1 slot for TransSinglePost, else 3. More item children than slots would index
         // past the end.
@@ -41,8 +41,8 @@ public class BuildMoveData : BuildDataBase
 
 
         // 首先求子物体分类数量
-        int objnum = 0;
         int enemynum = 0;
+        int objnum = 0;
         int npcnum = 0;
         int bossnum = 0;
 
@@ -88,20 +88,20 @@ public class BuildMoveData : BuildDataBase
                 BuildObj.transform.rotation = transform.GetChild(i).rotation;
                 BuildObj.transform.parent = MoveDataObj.transform;
 
-                SpawnPointEnemy SpwanData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
+                SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
                 SpawnPointEnemy BossData = BuildObj.AddComponent<SpawnPointEnemy>();
-                BossData.EnemyType = SpwanData.EnemyType;
-                BossData.InitState = SpwanData.InitState;
-                BossData.InitSightFov = SpwanData.InitSightFov;
-                BossData.InitSightRange = SpwanData.InitSightRange;
+                BossData.EnemyType = SpawnData.EnemyType;
+                BossData.InitState = SpawnData.InitState;
+                BossData.InitSightFov = SpawnData.InitSightFov;
+                BossData.InitSightRange = SpawnData.InitSightRange;
                 BossData.PatrolPoints = new List<GameObject>();
 
-                for (int j = 0; j < SpwanData.PatrolPoints.Count; j++)
+                for (int j = 0; j < SpawnData.PatrolPoints.Count; j++)
                 {
                     GameObject PointObj = new GameObject();
                     PointObj.name = "point" + j;
-                    PointObj.transform.position = SpwanData.PatrolPoints[j].transform.position;
-                    PointObj.transform.rotation = SpwanData.PatrolPoints[j].transform.rotation;
+                    PointObj.transform.position = SpawnData.PatrolPoints[j].transform.position;
+                    PointObj.transform.rotation = SpawnData.PatrolPoints[j].transform.rotation;
                     PointObj.transform.parent = BuildObj.transform;
 
                     BossData.PatrolPoints.Add(PointObj);
@@ -109,16 +109,16 @@ public class BuildMoveData : BuildDataBase
 
                 // Enemies are numbered in child order, not by name. For example, the second enemy
                 // child becomes Enemy1 in slot 1.
-                BuildObj.name = "Enemy" + (objnum);
-                MoveData.Enemys[objnum++] = BossData;
+                BuildObj.name = "Enemy" + (enemynum);
+                MoveData.Enemys[enemynum++] = BossData;
 
             }
             else
             {
-                // Items also follow child order, counted by enemynum.
-                MoveData.Objs[enemynum] = BuildObj;
-                BuildObj.name = "Obj" + enemynum;
-                enemynum++;
+                // Items also follow child order, counted by objnum.
+                MoveData.Objs[objnum] = BuildObj;
+                BuildObj.name = "Obj" + objnum;
+                objnum++;
             }
 
 

@@ -50,10 +50,10 @@ public class BuildSlingData : BuildDataBase
             else
             {
                 // 作为靶子都放在Objs里面
-                int num = int.Parse(transform.GetChild(i).name);
+                int targetIndex = int.Parse(transform.GetChild(i).name);
                 // A child named "2" fills Objs[2] whatever its position among the children.
-                Data.Objs[num] = TempObj;
-                TempObj.name = "Obj" + num;
+                Data.Objs[targetIndex] = TempObj;
+                TempObj.name = "Obj" + targetIndex;
             }
             TempObj.transform.position = transform.GetChild(i).position;
             TempObj.transform.rotation = transform.GetChild(i).rotation;

@@ -19,8 +19,7 @@ public class BuildStolenData : BuildDataBase
 		GameObject Obj = new GameObject();
         Obj.name = dataName;
 		StolenData StolenData = Obj.AddComponent<StolenData>();
-        // The cast keeps the underlying number, so both scene enums must match by value.
-        StolenData.SceneType = (E_SceneType)SceneType;
+        StolenData.SceneType = SceneType;
         StolenData.TaskType = TaskType;
         int count = transform.childCount;
 		int enmeynum = 0;
@@ -88,19 +87,19 @@ public class BuildStolenData : BuildDataBase
                 // Enmeys.
                 BuildObj.name = "Enemy" + enmeynum;
                 // 构造一个Boss对象
-                SpawnPointEnemy SpwanData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
+                SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
 				SpawnPointEnemy BossData = BuildObj.AddComponent<SpawnPointEnemy>();
-				BossData.EnemyType = SpwanData.EnemyType;
-				BossData.InitState = SpwanData.InitState;
-                BossData.InitSightFov = SpwanData.InitSightFov;
-				BossData.InitSightRange = SpwanData.InitSightRange;
+				BossData.EnemyType = SpawnData.EnemyType;
+				BossData.InitState = SpawnData.InitState;
+                BossData.InitSightFov = SpawnData.InitSightFov;
+				BossData.InitSightRange = SpawnData.InitSightRange;
 				BossData.PatrolPoints = new List<GameObject>();
-				for (int j = 0; j < SpwanData.PatrolPoints.Count; j++)
+				for (int j = 0; j < SpawnData.PatrolPoints.Count; j++)
 				{
 					GameObject PointObj = new GameObject();
 					PointObj.name = "point" + j;
-					PointObj.transform.position = SpwanData.PatrolPoints[j].transform.position;
-                    PointObj.transform.rotation = SpwanData.PatrolPoints[j].transform.rotation;
+					PointObj.transform.position = SpawnData.PatrolPoints[j].transform.position;
+                    PointObj.transform.rotation = SpawnData.PatrolPoints[j].transform.rotation;
                     PointObj.transform.parent = BuildObj.transform;
 
 					BossData.PatrolPoints.Add(PointObj);
