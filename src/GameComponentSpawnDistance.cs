@@ -39,7 +39,7 @@ public class GameComponentSpawnDistance : GameComponent
         base.Awake();
 
         // Level 5 uses only the dorm spawn group matching the player's gender.
-        if (Application.loadedLevel == 5)
+        if (Application.loadedLevel == (int)E_SceneType.DORM)
         {
             if (AppManager.Instance.isWoman)
             {
@@ -75,7 +75,7 @@ public class GameComponentSpawnDistance : GameComponent
 
         if (MapRoot != null)
         {
-            if (Application.loadedLevel == 1 || Application.loadedLevel == 2)
+            if (Application.loadedLevel == (int)E_SceneType.SCHOOL || Application.loadedLevel == (int)E_SceneType.GROUND)
             {
                 if (QualityManager.CurrentQuality == Quality.High ||
                     QualityManager.CurrentQuality == Quality.Medium)
@@ -85,8 +85,8 @@ public class GameComponentSpawnDistance : GameComponent
             }
             // One reused spawn point whose type, state and patrol path are rewritten before each
             // random spawn.
-            GameObject t = new GameObject("RandomSpawn");
-            SpawnRandom = t.AddComponent<SpawnPointEnemy>();
+            GameObject randomSpawnObj = new GameObject("RandomSpawn");
+            SpawnRandom = randomSpawnObj.AddComponent<SpawnPointEnemy>();
             SpawnRandom.PatrolPoints = new List<GameObject>();
 
             pointList = new List<GameObject>();
@@ -98,17 +98,17 @@ public class GameComponentSpawnDistance : GameComponent
                 // destination points.
                 if (root.name == "Route")
                 {
-                    for (int t2 = 0; t2 < root.childCount; ++t2)
+                    for (int j = 0; j < root.childCount; ++j)
                     {
-                        routeList.Add(root.GetChild(t2).gameObject);
+                        routeList.Add(root.GetChild(j).gameObject);
                     }
                     continue;
                 }
                 else
                 {
-                    for (int t2 = 0; t2 < root.childCount; ++t2)
+                    for (int j = 0; j < root.childCount; ++j)
                     {
-                        pointList.Add(root.GetChild(t2).gameObject);
+                        pointList.Add(root.GetChild(j).gameObject);
                     }
                 }
             }
@@ -137,19 +137,19 @@ public class GameComponentSpawnDistance : GameComponent
 
     public override void HandleModeStart(GameMode mode)
     {
-        if (((object)mode) is GameModeMove)
+        if (mode is GameModeMove)
         {
             IsGen = true;
         }
-        else if (((object)mode) is GameModeStolen)
+        else if (mode is GameModeStolen)
         {
             IsGen = true;
         }
-        else if (((object)mode) is GameModeCollect)
+        else if (mode is GameModeCollect)
         {
             IsGen = true;
         }
-		else if (((object)mode) is GameModeAttack)
+		else if (mode is GameModeAttack)
 		{
             // Attack modes halt any spawn coroutine still running.
             if (IsGen == true)
@@ -250,8 +250,8 @@ public class GameComponentSpawnDistance : GameComponent
         {
             return;
         }
-        float dis1 = Vector3.Distance(Player.Instance.Owner.Transform.position, SpawnRandom.Transform.position);
-        if (dis1 < 10 || dis1 > 40)
+        float playerDis = Vector3.Distance(Player.Instance.Owner.Transform.position, SpawnRandom.Transform.position);
+        if (playerDis < 10 || playerDis > 40)
         {
             return;
         }
