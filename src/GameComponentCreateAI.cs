@@ -20,8 +20,8 @@ public class GameComponentCreateAI : GameComponent
     /// </summary>
     private int slingArrowMaxNum;
     private NavMeshPath Path;
-    private GameObject slingNpc;
-    private GameObject slingArrow;
+    private GameObject slingNpcPrefab;
+    private GameObject slingArrowPrefab;
     private GameObject[] SlingArrow;
     private SpawnPointEnemy slingPoint;
     private Vector3 slingDir;
@@ -91,7 +91,7 @@ public class GameComponentCreateAI : GameComponent
     {
         if (AppManager.Instance.isWoman)
         {
-            if (Application.loadedLevel == 5)
+            if (Application.loadedLevel == (int)E_SceneType.DORM)
             {
                 for (int i = 0, len = Data.Enmeys.Length; i < len; i++)
                 {
@@ -144,27 +144,27 @@ public class GameComponentCreateAI : GameComponent
                     slingAgentList.Remove(slingAgentList[i]);
                 }
             }
-            // num counts only agents flagged IsSlingNpc, so arrows sit above targets and the other
-            // agents get none; it cannot pass slingArrowMaxNum because both caps are set together
-            // in CreateSling.
-            int num = 0;
+            // arrowNum counts only agents flagged IsSlingNpc, so arrows sit above targets and the
+            // other agents get none; it cannot pass slingArrowMaxNum because both caps are set
+            // together in CreateSling.
+            int arrowNum = 0;
             for (int i = 0; i < slingAgentList.Count; i++)
             {
                 if (slingAgentList[i].BlackBoard.IsSlingNpc)
                 {
-                    SlingArrow[num].transform.position = slingAgentList[i].Transform.position + Vector3.up * 2;
-                    if (!SlingArrow[num].active)
+                    SlingArrow[arrowNum].transform.position = slingAgentList[i].Transform.position + Vector3.up * 2;
+                    if (!SlingArrow[arrowNum].active)
                     {
-                        SlingArrow[num].SetActiveRecursively(true);
+                        SlingArrow[arrowNum].SetActiveRecursively(true);
                     }
-                    num++;
+                    arrowNum++;
                 }
             }
             // Hides any arrows left over after the targets are placed, so an arrow whose agent
             // left or stopped being a target disappears the same frame.
-            for (int iii = num; iii < slingArrowMaxNum; iii++)
+            for (int i = arrowNum; i < slingArrowMaxNum; i++)
             {
-                SlingArrow[iii].SetActiveRecursively(false);
+                SlingArrow[i].SetActiveRecursively(false);
             }
             // Spawning is paced at one attempt every 3 seconds; GenSlingAI still refuses once the
             // list holds slingNpcMaxNum agents.
@@ -273,20 +273,20 @@ public class GameComponentCreateAI : GameComponent
         }
         Mission.Instance.ReturnAllAgent();//回收所有的npc
         //NPC
-        slingNpc = Resources.Load("Mode/Sling/Objs/SlingNpc") as GameObject;
+        slingNpcPrefab = Resources.Load("Mode/Sling/Objs/SlingNpc") as GameObject;
         //Arrow
-        slingArrow = Resources.Load("Mode/Sling/Objs/SlingArrow") as GameObject;
+        slingArrowPrefab = Resources.Load("Mode/Sling/Objs/SlingArrow") as GameObject;
         // One arrow per possible target is made up front and shown or hidden in Update rather than
         // created and destroyed each frame.
         SlingArrow = new GameObject[slingArrowMaxNum];
         for (int i = 0; i < slingArrowMaxNum; i++)
         {
-            SlingArrow[i] = Instantiate(slingArrow) as GameObject;
+            SlingArrow[i] = Instantiate(slingArrowPrefab) as GameObject;
             SlingArrow[i].SetActiveRecursively(false);
         }
         // The spawn point component on the NPC prefab is reused as the template for every sling
         // spawn; its position and patrol points are changed in place before each SpawnEnemy.
-        slingPoint = slingNpc.GetComponent<SpawnPointEnemy>();
+        slingPoint = slingNpcPrefab.GetComponent<SpawnPointEnemy>();
         // Starting NPCs are scattered along the segment from Objs[1] to Objs[2]; Data.Objs needs
         // at least 4 entries, because the first four become patrol points.
         slingDir = Data.Objs[2].transform.position - Data.Objs[1].transform.position;

@@ -172,16 +172,16 @@ public class GameComponentCreateObj : GameComponent
     #region Obj的移动
     void CreateMoveObj(MoveData Data, bool isFirst = true)
     {
-        // Num is picked before the isFirst check, but it is stored as MoveRandom only on the first
-        // call, and the item is placed at MoveRandom on every call.
+        // randomIndex is picked before the isFirst check, but it is stored as MoveRandom only on
+        // the first call, and the item is placed at MoveRandom on every call.
         lenNum = Data.Objs.Length;
-        int Num = UnityEngine.Random.Range(0, lenNum);
+        int randomIndex = UnityEngine.Random.Range(0, lenNum);
         if (isFirst)
         {
             Manager.SetPlayerPos(Data.Player.transform.position, Data.Player.transform.rotation);
             AppManager.Instance.ModeManager.MissionTime = 0;//初始化一下时间
             AppManager.Instance.ModeManager.MoveNum = 0;
-            AppManager.Instance.ModeManager.MoveRandom = Num;
+            AppManager.Instance.ModeManager.MoveRandom = randomIndex;
             // The target scene id is kept so that, after a scene change, the item is only spawned
             // when the loaded level matches it.
             AppManager.Instance.ModeManager.MoveSceneId = (int)Data.SceneType;//跳转场景后要保证Obj与NPC在同一场景才能激活obj物体
@@ -294,14 +294,14 @@ public class GameComponentCreateObj : GameComponent
             }
             for (int i = 0; i < lenNum; i++)
             {
-                int num = AppManager.Instance.ModeManager.CollectRandom[i];
+                int pointIndex = AppManager.Instance.ModeManager.CollectRandom[i];
                 if (AppManager.Instance.ModeManager.CollectFlag[i])
                 {
                     continue;
                 }
                 Objs[i] = Instantiate(Prefab) as GameObject;
-                Objs[i].transform.rotation = Data.Objs[num].transform.rotation;
-                Objs[i].transform.position = Data.Objs[num].transform.position;
+                Objs[i].transform.rotation = Data.Objs[pointIndex].transform.rotation;
+                Objs[i].transform.position = Data.Objs[pointIndex].transform.position;
                 Objs[i].name = i.ToString();
             }
         }
@@ -429,7 +429,7 @@ public class GameComponentCreateObj : GameComponent
         // The basket is turned relative to the stand with the fixed Euler offset; level 1 uses
         // offset basketPos0 and other levels basketPos1, which swap the x and z offsets.
         Objs[0].transform.rotation = Data.Stand.transform.rotation * Quaternion.Euler(270, 270, 0);
-        if (Application.loadedLevel == 1)
+        if (Application.loadedLevel == (int)E_SceneType.SCHOOL)
         {
             Objs[0].transform.position = Data.Stand.transform.position + basketPos0;
         }
