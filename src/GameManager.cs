@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour {
 		GameObject TaskRoot = null;
 		// In scene 1 the task tree is built from a prefab picked by quality and parented here.
 		// Other scenes must already have a child named "Task".
-		if(Application.loadedLevel == 1)
+		if(Application.loadedLevel == (int)E_SceneType.SCHOOL)
 		{
 			if(QualityManager.CurrentQuality == Quality.Low)
 			{
@@ -212,22 +212,22 @@ public class GameManager : MonoBehaviour {
 		
 		PrefabPreAwake();
 		
-		if((int)QualityManager.CurrentQuality > 100)
+		if((int)QualityManager.CurrentQuality > (int)Quality.Low)
 		{
 			if(Application.loadedLevel == (int)E_SceneType.SCHOOL)
 			{
-				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian0"));
-				StaticBatchingUtility.Combine(WuJianPrefab);
+				GameObject WuJian = (GameObject)Instantiate(Resources.Load("Object/Wujian0"));
+				StaticBatchingUtility.Combine(WuJian);
 			}
 			if(Application.loadedLevel == (int)E_SceneType.GROUND)
 			{
-				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian1"));
-				StaticBatchingUtility.Combine(WuJianPrefab);
+				GameObject WuJian = (GameObject)Instantiate(Resources.Load("Object/Wujian1"));
+				StaticBatchingUtility.Combine(WuJian);
 			}
 			if(Application.loadedLevel == (int)E_SceneType.CLASSROOM)
 			{
-				GameObject WuJianPrefab = (GameObject)Instantiate(Resources.Load("Object/Wujian2"));
-				StaticBatchingUtility.Combine(WuJianPrefab);
+				GameObject WuJian = (GameObject)Instantiate(Resources.Load("Object/Wujian2"));
+				StaticBatchingUtility.Combine(WuJian);
 			}
 		}
 		
@@ -409,7 +409,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// Collection groups in the data prefab are named by scene index minus one. Loaded level 2
 		// matches children numbered 1.
-		int LevelNum = Application.loadedLevel-1;
+		int groupLevel = Application.loadedLevel-1;
 		for(int i=0;i<3;i++)
 		{
 			// The data prefab is expected to hold three type groups, each with at least four level
@@ -418,7 +418,7 @@ public class GameManager : MonoBehaviour {
 			{
 				for(int j=0;j<4;j++)
 				{
-					if(LevelNum == Utils.GetStrNum(CollectRoot.transform.GetChild(i).GetChild(j).name))
+					if(groupLevel == Utils.GetStrNum(CollectRoot.transform.GetChild(i).GetChild(j).name))
 					{
 						Transform CR = CollectRoot.transform.GetChild(i).GetChild(j);
 						int num = CR.childCount;
@@ -475,7 +475,7 @@ public class GameManager : MonoBehaviour {
 		CollectWeapon = new GameObject[3][];
 		for(int i=0;i<3;i++)
 		{
-			CollectWeapon[i] = new GameObject[20];
+			CollectWeapon[i] = new GameObject[GlobeData.WeaponCollectNum];
 		}
 		CollectRoot = Resources.Load("Data/CollectionItem") as GameObject;
 		CollectPrefab = new GameObject[3];
@@ -888,7 +888,7 @@ public class GameManager : MonoBehaviour {
 		}
 		// Step 1 is assumed to be in scene 1. From step 2 onward the scene comes from LevelData at
 		// MainNum-2.
-		int sceneType = 1;
+		int sceneType = (int)E_SceneType.SCHOOL;
 		if(AppManager.Instance.StoreManager.gameData.MainNum>=2)
 		{
 			sceneType = (int)ShellManager.Instance.LevelData.levelScene[AppManager.Instance.StoreManager.gameData.MainNum-2];
