@@ -96,7 +96,7 @@ public class AppManager
     private int repuType0;
     private int repuNum1;
     private int repuType1;
-    private int level;
+    private int missionSlot;
     public static bool  hasInit = false;
 
     /// <summary>
@@ -640,16 +640,16 @@ public class AppManager
     //获取解锁了史料收集武器数
     public int GetCollectWeaponNum(int id)
     {
-        int tem = 0;
-        for (int i = 0; i < 20; i++)
+        int count = 0;
+        for (int i = 0; i < GlobeData.WeaponCollectNum; i++)
         {
             if (this.StoreManager.gameData.WeaponCollect[id][i])
             {
-                tem++;
+                count++;
             }
         }
 
-        return tem;
+        return count;
     }
 
 
@@ -661,8 +661,7 @@ public class AppManager
     /// <returns></returns>
     public float GetAiMaxHealth(int level, E_EnemyType type)
     {
-        int temp = this.StorageManager.GetAiHealth(level, type);
-        return temp;
+        return this.StorageManager.GetAiHealth(level, type);
     }
     /// <summary>
     /// 获取Ai 本地数据 伤害
@@ -670,8 +669,7 @@ public class AppManager
     /// <returns></returns>
     public float GetAiDamage(int level, E_EnemyType type)
     {
-        int temp = this.StorageManager.GetAiDamage(level, type);
-        return temp;
+        return this.StorageManager.GetAiDamage(level, type);
     }
 
 
@@ -681,8 +679,7 @@ public class AppManager
     /// <returns></returns>
     public float GetAiTime(int level, E_EnemyType type)
     {
-        int temp = this.StorageManager.GetAiTime(level, type);
-        return temp;
+        return this.StorageManager.GetAiTime(level, type);
     }
     /// <summary>
     /// 获取ai 等级
@@ -736,12 +733,11 @@ public class AppManager
         {
             oldExp = this.StorageManager.GetPlayerNowLevelExp(level - 1);
         }
-        int neeExp = this.StorageManager.GetPlayerNowLevelExp(level);
-        Debug.Log(expNum + " " + oldExp + " " + neeExp);
+        int needExp = this.StorageManager.GetPlayerNowLevelExp(level);
+        Debug.Log(expNum + " " + oldExp + " " + needExp);
         // Share of the current level's experience band that is filled. Example: with band bounds
         // 100 and 300 and 200 experience, the result is 0.5. Level 1 uses 0 as its lower bound.
-        float p =((expNum - oldExp) * 1.0f) / (neeExp - oldExp);
-        return  p;
+        return ((expNum - oldExp) * 1.0f) / (needExp - oldExp);
     }
 
     /// <summary>
@@ -769,25 +765,25 @@ public class AppManager
     /// <returns></returns>
     public int GetOldPlayerProperty(E_PlayerProperty Type)
     {
-        int tem =0;
+        int bonus =0;
         switch (Type)
         {
             case E_PlayerProperty.Attack:
-                tem = this.StoreManager.gameData.StrengthNum + GetHatAllProp();
+                bonus = this.StoreManager.gameData.StrengthNum + GetHatAllProp();
                 break;
             case E_PlayerProperty.Charm:
-                tem = this.StoreManager.gameData.CharmNum + GetHatAllProp() + GetHatCharm();
+                bonus = this.StoreManager.gameData.CharmNum + GetHatAllProp() + GetHatCharm();
                 break;
             case E_PlayerProperty.Shot:
-                tem = this.StoreManager.gameData.ShootNum + GetHatAllProp();
+                bonus = this.StoreManager.gameData.ShootNum + GetHatAllProp();
                 break;
             case E_PlayerProperty.Energy:
-                tem =  this.StoreManager.gameData.StaminaNum + GetHatAllProp();
+                bonus =  this.StoreManager.gameData.StaminaNum + GetHatAllProp();
                 break;
         }
         // Uses the table entry one level below GetPlayerProperty, so GetDisPlayerProperty gives
         // the stat gained by the last level-up. The bonus added on top is the same in both.
-        return this.StorageManager.GetPlayerProperty(GetExpLevel()-2,Type) + tem;
+        return this.StorageManager.GetPlayerProperty(GetExpLevel()-2,Type) + bonus;
     }
     /// <summary>
     /// 获取玩家属性
@@ -796,24 +792,24 @@ public class AppManager
     /// <returns></returns>
     public int GetPlayerProperty(E_PlayerProperty Type)
     {
-        int tem = 0;
+        int bonus = 0;
         switch (Type)
         {
             case E_PlayerProperty.Attack:
-                tem = this.StoreManager.gameData.StrengthNum + GetHatAllProp();
+                bonus = this.StoreManager.gameData.StrengthNum + GetHatAllProp();
                 break;
             case E_PlayerProperty.Charm:
-                tem = this.StoreManager.gameData.CharmNum + GetHatAllProp()+GetHatCharm();
+                bonus = this.StoreManager.gameData.CharmNum + GetHatAllProp()+GetHatCharm();
                 break;
             case E_PlayerProperty.Shot:
-                tem = this.StoreManager.gameData.ShootNum + GetHatAllProp();
+                bonus = this.StoreManager.gameData.ShootNum + GetHatAllProp();
                 break;
             case E_PlayerProperty.Energy:
-                tem = this.StoreManager.gameData.StaminaNum + GetHatAllProp();
+                bonus = this.StoreManager.gameData.StaminaNum + GetHatAllProp();
                 break;
         }
 
-        return this.StorageManager.GetPlayerProperty(GetExpLevel()-1, Type)+tem;
+        return this.StorageManager.GetPlayerProperty(GetExpLevel()-1, Type)+bonus;
     }
     /// <summary>
     ///  牛奶帽子作用，运营商警戒范围减少
@@ -825,12 +821,12 @@ public class AppManager
         // picks the three listed values.
         if (this.StoreManager.gameData.HatNum == 4)
         {
-            int tem = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 4];
-            if (tem == 0)
+            int hatLevel = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 4];
+            if (hatLevel == 0)
             {
                 return 20;
             }
-            else if (tem == 1)
+            else if (hatLevel == 1)
             {
                 return 15;
             }
@@ -860,12 +856,12 @@ public class AppManager
         // HatNum 0 adds to every stat, both in the current and in the previous-level properties.
         if (this.StoreManager.gameData.HatNum == 0)
         {
-            int tem = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum];
-            if (tem == 0)
+            int hatLevel = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum];
+            if (hatLevel == 0)
             {
                 return 1;
             }
-            else if (tem == 1)
+            else if (hatLevel == 1)
             {
                 return 2;
             }
@@ -881,12 +877,12 @@ public class AppManager
     {
         if (this.StoreManager.gameData.HatNum == 3)
         {
-            int tem = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 3];
-            if (tem == 0)
+            int hatLevel = this.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 3];
+            if (hatLevel == 0)
             {
                 return 2;
             }
-            else if (tem == 1)
+            else if (hatLevel == 1)
             {
                 return 5;
             }
@@ -903,12 +899,12 @@ public class AppManager
     {
         if (this.StoreManager.gameData.HatNum == 2)
         {
-            int tem = Instance.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 2];
-            if (tem == 0)
+            int hatLevel = Instance.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 2];
+            if (hatLevel == 0)
             {
                 return 0.2f;
             }
-            else if (tem == 1)
+            else if (hatLevel == 1)
             {
                 return 0.5f;
             }
@@ -924,12 +920,12 @@ public class AppManager
     {
         if (this.StoreManager.gameData.HatNum == 1)
         {
-            int tem = Instance.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 1];
-            if (tem == 0)
+            int hatLevel = Instance.StoreManager.gameData.WeaponLevel[GlobeData.HatStartNum + 1];
+            if (hatLevel == 0)
             {
                 return 1;
             }
-            else if (tem == 1)
+            else if (hatLevel == 1)
             {
                 return 2;
             }
@@ -944,13 +940,13 @@ public class AppManager
     /// <returns></returns>
     public int GetGlovesProperty(int type)
     {
-        int tem = this.StoreManager.gameData.GlovesNum;
+        int glovesNum = this.StoreManager.gameData.GlovesNum;
         // -1 means no item of this kind is equipped, so it adds nothing.
-        if (tem == -1)
+        if (glovesNum == -1)
         {
             return 0;
         }
-        return this.StorageManager.GetInventoryPro(tem + GlobeData.GlovesStartNum, type);
+        return this.StorageManager.GetInventoryPro(glovesNum + GlobeData.GlovesStartNum, type);
     }
 
 
@@ -961,12 +957,12 @@ public class AppManager
     /// <returns></returns>
     public int GetSlingProperty(int type)
     {
-        int tem = this.StoreManager.gameData.SlingNum;
-        if (tem == -1)
+        int slingNum = this.StoreManager.gameData.SlingNum;
+        if (slingNum == -1)
         {
             return 0;
         }
-        return this.StorageManager.GetInventoryPro(tem + GlobeData.SlingStartNum, type);
+        return this.StorageManager.GetInventoryPro(slingNum + GlobeData.SlingStartNum, type);
     }
     /// <summary>
     ///  根据编号获取球棒的属性
@@ -975,12 +971,12 @@ public class AppManager
     /// <returns></returns>
     public int GetBatProperty(int type)
     {
-        int tem = this.StoreManager.gameData.BatNum;
-        if (tem == -1)
+        int batNum = this.StoreManager.gameData.BatNum;
+        if (batNum == -1)
         {
             return 0;
         }
-        return this.StorageManager.GetInventoryPro(tem + GlobeData.BatStartNum, type);
+        return this.StorageManager.GetInventoryPro(batNum + GlobeData.BatStartNum, type);
     }
     /// <summary>
     /// 获取boss和敌人的发怒等级
@@ -1021,93 +1017,93 @@ public class AppManager
     }
     /// <summary>
     /// 记录任务数据变化
-    /// num 任务序号   flag1 flag2 任务目标判定
+    /// missionIndex 任务序号   firstGoal secondGoal 任务目标判定
     /// </summary>
-    /// <param name="num"></param>
-    /// <param name="flag1"></param>
-    /// <param name="flag2"></param>
-    private void UpdateGoal( int num,bool flag1, bool flag2)
+    /// <param name="missionIndex"></param>
+    /// <param name="firstGoal"></param>
+    /// <param name="secondGoal"></param>
+    private void UpdateGoal( int missionIndex,bool firstGoal, bool secondGoal)
     {
-        if (num == -1)
+        if (missionIndex == -1)
         {
             return;
         }
-        int tem = 0;
-        if (num < 0)
+        int completeLevel = 0;
+        if (missionIndex < 0)
         {
             return;
         }
 
         // A mission with no first goal text counts as fully done (3) as soon as it ends; one goal
         // gives 1 or 3, two goals give 1, 2 or 3.
-        if (GlobeData.TaskFirstGoal[num] == string.Empty)  //探查性任务
+        if (GlobeData.TaskFirstGoal[missionIndex] == string.Empty)  //探查性任务
         {
-            tem = 3;
+            completeLevel = 3;
         }
-        else if (GlobeData.TaskSecondGoal[num] == string.Empty)
+        else if (GlobeData.TaskSecondGoal[missionIndex] == string.Empty)
         {
             // Goal flags are sticky across runs: once set they stay true, so goals met in
             // different runs add up.
-            if (!this.StoreManager.gameData.MissionData[num].completeFlag[0] && flag1)
+            if (!this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0] && firstGoal)
             {
-                this.StoreManager.gameData.MissionData[num].completeFlag[0] = true;
+                this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0] = true;
             }
-            if (this.StoreManager.gameData.MissionData[num].completeFlag[0])
+            if (this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0])
             {
-                tem = 3;
+                completeLevel = 3;
             }
             else
             {
-                tem = 1;
+                completeLevel = 1;
             }
         }
         else
         {
-            if (!this.StoreManager.gameData.MissionData[num].completeFlag[0] && flag1)
+            if (!this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0] && firstGoal)
             {
-                this.StoreManager.gameData.MissionData[num].completeFlag[0] = true;
+                this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0] = true;
             }
-            if (!this.StoreManager.gameData.MissionData[num].completeFlag[1] && flag2)
+            if (!this.StoreManager.gameData.MissionData[missionIndex].completeFlag[1] && secondGoal)
             {
-                this.StoreManager.gameData.MissionData[num].completeFlag[1] = true;
+                this.StoreManager.gameData.MissionData[missionIndex].completeFlag[1] = true;
             }
-            if (this.StoreManager.gameData.MissionData[num].completeFlag[1] && this.StoreManager.gameData.MissionData[num].completeFlag[0])
+            if (this.StoreManager.gameData.MissionData[missionIndex].completeFlag[1] && this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0])
             {
-                tem = 3;
+                completeLevel = 3;
             }
-            else if (this.StoreManager.gameData.MissionData[num].completeFlag[1] || this.StoreManager.gameData.MissionData[num].completeFlag[0])
+            else if (this.StoreManager.gameData.MissionData[missionIndex].completeFlag[1] || this.StoreManager.gameData.MissionData[missionIndex].completeFlag[0])
             {
-                tem = 2;
+                completeLevel = 2;
             }
             else
             {
-                tem = 1;
+                completeLevel = 1;
             }
         }
         // Captures the stored completion level before it is raised below, so GetMissionComReward
         // can tell a first clear (0) from a replay and pick first-time or repeat rewards.
-        this.ModeManager.compeleteNum = this.StoreManager.gameData.MissionData[num].completeNum;
+        this.ModeManager.compeleteNum = this.StoreManager.gameData.MissionData[missionIndex].completeNum;
         // completeNum only ever rises: replaying a mission with fewer goals met keeps the best
         // level reached earlier.
-        if (this.StoreManager.gameData.MissionData[num].completeNum < tem)
+        if (this.StoreManager.gameData.MissionData[missionIndex].completeNum < completeLevel)
         {
-            this.StoreManager.gameData.MissionData[num].completeNum = tem;
+            this.StoreManager.gameData.MissionData[missionIndex].completeNum = completeLevel;
         }
-        if (!this.StoreManager.gameData.MissionData[num].NotFirst)
+        if (!this.StoreManager.gameData.MissionData[missionIndex].NotFirst)
         {
-            if (num < 20)
+            if (missionIndex < 20)
             {
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "0-" + (num + 1));
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "0-" + (missionIndex + 1));
             }
             else
             {
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "1-" + (num - 19));
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "1-" + (missionIndex - 19));
             }
         }
-        this.StoreManager.gameData.MissionData[num].NotFirst = true;
+        this.StoreManager.gameData.MissionData[missionIndex].NotFirst = true;
         // Kept so the LevelWin events in GetMissionComReward can report the completion level of
         // this run.
-        currentCompleteNum = tem;
+        currentCompleteNum = completeLevel;
     }
     //更新数据
     public void UpdateData()
@@ -1251,31 +1247,31 @@ public class AppManager
         ClassRewardNum = 100;
         if (this.ModeManager.ClassNum != -1)
         {
-            int num = this.ModeManager.ClassNum;
+            int classIndex = this.ModeManager.ClassNum;
             // LastClassNum is only written on failure, so a difference from ClassNum means this
             // class tier is being tried for the first time since the last failure.
-            if (this.StoreManager.gameData.LastClassNum[num] != this.StoreManager.gameData.ClassNum[num])
+            if (this.StoreManager.gameData.LastClassNum[classIndex] != this.StoreManager.gameData.ClassNum[classIndex])
             {
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "2-" + num + "-" + this.StoreManager.gameData.ClassNum[num]);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstPlay, "2-" + classIndex + "-" + this.StoreManager.gameData.ClassNum[classIndex]);
             }
             if (this.ModeManager.ClassDone)  //完成课堂任务
             {
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "2-" + num + "-" + this.StoreManager.gameData.ClassNum[num]);
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "2-" + num + "-" + this.StoreManager.gameData.ClassNum[num]);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "2-" + classIndex + "-" + this.StoreManager.gameData.ClassNum[classIndex]);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "2-" + classIndex + "-" + this.StoreManager.gameData.ClassNum[classIndex]);
                 // Each class pays stat points for its first five clears; the tier count indexes
                 // ClassRewardData, e.g. the third clear (tier 2) gives 3 points. After five clears
                 // it pays 200 experience instead.
-                if (this.StoreManager.gameData.ClassNum[num] < 5)
+                if (this.StoreManager.gameData.ClassNum[classIndex] < 5)
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "2-" + num + "-" + this.StoreManager.gameData.ClassNum[num]);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "2-" + classIndex + "-" + this.StoreManager.gameData.ClassNum[classIndex]);
                     // ClassRewardType doubles as the stat index 0 to 3 for the switch below, and 4
                     // marks the experience reward.
-                    ClassRewardType = num;
-                    // Read before the increment; ClassNum[num] is below 5 here, so the index stays
-                    // inside the five-entry table.
-                    ClassRewardNum = ClassRewardData[this.StoreManager.gameData.ClassNum[num]];
-                    this.StoreManager.gameData.ClassNum[num]++;
-                    switch (num)
+                    ClassRewardType = classIndex;
+                    // Read before the increment; ClassNum[classIndex] is below 5 here, so the index
+                    // stays inside the five-entry table.
+                    ClassRewardNum = ClassRewardData[this.StoreManager.gameData.ClassNum[classIndex]];
+                    this.StoreManager.gameData.ClassNum[classIndex]++;
+                    switch (classIndex)
                     {
                         case 0:
                             this.StoreManager.gameData.StaminaNum += ClassRewardNum;
@@ -1311,9 +1307,9 @@ public class AppManager
             }
             else //课堂任务失败
             {
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFail, "2-" + num + "-" + this.StoreManager.gameData.ClassNum[num]);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFail, "2-" + classIndex + "-" + this.StoreManager.gameData.ClassNum[classIndex]);
                 //失败的情况
-                if (this.StoreManager.gameData.LastClassNum[num] == this.StoreManager.gameData.ClassNum[num])
+                if (this.StoreManager.gameData.LastClassNum[classIndex] == this.StoreManager.gameData.ClassNum[classIndex])
                 {
                     this.ModeManager.ClassFirstFail = false;
                 }
@@ -1321,7 +1317,7 @@ public class AppManager
                 {
                     this.ModeManager.ClassFirstFail = true;
                 }
-                this.StoreManager.gameData.LastClassNum[num] = this.StoreManager.gameData.ClassNum[num];
+                this.StoreManager.gameData.LastClassNum[classIndex] = this.StoreManager.gameData.ClassNum[classIndex];
             }
         }
     }
@@ -1330,17 +1326,17 @@ public class AppManager
     {
         if (this.ModeManager.MainNum == 2)
         {
-            level = 0;
+            missionSlot = 0;
         }
         else if (this.ModeManager.MainNum != -1)
         {
             // Uses the same slot layout as GetTargtNum; MainNum 2 is mapped to slot 0 above, the
             // same slot as MainNum 3.
-            level = this.ModeManager.MainNum - 3;
+            missionSlot = this.ModeManager.MainNum - 3;
         }
         else if (this.ModeManager.SideNum != -1)
         {
-            level = this.ModeManager.SideNum + 19;
+            missionSlot = this.ModeManager.SideNum + 19;
         }
         else
         {
@@ -1352,77 +1348,77 @@ public class AppManager
         if (this.ModeManager.compeleteNum == 0)  //首次游玩
         {
             //获得现金奖励
-            moneyNum = this.StorageManager.GetMissionFirstCoin(level);
+            moneyNum = this.StorageManager.GetMissionFirstCoin(missionSlot);
             //获得经验奖励
-            expNum = this.StorageManager.GetMissionFirstExp(level);
+            expNum = this.StorageManager.GetMissionFirstExp(missionSlot);
             //势力1
-            repuType0 = this.StorageManager.GetMissionRepuType0(level);
-            repuNum0 = this.StorageManager.GetMissionFirstRepu0(level);
+            repuType0 = this.StorageManager.GetMissionRepuType0(missionSlot);
+            repuNum0 = this.StorageManager.GetMissionFirstRepu0(missionSlot);
             //势力2
-            repuType1 = this.StorageManager.GetMissionRepuType1(level);
-            repuNum1 = this.StorageManager.GetMissionFirstRepu1(level);
+            repuType1 = this.StorageManager.GetMissionRepuType1(missionSlot);
+            repuNum1 = this.StorageManager.GetMissionFirstRepu1(missionSlot);
 
             if (this.ModeManager.MainNum != -1)
             {
-                int tem = this.ModeManager.MainNum - 2;
+                int missionId = this.ModeManager.MainNum - 2;
 
-                // MainNum 2 gives tem 0 and is left out of the win events.
-                if (tem >= 1)
+                // MainNum 2 gives missionId 0 and is left out of the win events.
+                if (missionId >= 1)
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "0-" + tem);
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "0-" + tem);
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "0-" + tem + "-" + currentCompleteNum);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "0-" + missionId);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "0-" + missionId);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "0-" + missionId + "-" + currentCompleteNum);
 
                 }
 
             }
             else if (this.ModeManager.SideNum != -1)
             {
-                int tem = this.ModeManager.SideNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "1-" + tem);
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "1-" + tem);
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "1-" + tem + "-" + currentCompleteNum);
+                int missionId = this.ModeManager.SideNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFirstWin, "1-" + missionId);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "1-" + missionId);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "1-" + missionId + "-" + currentCompleteNum);
 
             }
         }
         else  //非首次完成
         {
             //获得现金奖励
-            moneyNum = this.StorageManager.GetMissionRepeatCoin(level);
+            moneyNum = this.StorageManager.GetMissionRepeatCoin(missionSlot);
             //获得经验奖励
-            expNum = this.StorageManager.GetMissionRepeatExp(level);
+            expNum = this.StorageManager.GetMissionRepeatExp(missionSlot);
 
-            repuType0 = this.StorageManager.GetMissionRepuType0(level);
-            repuNum0 = this.StorageManager.GetMissionRepeatRepu0(level);
+            repuType0 = this.StorageManager.GetMissionRepuType0(missionSlot);
+            repuNum0 = this.StorageManager.GetMissionRepeatRepu0(missionSlot);
 
-            repuType1 = this.StorageManager.GetMissionRepuType1(level);
-            repuNum1 = this.StorageManager.GetMissionRepeatRepu1(level);
+            repuType1 = this.StorageManager.GetMissionRepuType1(missionSlot);
+            repuNum1 = this.StorageManager.GetMissionRepeatRepu1(missionSlot);
             if (this.ModeManager.MainNum != -1)
             {
-                int tem = this.ModeManager.MainNum - 2;
-                if (tem >= 1)
+                int missionId = this.ModeManager.MainNum - 2;
+                if (missionId >= 1)
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "0-" + tem);
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "0-" + tem + "-" + currentCompleteNum);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "0-" + missionId);
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "0-" + missionId + "-" + currentCompleteNum);
 
                 }
 
             }
             else if (this.ModeManager.SideNum != -1)
             {
-                int tem = this.ModeManager.SideNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "1-" + tem + "-" + currentCompleteNum);
-                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "1-" + tem);
+                int missionId = this.ModeManager.SideNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWin, "1-" + missionId + "-" + currentCompleteNum);
+                Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelWinNew, "1-" + missionId);
             }
         }
 
         this.StoreManager.gameData.moneyNum += moneyNum;
         // Level is read before and after adding experience so the end screen can show a level-up;
         // the same pattern is used in UpdateClassData.
-        int old = GetExpLevel();
+        int oldLevel = GetExpLevel();
         this.StoreManager.gameData.ExpNum += expNum;
         int newLevel = GetExpLevel();
-        if (newLevel > old)
+        if (newLevel > oldLevel)
         {
             IsShowLevelUp = true;
         }
@@ -1448,7 +1444,7 @@ public class AppManager
         {
             // Assumes RepuNum holds at least four factions, with 4 reserved as the all-factions
             // code.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < GlobeData.GroupNum; i++)
             {
                 this.StoreManager.gameData.RepuNum[i] += num;
             }
