@@ -226,9 +226,9 @@ public class GameComponentAttack : GameComponent
 		this.Data = Data;
 		// The wall prefab is chosen by level number; a level with no such resource simply gets no
 		// wall.
-		GameObject wallObjx = Resources.Load("Mode/Wall/Wall" + AppManager.Instance.ModeManager.LevelNum) as GameObject;
-		if(wallObjx != null){
-			WallObj = GameObject.Instantiate(wallObjx) as GameObject;
+		GameObject wallPrefab = Resources.Load("Mode/Wall/Wall" + AppManager.Instance.ModeManager.LevelNum) as GameObject;
+		if(wallPrefab != null){
+			WallObj = GameObject.Instantiate(wallPrefab) as GameObject;
 		}
 	
 		// Flags from an earlier run of the same data are cleared before spawning sets them again.
@@ -303,9 +303,9 @@ public class GameComponentAttack : GameComponent
 							protectAI = obj.GetComponent<AgentHuman>();
 							obj.GetComponent<AgentHuman> ().BlackBoard.IsProtect = true;
 
-							float tempHp = obj.GetComponent<AgentHuman> ().BlackBoard.Health ;
-							obj.GetComponent<AgentHuman> ().BlackBoard.Health = tempHp * 3;
-							obj.GetComponent<AgentHuman> ().BlackBoard.BaseSetup.MaxHealth = tempHp * 3;
+							float baseHealth = obj.GetComponent<AgentHuman> ().BlackBoard.Health ;
+							obj.GetComponent<AgentHuman> ().BlackBoard.Health = baseHealth * 3;
+							obj.GetComponent<AgentHuman> ().BlackBoard.BaseSetup.MaxHealth = baseHealth * 3;
 						}else{
 							// Later enemies aim at the ally, so entry 0 must be spawned first for
 							// protectAI to be set.

@@ -97,9 +97,9 @@ public class GameComponentMode : MonoBehaviour
 	/// <summary>
 	/// Passing true also blacks out the screen before the fail panel is shown.
 	/// </summary>
-	public void MissionFail(bool flag = false){
+	public void MissionFail(bool blackOut = false){
 		FSM.MissionFail();
-		if(flag){
+		if(blackOut){
 			BlackScreen.instance.BlackSc();
 		}
 		MonoInstance<UIPlaying>.Instance.ShowMissionFail(true, false);
