@@ -22,7 +22,7 @@ public class BuildStolenData : BuildDataBase
         StolenData.SceneType = SceneType;
         StolenData.TaskType = TaskType;
         int count = transform.childCount;
-		int enmeynum = 0;
+		int enemynum = 0;
 		int npcnum = 0;
 		int bossnum = 0;
 		for (int i = 0; i < count; i++)
@@ -85,7 +85,7 @@ public class BuildStolenData : BuildDataBase
 
                 // Enemies are numbered in child order, and that number is also their slot in
                 // Enmeys.
-                BuildObj.name = "Enemy" + enmeynum;
+                BuildObj.name = "Enemy" + enemynum;
                 // 构造一个Boss对象
                 SpawnPointEnemy SpawnData = transform.GetChild(i).GetComponent<SpawnPointEnemy>();
 				SpawnPointEnemy BossData = BuildObj.AddComponent<SpawnPointEnemy>();
@@ -105,8 +105,8 @@ public class BuildStolenData : BuildDataBase
 					BossData.PatrolPoints.Add(PointObj);
 				}
 				
-				StolenData.Enmeys[enmeynum] = BossData;
-				enmeynum++;
+				StolenData.Enmeys[enemynum] = BossData;
+				enemynum++;
 			}
         }
 	}
