@@ -6,8 +6,8 @@ using Sage;
 
 [Serializable]
 public class BlackBoard {
-	public delegate void AgentActionHandler (AgentAction a);
-	public delegate void WeaponChangeHandler (E_WeaponType a, E_WeaponType b);
+	public delegate void AgentActionHandler (AgentAction action);
+	public delegate void WeaponChangeHandler (E_WeaponType oldWeapon, E_WeaponType newWeapon);
 
 	[SerializeField]
 	public  GoapSettings GoapSetup = new GoapSettings();

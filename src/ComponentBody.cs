@@ -108,16 +108,16 @@ public class ComponentBody : MonoBehaviour
     }
 
 
-    public void HandleAction(AgentAction a)
+    public void HandleAction(AgentAction action)
     {
-        if (a is AgentActionMove)
+        if (action is AgentActionMove)
         {
-            ActionMove = a as AgentActionMove;
+            ActionMove = action as AgentActionMove;
         }
-        else if (a is AgentActionAttack)
+        else if (action is AgentActionAttack)
         {
             // A null target still overwrites the previous one but does not start a lock.
-            agent = (a as AgentActionAttack).Target;
+            agent = (action as AgentActionAttack).Target;
 
             if (agent != null)
             {
@@ -128,14 +128,14 @@ public class ComponentBody : MonoBehaviour
                 }
             }
         }
-        else if (a is AgentActionJump)
+        else if (action is AgentActionJump)
         {
-            ActionJump = a as AgentActionJump;
+            ActionJump = action as AgentActionJump;
         }
-        else if (a is AgentActionDodgePlayer)
+        else if (action is AgentActionDodgePlayer)
         {
-            ActionDodge = a as AgentActionDodgePlayer;
-            agent = (a as AgentActionDodgePlayer).Target;
+            ActionDodge = action as AgentActionDodgePlayer;
+            agent = (action as AgentActionDodgePlayer).Target;
             LockTime = Time.timeSinceLevelLoad + 0.3f;
         }
     }

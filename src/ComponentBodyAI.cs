@@ -40,11 +40,11 @@ public class ComponentBodyAI : MonoBehaviour
     }
 
 
-    public void HandleAction(AgentAction a)
+    public void HandleAction(AgentAction action)
     {
-        if (a is AgentActionMove)
+        if (action is AgentActionMove)
         {
-            ActionMove = a as AgentActionMove;
+            ActionMove = action as AgentActionMove;
         }
     }
 }

@@ -12,7 +12,7 @@ public class ComponentEnemy : MonoBehaviour
     public AgentHuman Owner
     { get; private set; }
 
-    public void HandleAction(AgentAction a)
+    public void HandleAction(AgentAction action)
     {
 
     }
