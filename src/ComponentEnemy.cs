@@ -24,15 +24,15 @@ public class ComponentEnemy : MonoBehaviour
 
         // The object name must split on 'y' and '(' into exactly three parts, and the middle part
         // is the enemy id; any other name leaves the id at 0.
-        string[] strs = gameObject.name.Split(new char[] { 'y', '(' });
-        if (strs == null || strs.Length != 3)
+        string[] nameParts = gameObject.name.Split(new char[] { 'y', '(' });
+        if (nameParts == null || nameParts.Length != 3)
         {
             print("name is wrong");
         }
         else
         {
             // int.Parse throws if the middle part is not a number.
-            enemyId = int.Parse(strs[1]);
+            enemyId = int.Parse(nameParts[1]);
         }
         
     }
@@ -103,8 +103,8 @@ public class ComponentEnemy : MonoBehaviour
     void CheckUpdate()
     {
         disTime += Time.deltaTime;
-        int seeViewRage = 60;
-        int seeRunRage = 40;
+        int seeViewRange = 60;
+        int seeRunRange = 40;
         // Distance is only checked every 3 s to keep the cost low.
         if (disTime > 3)
         {
@@ -114,13 +114,13 @@ public class ComponentEnemy : MonoBehaviour
             // it only up to 40.
             if (Player.Instance.Owner.IsHumanFoward(Owner.Position, 60))
             {
-                if (Vector3.Distance(Player.Instance.Owner.Transform.position, Owner.Transform.position) > seeViewRage)
+                if (Vector3.Distance(Player.Instance.Owner.Transform.position, Owner.Transform.position) > seeViewRange)
                 {
                     ReturnAgent();
                 }
             }
 
-            else if (Vector3.Distance(Player.Instance.Owner.Transform.position, Owner.Transform.position) > seeRunRage)
+            else if (Vector3.Distance(Player.Instance.Owner.Transform.position, Owner.Transform.position) > seeRunRange)
             {
                 ReturnAgent();
             }
@@ -169,19 +169,19 @@ public class ComponentEnemy : MonoBehaviour
 
     protected virtual void UpdateCombatSetting()
     {
-        bool bEnemyVisible = Owner.WorldState.GetWSProperty(E_PropKey.SeeEnemy).GetBool();
+        bool enemyVisible = Owner.WorldState.GetWSProperty(E_PropKey.SeeEnemy).GetBool();
 
         BlackBoard bb = Owner.BlackBoard;
 
         // A still valid EnemyLost fact counts as seeing the enemy, so rage keeps rising for a
         // while after losing sight.
-        if (bEnemyVisible == false &&
+        if (enemyVisible == false &&
             Owner.Memory.GetValidFact(E_EventTypes.EnemyLost) != null)
         {
-            bEnemyVisible = true;
+            enemyVisible = true;
         }
 
-        if (bEnemyVisible)
+        if (enemyVisible)
         {
             bb.SetRage(bb.Rage + bb.CombatSetup.RageModificator * Time.deltaTime);
         } 
