@@ -36,7 +36,7 @@ public class ComponentBody : MonoBehaviour
         HandleMovement();
     }
     Quaternion rot;
-    Agent agent;
+    Agent lockTarget;
     float LockTime;
     protected virtual void HandleMovement()
     {
@@ -50,27 +50,27 @@ public class ComponentBody : MonoBehaviour
         // body turns towards the target instead of the move direction.
         if (LockTime > Time.timeSinceLevelLoad)
         {
-            Vector3 velocity = Vector3.zero;
+            Vector3 lookDirection = Vector3.zero;
 
             // With no target the body keeps its current forward, so only the move step has an
             // effect.
-            if ( agent == null)
+            if ( lockTarget == null)
             {
-                velocity = Owner.Transform.forward;
+                lookDirection = Owner.Transform.forward;
             }
             else
             {
-                velocity = agent.Transform.position - Owner.Transform.position;
-                velocity.Normalize();
+                lookDirection = lockTarget.Transform.position - Owner.Transform.position;
+                lookDirection.Normalize();
             }
             
             rot = Owner.BlackBoard.Desires.Rotation;
             
             // Facing the target while standing on it gives a zero vector, and SetLookRotation
             // would log an error on it.
-            if (velocity != Vector3.zero)
+            if (lookDirection != Vector3.zero)
             {
-                rot.SetLookRotation(velocity);
+                rot.SetLookRotation(lookDirection);
             }
 
             Owner.BlackBoard.Desires.Rotation = Quaternion.Slerp(Owner.BlackBoard.Desires.Rotation, rot, Time.deltaTime * 5);
@@ -117,9 +117,9 @@ public class ComponentBody : MonoBehaviour
         else if (action is AgentActionAttack)
         {
             // A null target still overwrites the previous one but does not start a lock.
-            agent = (action as AgentActionAttack).Target;
+            lockTarget = (action as AgentActionAttack).Target;
 
-            if (agent != null)
+            if (lockTarget != null)
             {
                 // In aim view the lock is skipped so the camera aim keeps control of facing.
                 if (Owner.BlackBoard.IsAimView == false)
@@ -135,7 +135,7 @@ public class ComponentBody : MonoBehaviour
         else if (action is AgentActionDodgePlayer)
         {
             ActionDodge = action as AgentActionDodgePlayer;
-            agent = (action as AgentActionDodgePlayer).Target;
+            lockTarget = (action as AgentActionDodgePlayer).Target;
             LockTime = Time.timeSinceLevelLoad + 0.3f;
         }
     }
@@ -165,12 +165,12 @@ public class ComponentBody : MonoBehaviour
     protected Quaternion aimRotation;
     Quaternion slingRotation;
     Quaternion backRotation;
-    float oldTranY;
-    float newTranY;
+    float oldYaw;
+    float newYaw;
 
 
-    float fAngleDelta;
-    float fTemp;
+    float angleDelta;
+    float yawTurn;
     float preAngleDelta;
     /// <summary>
     /// Moves the body and feeds the animator blend values WalkDir while aiming and RunDir
@@ -197,7 +197,7 @@ public class ComponentBody : MonoBehaviour
                     aimRotation = Owner.BlackBoard.Desires.Rotation;
                     aimRotation.SetLookRotation(new Vector3(velocity.x, 0, velocity.z));
 
-                    oldTranY = Owner.Transform.eulerAngles.y;
+                    oldYaw = Owner.Transform.eulerAngles.y;
                 }
 
                 Vector3 gotoVector = Owner.BlackBoard.Desires.RemoteTarget.Transform.position - Owner.Transform.position;
@@ -228,39 +228,39 @@ public class ComponentBody : MonoBehaviour
                 {
                     if (Owner.BlackBoard.Desires.RemoteTarget != null)
                     {
-                        fAngleDelta = Quaternion.Angle(aimRotation, Owner.Transform.rotation);
-                        newTranY = Owner.Transform.eulerAngles.y;
-                        fTemp = oldTranY - newTranY;
+                        angleDelta = Quaternion.Angle(aimRotation, Owner.Transform.rotation);
+                        newYaw = Owner.Transform.eulerAngles.y;
+                        yawTurn = oldYaw - newYaw;
                         // The walk blend is only updated when the angle changed by more than 3
                         // degrees since last frame, to keep it from jittering.
-                        if (Mathf.Abs(preAngleDelta - fAngleDelta) > 3)
+                        if (Mathf.Abs(preAngleDelta - angleDelta) > 3)
                         {
                             // Wraps the yaw change into -180..180 so that turning across 0/360
                             // keeps the right sign.
-                            if (fTemp > 180)
+                            if (yawTurn > 180)
                             {
-                                fTemp -= 360;
+                                yawTurn -= 360;
                             }
-                            else if (fTemp < -180)
+                            else if (yawTurn < -180)
                             {
-                                fTemp += 360;
+                                yawTurn += 360;
                             }
 
-                            if (fTemp > 0)
+                            if (yawTurn > 0)
                             {
-                                fTemp = -1;
+                                yawTurn = -1;
                             }
                             else
                             {
-                                fTemp = 1;
+                                yawTurn = 1;
                             }
 
                             // Example: a 90 degree angle turning right gives 1 * 90 / 360 + 0.5 =
                             // 0.75, and turning left gives 0.25.
-                            Owner.BlackBoard.Desires.WalkDir = Mathf.Lerp(Owner.BlackBoard.Desires.WalkDir, fTemp * fAngleDelta / 360 + 0.5f, Time.deltaTime * 10);
+                            Owner.BlackBoard.Desires.WalkDir = Mathf.Lerp(Owner.BlackBoard.Desires.WalkDir, yawTurn * angleDelta / 360 + 0.5f, Time.deltaTime * 10);
                         }
 
-                        preAngleDelta = fAngleDelta;
+                        preAngleDelta = angleDelta;
                     }
 
                 }
@@ -277,40 +277,40 @@ public class ComponentBody : MonoBehaviour
                     aimRotation = Owner.BlackBoard.Desires.Rotation;
                     aimRotation.SetLookRotation(new Vector3(velocity.x, 0, velocity.z));
 
-                    oldTranY = Owner.Transform.eulerAngles.y;
+                    oldYaw = Owner.Transform.eulerAngles.y;
 
-                    fAngleDelta = Quaternion.Angle(aimRotation, Owner.Transform.rotation);
+                    angleDelta = Quaternion.Angle(aimRotation, Owner.Transform.rotation);
 
                     // The yaw is read before and after this turn so the sign of the change tells
                     // whether the body turns left or right.
                     Owner.Transform.rotation = Quaternion.Lerp(Owner.Transform.rotation, aimRotation, Time.deltaTime * 5);
 
-                    newTranY = Owner.Transform.eulerAngles.y;
-                    fTemp = oldTranY - newTranY;
+                    newYaw = Owner.Transform.eulerAngles.y;
+                    yawTurn = oldYaw - newYaw;
 
 
 
-                    if (fTemp > 180)
+                    if (yawTurn > 180)
                     {
-                        fTemp -= 360;
+                        yawTurn -= 360;
                     }
-                    else if (fTemp < -180)
+                    else if (yawTurn < -180)
                     {
-                        fTemp += 360;
+                        yawTurn += 360;
                     }
 
-                    if (fTemp > 0)
+                    if (yawTurn > 0)
                         {
-                            fTemp = -1;
+                            yawTurn = -1;
                         }
                         else
                         {
-                            fTemp = 1;
+                            yawTurn = 1;
                         }
 
                     // Same mapping as WalkDir: 0.5 is straight, 0 and 1 are a full turn to either
                     // side.
-                    Owner.BlackBoard.Desires.RunDir = Mathf.Lerp(Owner.BlackBoard.Desires.RunDir, fTemp * fAngleDelta / 360 + 0.5f, Time.deltaTime * 10);
+                    Owner.BlackBoard.Desires.RunDir = Mathf.Lerp(Owner.BlackBoard.Desires.RunDir, yawTurn * angleDelta / 360 + 0.5f, Time.deltaTime * 10);
                 }
             }
         }
