@@ -28,19 +28,19 @@ public class CameraStateSling : CameraState {
 		OffsetTransform.LookAt( DefaultLookat.position );
 
 		// Yaw relative to the body: the camera swings only by the turn the body has not yet made.
-		float x = Owner.BlackBoard.Desires.Rotation.eulerAngles.y - Owner.Transform.eulerAngles.y;
-		float y = Owner.BlackBoard.Desires.Rotation.eulerAngles.x;
+		float yaw = Owner.BlackBoard.Desires.Rotation.eulerAngles.y - Owner.Transform.eulerAngles.y;
+		float pitch = Owner.BlackBoard.Desires.Rotation.eulerAngles.x;
 		// eulerAngles.x runs 0..360; above 270 is an upward pitch, e.g. 355 becomes -5, so the
 		// clamp sees a signed angle.
-		if( y > 270.0f ){
-			y -= 360.0f;
+		if( pitch > 270.0f ){
+			pitch -= 360.0f;
 		}
-		y = Mathf.Clamp( y, -8.0f, 8.0f );	// 制限
+		pitch = Mathf.Clamp( pitch, -8.0f, 8.0f );	// 制限
 		// The clamped pitch is written back so the stored desire stays within ±8 degrees.
-		Owner.BlackBoard.Desires.Rotation = Quaternion.Euler( y, Owner.BlackBoard.Desires.Rotation.eulerAngles.y,  Owner.BlackBoard.Desires.Rotation.eulerAngles.z );	// 制限かけたの入れる
+		Owner.BlackBoard.Desires.Rotation = Quaternion.Euler( pitch, Owner.BlackBoard.Desires.Rotation.eulerAngles.y,  Owner.BlackBoard.Desires.Rotation.eulerAngles.z );	// 制限かけたの入れる
 
-		OffsetTransform.RotateAround( DefaultLookat.position, DefaultLookat.right, y );
-		OffsetTransform.RotateAround( DefaultLookat.position, DefaultLookat.up, x );
+		OffsetTransform.RotateAround( DefaultLookat.position, DefaultLookat.right, pitch );
+		OffsetTransform.RotateAround( DefaultLookat.position, DefaultLookat.up, yaw );
 
 		Owner.transform.rotation = Quaternion.Lerp( Owner.transform.rotation, Owner.BlackBoard.Desires.Rotation, Time.deltaTime * 10.0f );
 

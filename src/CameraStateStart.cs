@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraStateStart : CameraState {
 	private GameObject Offset;
-	private Transform TRDTransform;
+	private Transform TargetPosTransform;
 	private Transform OffsetTransform;
 	private Vector3 defPos = new Vector3(-90.0f,6.56f,15.16f);
 	private Vector3 defRot = new Vector3(0.0f,90.0f,0.0f);
@@ -11,7 +11,7 @@ public class CameraStateStart : CameraState {
 		:base(owner)
 	{
 		Offset = new GameObject("CameraOffsetStart");
-		TRDTransform = this.Owner.transform.Find("CameraTargetPos");
+		TargetPosTransform = this.Owner.transform.Find("CameraTargetPos");
 		OffsetTransform = Offset.transform;
 		OffsetTransform.parent = this.Owner.transform;
 		Offset.SetActiveRecursively(false);
@@ -22,7 +22,7 @@ public class CameraStateStart : CameraState {
 	{
 		// A factor of deltaTime closes about that share of the remaining gap each frame, so the
 		// fly-in slows as it nears CameraTargetPos.
-		OffsetTransform.position = Vector3.Lerp(OffsetTransform.position,TRDTransform.position,Time.deltaTime);
+		OffsetTransform.position = Vector3.Lerp(OffsetTransform.position,TargetPosTransform.position,Time.deltaTime);
 		return OffsetTransform;
 	}
 	public override void Activate (Transform t)
