@@ -8,7 +8,7 @@ public class AnimStatePlayAnim : AnimState
 {
     private AgentAction Action;
 
-    private float fTime;
+    private float timeToPlay;
 
     public AnimStatePlayAnim(UnityEngine.Animation anims, AgentHuman owner, SageLibrary_GameController sage)
         : base(anims, owner, sage)
@@ -34,7 +34,7 @@ public class AnimStatePlayAnim : AnimState
         if (action is AgentActionAIHit)
         {
             // After a hit, the next scene animation replays 3 s later.
-            fTime = 3;
+            timeToPlay = 3;
             action.SetSuccess();
             if ((action as AgentActionAIHit).Type == E_AIHit.LEFT)
             {
@@ -69,7 +69,7 @@ public class AnimStatePlayAnim : AnimState
     {
         // The float Random.Range includes both ends, so the delay is 4 to 7 s. Init types not
         // listed trigger nothing but still get a new delay.
-        fTime = UnityEngine.Random.Range(4f, 7f);
+        timeToPlay = UnityEngine.Random.Range(4f, 7f);
         Owner.BlackBoard.Desires.Rotation.SetLookRotation(Owner.BlackBoard.SpawnPointEnemy.transform.forward);
         if (Owner.BlackBoard.SpawnPointEnemy.InitType == SpawnPointEnemy.E_InitType.TypeLeisure)
         {
@@ -110,8 +110,8 @@ public class AnimStatePlayAnim : AnimState
 
     public override void Update()
     {
-        fTime -= Time.deltaTime;
-        if (fTime < 0)
+        timeToPlay -= Time.deltaTime;
+        if (timeToPlay < 0)
         {
             Play();
         }

@@ -34,13 +34,13 @@ public class AnimStateWeaponChange : AnimState
     {
         base.Initialize(action);
         Action = (action as AgentActionWeaponChange);
-        // Preview is read before SwitchWeapons, so ChangeHandler and the bat stop still see the
-        // outgoing weapon.
-        E_WeaponType Preview = Owner.WeaponsComponent.CurrentWeapon;
+        // previousWeapon is read before SwitchWeapons, so ChangeHandler and the bat stop still see
+        // the outgoing weapon.
+        E_WeaponType previousWeapon = Owner.WeaponsComponent.CurrentWeapon;
         // The outgoing weapon is made busy for 0.3 s so it cannot act during the swap.
         Owner.WeaponsComponent.GetCurrentWeapon().SetBusy(0.3f);
         IsCatch = false;
-        Owner.BlackBoard.ChangeHandler(Preview, Action.NewWeapon);
+        Owner.BlackBoard.ChangeHandler(previousWeapon, Action.NewWeapon);
 
         #region 记录武器状态
         // Only Boxing, Sling and Bat are stored and saved to player data. ThrowPlayer is not
@@ -50,7 +50,7 @@ public class AnimStateWeaponChange : AnimState
             AppManager.Instance.StoreManager.playerBaseData.WeaponType = Action.NewWeapon;
             AppManager.Instance.StoreManager.SavePositon();
         }
-        switch (Preview)
+        switch (previousWeapon)
         {
             case E_WeaponType.Boxing:
                 break;
