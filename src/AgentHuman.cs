@@ -109,7 +109,7 @@ public class AgentHuman : Agent
 	{
 		get
 		{
-			return m_AnimComponent;;
+			return m_AnimComponent;
 		}
 	}
 		
@@ -378,7 +378,7 @@ public class AgentHuman : Agent
 
 		HideHPProgress();
 
-		agentList.Clear();
+		pendingHits.Clear();
 	}
 		
 	public void PrefabPreAwake()
@@ -534,25 +534,25 @@ public class AgentHuman : Agent
 
 	void UpdateProjectile()
 	{
-		if(null != agentList)
+		if(null != pendingHits)
 		{
-			for(int i = 0 ; i < agentList.Count ; ++ i)
-				agentList[i].timeToInjury -= Time.deltaTime;
+			for(int i = 0 ; i < pendingHits.Count ; ++ i)
+				pendingHits[i].timeToInjury -= Time.deltaTime;
 
 			// The loop walks backwards so that removing an entry does not skip the next one.
 			// OnProjectileDone runs for each expired entry before it is removed.
-			for(int i = agentList.Count - 1 ; i >= 0 ; -- i)
+			for(int i = pendingHits.Count - 1 ; i >= 0 ; -- i)
 			{
-				if(agentList[i].timeToInjury < 0)
+				if(pendingHits[i].timeToInjury < 0)
 				{
-					OnProjectileDone(agentList[i].agent);
-					agentList.Remove(agentList[i]);
+					OnProjectileDone(pendingHits[i].agent);
+					pendingHits.Remove(pendingHits[i]);
 				}
 			}
 		}
 	}
 
-	List<AgentPro> agentList = new List<AgentPro> ();
+	List<AgentPro> pendingHits = new List<AgentPro> ();
 	/// <summary>
 	/// No damage is applied here. The hit is queued and UpdateProjectile resolves it when its delay
 	/// runs out: 0.4 s for punches and 0.1 s for everything else.
@@ -561,19 +561,19 @@ public class AgentHuman : Agent
 	{
 		if(projectile.ProjectileType == E_ProjectileType.Boxing)
 		{
-			AgentPro pp = new AgentPro();
-			pp.agent = projectile.Agent;
-			pp.timeToInjury = 0.4f;
+			AgentPro pendingHit = new AgentPro();
+			pendingHit.agent = projectile.Agent;
+			pendingHit.timeToInjury = 0.4f;
 			
-			agentList.Add (pp);
+			pendingHits.Add (pendingHit);
 		}
 		else
 		{
-			AgentPro pp = new AgentPro();
-			pp.agent = projectile.Agent;
-			pp.timeToInjury = 0.1f;
+			AgentPro pendingHit = new AgentPro();
+			pendingHit.agent = projectile.Agent;
+			pendingHit.timeToInjury = 0.1f;
 			
-			agentList.Add (pp);
+			pendingHits.Add (pendingHit);
 		}
 
 
@@ -630,11 +630,11 @@ public class AgentHuman : Agent
 				}
 			}
 			
-			isDenfense = false;
+			isDefense = false;
 			isStun = false;
 			if(BlackBoard.IsDefense)
 			{
-				isDenfense = true;
+				isDefense = true;
 				
 				if(agent.BlackBoard.Desires.BoxingType == E_BoxingType.Disrupt)
 				{
@@ -789,7 +789,7 @@ public class AgentHuman : Agent
 			else
 				AudioManager.Instance.PlaySound(SoundIds.Hit_woman);
 
-			if(isDenfense && !isStun)
+			if(isDefense && !isStun)
 			{
 				AgentActionInjuryFake injuryFake = AgentActionFactory.Create(AgentActionFactory.E_Type.InjuryFake) as AgentActionInjuryFake;
 				// A blocked hit plays a fake injury. A real injury plays unless the NPC is
@@ -825,18 +825,18 @@ public class AgentHuman : Agent
 	}
 
 	bool isAttackAndNoDodge;
-	bool isDenfense;
+	bool isDefense;
 	bool isStun;
 	int batHitNum;
 	/// <summary>
 	/// Damage this agent takes from the given attacker. When the player hits an NPC, the weapon
-	/// formulas read isDenfense and isStun, so OnProjectileDone must set those flags before calling
+	/// formulas read isDefense and isStun, so OnProjectileDone must set those flags before calling
 	/// this. Boxing example: attack 70 and glove attack 2 give 70/7 + 2*3 = 16, and a blocked hit
 	/// that does not break the guard gives 16/4 = 4.
 	/// </summary>
 	public float GetDamage(AgentHuman agent)
 	{
-		float dam = agent.BlackBoard.BaseSetup.AttackDamage;
+		float damage = agent.BlackBoard.BaseSetup.AttackDamage;
 		if(IsPlayer)
 		{
 			hatDistance = AppManager.Instance.GetHatDistance();
@@ -844,16 +844,16 @@ public class AgentHuman : Agent
 			{
 				if(attackTime < Time.timeSinceLevelLoad)
 				{
-					dam = 0;
+					damage = 0;
 					attackTime = Time.timeSinceLevelLoad + hatDistance;
 				}
 			}
 			else
-				dam = agent.BlackBoard.BaseSetup.AttackDamage;
+				damage = agent.BlackBoard.BaseSetup.AttackDamage;
 		}
 		else if(agent.IsPlayer)
 		{
-			float attack, shot, addAttack = 0, addDefense = 0, ciritical = 0;
+			float attack, shot, addAttack = 0, addDefense = 0, critical = 0;
 			attack = AppManager.Instance.GetPlayerProperty(E_PlayerProperty.Attack);
 			shot = AppManager.Instance.GetPlayerProperty(E_PlayerProperty.Shot);
 			if(agent.WeaponsComponent.CurrentWeapon == E_WeaponType.Boxing)
@@ -862,25 +862,25 @@ public class AgentHuman : Agent
 				{
 					addAttack = AppManager.Instance.GetGlovesProperty(0);
 					addDefense = AppManager.Instance.GetGlovesProperty(1);
-					ciritical = AppManager.Instance.GetGlovesProperty(2);
+					critical = AppManager.Instance.GetGlovesProperty(2);
 				}
-				if(isDenfense)
+				if(isDefense)
 				{
 					// A guard broken by a Disrupt punch takes damage from the glove's defence stat
 					// instead of its attack stat.
 					if(isStun)
-						dam = attack / 7 + addDefense * 8;
+						damage = attack / 7 + addDefense * 8;
 					else
-						dam = (attack / 7 + addAttack * 3) / 4;
+						damage = (attack / 7 + addAttack * 3) / 4;
 				}
 				else if(isStun)
-					dam = (attack / 7 + addAttack * 3) / 4;
+					damage = (attack / 7 + addAttack * 3) / 4;
 				else
-					dam = attack / 7 + addAttack * 3;
-				// The critical chance is ciritical/25, so a value of 5 gives a 20% chance of
+					damage = attack / 7 + addAttack * 3;
+				// The critical chance is critical/25, so a value of 5 gives a 20% chance of
 				// double damage.
-				if(UnityEngine.Random.Range(0f, 1f) < ciritical / 25)
-					dam *= 2;
+				if(UnityEngine.Random.Range(0f, 1f) < critical / 25)
+					damage *= 2;
 			}
 			else if(agent.WeaponsComponent.CurrentWeapon == E_WeaponType.Sling)
 			{
@@ -888,15 +888,15 @@ public class AgentHuman : Agent
 				{
 					addAttack = AppManager.Instance.GetSlingProperty(0);
 					addDefense = AppManager.Instance.GetSlingProperty(1);
-					ciritical = AppManager.Instance.GetSlingProperty(2);
+					critical = AppManager.Instance.GetSlingProperty(2);
 				}
-				if(isDenfense)
-					dam = (shot / 7 + addAttack * 3) / 4;
+				if(isDefense)
+					damage = (shot / 7 + addAttack * 3) / 4;
 				else
-					dam = shot / 7 + addAttack * 3;
-				// Sling criticals triple the damage, with the same ciritical/25 chance as gloves.
-				if(UnityEngine.Random.Range(0f, 1f) < ciritical / 25)
-					dam *= 3;
+					damage = shot / 7 + addAttack * 3;
+				// Sling criticals triple the damage, with the same critical/25 chance as gloves.
+				if(UnityEngine.Random.Range(0f, 1f) < critical / 25)
+					damage *= 3;
 			}
 			else if(agent.WeaponsComponent.CurrentWeapon == E_WeaponType.Bat)
 			{
@@ -904,21 +904,21 @@ public class AgentHuman : Agent
 				{
 					addAttack = AppManager.Instance.GetBatProperty(0);
 					addDefense = AppManager.Instance.GetBatProperty(1);
-					ciritical = AppManager.Instance.GetBatProperty(2);
+					critical = AppManager.Instance.GetBatProperty(2);
 				}
-				if(isDenfense)
-					dam = (attack / 7 + addAttack * 5) / 2;
+				if(isDefense)
+					damage = (attack / 7 + addAttack * 5) / 2;
 				else
-					dam = attack / 7 + addAttack * 5;
+					damage = attack / 7 + addAttack * 5;
 				// Bat hits use the defence stat twice: as a chance of addDefense/50 and as a
 				// multiplier of 0.2 + addDefense/15. With addDefense 15 that is a 30% chance of
 				// multiplying by 1.2.
 				if(UnityEngine.Random.Range(0f, 1f) < addDefense / 50)
-					dam *= 0.2f + addDefense / 15;
+					damage *= 0.2f + addDefense / 15;
 			}
-			return dam;
+			return damage;
 		}
-		return dam;
+		return damage;
 	}
 
 	public void AfterSlingProjectile()
@@ -962,9 +962,9 @@ public class AgentHuman : Agent
 				// Patrol copies the spawn point's list, while Run and Sling share the spawn
 				// point's own list instance.
 				BlackBoard.Desires.PatrolPoints = new List<GameObject>();
-				List<GameObject> temp = (spawn as SpawnPointEnemy).PatrolPoints;
-				for(int i = 0 ; i < temp.Count ; ++ i)
-					BlackBoard.Desires.PatrolPoints.Add(temp[i]);
+				List<GameObject> patrolPoints = (spawn as SpawnPointEnemy).PatrolPoints;
+				for(int i = 0 ; i < patrolPoints.Count ; ++ i)
+					BlackBoard.Desires.PatrolPoints.Add(patrolPoints[i]);
 
 				// With no patrol points, the spawn point's Route supplies them, so Route must not
 				// be null.
@@ -1132,16 +1132,16 @@ public class AgentHuman : Agent
 		if(BlackBoard.EnemyType != E_EnemyType.Teacher && BlackBoard.EnemyType != E_EnemyType.Police)
 		{
 			int index = (int)Utils.GetGroupType(BlackBoard.EnemyType);
-			int num;
+			int respectChange;
 			// Int Random.Range excludes the upper bound, so boys cost 1 or 2 respect and girls
 			// cost 2 or 3.
 			if(Utils.IsBoy(BlackBoard.EnemyType))
-				num = UnityEngine.Random.Range(-2, 0);
+				respectChange = UnityEngine.Random.Range(-2, 0);
 			else
-				num = UnityEngine.Random.Range(-3, -1);
-			AppManager.Instance.StoreManager.gameData.RepuNum[index] += num;
+				respectChange = UnityEngine.Random.Range(-3, -1);
+			AppManager.Instance.StoreManager.gameData.RepuNum[index] += respectChange;
 			AppManager.Instance.StoreManager.Save();
-			ShellManager.Instance.ShowDialogRespect(index, num);
+			ShellManager.Instance.ShowDialogRespect(index, respectChange);
 		}
 	}
 	public void SetDeath()
