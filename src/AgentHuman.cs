@@ -1063,10 +1063,7 @@ public class AgentHuman : Agent
 	public bool IsHumanFoward(Vector3 pos, float angle = 60f)
 	{
 		Vector3 forward = Forward;
-		Vector3 v = Position;
-		
-		Vector3 direction = pos - v;
-		float dist = direction.magnitude;
+		Vector3 direction = pos - Position;
 		
 		// Height is ignored, so only the horizontal angle counts. The angle is half the width of
 		// the cone, so 60 gives 120° in total.
@@ -1080,10 +1077,7 @@ public class AgentHuman : Agent
 	public bool IsCameraFoward(Vector3 pos, float angle = 60.0f)
 	{
 		Vector3 forward = GameCamera.Instance.CameraForward;
-		Vector3 v = Position;
-		
-		Vector3 direction = pos - v;
-		float dist = direction.magnitude;
+		Vector3 direction = pos - Position;
 		
 		direction.y = forward.y = 0;
 		if(Vector3.Angle(forward, direction) < angle)
