@@ -199,9 +199,9 @@ public class BlackBoard {
 	public Vector3 GetEscapePoint()
 	{
 		// Random.Range with ints excludes the upper bound, so the index lies in [0,
-		// Portal.Length). Outside level 3 at least one portal is needed.
+		// Portal.Length). Outside the club at least one portal is needed.
 		int portalId =  UnityEngine.Random.Range(0,GameManager.Instance.Portal.Length);
-		if(Application.loadedLevel == 3)
+		if(Application.loadedLevel == (int)E_SceneType.CLUB)
 		{
 			return new Vector3(-1.6f,1.4f,8.6f);
 		}
