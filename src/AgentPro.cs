@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds an agent together with the float named timeToInjury; nothing in this file reads or writes
-/// either field.
+/// A hit AgentHuman.OnProjectileHit queues: the attacking agent and the seconds left until the
+/// hit is applied.
 /// </summary>
 public class AgentPro {
 	public AgentHuman agent;
