@@ -27,8 +27,8 @@ public class AimBlackBoard : MonoBehaviour
 	public void SetProtectProgress(float ratio)
 	{
 		// A ratio of 1 fills 190 pixels and 0.5 gives 95. The ratio is not clamped.
-		int w = (int)(ratio * 190);
-		this.protectProgress.SetDimensions(w,12);
+		int width = (int)(ratio * 190);
+		this.protectProgress.SetDimensions(width,12);
 	}
 
 	private void ShowTween()
