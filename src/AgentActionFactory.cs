@@ -65,105 +65,105 @@ public static class AgentActionFactory
     public static AgentAction Create(E_Type type)
     {
         int i = (int)type;
-        AgentAction oAction;
+        AgentAction action;
         // A pooled instance of the same type is reused before a new one is constructed.
         if (m_UnusedActions[i].Count > 0)
         {
-            oAction = m_UnusedActions[i].Pop();
+            action = m_UnusedActions[i].Pop();
         }
         else
         
         switch (type)
         {
             case E_Type.Idle:
-                oAction = new AgentActionIdle();
+                action = new AgentActionIdle();
                 break;
             case E_Type.Move:
-                oAction = new AgentActionMove();
+                action = new AgentActionMove();
                 break;
             case E_Type.Jump:
-                oAction = new AgentActionJump();
+                action = new AgentActionJump();
                 break;
             case E_Type.Goto:
-                oAction = new AgentActionGoTo();
+                action = new AgentActionGoTo();
                 break;
             case E_Type.Attack:
-                oAction = new AgentActionAttack();
+                action = new AgentActionAttack();
                 break;
             case E_Type.PlayAnim:
-                oAction = new AgentActionPlayAnim();
+                action = new AgentActionPlayAnim();
                 break;
             case E_Type.Injury:
-                oAction = new AgentActionInjury();
+                action = new AgentActionInjury();
                 break;
             case E_Type.Death:
-                oAction = new AgentActionDeath();
+                action = new AgentActionDeath();
                 break;
             case E_Type.TransferTask:
-                oAction = new AgentActionTransferTask();
+                action = new AgentActionTransferTask();
                 break;
             case E_Type.Rest:
-                oAction = new AgentActionRest();
+                action = new AgentActionRest();
                 break;
             case E_Type.Run:
-                oAction = new AgentActionRun();
+                action = new AgentActionRun();
                 break;
             case E_Type.WeaponChange:
-                oAction = new AgentActionWeaponChange();
+                action = new AgentActionWeaponChange();
                 break;
             case E_Type.Chase:
-                oAction = new AgentActionChase();
+                action = new AgentActionChase();
                 break;
             case E_Type.DodgeStrafe:
-				oAction = new AgentActionDodgeStrafe();
+				action = new AgentActionDodgeStrafe();
                 break;
 			case E_Type.Basketball:
-				oAction = new AgentActionBasketball();
+				action = new AgentActionBasketball();
 				break;
 			case E_Type.BasketThrow:
-				oAction = new AgentActionBasketThrow();
+				action = new AgentActionBasketThrow();
 				break;
 			case E_Type.AimViewEnter:
-				oAction = new AgentActionAimViewEnter();
+				action = new AgentActionAimViewEnter();
 				break;
 			case E_Type.AimViewLeave:
-				oAction = new AgentActionAimViewLeave();
+				action = new AgentActionAimViewLeave();
 				break;
 			case E_Type.Defense:
-				oAction = new AgentActionDefense();
+				action = new AgentActionDefense();
 				break;
 			case E_Type.FireAI:
-				oAction = new AgentActionFireAI();
+				action = new AgentActionFireAI();
 				break;
 			case E_Type.DodgePlayer:
-				oAction = new AgentActionDodgePlayer();
+				action = new AgentActionDodgePlayer();
 				break;
 			case E_Type.InjuryFake:
-				oAction = new AgentActionInjuryFake();
+				action = new AgentActionInjuryFake();
 				break;
             case E_Type.AIHit:
-                oAction = new AgentActionAIHit();
+                action = new AgentActionAIHit();
                 break;
             case E_Type.Greet:
-                oAction = new AgentActionGreet();
+                action = new AgentActionGreet();
                 break;
             case E_Type.Kiss:
-                oAction = new AgentActionKiss();
+                action = new AgentActionKiss();
                 break;
             case E_Type.Provoke:
-                oAction = new AgentActionProvoke();
+                action = new AgentActionProvoke();
                 break;
             case E_Type.Threat:
-                oAction = new AgentActionThreat();
+                action = new AgentActionThreat();
                 break;
             case E_Type.Afraid:
-                oAction = new AgentActionAfraid();
+                action = new AgentActionAfraid();
                 break;
             case E_Type.Gift:
-                oAction = new AgentActionGift();
+                action = new AgentActionGift();
                 break;
             case E_Type.Start:
-                oAction = new AgentActionStart();
+                action = new AgentActionStart();
                 break;
             // Types without a case log an error and return null, and Reset and SetActive are not
             // called.
@@ -173,9 +173,9 @@ public static class AgentActionFactory
         }
         // Both reused and new actions are reset and then activated, so pooled state never leaks
         // into the caller.
-        oAction.Reset();
-        oAction.SetActive();
-        return oAction;
+        action.Reset();
+        action.SetActive();
+        return action;
     }
 
     /// <summary>
