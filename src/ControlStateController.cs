@@ -198,7 +198,7 @@ public class ControlStateController : MonoBehaviour
             {
                 if (tweens[i] != null) tweens[i].Reset();
                 // Reset and then disable, so these tweens stop counting as running in Update.
-                if (tweens[i] != null) tweens[i].enabled = false; ;
+                if (tweens[i] != null) tweens[i].enabled = false;
             }
         }
     }

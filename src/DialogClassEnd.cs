@@ -86,7 +86,7 @@ public class DialogClassEnd :UIDialog
             // starting at x = 64.
             int num2 = AppManager.Instance.ClassRewardNum;
             int first = pro - num2;
-            UnityEngine.MonoBehaviour.print(first +" "+num2+" "+pro);
+            print(first +" "+num2+" "+pro);
             int len2 = (int)(first / 100f * len);
             // The old part is at least 5 px and never wider than the bar. The gain part is not
             // clamped.

@@ -29,8 +29,7 @@ public class DialogGetGift : UIDialog
                 }
             }
         }
-        // Adds dismiss to the existing handlers, the same as +=.
-        controller.OnBringInComplete = (Action<ControlStateController>)Delegate.Combine(controller.OnBringInComplete, dismiss);
+        controller.OnBringInComplete += dismiss;
     }
 
 

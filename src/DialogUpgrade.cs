@@ -90,7 +90,7 @@ public class DialogUpgrade : UIDialog
 				Img[i].SetActiveRecursively(false);
 		}
 
-		int num = AppManager.Instance.StorageManager.GetInventoryUpgardeMaxLevel ((int)index);
+		int num = AppManager.Instance.StorageManager.GetInventoryUpgardeMaxLevel (index);
 		int level = AppManager.Instance.StoreManager.gameData.WeaponLevel [index];
 
 		// Upgrade type 0 for the next level keeps spriteM and hides spriteG; any other type does
@@ -217,7 +217,7 @@ public class DialogUpgrade : UIDialog
 			if (proX < 4)
 			{
 				proX = 4;
-			};
+			}
 			spriteProp[i].SetDimensions(proX,PropH);
 			if(proM > pro)
 			{

@@ -131,7 +131,7 @@ public class InventoryMenu : ShellMenu {
 			spriteButtonM[i] = Button[i].transform.Find("SpriteM").gameObject;
 		}
 		// This label shows the equip state, or "View Collect" for an item that cannot be bought.
-		labelButtonInfo = Button[1].transform.transform.Find("LabelInfo").GetComponent<UILabel>();
+		labelButtonInfo = Button[1].transform.Find("LabelInfo").GetComponent<UILabel>();
 		
 		
 		
@@ -442,9 +442,7 @@ public class InventoryMenu : ShellMenu {
 			} else if (AppManager.Instance.StorageManager.GetInventoryType(i + startNum) == ECurrencyType.HARD) {
 				labelInfo[i].gameObject.SetActiveRecursively(false);
 				spriteGem[i].SetActiveRecursively(false);
-				string str2 = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";
-				labelPrice[i].text = str2;
-				labelPrice[i].text = str2;
+				labelPrice[i].text = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";
 			} else {                    
 				// lock
                 if(i == 0)

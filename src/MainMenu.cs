@@ -25,8 +25,7 @@ public class MainMenu : ShellMenu
 		base.OnEnter();
 		this.ads.IsShow = true;
 		ShellManager.Instance.TopMenu.Refresh();
-		UIPlaying instance = MonoInstance<UIPlaying>.Instance;
-		instance.ShowMap();
+		MonoInstance<UIPlaying>.Instance.ShowMap();
 		// The game camera is switched off while the big map is shown.
 		GameCamera.Instance.MainCamera.gameObject.SetActiveRecursively(false);
 		MiniMapManager.Instance.ShowBigMap();
