@@ -25,8 +25,8 @@ public class ClassInfo : MonoBehaviour {
 			tween.PlayForward(); 
 		}
 		// ClassNum and LastClassNum are indexed by the same id, 0 to 3.
-		int temp = AppManager.Instance.StoreManager.gameData.ClassNum[id];
-		int lastTemp = AppManager.Instance.StoreManager.gameData.LastClassNum[id];
+		int classNum = AppManager.Instance.StoreManager.gameData.ClassNum[id];
+		int lastClassNum = AppManager.Instance.StoreManager.gameData.LastClassNum[id];
 		switch (id)
 		{
 		case 0:
@@ -51,13 +51,13 @@ public class ClassInfo : MonoBehaviour {
 		// one yellow and two hidden; ClassNum 5 makes all five green.
 		for (int i =0; i < 5; i++)
 		{	
-			if (i > temp)
+			if (i > classNum)
 			{
 				progress[i].gameObject.SetActiveRecursively(false);
 			}
-			else if (i == temp)
+			else if (i == classNum)
 			{
-				if (temp == lastTemp)
+				if (classNum == lastClassNum)
 				{
 					progress[i].color = Color.red;
 				}

@@ -21,43 +21,43 @@ public class ClassStart : MonoBehaviour {
 			tween.ResetToBeginning();
 			tween.PlayForward(); 
 		}
-		int temp = AppManager.Instance.StoreManager.gameData.ClassNum[id];
-		int lastTemp = AppManager.Instance.StoreManager.gameData.LastClassNum[id];
-		int labelTemp = 0;
+		int classNum = AppManager.Instance.StoreManager.gameData.ClassNum[id];
+		int lastClassNum = AppManager.Instance.StoreManager.gameData.LastClassNum[id];
+		int titleIndex = 0;
 		// The title counts from one and stops at 5: ClassNum 2 shows "CHEMISTRY 3", and ClassNum 5
 		// still shows 5.
-		if (temp == 5)
+		if (classNum == 5)
 		{
-			labelTemp = 4;
+			titleIndex = 4;
 		}
 		else
 		{
-			labelTemp = temp;
+			titleIndex = classNum;
 		}
 		switch (id)
 		{
 		case 0:
-			labelName.text = "CHEMISTRY "+(labelTemp + 1);
+			labelName.text = "CHEMISTRY "+(titleIndex + 1);
 			break;
 		case 1:
-			labelName.text = "BIOLOGY "+(labelTemp + 1);
+			labelName.text = "BIOLOGY "+(titleIndex + 1);
 			break;
 		case 2:
-			labelName.text = "ENGLISH "+(labelTemp + 1);
+			labelName.text = "ENGLISH "+(titleIndex + 1);
 			break;
 		case 3:
-			labelName.text = "BASKETBALL "+(labelTemp + 1);
+			labelName.text = "BASKETBALL "+(titleIndex + 1);
 			break;
 		}
 		for (int i =0; i < 5; i++)
 		{	
-			if (i > temp)
+			if (i > classNum)
 			{
 				progress[i].gameObject.SetActiveRecursively(false);
 			}
-			else if (i == temp)
+			else if (i == classNum)
 			{
-				if (temp == lastTemp)
+				if (classNum == lastClassNum)
 				{
 					progress[i].color = Color.red;
 				}

@@ -25,7 +25,7 @@ public class DialogClassEnd :UIDialog
         AudioManager.Instance.PlaySound(SoundIds.Challenge_succeed);//胜利音符
         Platform.ShowFullScreenSmall();
         _Action = action;
-        int num=AppManager.Instance.StoreManager.gameData.ClassNum[id];
+        int classNum=AppManager.Instance.StoreManager.gameData.ClassNum[id];
         switch (id)
         {
             case 0:
@@ -44,7 +44,7 @@ public class DialogClassEnd :UIDialog
         // Five progress pips; the first ClassNum[id] of them are lit.
         for (int i = 0; i < 5; i++)
         { 
-            if(i<num)
+            if(i<classNum)
             {
                 spriteProgress[i].SetActiveRecursively(true);
             }
@@ -81,21 +81,21 @@ public class DialogClassEnd :UIDialog
                     labelProName.text = "Shoot";
                     break;
             }
-            // pro already includes the reward, so the old value is pro - num2. A bar 160 px wide
-            // stands for 100 points: pro 50, num2 10 gives an old width of 64 and a gain of 16
-            // starting at x = 64.
-            int num2 = AppManager.Instance.ClassRewardNum;
-            int first = pro - num2;
-            print(first +" "+num2+" "+pro);
-            int len2 = (int)(first / 100f * len);
+            // pro already includes the reward, so the old value is pro - rewardNum. A bar 160 px
+            // wide stands for 100 points: pro 50, rewardNum 10 gives an old width of 64 and a gain
+            // of 16 starting at x = 64.
+            int rewardNum = AppManager.Instance.ClassRewardNum;
+            int oldPro = pro - rewardNum;
+            print(oldPro +" "+rewardNum+" "+pro);
+            int oldLen = (int)(oldPro / 100f * len);
             // The old part is at least 5 px and never wider than the bar. The gain part is not
             // clamped.
-            len2 = Mathf.Clamp(len2, 5, len);//原属性的len
-            spriteProp.SetDimensions(len2, h);//原来属性宽度
-            int len3 = (int)(num2 / 100f * len);//现在属性的len
-            spriteAdd.SetDimensions(len3, h);//现在属性宽度
-            spriteAdd.transform.localPosition = new Vector3(len2,0,0);//从哪里开始增加进度条
-            labelProNum.text = first + "([00FF00]+" + num2 + "[-])";
+            oldLen = Mathf.Clamp(oldLen, 5, len);//原属性的len
+            spriteProp.SetDimensions(oldLen, h);//原来属性宽度
+            int addLen = (int)(rewardNum / 100f * len);//现在属性的len
+            spriteAdd.SetDimensions(addLen, h);//现在属性宽度
+            spriteAdd.transform.localPosition = new Vector3(oldLen,0,0);//从哪里开始增加进度条
+            labelProNum.text = oldPro + "([00FF00]+" + rewardNum + "[-])";
         }
     }
     public void AfterEnd()

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Class fail screen. num of 5 is shown as attempt 5, since the label is clamped to at most num+1 =
-/// 5.
+/// Class fail screen. classNum of 5 is shown as attempt 5, since the label is clamped to at most
+/// classNum+1 = 5.
 /// </summary>
 public class DialogClassFail : UIDialog
 {
@@ -19,38 +19,38 @@ public class DialogClassFail : UIDialog
         Platform.ShowFullScreenSmall();
         _Action = action;
         id = AppManager.Instance.ModeManager.ClassNum;//id用来区分哪个class,chemistry,
-        int num=AppManager.Instance.StoreManager.gameData.ClassNum[id];//存储的数量
-        int num2 = 0;
-        if (num == 5)
+        int classNum=AppManager.Instance.StoreManager.gameData.ClassNum[id];//存储的数量
+        int titleIndex = 0;
+        if (classNum == 5)
         {
-            num2 = 4;
+            titleIndex = 4;
         }
         else
         {
-            num2=num; 
+            titleIndex=classNum; 
         }
         switch (id)
         {
             case 0:
-                labelName.text = "CHEMISTRY "+(num2+1);
+                labelName.text = "CHEMISTRY "+(titleIndex+1);
                 break;
             case 1:
-                labelName.text = "BIOLOGY " + (num2 + 1);
+                labelName.text = "BIOLOGY " + (titleIndex + 1);
                 break;
             case 2:
-                labelName.text = "ENGLISH " + (num2 + 1);
+                labelName.text = "ENGLISH " + (titleIndex + 1);
                 break;
             case 3:
-                labelName.text = "BASKETBALL " + (num2 + 1);
+                labelName.text = "BASKETBALL " + (titleIndex + 1);
                 break;
         }
-        // Pips up to num stay visible and pip num turns red. When num is 5 the loop never reaches
-        // it, so no pip is marked red.
+        // Pips up to classNum stay visible and pip classNum turns red. When classNum is 5 the loop
+        // never reaches it, so no pip is marked red.
         for (int i = 0; i < 5; i++)
         {
-            if (i <= num)//5个点
+            if (i <= classNum)//5个点
             {
-                if (i == num)//第几个点
+                if (i == classNum)//第几个点
                 {
                     spritePro[i].color = Color.red;//标记为错
                 }

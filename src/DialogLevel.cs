@@ -20,19 +20,19 @@ public class DialogLevel : UIDialog
     //SH
     public void Set()
     {
-        int prolevel = AppManager.Instance.GetExpLevel();//LEVEL
+        int level = AppManager.Instance.GetExpLevel();//LEVEL
         // Level 20 is the cap, so its exp bar is hidden.
-        if (prolevel == 20)//20级
+        if (level == 20)//20级
         {
-            labelLevel.text = "Lv." + prolevel+"(Max Level)";
+            labelLevel.text = "Lv." + level+"(Max Level)";
             spriteArry[0].gameObject.SetActiveRecursively(false);//如果20级，progress bar消失
         }
         else
         {
-            float progressR = AppManager.Instance.GetExpRatio();
-            labelLevel.text = "Lv." + prolevel;
+            float expRatio = AppManager.Instance.GetExpRatio();
+            labelLevel.text = "Lv." + level;
             // The exp bar is 270 px at full ratio and at least 10 px: ratio 0.5 gives 135.
-            w = (int)(expLen * progressR);//老progress bar
+            w = (int)(expLen * expRatio);//老progress bar
             if(w < 10)//最小值10像素
             {
                 w = 10;
