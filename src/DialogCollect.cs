@@ -53,7 +53,7 @@ public class DialogCollect:UIDialog
             }
         }
         // The progress bar fills to 423 at 20 pieces; 10 pieces gives 211 after integer division.
-        int num = collectNum*423/20;
+        int progressLen = collectNum*423/20;
         // Older saves may lack the claim flags, so a 3x2 all-false table is created and saved
         // before UpdateItem reads it.
         if (AppManager.Instance.StoreManager.gameData.WeaponClam == null)
@@ -65,7 +65,7 @@ public class DialogCollect:UIDialog
             }
             AppManager.Instance.StoreManager.Save();
         }
-        spriteProgress.SetDimensions(30, num);
+        spriteProgress.SetDimensions(30, progressLen);
         this.controller.OnBringInComplete += UpdateButton;
         UpdateItem();
     }
@@ -187,8 +187,7 @@ public class DialogCollect:UIDialog
 
     void UpdateButton(ControlStateController control)
     {
-        // i holds the array length, so the loop covers every button.
-        for (int i = ButtonArry.Length,j=0; j < i; j++)
+        for (int count = ButtonArry.Length,j=0; j < count; j++)
         {
             ButtonArry[j].GetComponent<BoxCollider>().enabled = false;
             ButtonArry[j].GetComponent<BoxCollider>().enabled = true;

@@ -22,19 +22,19 @@ public class DialogDailyBonus : UIDialog {
 		itemArry = new DailyItem[7];
 		for (int i = 0; i < 7; i++)
 		{
-			GameObject temp = null;
+			GameObject cell = null;
 			if (i == 6)
 			{
-				temp = Instantiate(dailyItemLong) as GameObject;
+				cell = Instantiate(dailyItemLong) as GameObject;
 			}
 			else
 			{
-				temp = Instantiate(dailyItemShort) as GameObject;
+				cell = Instantiate(dailyItemShort) as GameObject;
 			}
-			itemArry[i] = temp.GetComponent<DailyItem>();
+			itemArry[i] = cell.GetComponent<DailyItem>();
 							
-			temp.transform.parent = parent.transform;
-			temp.transform.localScale = Vector3.one;
+			cell.transform.parent = parent.transform;
+			cell.transform.localScale = Vector3.one;
 			
 			itemArry[i].Set(i, ClaimAction);
 			
@@ -44,15 +44,15 @@ public class DialogDailyBonus : UIDialog {
 			// cell placed to their right.
 			if (i < 4)
 			{
-				temp.transform.localPosition = new Vector3(i * space, -30, 0);
+				cell.transform.localPosition = new Vector3(i * space, -30, 0);
 			}
 			else if (i < 6)
 			{
-				temp.transform.localPosition = new Vector3((i-4) * space, -180, 0);
+				cell.transform.localPosition = new Vector3((i-4) * space, -180, 0);
 			}
 			else
 			{
-				temp.transform.localPosition = new Vector3(275, -180, 0);
+				cell.transform.localPosition = new Vector3(275, -180, 0);
 			}
 		}
 		

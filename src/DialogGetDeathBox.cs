@@ -9,7 +9,7 @@ public class DialogGetDeathBox : UIDialog
     public void Set(int id, int num, Action<ControlStateController> dismiss)
     {
         AudioManager.Instance.PlaySound(SoundIds.Buy_succeed);
-        for (int i = AllInventory.Imgs.Length, j = 0; j < i; j++)
+        for (int count = AllInventory.Imgs.Length, j = 0; j < count; j++)
         {
             if (j != id)
             {

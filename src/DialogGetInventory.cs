@@ -11,7 +11,7 @@ public class DialogGetInventory : UIDialog
     {
         IsShow = IsShowInit;
         AudioManager.Instance.PlaySound(SoundIds.Buy_succeed);
-        for (int i = AllInventory.Imgs.Length,j=0; j < i; j++)
+        for (int count = AllInventory.Imgs.Length,j=0; j < count; j++)
         {
             if (j != id)
             {

@@ -92,28 +92,28 @@ public class DialogMissionFail : UIDialog
         {
             Button[i].SetActiveRecursively(false);
         }
-        int num = list.Count;
+        int buttonCount = list.Count;
         Vector3 position = Button[0].transform.localPosition;
         int start = 0;
         // Centres the visible buttons 100 units apart; with three buttons, x is -100, 0 and 100.
-        if (num == 1)
+        if (buttonCount == 1)
         {
             start = 0;
         }
-        else if (num == 2)
+        else if (buttonCount == 2)
         {
             start = -50;
         }
-        else if (num == 3)
+        else if (buttonCount == 3)
         {
             start = -100;
         }
-        else if (num == 4)
+        else if (buttonCount == 4)
         {
             start = -150;
         }
          
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < buttonCount; i++)
         {
             
             position.x = i * 100 + start;

@@ -21,10 +21,10 @@ public class DialogQuery : UIDialog
     /// Purchase overload: it does not touch Time.timeScale, so BuyCollect never needs a reset on
     /// close.
     /// </summary>
-    public void Set(int id, Action action0)
+    public void Set(int id, Action action)
     {
         collectId = id;
-        _YesAction = action0;
+        _YesAction = action;
         type = E_QuertyType.BuyCollect;
         labelDes.text = "Spend 200 gems to buy this Weapon?";
         labelName.text = "Purchase";
@@ -33,10 +33,10 @@ public class DialogQuery : UIDialog
     /// Every type set here slows the game to a near stop (0.0001 rather than 0), and whichever path
     /// closes the dialog has to set timeScale back to 1.
     /// </summary>
-    public void Set(E_QuertyType type,Action action0)
+    public void Set(E_QuertyType type,Action action)
     {
        
-        _YesAction = action0;
+        _YesAction = action;
         Time.timeScale = 0.0001f;
         this.type = type;
         switch (type)

@@ -90,7 +90,7 @@ public class DialogUpgrade : UIDialog
 				Img[i].SetActiveRecursively(false);
 		}
 
-		int num = AppManager.Instance.StorageManager.GetInventoryUpgardeMaxLevel (index);
+		int maxLevel = AppManager.Instance.StorageManager.GetInventoryUpgardeMaxLevel (index);
 		int level = AppManager.Instance.StoreManager.gameData.WeaponLevel [index];
 
 		// Upgrade type 0 for the next level keeps spriteM and hides spriteG; any other type does
@@ -106,7 +106,7 @@ public class DialogUpgrade : UIDialog
 
 		labelNum.text = AppManager.Instance.StorageManager.GetInventoryUpgradePrice (index, level + 1).ToString ();
 
-		if (num == 3)
+		if (maxLevel == 3)
 		{
 			for (int i = 0; i < 3; i++)
 			{
@@ -115,7 +115,7 @@ public class DialogUpgrade : UIDialog
 					StarYes[i].SetActiveRecursively(true);
 					StarNo[i].SetActiveRecursively(false);
 				}
-				else if (i >= num)
+				else if (i >= maxLevel)
 				{
 					StarYes[i].SetActiveRecursively(false);
 					StarNo[i].SetActiveRecursively(false);
@@ -127,7 +127,7 @@ public class DialogUpgrade : UIDialog
 				}
 			}
 		}
-		else if (num == 2)
+		else if (maxLevel == 2)
 		{
 			// With two levels the row shifts one slot right and star 0 stays empty.
 			StarYes[0].SetActiveRecursively(false);
@@ -147,7 +147,7 @@ public class DialogUpgrade : UIDialog
 				}
 			}
 		}
-		else if (num == 1)
+		else if (maxLevel == 1)
 		{
 			for (int i = 0; i < 2; i++)
 			{
@@ -169,7 +169,7 @@ public class DialogUpgrade : UIDialog
 				StarYes[i + 3].SetActiveRecursively(true);
 				StarNo[i + 3].SetActiveRecursively(false);
 			}
-			else if (i >= num)
+			else if (i >= maxLevel)
 			{
 				StarYes[i + 3].SetActiveRecursively(false);
 				StarNo[i + 3].SetActiveRecursively(false);

@@ -16,21 +16,21 @@ public class DrinksObjItem : UIVTableItem {
 	/// </summary>
 	public void Set()
 	{
-		int num = 2;
+		int slotCount = 2;
 		// Replaces the inspector-set arrays on each call.
-		spriteArry = new GameObject[num];
-		select = new GameObject[num];
-		labelName = new UILabel[num];
-		labelNum = new UILabel[num];
+		spriteArry = new GameObject[slotCount];
+		select = new GameObject[slotCount];
+		labelName = new UILabel[slotCount];
+		labelNum = new UILabel[slotCount];
 
-		spriteG = new GameObject[num];
-		spriteM = new GameObject[num];
-		for (int i = 0; i < num; i++)
+		spriteG = new GameObject[slotCount];
+		spriteM = new GameObject[slotCount];
+		for (int i = 0; i < slotCount; i++)
 		{
 			spriteArry[i] = transform.Find ("Sprite" + i).gameObject;	
 		}	
 		
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < slotCount; i++)
 		{
 			select[i] = spriteArry[i].transform.Find ("Select").gameObject;	
 			
@@ -54,7 +54,7 @@ public class DrinksObjItem : UIVTableItem {
 			labelNum[i].text = AppManager.Instance.StorageManager.GetVMPrice(i).ToString();
 		}
 		// Every slot starts unselected.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < slotCount; i++)
 		{
 			select[i].SetActiveRecursively(false);
 		}

@@ -17,17 +17,17 @@ public class FlowerObjItem : UIVTableItem {
 	public void Set(){		
 		// Seven slots, each bound to entry i + 2 of the VM table; children named Sprite0 to
 		// Sprite6 must exist or Find fails.
-		int num = 7;
-		spriteArry = new GameObject[num];
-		select = new GameObject[num];
-		labelName = new UILabel[num];
-		labelNum = new UILabel[num];
-		spriteG = new GameObject[num];
-		spriteM = new GameObject[num];
-		for (int i = 0; i < num; ++i) {
+		int slotCount = 7;
+		spriteArry = new GameObject[slotCount];
+		select = new GameObject[slotCount];
+		labelName = new UILabel[slotCount];
+		labelNum = new UILabel[slotCount];
+		spriteG = new GameObject[slotCount];
+		spriteM = new GameObject[slotCount];
+		for (int i = 0; i < slotCount; ++i) {
 			spriteArry[i] = transform.Find("Sprite" + i).gameObject;
 		}
-		for (int i = 0; i < num; ++i) {
+		for (int i = 0; i < slotCount; ++i) {
 			select[i] = spriteArry[i].transform.Find("Select").gameObject;
 			spriteG[i] = spriteArry[i].transform.Find("SpritebG").gameObject;
 			spriteM[i] = spriteArry[i].transform.Find("SpritebM").gameObject;
@@ -44,7 +44,7 @@ public class FlowerObjItem : UIVTableItem {
 			labelNum[i].text = AppManager.Instance.StorageManager.GetVMPrice(i + 2).ToString();
 		}
 		// Every slot starts unselected.
-		for (int i = 0; i < num; ++i) {
+		for (int i = 0; i < slotCount; ++i) {
 			select[i].SetActiveRecursively(false);
 		}
 	}

@@ -15,10 +15,10 @@ public class HPProgress : MonoBehaviour
 	/// <summary>
 	/// Floats Y units above the given point and faces the main camera whenever one exists.
 	/// </summary>
-	public void UpdatePosition(Vector3 pot)
+	public void UpdatePosition(Vector3 position)
 	{
-		pot.y += Y;
-		this.transform.position = pot;
+		position.y += Y;
+		this.transform.position = position;
 		if (Camera.main != null)
 		{
 			this.transform.rotation = Camera.main.transform.rotation;

@@ -103,19 +103,19 @@ public class InventoryMenu : ShellMenu {
 		isFirst = true;
 		
 		// left show state
-		int num = 6;
-		labelPrice = new UILabel[num];
-		spriteGem = new GameObject[num];
-		spriteMoney = new GameObject[num];
-		labelInfo = new UILabel[num];
-		for (int i = 0; i < num; ++i) {
+		int slotCount = 6;
+		labelPrice = new UILabel[slotCount];
+		spriteGem = new GameObject[slotCount];
+		spriteMoney = new GameObject[slotCount];
+		labelInfo = new UILabel[slotCount];
+		for (int i = 0; i < slotCount; ++i) {
 			labelPrice[i] = RightInfo[i].transform.Find("LabelNum").gameObject.GetComponent<UILabel>();
 			labelInfo[i] = RightInfo[i].transform.Find("LabelInfo").gameObject.GetComponent<UILabel>();
 			spriteMoney[i] = RightInfo[i].transform.Find("SpriteM").gameObject;
 			spriteGem[i] = RightInfo[i].transform.Find("SpriteG").gameObject;
 		}
 		
-		for (int i = 0; i < num; ++i) {
+		for (int i = 0; i < slotCount; ++i) {
 			// Slot clicks report the local index, not the global id.
 			RightBg[i].GetComponent<InventoryItem>().Set(i, SelectClick);
 		}
@@ -145,19 +145,19 @@ public class InventoryMenu : ShellMenu {
 		}
 	}
 	
-	void SelectClick (int num) {
+	void SelectClick (int slot) {
 		// Clicking the slot already selected does nothing.
-		if (num == selectNum) {
+		if (slot == selectNum) {
 			return;
 		}
 		
 		// For weapons, slot 0 cannot be selected while it is not owned; hats allow it.
-		if (num == 0 && !AppManager.Instance.StoreManager.gameData.WeaponFlag[startNum]) {
+		if (slot == 0 && !AppManager.Instance.StoreManager.gameData.WeaponFlag[startNum]) {
 			if (Type == E_InventoryType.BAT || Type == E_InventoryType.GLOVES || Type == E_InventoryType.SLING) {
 				return;
 			}
 		}
-		selectNum = num;
+		selectNum = slot;
 		UpdateSelect();
 	}
 	
@@ -371,11 +371,11 @@ public class InventoryMenu : ShellMenu {
 			newValue = AppManager.Instance.StorageManager.GetInventoryPro(selectNum + startNum, i);
 			
 			// Width is value * 20, at least PropH * 2 / 5 = 4 px; value 3 gives 60.
-			int num = oldValue * PropLen / PropMax;
-			if (num < PropH * 2 / 5) {
-				num = PropH * 2 / 5;
+			int oldLen = oldValue * PropLen / PropMax;
+			if (oldLen < PropH * 2 / 5) {
+				oldLen = PropH * 2 / 5;
 			}
-			spritePro[i].SetDimensions(num, PropH);
+			spritePro[i].SetDimensions(oldLen, PropH);
 			
 			// When the selection is the equipped item, no difference is drawn.
 			if(eqiupNum == selectNum){
@@ -387,13 +387,13 @@ public class InventoryMenu : ShellMenu {
 				// A gain extends in green, e.g. old 3 and new 5 give 40 px starting at x = 60.
 				int newLen = (newValue - oldValue) * PropLen / PropMax;
 				spriteGreen[i].SetDimensions(newLen, PropH);
-				spriteGreen[i].transform.localPosition = new Vector3(num, 0, 0);
+				spriteGreen[i].transform.localPosition = new Vector3(oldLen, 0, 0);
 				
 			} else if (newValue < oldValue) {
 				spriteGreen[i].gameObject.SetActiveRecursively(false);
 				int newLen = (oldValue - newValue) * PropLen / PropMax;
 				spriteRed[i].SetDimensions(newLen, PropH);
-				spriteRed[i].transform.localPosition = new Vector3(num, 0, 0);
+				spriteRed[i].transform.localPosition = new Vector3(oldLen, 0, 0);
 
 			} else {
 				spriteRed[i].gameObject.SetActiveRecursively(false);

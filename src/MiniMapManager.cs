@@ -169,9 +169,9 @@ public class MiniMapManager : MonoBehaviour {
 	public void HideMap() {
 		isShowMap = false;
 		// 提前关闭弹回地图中的功能
-		SpringPosition sp = mainCamera.GetComponent<SpringPosition>();
-		if(sp != null) {
-			sp.enabled = false;
+		SpringPosition spring = mainCamera.GetComponent<SpringPosition>();
+		if(spring != null) {
+			spring.enabled = false;
 		}
 		// Indoor scenes were switched to map 0 by ShowBigMap. Their own map is brought back, and
 		// UpdateMap must run after isShowMap is cleared or it returns early.
@@ -187,15 +187,15 @@ public class MiniMapManager : MonoBehaviour {
 		// Only the finger that started the press drags the map; other touches are ignored.
 		if(UICamera.currentTouchID == lastTouchId) {
 			Vector2 thisTouch = UICamera.lastTouchPosition;
-			Vector2 d = thisTouch - lastTouch;
+			Vector2 touchDelta = thisTouch - lastTouch;
 			lastTouch = thisTouch;
 			// Speed is pixels per 0.02 s, eased halfway toward the newest value. A 4 px move from
 			// rest gives 100, and on release that moves the camera 10 units.
-			speedX = Mathf.Lerp(speedX, d.x / 0.02f, 0.5f);
-			speedY = Mathf.Lerp(speedY, d.y / 0.02f, 0.5f);
+			speedX = Mathf.Lerp(speedX, touchDelta.x / 0.02f, 0.5f);
+			speedY = Mathf.Lerp(speedY, touchDelta.y / 0.02f, 0.5f);
 			pos = mainCamera.transform.localPosition;
-			pos.x -= d.x * dragSmooth;
-			pos.z -= d.y * dragSmooth;	
+			pos.x -= touchDelta.x * dragSmooth;
+			pos.z -= touchDelta.y * dragSmooth;	
 			// 地图的边缘
 			if(pos.z > 80) {
 				pos.z = 80;
@@ -210,9 +210,9 @@ public class MiniMapManager : MonoBehaviour {
 				pos.x = -80;
 			}
 			mainCamera.transform.localPosition = pos;
-			SpringPosition sp = mainCamera.GetComponent<SpringPosition>();
-			if(sp != null) {
-				sp.enabled = false;
+			SpringPosition spring = mainCamera.GetComponent<SpringPosition>();
+			if(spring != null) {
+				spring.enabled = false;
 			}
 		}
 	}
@@ -243,8 +243,8 @@ public class MiniMapManager : MonoBehaviour {
 				}		
 				// Ease toward the clamped point in real time, so it still moves when the game's
 				// time scale is zero.
-				SpringPosition sp = SpringPosition.Begin(mainCamera, pos, 3);
-				sp.ignoreTimeScale = true;
+				SpringPosition spring = SpringPosition.Begin(mainCamera, pos, 3);
+				spring.ignoreTimeScale = true;
 			}
 		}
 	}
@@ -301,12 +301,12 @@ public class MiniMapManager : MonoBehaviour {
 		return GetMainPosInBigMap();
 	}
 	public List<Vector3> GetMapSidePosArry(List<Vector3> list) {
-		List<Vector3> arryt = new List<Vector3>();
+		List<Vector3> sidePosList = new List<Vector3>();
 		int len = list.Count;
 		for(int i = 0; i < len ; i ++) {
-			arryt.Add (GetSchoolPos(list[i]));
+			sidePosList.Add (GetSchoolPos(list[i]));
 		}
-		return arryt;
+		return sidePosList;
 	}
 	// 计算地图中世界坐标的位置
 	public Vector3 GetSchoolPos(Vector3 worldPos) {
@@ -322,24 +322,24 @@ public class MiniMapManager : MonoBehaviour {
 	/// up, it indexes level data at MainNum-2, so 3 reads entry 1.
 	/// </summary>
 	public Vector3 GetMainPosInBigMap() {
-		int num = AppManager.Instance.StoreManager.gameData.MainNum;
-		if(num == 0) {
+		int mainNum = AppManager.Instance.StoreManager.gameData.MainNum;
+		if(mainNum == 0) {
 			return Vector3.zero;
 		}
-		if(num == 1) {
+		if(mainNum == 1) {
 			// 在更衣室刚出来的时候
 			return FirstMissionMainPos;
 		}
 		int levelType = 1;
-		if(num >= 2) {
-			num -= 2;
-			levelType = (int)ShellManager.Instance.LevelData.levelScene[num];
+		if(mainNum >= 2) {
+			mainNum -= 2;
+			levelType = (int)ShellManager.Instance.LevelData.levelScene[mainNum];
 		}
 		// Types 1 and 2 are outdoor and map through the school map; type 4 is the classroom's
 		// fixed point; any other type gives zero.
 		if(levelType == 1 || levelType == 2) {
 			// 外景
-			return GetSchoolPos(ShellManager.Instance.LevelData.levelPos[num]);
+			return GetSchoolPos(ShellManager.Instance.LevelData.levelPos[mainNum]);
 		} else if (levelType == 4) {
 			// 教学楼
 			return ClassRoomMainPos;
@@ -360,21 +360,21 @@ public class MiniMapManager : MonoBehaviour {
 					// 加工导航的路径为LineRender
 					List<Vector3> list = new List<Vector3>();
 					//得到路径点和高度，判断出正确的路径
-					float topStar = navPath.corners[0].y;
+					float startY = navPath.corners[0].y;
 					for(int i = 0; i < navPath.corners.Length; i ++) {
 						// Off the school map, corners stop at the first one more than 2 units
 						// above or below the start, keeping the path on one floor.
-						if(Mathf.Abs(navPath.corners[i].y - topStar) > 2 && id != 0) {
+						if(Mathf.Abs(navPath.corners[i].y - startY) > 2 && id != 0) {
 							break;
 						}
 						list.Add(navPath.corners[i]);
 					}
 					lineRender.SetVertexCount(list.Count);
 					// 箭头归一化
-					int a = 0;
+					int arrowCount = 0;
 					// Arrows start 0.5 past a corner and are spaced 4 apart, stopping within 2 of
-					// the next corner. A gap under 4 gets one at each end. The count a carries
-					// across segments.
+					// the next corner. A gap under 4 gets one at each end. arrowCount carries across
+					// segments.
 					int offsetLen = 4;
 					for(int i = 0; i < list.Count; i ++) {
 						if(i != list.Count - 1) {
@@ -382,32 +382,32 @@ public class MiniMapManager : MonoBehaviour {
 							Vector3 pos1 = list[i + 1];
 							Vector3 dir0 = (list[i + 1] - list[i]).normalized;
 							pos0 += 0.5f * dir0;
-							while(a < arrowLen) {
+							while(arrowCount < arrowLen) {
 								if(Vector3.Distance(pos0, pos1) < 2) { // 已达下一个拐点
 									break;
 								}
 								if(Vector3.Distance(pos0, pos1) < offsetLen) {
-									if(a < arrowLen) {
-										arrowArry[a].transform.position = pos0;
-										a ++;
+									if(arrowCount < arrowLen) {
+										arrowArry[arrowCount].transform.position = pos0;
+										arrowCount ++;
 									}
-									if(a < arrowLen) {
-										arrowArry[a].transform.position = pos1;
-										a ++;
+									if(arrowCount < arrowLen) {
+										arrowArry[arrowCount].transform.position = pos1;
+										arrowCount ++;
 									}
 									break;
 								}
-								arrowArry[a].transform.position = pos0;
-								a ++;
+								arrowArry[arrowCount].transform.position = pos0;
+								arrowCount ++;
 								pos0 += offsetLen * dir0;
 							}
-							// Only a-1 arrows are shown. Each faces the next one, and the last
-							// shown faces along the segment.
-							for(int j = 0; j < a - 1; j ++) {
+							// Only arrowCount-1 arrows are shown. Each faces the next one, and the
+							// last shown faces along the segment.
+							for(int j = 0; j < arrowCount - 1; j ++) {
 								arrowArry[j].SetActive(true);
-								if(j != a - 2) {
-									Vector3 right = arrowArry[j+1].transform.position - arrowArry[j].transform.position;
-									Quaternion  quaRot = Quaternion.LookRotation(right, Vector3.up);
+								if(j != arrowCount - 2) {
+									Vector3 toNext = arrowArry[j+1].transform.position - arrowArry[j].transform.position;
+									Quaternion  quaRot = Quaternion.LookRotation(toNext, Vector3.up);
 									arrowArry[j].transform.rotation = quaRot;
 								} else {
 									Quaternion  quaRot = Quaternion.LookRotation(dir0, Vector3.up);

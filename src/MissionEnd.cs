@@ -128,23 +128,23 @@ public class MissionEnd : MonoBehaviour {
 			level = 0;
 		}
 		pos.x = InfoObj.transform.localPosition.x;
-		int num ;
-		// num shifts the backgrounds and tap label to fit the rows shown. Goals 0, 1 and 2 give
+		int shrink ;
+		// shrink shifts the backgrounds and tap label to fit the rows shown. Goals 0, 1 and 2 give
 		// 100, 50 and 0, and put the info row at chaY, chaY - 60 and chaY - 100.
 		if (goalNum == 0)
 		{
 			ChaObj.SetActiveRecursively(false);
 			pos.y = chaY;
-			num = 100;
+			shrink = 100;
 		}
 		else if (goalNum == 1)
 		{
-			num = 50;
+			shrink = 50;
 			pos.y = chaY - 60;
 		}
 		else 
 		{
-			num = 0;
+			shrink = 0;
 			pos.y = chaY - 100;	
 		}
 		
@@ -180,31 +180,31 @@ public class MissionEnd : MonoBehaviour {
 			giftLevel5 = false;
 		}
 		
-		// A gift row takes 5 more height and sits 105 below the info row; without it num grows by
-		// 60. No goals and no gift give num 160 and backgrounds 225 and 230 high.
+		// A gift row takes 5 more height and sits 105 below the info row; without it shrink grows
+		// by 60. No goals and no gift give shrink 160 and backgrounds 225 and 230 high.
 		if (giftLevel0 || giftLevel2 || giftLevel5)
 		{
-			num -= 5;
+			shrink -= 5;
 			pos.x = rewardObj.transform.localPosition.x;
 			pos.y = InfoObj.transform.localPosition.y - 105;
 			rewardObj.transform.localPosition = pos;
 		}
 		else
 		{
-			num += 60;
+			shrink += 60;
 			rewardObj.SetActiveRecursively(false);
 		}
 
-		bg[0].SetDimensions(320,bg0Y - num);
-		bg[1].SetDimensions(320,bg1Y - num);
+		bg[0].SetDimensions(320,bg0Y - shrink);
+		bg[1].SetDimensions(320,bg1Y - shrink);
 		
 		pos.x = labelTap.transform.localPosition.x;
-		pos.y = tapY + num;
+		pos.y = tapY + shrink;
 		labelTap.transform.localPosition = pos;
 		
 		labelName.text = AppManager.Instance.StorageManager.GetMissionName(level);
 		
-		int temp = 0;
+		int amount = 0;
 		
 		// Each gift keeps only its own image: 0 gloves, 1 bat, 2 branches.
 		if (giftLevel0)
@@ -236,11 +236,11 @@ public class MissionEnd : MonoBehaviour {
 		// The current run's compeleteNum decides between first-clear and repeat rewards.
 		if (AppManager.Instance.ModeManager.compeleteNum == 0)
 		{
-			temp = AppManager.Instance.StorageManager.GetMissionFirstCoin(level);
-			labelReward[0].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionFirstCoin(level);
+			labelReward[0].text = "[27FF06]" + amount + "[-]";
 			
-			temp = AppManager.Instance.StorageManager.GetMissionFirstExp(level);
-			labelReward[1].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionFirstExp(level);
+			labelReward[1].text = "[27FF06]" + amount + "[-]";
 			
 			repuType = AppManager.Instance.StorageManager.GetMissionRepuType0(level);
 			repuNum = AppManager.Instance.StorageManager.GetMissionFirstRepu0(level);
@@ -267,11 +267,11 @@ public class MissionEnd : MonoBehaviour {
 		}
 		else
 		{
-			temp = AppManager.Instance.StorageManager.GetMissionRepeatCoin(level);
-			labelReward[0].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionRepeatCoin(level);
+			labelReward[0].text = "[27FF06]" + amount + "[-]";
 			
-			temp = AppManager.Instance.StorageManager.GetMissionRepeatExp(level);
-			labelReward[1].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionRepeatExp(level);
+			labelReward[1].text = "[27FF06]" + amount + "[-]";
 			
 			repuType = AppManager.Instance.StorageManager.GetMissionRepuType0(level);
 			repuNum = AppManager.Instance.StorageManager.GetMissionRepeatRepu0(level);
