@@ -12,7 +12,7 @@ public class AdjustPositionX : MonoBehaviour {
 	private UIGrid uiGrid;
 	public AdjustType ad = AdjustType.adjustScale;
 	
-	private float sx;
+	private float scaleX;
 	public void Awake() {
 		uiSprite = GetComponent<UISprite>();
 		uiPanel = GetComponent<UIPanel>();
@@ -22,30 +22,30 @@ public class AdjustPositionX : MonoBehaviour {
 		if (Screen.height > Screen.width) {
 			// Example for 1280x720: 1280 * 0.6 = 768, and 768 / 720 = 1.067. An 800x480 screen
 			// gives 1.
-			sx = (Screen.height * 480f / 800f) / Screen.width;
+			scaleX = (Screen.height * 480f / 800f) / Screen.width;
 		} else {
-			sx = (Screen.width * 480f / 800f) / Screen.height;
+			scaleX = (Screen.width * 480f / 800f) / Screen.height;
 		}
        
         // Only the component that matches ad is used here; the others may be absent.
         if (ad == AdjustType.adjustScale) {
-			transform.localScale = new Vector3(sx, 1, 1);
+			transform.localScale = new Vector3(scaleX, 1, 1);
 		} else if (ad == AdjustType.adjustSprite) {
-			uiSprite.SetDimensions((int) (uiSprite.width * sx), uiSprite.height);
+			uiSprite.SetDimensions((int) (uiSprite.width * scaleX), uiSprite.height);
 		} else if (ad == AdjustType.adjustPanel) {
-			uiPanel.SetRect(0, 0, uiPanel.GetViewSize().x * sx, uiPanel.GetViewSize().y);
+			uiPanel.SetRect(0, 0, uiPanel.GetViewSize().x * scaleX, uiPanel.GetViewSize().y);
 		} else if (ad == AdjustType.adjustGird) {
-			uiGrid.cellHeight = uiGrid.cellHeight * sx;
+			uiGrid.cellHeight = uiGrid.cellHeight * scaleX;
 		} else if (ad == AdjustType.adjustTweenPosition) {
 			Vector3 from = GetComponent<TweenPosition>().from;
-			GetComponent<TweenPosition>().from = new Vector3(from.x * sx, from.y, from.z);
+			GetComponent<TweenPosition>().from = new Vector3(from.x * scaleX, from.y, from.z);
 			Vector3 to = GetComponent<TweenPosition>().to;
-			GetComponent<TweenPosition>().to = new Vector3(to.x * sx, to.y, to.z);
+			GetComponent<TweenPosition>().to = new Vector3(to.x * scaleX, to.y, to.z);
 		} else if (ad == AdjustType.adjustGuiTexture) {
 			GetComponent<GUITexture>().pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		}
 		// The x position is scaled in every mode.
-		transform.localPosition = new Vector3(transform.localPosition.x * sx, transform.localPosition.y, transform.localPosition.z);
+		transform.localPosition = new Vector3(transform.localPosition.x * scaleX, transform.localPosition.y, transform.localPosition.z);
 	}
 	
 }

@@ -32,12 +32,12 @@ public class ControlStateController : MonoBehaviour
     void Awake()
     {
         UITweener[] ownTweens = GetComponents<UITweener>();
-        UITweener[] cTweens = null;
+        UITweener[] childTweens = null;
         if (findTweenersInChildren == true)
         {
-            cTweens = GetComponentsInChildren<UITweener>(true);
+            childTweens = GetComponentsInChildren<UITweener>(true);
         }
-        tweens = new UITweener[(ownTweens == null ? 0 : ownTweens.Length) + (cTweens == null ? 0 : cTweens.Length )];
+        tweens = new UITweener[(ownTweens == null ? 0 : ownTweens.Length) + (childTweens == null ? 0 : childTweens.Length )];
         int i = 0;
         if (ownTweens != null)
         {
@@ -46,11 +46,11 @@ public class ControlStateController : MonoBehaviour
                 tweens[i++] = ownTweens[j];
             }
         }
-        if (cTweens != null)
+        if (childTweens != null)
         {
-            for (int j = 0; j < cTweens.Length; ++j)
+            for (int j = 0; j < childTweens.Length; ++j)
             {
-                tweens[i++] = cTweens[j];
+                tweens[i++] = childTweens[j];
             }
         }
 

@@ -12,7 +12,7 @@ public class DialogMissionFail : UIDialog
     public UILabel labelName;
     public UILabel labelType;
     private Action _Action;
-    private List<int> list;
+    private List<int> shownButtons;
     private bool isDeath;
 
     public void Set(int level,E_TaskType type, bool isDeath, bool isGame, Action action)
@@ -54,22 +54,22 @@ public class DialogMissionFail : UIDialog
             Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelFail, "1-" + (level-19));
         }
         this.labelName.text = AppManager.Instance.StorageManager.GetMissionName(level);
-        list = new List<int>();
+        shownButtons = new List<int>();
         // The upgrade and class buttons only appear outside a running game.
         if (!isGame)
         {
-            list.Add(0);
-            list.Add(1);
+            shownButtons.Add(0);
+            shownButtons.Add(1);
         }
         if (isDeath && AppManager.Instance.ModeManager.ModeType!=E_GameMode.Tutorial)
         {
-            list.Add(2);
+            shownButtons.Add(2);
         }
         // Skip is offered only on a replay of a mission that has never been completed; otherwise
         // this run is recorded as played and saved.
         if (AppManager.Instance.StoreManager.gameData.MissionData[level].NotFirst && AppManager.Instance.StoreManager.gameData.MissionData[level].completeNum == 0)
         {
-            list.Add(3);
+            shownButtons.Add(3);
         }
         else
         {
@@ -92,7 +92,7 @@ public class DialogMissionFail : UIDialog
         {
             Button[i].SetActiveRecursively(false);
         }
-        int buttonCount = list.Count;
+        int buttonCount = shownButtons.Count;
         Vector3 position = Button[0].transform.localPosition;
         int start = 0;
         // Centres the visible buttons 100 units apart; with three buttons, x is -100, 0 and 100.
@@ -117,8 +117,8 @@ public class DialogMissionFail : UIDialog
         {
             
             position.x = i * 100 + start;
-            Button[list[i]].transform.localPosition = position;
-            Button[list[i]].SetActiveRecursively(true);
+            Button[shownButtons[i]].transform.localPosition = position;
+            Button[shownButtons[i]].SetActiveRecursively(true);
         }
         this.controller.OnBringInComplete += UpdateButton;
     }

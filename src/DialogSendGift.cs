@@ -12,7 +12,7 @@ public class DialogSendGift : UIDialog
     public UISprite spriteLikeNum;
    private UILabel[] labelGiftNum;
    private UILabel[] labelGiftLike;
-   E_EnemyType e_type;
+   E_EnemyType enemyType;
    Action _action;
    public void Set(Action action)
    {
@@ -35,11 +35,11 @@ public class DialogSendGift : UIDialog
        int height = 12;
        spriteLikeNum.SetDimensions(width, height);
 
-       this.e_type = Player.Instance.Owner.BlackBoard.Desires.MeleeTarget.BlackBoard.EnemyType;
+       this.enemyType = Player.Instance.Owner.BlackBoard.Desires.MeleeTarget.BlackBoard.EnemyType;
        for (int i = 0; i < 7; i++)
        {
            labelGiftNum[i].text = "X " + AppManager.Instance.StoreManager.gameData.VMNum[i + 2].ToString();
-           labelGiftLike[i].text = "+ " + AppManager.Instance.StorageManager.GetVMLike(i, e_type).ToString();
+           labelGiftLike[i].text = "+ " + AppManager.Instance.StorageManager.GetVMLike(i, enemyType).ToString();
        }
        this.controller.OnBringInComplete += UpdateButton;
    }
@@ -70,14 +70,14 @@ public class DialogSendGift : UIDialog
             if (AppManager.Instance.StoreManager.gameData.VMNum[id + 2] > 0)
             {
                 AppManager.Instance.AddGift();
-                Player.Instance.Owner.BlackBoard.GiftLike = AppManager.Instance.StorageManager.GetVMLike(id, e_type);
+                Player.Instance.Owner.BlackBoard.GiftLike = AppManager.Instance.StorageManager.GetVMLike(id, enemyType);
                 // -1 means no group bonus; gifts 0-3 give 50 only to their matching group, gifts 5
                 // and 6 give 30 or 50 to any group except Security, and gift 4 gives none.
                 Player.Instance.Owner.BlackBoard.GiftGroupType = -1;
                 switch (id)
                 {
                     case 0:
-                        if (Utils.GetGroupType(e_type) == E_GroupType.Nerds)
+                        if (Utils.GetGroupType(enemyType) == E_GroupType.Nerds)
                         {
                             Player.Instance.Owner.BlackBoard.GiftGroupType = 0;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
@@ -85,7 +85,7 @@ public class DialogSendGift : UIDialog
                        
                         break;
                     case 1:
-                        if (Utils.GetGroupType(e_type) == E_GroupType.Preppies)
+                        if (Utils.GetGroupType(enemyType) == E_GroupType.Preppies)
                         {
                             Player.Instance.Owner.BlackBoard.GiftGroupType = 3;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
@@ -93,7 +93,7 @@ public class DialogSendGift : UIDialog
                        
                         break;
                     case 2:
-                        if (Utils.GetGroupType(e_type) == E_GroupType.Bullies)
+                        if (Utils.GetGroupType(enemyType) == E_GroupType.Bullies)
                         {
                             Player.Instance.Owner.BlackBoard.GiftGroupType = 1;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
@@ -101,7 +101,7 @@ public class DialogSendGift : UIDialog
                         
                         break;
                     case 3:
-                        if (Utils.GetGroupType(e_type) == E_GroupType.Jocks)
+                        if (Utils.GetGroupType(enemyType) == E_GroupType.Jocks)
                         {
                             Player.Instance.Owner.BlackBoard.GiftGroupType = 2;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
@@ -111,16 +111,16 @@ public class DialogSendGift : UIDialog
                     case 4:
                         break;
                     case 5:
-                        if (Utils.GetGroupType(e_type) != E_GroupType.Security)
+                        if (Utils.GetGroupType(enemyType) != E_GroupType.Security)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)Utils.GetGroupType(e_type);
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)Utils.GetGroupType(enemyType);
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 30;
                         }
                         break;
                     case 6:
-                        if (Utils.GetGroupType(e_type) != E_GroupType.Security)
+                        if (Utils.GetGroupType(enemyType) != E_GroupType.Security)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)Utils.GetGroupType(e_type);
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)Utils.GetGroupType(enemyType);
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
                         }
                         break;

@@ -70,7 +70,7 @@ public class InventoryMenu : ShellMenu {
 	public GameObject[] StarNo;
 	
 	
-	private bool isFirst;
+	private bool isInit;
 	
 	private int selectNum;
 	
@@ -78,7 +78,7 @@ public class InventoryMenu : ShellMenu {
 	
 	private int CurrentAllLen;
 	
-	private int eqiupNum;
+	private int equipNum;
 	
 	/// <summary>
 	/// A property value of PropMax fills PropLen pixels, so each point is 20 px.
@@ -92,15 +92,15 @@ public class InventoryMenu : ShellMenu {
 	private int tutorialId;
 
 	/// <summary>
-	/// isFirst makes later calls run only base.Init. RightInfo and RightBg need six entries, Button
+	/// isInit makes later calls run only base.Init. RightInfo and RightBg need six entries, Button
 	/// two, spritePro three.
 	/// </summary>
 	public override void Init () {
 		base.Init();
-		if (isFirst) {
+		if (isInit) {
 			return;
 		}
-		isFirst = true;
+		isInit = true;
 		
 		// left show state
 		int slotCount = 6;
@@ -168,7 +168,7 @@ public class InventoryMenu : ShellMenu {
 
 	public override void OnEnter () {
 		base.OnEnter();
-		if (!isFirst) {
+		if (!isInit) {
 			Init();
 		}
 		bg.SetActiveRecursively(true);
@@ -184,7 +184,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 0;
 				startNum = GlobeData.GlovesStartNum;
 				CurrentAllLen = 5;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.GlovesNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.GlovesNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "STUN";
@@ -194,7 +194,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 1;
 				startNum = GlobeData.BatStartNum;
 				CurrentAllLen = 6;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.BatNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.BatNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "PARRY";
@@ -205,7 +205,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 2;
 				startNum = GlobeData.SlingStartNum;
 				CurrentAllLen = 6;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.SlingNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.SlingNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "SPEED";
@@ -215,7 +215,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 3;
 				startNum = GlobeData.HatStartNum;
 				CurrentAllLen = 5;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.HatNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.HatNum;
 				break;
 		}
 		// left and right
@@ -239,10 +239,10 @@ public class InventoryMenu : ShellMenu {
 		}
 		
 		// -1 means nothing equipped, which only hats can reach, so selection falls back to slot 0.
-		if (eqiupNum == -1) {
+		if (equipNum == -1) {
 			selectNum = 0;
 		} else {
-			selectNum = eqiupNum;
+			selectNum = equipNum;
 		}
 		
 		
@@ -309,7 +309,7 @@ public class InventoryMenu : ShellMenu {
 			labelButtonBg[1].SetActiveRecursively(false);
 			labelButtonNum[1].gameObject.SetActiveRecursively(false);
 			
-			if (selectNum == eqiupNum) {
+			if (selectNum == equipNum) {
 				labelButtonInfo.text = "EQIUPED";
 			} else {
 				labelButtonInfo.text = "EQIUP";
@@ -365,8 +365,8 @@ public class InventoryMenu : ShellMenu {
 			
 			// Bars show the equipped item's value, or 0 with nothing equipped; the difference
 			// segment starts where that bar ends.
-			if (eqiupNum != -1) {
-				oldValue = AppManager.Instance.StorageManager.GetInventoryPro(eqiupNum + startNum, i);
+			if (equipNum != -1) {
+				oldValue = AppManager.Instance.StorageManager.GetInventoryPro(equipNum + startNum, i);
 			}
 			newValue = AppManager.Instance.StorageManager.GetInventoryPro(selectNum + startNum, i);
 			
@@ -378,7 +378,7 @@ public class InventoryMenu : ShellMenu {
 			spritePro[i].SetDimensions(oldLen, PropH);
 			
 			// When the selection is the equipped item, no difference is drawn.
-			if(eqiupNum == selectNum){
+			if(equipNum == selectNum){
 				spriteRed[i].gameObject.SetActiveRecursively(false);
 				spriteGreen[i].gameObject.SetActiveRecursively(false);
 			} else if (newValue > oldValue) {
@@ -421,8 +421,8 @@ public class InventoryMenu : ShellMenu {
 			
 			if (AppManager.Instance.StoreManager.gameData.WeaponFlag[i + startNum]) {
 				
-				// eqiupNum is a local slot index, so it is compared with i.
-				if (eqiupNum == i) {
+				// equipNum is a local slot index, so it is compared with i.
+				if (equipNum == i) {
 					spriteGem[i].SetActiveRecursively(false);
 					spriteMoney[i].SetActiveRecursively(false);
 					labelPrice[i].gameObject.SetActiveRecursively(false);
@@ -528,41 +528,41 @@ public class InventoryMenu : ShellMenu {
 				// buy
 				AppManager.Instance.BuyInventory(selectNum + startNum, BuyInventory);
 			} else {
-				// eqiup
-				EqiupInventory();
+				// equip
+				EquipInventory();
 			}
 		}
 	}
 	
 	// Button Clicks
-	private void EqiupInventory() {
+	private void EquipInventory() {
 		// Hats toggle, so equipping the worn hat clears it to -1. Weapons cannot be unequipped,
 		// and re-equipping returns without saving.
 		if (Type == E_InventoryType.HAT) {
-			if (eqiupNum == selectNum) {
-				eqiupNum = -1;
+			if (equipNum == selectNum) {
+				equipNum = -1;
 			} else {
-				eqiupNum = selectNum;
+				equipNum = selectNum;
 			}
 		} else {
-			if (eqiupNum == selectNum) {
+			if (equipNum == selectNum) {
 				return;
 			}
-			eqiupNum = selectNum;
+			equipNum = selectNum;
 		}
 		// The choice goes to this type's own field before saving and redrawing.
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
@@ -574,19 +574,19 @@ public class InventoryMenu : ShellMenu {
 	private void UpgradeInventory() {
 		ShellManager.Instance.ShowDialogUpgradeDone(selectNum + startNum);
 		// A finished upgrade also equips the item and refreshes the top menu.
-		eqiupNum = selectNum;
+		equipNum = selectNum;
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
@@ -600,19 +600,19 @@ public class InventoryMenu : ShellMenu {
 		ShellManager.Instance.ShowDialogGetInventory(selectNum + startNum, false);
 		
 		// A bought item is equipped at once and the top menu refreshed.
-		eqiupNum = selectNum;
+		equipNum = selectNum;
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
