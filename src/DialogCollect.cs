@@ -53,7 +53,7 @@ public class DialogCollect:UIDialog
             }
         }
         // The progress bar fills to 423 at 20 pieces; 10 pieces gives 211 after integer division.
-        int progressLen = collectNum*423/20;
+        int progressLen = collectNum*423/GlobeData.WeaponCollectNum;
         // Older saves may lack the claim flags, so a 3x2 all-false table is created and saved
         // before UpdateItem reads it.
         if (AppManager.Instance.StoreManager.gameData.WeaponClam == null)
@@ -115,7 +115,7 @@ public class DialogCollect:UIDialog
             labelClam[1].gameObject.SetActiveRecursively(false); 
         }
         // The final tier uses the weapon's ownership flag rather than a claim flag.
-        if (collectNum == 20)
+        if (collectNum == GlobeData.WeaponCollectNum)
         {
             if (AppManager.Instance.StoreManager.gameData.WeaponFlag[weaponNum])
             {
@@ -174,7 +174,7 @@ public class DialogCollect:UIDialog
     /// </summary>
     public void ClamAction2()
     {
-        if (collectNum >= 20)
+        if (collectNum >= GlobeData.WeaponCollectNum)
         {
             AppManager.Instance.StoreManager.gameData.WeaponFlag[weaponNum] = true;
             AppManager.Instance.StoreManager.Save();

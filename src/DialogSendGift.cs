@@ -79,7 +79,7 @@ public class DialogSendGift : UIDialog
                     case 0:
                         if (Utils.GetGroupType(enemyType) == E_GroupType.Nerds)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = 0;
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)E_GroupType.Nerds;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
                         }
                        
@@ -87,7 +87,7 @@ public class DialogSendGift : UIDialog
                     case 1:
                         if (Utils.GetGroupType(enemyType) == E_GroupType.Preppies)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = 3;
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)E_GroupType.Preppies;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
                         }
                        
@@ -95,7 +95,7 @@ public class DialogSendGift : UIDialog
                     case 2:
                         if (Utils.GetGroupType(enemyType) == E_GroupType.Bullies)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = 1;
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)E_GroupType.Bullies;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
                         }
                         
@@ -103,7 +103,7 @@ public class DialogSendGift : UIDialog
                     case 3:
                         if (Utils.GetGroupType(enemyType) == E_GroupType.Jocks)
                         {
-                            Player.Instance.Owner.BlackBoard.GiftGroupType = 2;
+                            Player.Instance.Owner.BlackBoard.GiftGroupType = (int)E_GroupType.Jocks;
                             Player.Instance.Owner.BlackBoard.GiftGroupNum = 50;
                         }
                         
