@@ -428,9 +428,9 @@ public class MiniMapManager : MonoBehaviour {
 		}
 	}
 	//计算导航点
-	public NavMeshPath GetLine(Vector3 pos0, Vector3 pos1) {
+	public NavMeshPath GetLine(Vector3 target, Vector3 start) {
         NavMeshPath path = new NavMeshPath();
-        if(NavMesh.CalculatePath(pos1, pos0, NavMesh.AllAreas, path)) {
+        if(NavMesh.CalculatePath(start, target, NavMesh.AllAreas, path)) {
             return path;
         }
 		return null;
