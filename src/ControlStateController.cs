@@ -220,7 +220,7 @@ public class ControlStateController : MonoBehaviour
                 Awake();
             }
 
-            //force the bring in animation to end before the dismiss animtaion
+            //force the bring in animation to end before the dismiss animation
             if (state == ControlState.BringIn)
             {
                 // Without this, the bring-in tweens would keep running and Update would wait for

@@ -181,7 +181,7 @@ public class DialogDailyBonus : UIDialog {
 				rewardData.type = 0;
 				rewardData.num = 100;
 				break;
-			case 1: // 5 gems/ clottherching
+			case 1: // 5 gems/ clothing
 				if (AppManager.Instance.StoreManager.gameData.WeaponFlag[GlobeData.HatStartNum])
 				{
 					rewardData.type = 1;

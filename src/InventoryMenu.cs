@@ -35,7 +35,7 @@ public class InventoryMenu : ShellMenu {
 	private UILabel[] labelInfo;
 	
 	
-	// check buble
+	// check bubble
 	
 	private UILabel[] labelButtonNum;
 	
@@ -136,7 +136,7 @@ public class InventoryMenu : ShellMenu {
 		
 		
 		
-		// check buble
+		// check bubble
 		spriteRed = new UISprite[3];
 		spriteGreen = new UISprite[3];
 		for (int i = 0; i < 3; ++i) {
@@ -354,7 +354,7 @@ public class InventoryMenu : ShellMenu {
 			
 		}
 
-		// upgrade check buble
+		// upgrade check bubble
 		for (int i = 0; i < 3; ++i) {
 			
 			spriteRed[i].gameObject.SetActiveRecursively(true);
