@@ -35,7 +35,7 @@ public class InventoryMenu : ShellMenu {
 	private UILabel[] labelInfo;
 	
 	
-	// check buble
+	// check bubble
 	
 	private UILabel[] labelButtonNum;
 	
@@ -70,7 +70,7 @@ public class InventoryMenu : ShellMenu {
 	public GameObject[] StarNo;
 	
 	
-	private bool isFirst;
+	private bool isInit;
 	
 	private int selectNum;
 	
@@ -78,7 +78,7 @@ public class InventoryMenu : ShellMenu {
 	
 	private int CurrentAllLen;
 	
-	private int eqiupNum;
+	private int equipNum;
 	
 	/// <summary>
 	/// A property value of PropMax fills PropLen pixels, so each point is 20 px.
@@ -92,30 +92,30 @@ public class InventoryMenu : ShellMenu {
 	private int tutorialId;
 
 	/// <summary>
-	/// isFirst makes later calls run only base.Init. RightInfo and RightBg need six entries, Button
+	/// isInit makes later calls run only base.Init. RightInfo and RightBg need six entries, Button
 	/// two, spritePro three.
 	/// </summary>
 	public override void Init () {
 		base.Init();
-		if (isFirst) {
+		if (isInit) {
 			return;
 		}
-		isFirst = true;
+		isInit = true;
 		
 		// left show state
-		int num = 6;
-		labelPrice = new UILabel[num];
-		spriteGem = new GameObject[num];
-		spriteMoney = new GameObject[num];
-		labelInfo = new UILabel[num];
-		for (int i = 0; i < num; ++i) {
+		int slotCount = 6;
+		labelPrice = new UILabel[slotCount];
+		spriteGem = new GameObject[slotCount];
+		spriteMoney = new GameObject[slotCount];
+		labelInfo = new UILabel[slotCount];
+		for (int i = 0; i < slotCount; ++i) {
 			labelPrice[i] = RightInfo[i].transform.Find("LabelNum").gameObject.GetComponent<UILabel>();
 			labelInfo[i] = RightInfo[i].transform.Find("LabelInfo").gameObject.GetComponent<UILabel>();
 			spriteMoney[i] = RightInfo[i].transform.Find("SpriteM").gameObject;
 			spriteGem[i] = RightInfo[i].transform.Find("SpriteG").gameObject;
 		}
 		
-		for (int i = 0; i < num; ++i) {
+		for (int i = 0; i < slotCount; ++i) {
 			// Slot clicks report the local index, not the global id.
 			RightBg[i].GetComponent<InventoryItem>().Set(i, SelectClick);
 		}
@@ -131,12 +131,12 @@ public class InventoryMenu : ShellMenu {
 			spriteButtonM[i] = Button[i].transform.Find("SpriteM").gameObject;
 		}
 		// This label shows the equip state, or "View Collect" for an item that cannot be bought.
-		labelButtonInfo = Button[1].transform.transform.Find("LabelInfo").GetComponent<UILabel>();
+		labelButtonInfo = Button[1].transform.Find("LabelInfo").GetComponent<UILabel>();
 		
 		
 		
 		
-		// check buble
+		// check bubble
 		spriteRed = new UISprite[3];
 		spriteGreen = new UISprite[3];
 		for (int i = 0; i < 3; ++i) {
@@ -145,19 +145,19 @@ public class InventoryMenu : ShellMenu {
 		}
 	}
 	
-	void SelectClick (int num) {
+	void SelectClick (int slot) {
 		// Clicking the slot already selected does nothing.
-		if (num == selectNum) {
+		if (slot == selectNum) {
 			return;
 		}
 		
 		// For weapons, slot 0 cannot be selected while it is not owned; hats allow it.
-		if (num == 0 && !AppManager.Instance.StoreManager.gameData.WeaponFlag[startNum]) {
+		if (slot == 0 && !AppManager.Instance.StoreManager.gameData.WeaponFlag[startNum]) {
 			if (Type == E_InventoryType.BAT || Type == E_InventoryType.GLOVES || Type == E_InventoryType.SLING) {
 				return;
 			}
 		}
-		selectNum = num;
+		selectNum = slot;
 		UpdateSelect();
 	}
 	
@@ -168,7 +168,7 @@ public class InventoryMenu : ShellMenu {
 
 	public override void OnEnter () {
 		base.OnEnter();
-		if (!isFirst) {
+		if (!isInit) {
 			Init();
 		}
 		bg.SetActiveRecursively(true);
@@ -184,7 +184,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 0;
 				startNum = GlobeData.GlovesStartNum;
 				CurrentAllLen = 5;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.GlovesNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.GlovesNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "STUN";
@@ -194,7 +194,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 1;
 				startNum = GlobeData.BatStartNum;
 				CurrentAllLen = 6;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.BatNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.BatNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "PARRY";
@@ -205,7 +205,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 2;
 				startNum = GlobeData.SlingStartNum;
 				CurrentAllLen = 6;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.SlingNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.SlingNum;
 				
 				labelProName[0].text = "ATTACK";
 				labelProName[1].text = "SPEED";
@@ -215,7 +215,7 @@ public class InventoryMenu : ShellMenu {
 				headerIndex = 3;
 				startNum = GlobeData.HatStartNum;
 				CurrentAllLen = 5;
-				eqiupNum = AppManager.Instance.StoreManager.gameData.HatNum;
+				equipNum = AppManager.Instance.StoreManager.gameData.HatNum;
 				break;
 		}
 		// left and right
@@ -239,10 +239,10 @@ public class InventoryMenu : ShellMenu {
 		}
 		
 		// -1 means nothing equipped, which only hats can reach, so selection falls back to slot 0.
-		if (eqiupNum == -1) {
+		if (equipNum == -1) {
 			selectNum = 0;
 		} else {
-			selectNum = eqiupNum;
+			selectNum = equipNum;
 		}
 		
 		
@@ -309,7 +309,7 @@ public class InventoryMenu : ShellMenu {
 			labelButtonBg[1].SetActiveRecursively(false);
 			labelButtonNum[1].gameObject.SetActiveRecursively(false);
 			
-			if (selectNum == eqiupNum) {
+			if (selectNum == equipNum) {
 				labelButtonInfo.text = "EQIUPED";
 			} else {
 				labelButtonInfo.text = "EQIUP";
@@ -354,7 +354,7 @@ public class InventoryMenu : ShellMenu {
 			
 		}
 
-		// upgrade check buble
+		// upgrade check bubble
 		for (int i = 0; i < 3; ++i) {
 			
 			spriteRed[i].gameObject.SetActiveRecursively(true);
@@ -365,20 +365,20 @@ public class InventoryMenu : ShellMenu {
 			
 			// Bars show the equipped item's value, or 0 with nothing equipped; the difference
 			// segment starts where that bar ends.
-			if (eqiupNum != -1) {
-				oldValue = AppManager.Instance.StorageManager.GetInventoryPro(eqiupNum + startNum, i);
+			if (equipNum != -1) {
+				oldValue = AppManager.Instance.StorageManager.GetInventoryPro(equipNum + startNum, i);
 			}
 			newValue = AppManager.Instance.StorageManager.GetInventoryPro(selectNum + startNum, i);
 			
 			// Width is value * 20, at least PropH * 2 / 5 = 4 px; value 3 gives 60.
-			int num = oldValue * PropLen / PropMax;
-			if (num < PropH * 2 / 5) {
-				num = PropH * 2 / 5;
+			int oldLen = oldValue * PropLen / PropMax;
+			if (oldLen < PropH * 2 / 5) {
+				oldLen = PropH * 2 / 5;
 			}
-			spritePro[i].SetDimensions(num, PropH);
+			spritePro[i].SetDimensions(oldLen, PropH);
 			
 			// When the selection is the equipped item, no difference is drawn.
-			if(eqiupNum == selectNum){
+			if(equipNum == selectNum){
 				spriteRed[i].gameObject.SetActiveRecursively(false);
 				spriteGreen[i].gameObject.SetActiveRecursively(false);
 			} else if (newValue > oldValue) {
@@ -387,13 +387,13 @@ public class InventoryMenu : ShellMenu {
 				// A gain extends in green, e.g. old 3 and new 5 give 40 px starting at x = 60.
 				int newLen = (newValue - oldValue) * PropLen / PropMax;
 				spriteGreen[i].SetDimensions(newLen, PropH);
-				spriteGreen[i].transform.localPosition = new Vector3(num, 0, 0);
+				spriteGreen[i].transform.localPosition = new Vector3(oldLen, 0, 0);
 				
 			} else if (newValue < oldValue) {
 				spriteGreen[i].gameObject.SetActiveRecursively(false);
 				int newLen = (oldValue - newValue) * PropLen / PropMax;
 				spriteRed[i].SetDimensions(newLen, PropH);
-				spriteRed[i].transform.localPosition = new Vector3(num, 0, 0);
+				spriteRed[i].transform.localPosition = new Vector3(oldLen, 0, 0);
 
 			} else {
 				spriteRed[i].gameObject.SetActiveRecursively(false);
@@ -421,8 +421,8 @@ public class InventoryMenu : ShellMenu {
 			
 			if (AppManager.Instance.StoreManager.gameData.WeaponFlag[i + startNum]) {
 				
-				// eqiupNum is a local slot index, so it is compared with i.
-				if (eqiupNum == i) {
+				// equipNum is a local slot index, so it is compared with i.
+				if (equipNum == i) {
 					spriteGem[i].SetActiveRecursively(false);
 					spriteMoney[i].SetActiveRecursively(false);
 					labelPrice[i].gameObject.SetActiveRecursively(false);
@@ -442,9 +442,7 @@ public class InventoryMenu : ShellMenu {
 			} else if (AppManager.Instance.StorageManager.GetInventoryType(i + startNum) == ECurrencyType.HARD) {
 				labelInfo[i].gameObject.SetActiveRecursively(false);
 				spriteGem[i].SetActiveRecursively(false);
-				string str2 = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";
-				labelPrice[i].text = str2;
-				labelPrice[i].text = str2;
+				labelPrice[i].text = AppManager.Instance.StorageManager.GetInventoryPrice(i + startNum) + "";
 			} else {                    
 				// lock
                 if(i == 0)
@@ -530,41 +528,41 @@ public class InventoryMenu : ShellMenu {
 				// buy
 				AppManager.Instance.BuyInventory(selectNum + startNum, BuyInventory);
 			} else {
-				// eqiup
-				EqiupInventory();
+				// equip
+				EquipInventory();
 			}
 		}
 	}
 	
 	// Button Clicks
-	private void EqiupInventory() {
+	private void EquipInventory() {
 		// Hats toggle, so equipping the worn hat clears it to -1. Weapons cannot be unequipped,
 		// and re-equipping returns without saving.
 		if (Type == E_InventoryType.HAT) {
-			if (eqiupNum == selectNum) {
-				eqiupNum = -1;
+			if (equipNum == selectNum) {
+				equipNum = -1;
 			} else {
-				eqiupNum = selectNum;
+				equipNum = selectNum;
 			}
 		} else {
-			if (eqiupNum == selectNum) {
+			if (equipNum == selectNum) {
 				return;
 			}
-			eqiupNum = selectNum;
+			equipNum = selectNum;
 		}
 		// The choice goes to this type's own field before saving and redrawing.
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
@@ -576,19 +574,19 @@ public class InventoryMenu : ShellMenu {
 	private void UpgradeInventory() {
 		ShellManager.Instance.ShowDialogUpgradeDone(selectNum + startNum);
 		// A finished upgrade also equips the item and refreshes the top menu.
-		eqiupNum = selectNum;
+		equipNum = selectNum;
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
@@ -602,19 +600,19 @@ public class InventoryMenu : ShellMenu {
 		ShellManager.Instance.ShowDialogGetInventory(selectNum + startNum, false);
 		
 		// A bought item is equipped at once and the top menu refreshed.
-		eqiupNum = selectNum;
+		equipNum = selectNum;
 		switch (Type) {
 			case E_InventoryType.GLOVES:
-				AppManager.Instance.StoreManager.gameData.GlovesNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.GlovesNum = equipNum;
 				break;
 			case E_InventoryType.BAT:
-				AppManager.Instance.StoreManager.gameData.BatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.BatNum = equipNum;
 				break;
 			case E_InventoryType.SLING:
-				AppManager.Instance.StoreManager.gameData.SlingNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.SlingNum = equipNum;
 				break;
 			case E_InventoryType.HAT:
-				AppManager.Instance.StoreManager.gameData.HatNum = eqiupNum;
+				AppManager.Instance.StoreManager.gameData.HatNum = equipNum;
 				break;
 			
 		}
