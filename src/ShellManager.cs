@@ -1,8 +1,5 @@
-using System.IO.Compression;
 using UnityEngine;
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 public class ShellManager : MonoBehaviour
 {
@@ -633,7 +630,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Tutorial - Respect
     public void ShowDialogTutorialRespect()
     {
-        GameObject go = (GameObject)Instantiate(DialogTutorialRespect);
+        GameObject go = Instantiate(DialogTutorialRespect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogTutorialRespect>();
         // When the prefab lacks the expected component, the popup is still created and parented
@@ -648,7 +645,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - UnLockCollect
     public void ShowDialogUnLockCollect()
     {
-        GameObject go = (GameObject)Instantiate(DialogUnLockCollect);
+        GameObject go = Instantiate(DialogUnLockCollect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUnLockCollect>();
         if (data != null)
@@ -660,7 +657,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - AddProp
     public void ShowDialogAddProp(int id)
     {
-        GameObject go = (GameObject)Instantiate(DialogAddProp);
+        GameObject go = Instantiate(DialogAddProp);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogAddProp>();
         if (data != null)
@@ -675,7 +672,7 @@ public class ShellManager : MonoBehaviour
     {
         // The level-up flag is cleared before the popup is built, so it is not queued again.
         AppManager.Instance.IsShowLevelUp = false;
-        GameObject go = (GameObject)Instantiate(DialogLevelUp);
+        GameObject go = Instantiate(DialogLevelUp);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogLevelUp>();
         if (data != null)
@@ -688,7 +685,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Level
     public void ShowDialogLevel()
     {
-        GameObject go = (GameObject)Instantiate(DialogLevel);
+        GameObject go = Instantiate(DialogLevel);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogLevel>();
         if (data != null)
@@ -701,7 +698,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - GetGift
     public void ShowDialogGetGift(int likeNum, int repuType, int reputNum)
     {
-        GameObject go = (GameObject)Instantiate(DialogGetGift);
+        GameObject go = Instantiate(DialogGetGift);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetGift>();
         if (data != null)
@@ -714,7 +711,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - GetDeathBox
     public void ShowDialogGetDeathBox(int id, int num)
     {
-        GameObject go = (GameObject)Instantiate(DialogGetDeathBox);
+        GameObject go = Instantiate(DialogGetDeathBox);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetDeathBox>();
         if (data != null)
@@ -735,7 +732,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Respect
     public void ShowDialogRespect(int id, int num)
     {
-        GameObject go = (GameObject)Instantiate(DialogRespect);
+        GameObject go = Instantiate(DialogRespect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogRespect>();
         if (data != null)
@@ -760,7 +757,7 @@ public class ShellManager : MonoBehaviour
         {
             BackKeyManager.Instance.PushToStack(tParam._type, tParam._obj);
         }
-        GameObject go = (GameObject)Instantiate(DialogGetPiece);
+        GameObject go = Instantiate(DialogGetPiece);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetPiece>();
         if (data != null)
@@ -774,7 +771,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogRate()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogRate);
+        GameObject go = Instantiate(DialogRate);
         InitPopupObj(go, popupsRoot);
         // The rate popup is built from the query dialog component, with Rate as its confirm
         // action.
@@ -795,7 +792,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogCredits()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogCredits);
+        GameObject go = Instantiate(DialogCredits);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<UIDialog>();
         if (data != null)
@@ -808,7 +805,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogExitGame()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogExitGame);
+        GameObject go = Instantiate(DialogExitGame);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogExitGame>();
         if (data != null)
@@ -827,7 +824,7 @@ public class ShellManager : MonoBehaviour
             return;
         }
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogDailyBonus);
+        GameObject go = Instantiate(DialogDailyBonus);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogDailyBonus>();
         if (data != null)
@@ -841,7 +838,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogSendGift(Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogSendGift);
+        GameObject go = Instantiate(DialogSendGift);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSendGift>();
         if (data != null)
@@ -855,7 +852,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogMissionFail(int level, E_TaskType type, bool isDeath, bool isGame, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogMissionFail);
+        GameObject go = Instantiate(DialogMissionFail);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogMissionFail>();
         if (data != null)
@@ -869,7 +866,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogClassFail(Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogClassFail);
+        GameObject go = Instantiate(DialogClassFail);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassFail>();
         if (data != null)
@@ -883,7 +880,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogClassEnd(int id, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogClassEnd);
+        GameObject go = Instantiate(DialogClassEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassEnd>();
         if (data != null)
@@ -897,7 +894,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogBiology()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogBiology);
+        GameObject go = Instantiate(DialogBiology);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogBiology>();
         if (data != null)
@@ -911,7 +908,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogRocketCar()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogRocketCar);
+        GameObject go = Instantiate(DialogRocketCar);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogRocketCar>();
         if (data != null)
@@ -925,7 +922,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogEnglish(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogEnglish);
+        GameObject go = Instantiate(DialogEnglish);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogEnglish>();
         if (data != null)
@@ -940,7 +937,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogChemistry(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogChemistry);
+        GameObject go = Instantiate(DialogChemistry);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogChemistry>();
         if (data != null)
@@ -954,7 +951,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogSetting()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogSetting);
+        GameObject go = Instantiate(DialogSetting);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSetting>();
         if (data != null)
@@ -968,7 +965,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogUpgrade(int index, E_InventoryType type, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogUpgrade);
+        GameObject go = Instantiate(DialogUpgrade);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUpgrade>();
         if (data != null)
@@ -982,7 +979,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogUpgradeDone(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogUpgradeDone);
+        GameObject go = Instantiate(DialogUpgradeDone);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUpgradeDone>();
         if (data != null)
@@ -996,7 +993,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogGetInventory(int id, bool IsShow)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogGetInventory);
+        GameObject go = Instantiate(DialogGetInventory);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetInventory>();
         if (data != null)
@@ -1012,7 +1009,7 @@ public class ShellManager : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
         // id both picks the prefab and is passed to Set, so it must be a valid index into
         // DialogSale.
-        GameObject go = (GameObject)Instantiate(DialogSale[id]);
+        GameObject go = Instantiate(DialogSale[id]);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSale>();
         if (data != null)
@@ -1026,7 +1023,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogPurchase(ECurrencyType type, DialogVendingMachine dialog)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogPurchase);
+        GameObject go = Instantiate(DialogPurchase);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogPurchase>();
         if (data != null)
@@ -1039,7 +1036,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Ads
     public void ShowDialogAds(Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogAds);
+        GameObject go = Instantiate(DialogAds);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogAds>();
         if (data != null)
@@ -1053,7 +1050,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogVendingMachine()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogVendingMachine);
+        GameObject go = Instantiate(DialogVendingMachine);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogVendingMachine>();
         if (data != null)
@@ -1068,7 +1065,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogCollect(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogCollect);
+        GameObject go = Instantiate(DialogCollect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCollect>();
         if (data != null)
@@ -1082,7 +1079,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogCarTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogCarTutorial);
+        GameObject go = Instantiate(DialogCarTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCarTutorial>();
         if (data != null)
@@ -1096,7 +1093,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogQueryBuyCollect(int id, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogQuery);
+        GameObject go = Instantiate(DialogQuery);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogQuery>();
         if (data != null)
@@ -1109,7 +1106,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogQuery(E_QuertyType type, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogQuery);
+        GameObject go = Instantiate(DialogQuery);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogQuery>();
         if (data != null)
@@ -1123,7 +1120,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogCarEnd(int score, Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogCarEnd);
+        GameObject go = Instantiate(DialogCarEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCarEnd>();
         if (data != null)
@@ -1137,7 +1134,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogChemistryTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogChemistryTutorial);
+        GameObject go = Instantiate(DialogChemistryTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassTutorial>();
         if (data != null)
@@ -1150,7 +1147,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - BiologyTutorial
     public void ShowDialogBiologyTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogBiologyTutorial);
+        GameObject go = Instantiate(DialogBiologyTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassTutorial>();
         if (data != null)
@@ -1163,7 +1160,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - MissionEnd
     public void ShowDialogMissionEnd(int level, E_TaskType type, Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogMissionEnd);
+        GameObject go = Instantiate(DialogMissionEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogMissionEnd>();
         if (data != null)
@@ -1399,11 +1396,11 @@ public class ShellManager : MonoBehaviour
         // split used for logging.
         if (num < 20)
         {
-            ((TaskMissionMenu as TaskMainMenu) as TaskMainMenu).UpdateTask(num);
+            (TaskMissionMenu as TaskMainMenu).UpdateTask(num);
         }
         else
         {
-            ((TaskSideMenu as TaskMainMenu) as TaskMainMenu).UpdateTask(num);
+            (TaskSideMenu as TaskMainMenu).UpdateTask(num);
         }
     }
 }

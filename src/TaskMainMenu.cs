@@ -23,7 +23,7 @@ public class TaskMainMenu : ShellMenu
 
 	private void AddTaskItem(int missionNum)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.itemPrefab);
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.itemPrefab);
 		if (gameObject != null)
 		{
 			MissionItem component = gameObject.GetComponent<MissionItem>();

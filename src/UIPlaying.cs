@@ -1828,7 +1828,7 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
     public void ShowDialogText(string str)
     {
-        GameObject levelUpObj = (GameObject)Instantiate(dialogText);
+        GameObject levelUpObj = Instantiate(dialogText);
         InitPopupObj(levelUpObj, popupsRoot);
         DialogText notice = levelUpObj.GetComponent<DialogText>();
         if (notice != null)
