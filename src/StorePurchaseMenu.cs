@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -29,7 +28,7 @@ public class StorePurchaseMenu : ShellMenu
 		{
 			this.labelNum[i].text = Platform.coinCount[(num + i)].ToString();
 			this.moneyItem[i].id = num + i;
-			this.moneyItem[i].callBack = new Action(this.BuyCallBack);
+			this.moneyItem[i].callBack = this.BuyCallBack;
 		}
 	}
 
@@ -56,7 +55,7 @@ public class StorePurchaseMenu : ShellMenu
 		base.OnEnter();
 		// The handler is taken off before it is added, so repeated entries keep a single call.
 		this.mainController.OnBringInComplete -= this.UpdateButton;
-		this.mainController.OnBringInComplete = (Action<ControlStateController>)Delegate.Combine(this.mainController.OnBringInComplete, new Action<ControlStateController>(this.UpdateButton));
+		this.mainController.OnBringInComplete += this.UpdateButton;
 		this.bg.SetActiveRecursively(true);
 	}
 

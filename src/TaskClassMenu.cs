@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -23,7 +22,7 @@ public class TaskClassMenu : ShellMenu
 		this.bg.SetActiveRecursively(true);
 		for (int i = 0; i < 4; i++)
 		{
-			this.classArry[i].Set(i, new Action<int>(this.Select));
+			this.classArry[i].Set(i, this.Select);
 		}
 		// Selecting 0 on entry works because OnExit resets selectId to -1; otherwise reopening on
 		// class 0 would skip the update.
