@@ -85,7 +85,7 @@ public class ShellManager : MonoBehaviour
     TalkText[] talkArry;
     int nowTalk = 0;
     System.Action EndTalkAction;
-    GameObject Talknpc;
+    GameObject talkNpc;
 
     int talkLen;
     int talkId;
@@ -193,7 +193,7 @@ public class ShellManager : MonoBehaviour
     {
         // This has to be read before activeMenu changes, so the feature view only flips when the
         // menu moves between a buy menu and a non-buy menu.
-        bool oldFlag = IsBuyMenu();
+        bool wasBuyMenu = IsBuyMenu();
         if (newActive != null)
         {
             //设置旧的Menu的状态改变
@@ -220,11 +220,11 @@ public class ShellManager : MonoBehaviour
 
 
             //设置新的Menu状态改变
-            bool flag = IsBuyMenu();
+            bool isBuyMenu = IsBuyMenu();
             //FeatureView的显示
-            if (oldFlag != flag)
+            if (wasBuyMenu != isBuyMenu)
             {
-                if (flag)
+                if (isBuyMenu)
                 {
                     Platform.HideFeatureView();
                 }
@@ -237,7 +237,7 @@ public class ShellManager : MonoBehaviour
             {
                 // When both menus are non-buy menus the feature view is shown again. When both are
                 // buy menus it is left as it was.
-                if (!flag)
+                if (!isBuyMenu)
                 {
                     ShowFeatureView();
                 }
@@ -319,7 +319,6 @@ public class ShellManager : MonoBehaviour
 
     public bool ProposeClick(Collider collider = null)
     {
-        bool result = false;
         // Real time keeps the delay running while Time.timeScale is 0, so paused menus still
         // accept clicks.
         float time = Time.realtimeSinceStartup;
@@ -329,13 +328,12 @@ public class ShellManager : MonoBehaviour
         // and one at 11.0 passes. Callers that pass null rely on the time rule alone.
         if (lastClickTime == -1f || lastClickTime + MinumumClickDelay <= time || (collider == lastClickCollider && collider != null))
         {
-            result = true;
             lastClickTime = time;
             lastClickCollider = collider;
-            return result;
+            return true;
         }
         Debug.Log("This click was too fast, skipping...");
-        return result;
+        return false;
     }
 
     // start and executed when Restart
@@ -368,18 +366,18 @@ public class ShellManager : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
         if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
         {
-            int num = AppManager.Instance.GetTargtNum();
-            if (num >= 0)
+            int targetNum = AppManager.Instance.GetTargtNum();
+            if (targetNum >= 0)
             {
                 // Targets below 20 are logged in group 0 and the rest in group 1, both 1-based. 0
                 // gives "0-1", 19 gives "0-20", and 20 gives "1-1".
-                if (num < 20)
+                if (targetNum < 20)
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "0-" + (num + 1));
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "0-" + (targetNum + 1));
                 }
                 else
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "1-" + (num - 19));
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "1-" + (targetNum - 19));
                 }
             }
         }
@@ -747,15 +745,15 @@ public class ShellManager : MonoBehaviour
     {
         // If the top back-stack entry is a DialogGetPiece, it is closed first so a new piece
         // replaces it rather than stacking.
-        BackKeyManager.PopupStruct tParam = BackKeyManager.Instance.PopFromStack();
+        BackKeyManager.PopupStruct topPopup = BackKeyManager.Instance.PopFromStack();
 
-        if (tParam != null && tParam._type == "DialogGetPiece")
+        if (topPopup != null && topPopup._type == "DialogGetPiece")
         {
-            tParam._obj.GetComponent<DialogGetPiece>().Close();
+            topPopup._obj.GetComponent<DialogGetPiece>().Close();
         }
-        else if (tParam != null)
+        else if (topPopup != null)
         {
-            BackKeyManager.Instance.PushToStack(tParam._type, tParam._obj);
+            BackKeyManager.Instance.PushToStack(topPopup._type, topPopup._obj);
         }
         GameObject go = Instantiate(DialogGetPiece);
         InitPopupObj(go, popupsRoot);
@@ -1173,14 +1171,14 @@ public class ShellManager : MonoBehaviour
     //各种 dialog
 
     /// <summary>
-    /// Inits the popup GameObject so that it is ancheo to the  passed tratrom.
+    /// Inits the popup GameObject so that it is anchored to the passed transform.
     /// </summary>
     /// <param name="obj">Obj.</param>
-    /// <param name="ts">Ts.</param>
-    void InitPopupObj(GameObject obj, Transform ts)
+    /// <param name="parent">Parent.</param>
+    void InitPopupObj(GameObject obj, Transform parent)
     {
         // Every popup is parented under popupsRoot at zero local position and rotation.
-        obj.transform.parent = ts;
+        obj.transform.parent = parent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localRotation = Quaternion.identity;
 
@@ -1281,12 +1279,12 @@ public class ShellManager : MonoBehaviour
 
 
     /// <summary>
-    /// This overload leaves Talknpc as the previous call set it, and AddTalkDialog still uses
-    /// Talknpc when the talk ends.
+    /// This overload leaves talkNpc as the previous call set it, and AddTalkDialog still uses
+    /// talkNpc when the talk ends.
     /// </summary>
-    public void ShowTalk(int id, Action a)
+    public void ShowTalk(int id, Action endAction)
     {
-        EndTalkAction = a;
+        EndTalkAction = endAction;
         talkId = id;
         nowTalk = 0;
         talkArry = AppManager.Instance.StorageManager.GetTalkText(id);
@@ -1297,10 +1295,10 @@ public class ShellManager : MonoBehaviour
         UIPlaying.Instance.HideInit();
     }
 
-    public void ShowTalk(int id, Action a, GameObject npc)
+    public void ShowTalk(int id, Action endAction, GameObject npc)
     {
-        Talknpc = npc;
-        EndTalkAction = a;
+        talkNpc = npc;
+        EndTalkAction = endAction;
         talkId = id;
         nowTalk = 0;
         talkArry = AppManager.Instance.StorageManager.GetTalkText(id);
@@ -1329,10 +1327,10 @@ public class ShellManager : MonoBehaviour
             // shows the first tutorial hand instead of returning the agent.
             if (talkId == 0 && !AppManager.Instance.StoreManager.gameData.IsTutorial)
             {
-                AgentActionGoTo tAction = AgentActionFactory.Create(AgentActionFactory.E_Type.Goto) as AgentActionGoTo;
-                tAction.Motion = E_MotionType.Walk;
-                tAction.FinalPosition = new Vector3(-33f, 1.8f, 17f);
-                Talknpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(tAction);
+                AgentActionGoTo goToAction = AgentActionFactory.Create(AgentActionFactory.E_Type.Goto) as AgentActionGoTo;
+                goToAction.Motion = E_MotionType.Walk;
+                goToAction.FinalPosition = new Vector3(-33f, 1.8f, 17f);
+                talkNpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(goToAction);
                 TutorialMenu.hand[0].SetActiveRecursively(true);
             }
             else
@@ -1341,7 +1339,7 @@ public class ShellManager : MonoBehaviour
                 // it as the melee target.
                 if (talkId != 23)
                 {
-                    Mission.Instance.ReturnAgent(Talknpc);
+                    Mission.Instance.ReturnAgent(talkNpc);
                 }
             }
 
@@ -1361,7 +1359,7 @@ public class ShellManager : MonoBehaviour
 
     private void KissTalk()
     {
-        Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = Talknpc.GetComponent<AgentHuman>();
+        Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = talkNpc.GetComponent<AgentHuman>();
         Player.Instance.Owner.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Kiss));
         // Invoked by method name, so renaming EndKissTalk silently stops the talk from ending.
         Invoke("EndKissTalk", 3f);
@@ -1370,7 +1368,7 @@ public class ShellManager : MonoBehaviour
     private void EndKissTalk()
     {
         Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = null;
-        Mission.Instance.ReturnAgent(Talknpc);
+        Mission.Instance.ReturnAgent(talkNpc);
         EndTalk();
         Player.Instance.SetActive();
     }
