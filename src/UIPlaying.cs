@@ -199,7 +199,7 @@ public class UIPlaying : MonoInstance<UIPlaying>
     }
     #endregion
 
-    #region misison task
+    #region mission task
     public void ShowGoalAndArrow()
     {
         Invoke("DelayShowGoalAndArrow", 1.0f);
@@ -582,8 +582,8 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
             if (GameManager.Instance.ClassTask != null)
             {
-                int lenGame = GameManager.Instance.ClassTask.Length;
-                for (int i = 0; i < lenGame; i++)
+                int lenClass = GameManager.Instance.ClassTask.Length;
+                for (int i = 0; i < lenClass; i++)
                 {
                     if (GameManager.Instance.ClassTask[i] != null
                         && GameManager.Instance.ClassTask[i].gameObject.active)
@@ -726,20 +726,20 @@ public class UIPlaying : MonoInstance<UIPlaying>
     {
         if (interPress)
         {
-            float dist = 40;
+            float choiceRadius = 40;
             interId = -1;
-            Vector2 temp = UICamera.lastTouchPosition;
+            Vector2 touch = UICamera.lastTouchPosition;
             // Convert pixels to virtual UI units, using the factors set in Awake. For example, on
             // a 1600-pixel-wide screen a touch at x=1200 becomes (1200-800)*0.5 = 200.
-            temp.x -= Screen.width / 2;
-            temp.x *= scaleX;
-            temp.y -= Screen.height / 2;
-            temp.y *= scaleY;
-            if (Vector2.Distance(v2InterLeft, temp) < dist)
+            touch.x -= Screen.width / 2;
+            touch.x *= scaleX;
+            touch.y -= Screen.height / 2;
+            touch.y *= scaleY;
+            if (Vector2.Distance(v2InterLeft, touch) < choiceRadius)
             {
                 interId = 0;
             }
-            else if (Vector2.Distance(v2InterRight, temp) < dist)
+            else if (Vector2.Distance(v2InterRight, touch) < choiceRadius)
             {
                 interId = 1;
             }
@@ -857,9 +857,9 @@ public class UIPlaying : MonoInstance<UIPlaying>
     /// it snaps to y=430, and near the left or right edge to 40 units from that edge. At the bottom
     /// it snaps to a corner.
     /// </summary>
-    public Vector3 ConvertObjToViewPos(Vector3 obj)
+    public Vector3 ConvertObjToViewPos(Vector3 worldPos)
     {
-        Vector3 pos = GameCamera.Instance.MainCamera.WorldToViewportPoint(obj);
+        Vector3 pos = GameCamera.Instance.MainCamera.WorldToViewportPoint(worldPos);
 
         if (pos.z > 0)
         {
@@ -1215,11 +1215,10 @@ public class UIPlaying : MonoInstance<UIPlaying>
     /// </summary>
     public bool IsButtonActive(E_ButtonType type)
     {
-        bool flagActive = true;
         int index = (int)type;
         if (dialogGame.ButtonArry[index] != null)
         {
-            return dialogGame.ButtonArry[index].active == flagActive;
+            return dialogGame.ButtonArry[index].active;
         }
         return false;
     }
@@ -1241,25 +1240,23 @@ public class UIPlaying : MonoInstance<UIPlaying>
     /// </summary>
     public void SetDrinkNum()
     {
-        // Index 18 is used directly here, not through E_ButtonType, so moving the drink button in
-        // the array breaks this method.
-        dialogGame.ButtonArry[18].SetActiveRecursively(true);
+        dialogGame.ButtonArry[(int)E_ButtonType.Drink].SetActiveRecursively(true);
         int type = AppManager.Instance.StoreManager.gameData.DrinkNum;
         if (AppManager.Instance.StoreManager.gameData.VMNum[type] == 0)
         {
-            dialogGame.ButtonArry[18].transform.Find("Label").gameObject.SetActiveRecursively(false);
+            dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("Label").gameObject.SetActiveRecursively(false);
             // XOR with 1 flips between 0 and 1 to select the icon that is not in use. For example,
             // DrinkNum 0 hides "drink1". This only works for drink types 0 and 1.
             type ^= 1;
-            dialogGame.ButtonArry[18].transform.Find("drink" + type).gameObject.SetActiveRecursively(false);
+            dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("drink" + type).gameObject.SetActiveRecursively(false);
         }
         else
         {
-            dialogGame.ButtonArry[18].transform.Find("Label").GetComponent<UILabel>().text =
+            dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("Label").GetComponent<UILabel>().text =
                "X " + AppManager.Instance.StoreManager.gameData.VMNum[type];
             type ^= 1;
-            dialogGame.ButtonArry[18].transform.Find("drink" + type).gameObject.SetActiveRecursively(false);
-            dialogGame.ButtonArry[18].transform.Find("Sprite").gameObject.SetActiveRecursively(false);
+            dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("drink" + type).gameObject.SetActiveRecursively(false);
+            dialogGame.ButtonArry[(int)E_ButtonType.Drink].transform.Find("Sprite").gameObject.SetActiveRecursively(false);
         }
 
     }
@@ -1269,21 +1266,21 @@ public class UIPlaying : MonoInstance<UIPlaying>
     /// ShowInit), requests to show are dropped and requests to hide still pass, so timed or
     /// per-frame code cannot bring buttons back over a dialog or the map.
     /// </summary>
-    public void SetButtonType(E_ButtonType type, bool flag)
+    public void SetButtonType(E_ButtonType type, bool active)
     {
         // Only showing is blocked. Hiding always reaches the button, so HideInit and later hides
         // stay consistent.
-        if (flag && IsHideInit)
+        if (active && IsHideInit)
         {
             return;
         }
         int index = (int)type;
         if (dialogGame.ButtonArry[index] != null)
         {
-            dialogGame.ButtonArry[index].SetActiveRecursively(flag);
+            dialogGame.ButtonArry[index].SetActiveRecursively(active);
             // The drink button also needs its count and icon set up, so showing it always goes
             // through SetDrinkNum as well.
-            if (type == E_ButtonType.Drink && flag)
+            if (type == E_ButtonType.Drink && active)
             {
                 SetDrinkNum();
             }
@@ -1515,27 +1512,25 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
 
     /// <summary>
-    /// Same as SetAllButton, but it skips indices 8 to 11, so those four buttons keep their state
-    /// while the weapon layout is swapped.
+    /// Same as SetAllButton, but it skips Greet, Gift, Kiss and Provoke, so those four buttons keep
+    /// their state while the weapon layout is swapped.
     /// </summary>
-    public void SetAllButtonInChangeWeapon(bool flag)
+    public void SetAllButtonInChangeWeapon(bool active)
     {
         int len = dialogGame.ButtonArry.Length;
         for (int i = 0; i < len; i++)
         {
-            // These indices are fixed array slots, not enum names. If the button array is
-            // reordered, this list has to be changed too.
-            if (i == 8 || i == 9 || i == 10 || i == 11)
+            if (i == (int)E_ButtonType.Greet || i == (int)E_ButtonType.Gift || i == (int)E_ButtonType.Kiss || i == (int)E_ButtonType.Provoke)
             {
                 continue;
             }
             if (dialogGame.ButtonArry[i] != null)
             {
-                dialogGame.ButtonArry[i].SetActiveRecursively(flag);
+                dialogGame.ButtonArry[i].SetActiveRecursively(active);
             }
         }
     }
-    public void SetAllButton(bool flag)
+    public void SetAllButton(bool active)
     {
         int len = dialogGame.ButtonArry.Length;
         for (int i = 0; i < len; i++)
@@ -1543,7 +1538,7 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
             if (dialogGame.ButtonArry[i] != null)
             {
-                dialogGame.ButtonArry[i].SetActiveRecursively(flag);
+                dialogGame.ButtonArry[i].SetActiveRecursively(active);
             }
         }
     }
@@ -1559,8 +1554,8 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
     public void ShowBoxing()
     {
-        // Weapon layouts first clear every button except slots 8 to 11, then add their own. The
-        // next weapon offered is sling if it is unlocked, then bat.
+        // Weapon layouts first clear every button except Greet, Gift, Kiss and Provoke, then add
+        // their own. The next weapon offered is sling if it is unlocked, then bat.
         SetAllButtonInChangeWeapon(false);
         ShowDrink();
         SetButtonType(E_ButtonType.Attack, true);
@@ -1828,9 +1823,9 @@ public class UIPlaying : MonoInstance<UIPlaying>
 
     public void ShowDialogText(string str)
     {
-        GameObject levelUpObj = Instantiate(dialogText);
-        InitPopupObj(levelUpObj, popupsRoot);
-        DialogText notice = levelUpObj.GetComponent<DialogText>();
+        GameObject dialogObj = Instantiate(dialogText);
+        InitPopupObj(dialogObj, popupsRoot);
+        DialogText notice = dialogObj.GetComponent<DialogText>();
         if (notice != null)
         {
             notice.Setup(str, TextBringInComplete);
@@ -1850,9 +1845,9 @@ public class UIPlaying : MonoInstance<UIPlaying>
     /// that component's Awake is called again to set its scale after the new parent. Otherwise the
     /// scale is reset to 1.
     /// </summary>
-    private void InitPopupObj(GameObject obj, Transform ts)
+    private void InitPopupObj(GameObject obj, Transform parent)
     {
-        obj.transform.parent = ts;
+        obj.transform.parent = parent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localRotation = Quaternion.identity;
         if (obj.GetComponent<AdjustPositionX>() != null)
