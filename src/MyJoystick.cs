@@ -60,7 +60,7 @@ public class MyJoystick : MonoBehaviour {
         this.isAlwaysShowing = isAlwaysShowing;
         if(isAlwaysShowing)
         {
-            ShowDynamic1();
+            ShowInPlace();
             isDynamic = false;
         }
     }
@@ -112,10 +112,10 @@ public class MyJoystick : MonoBehaviour {
     /// <summary>
     /// 设置透明度
     /// </summary>
-    /// <param name="apha"></param>
-    private void SetAhpha(float apha)
+    /// <param name="alpha"></param>
+    private void SetAlpha(float alpha)
     {
-        this.root.color = new Color(root.color.r, root.color.g, root.color.b, apha);
+        this.root.color = new Color(root.color.r, root.color.g, root.color.b, alpha);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public class MyJoystick : MonoBehaviour {
     {
         // When hidden, the widget stays nearly transparent and is resized to dynamicWidth x
         // dynamicHeight at defPos, so it still covers that touch area.
-        this.SetAhpha(0.01f);
+        this.SetAlpha(0.01f);
         this.root.width = this.dynamicWidth;
         this.root.height = this.dynamicHeight;
         this.root.transform.localPosition = defPos;
@@ -146,7 +146,7 @@ public class MyJoystick : MonoBehaviour {
     /// <summary>
     /// 动态操纵杆区域显示
     /// </summary>
-    private void ShowDynaimc()
+    private void ShowDynamic()
     {
         this.ShowDynamic(UICamera.currentTouch.pos);
     }
@@ -154,42 +154,41 @@ public class MyJoystick : MonoBehaviour {
     /// <summary>
     /// 动态操纵杆显示
     /// </summary>
-    /// <param name="pot"></param>
-    private void ShowDynamic(Vector3 pot)
+    /// <param name="screenPos"></param>
+    private void ShowDynamic(Vector3 screenPos)
     {
         if (this.isDynamic)
         { 
-            this.SetAhpha(1.0f);
+            this.SetAlpha(1.0f);
 
             // Moves the joystick under the touch.
             SetJoystickSize(radius);	
 
-            float a = UIRoot.GetPixelSizeAdjustment(gameObject);
-            float b = this.root.width * 0.5f;
-            float c = this.root.height * 0.5f;
-            b /= a;
-            c /= a;
-            Vector3 screenPos = pot;
-            float px = (screenPos.x < b) ? (screenPos.x - b) : 0.0f;
-            float py = (screenPos.y < c) ? screenPos.y - c : 0;
+            float pixelAdjustment = UIRoot.GetPixelSizeAdjustment(gameObject);
+            float halfWidth = this.root.width * 0.5f;
+            float halfHeight = this.root.height * 0.5f;
+            halfWidth /= pixelAdjustment;
+            halfHeight /= pixelAdjustment;
+            float px = (screenPos.x < halfWidth) ? (screenPos.x - halfWidth) : 0.0f;
+            float py = (screenPos.y < halfHeight) ? screenPos.y - halfHeight : 0;
 
-            Vector3 ScrPos = this.ScreenPos_to_NGUIPos(screenPos);
+            Vector3 nguiPos = this.ScreenPos_to_NGUIPos(screenPos);
             // Scales x by the aspect ratio relative to 800x480. Example: at 1920x1080, 1.778 /
             // 1.667 is about 1.067, and x is divided by that.
             float orgScale = 800f * 1f / 480;
             float realScale = (float)(Screen.width * 1.0 / Screen.height);
             float scaleRate = realScale / orgScale;
-            ScrPos.x /= scaleRate;
-            this.transform.localPosition =  ScrPos;
+            nguiPos.x /= scaleRate;
+            this.transform.localPosition =  nguiPos;
         }
     }
 
     /// <summary>
     /// 动态操纵杆显示
     /// </summary>
-    private void ShowDynamic1()
+    private void ShowInPlace()
     {
-        this.SetAhpha(1.0f);
+        this.SetAlpha(1.0f);
         
         SetJoystickSize(radius);	
     }
@@ -209,7 +208,7 @@ public class MyJoystick : MonoBehaviour {
         if (isPressed)
         {
             //动态操纵杆区域显示
-            ShowDynaimc();
+            ShowDynamic();
             // Only the finger that pressed can drag or release this joystick.
             lastTouchId = UICamera.currentTouchID;
             isHolding = true;
@@ -285,15 +284,15 @@ public class MyJoystick : MonoBehaviour {
             // in [-1, 1]. Example: radius 100 and a touch at (150, 0) give (100, 0) and an axis of
             // (1, 0).
             Vector3 pos = UICamera.currentCamera.ScreenToWorldPoint(UICamera.currentTouch.pos);
-            Vector3 ResultPos = this.transform.InverseTransformPoint(pos);
-            if (isLimitInCircle && (ResultPos.magnitude > this.radius))
+            Vector3 thumbPos = this.transform.InverseTransformPoint(pos);
+            if (isLimitInCircle && (thumbPos.magnitude > this.radius))
             {
-                ResultPos = ResultPos.normalized * this.radius;
+                thumbPos = thumbPos.normalized * this.radius;
             }
-            this.thumb.transform.localPosition = ResultPos;
+            this.thumb.transform.localPosition = thumbPos;
 
             this.lastJoystickAxis = this.joystickAxis;
-            this.joystickAxis = new Vector2(ResultPos.x / radius, ResultPos.y / radius);
+            this.joystickAxis = new Vector2(thumbPos.x / radius, thumbPos.y / radius);
 	}
 
     /// <summary>
