@@ -61,14 +61,14 @@ public class TalkMenu : MonoBehaviour
 	public void ShowTutorialTalk(string text, bool isUp = false)
 	{
 		// Tutorial talk always uses NPC index 4, both for the portrait kept and for the name.
-		int num = 4;
-		int num2 = this.nowNum ^ 1;
-		this.TalkObj[num2].SetActiveRecursively(false);
+		int npcId = 4;
+		int otherPanel = this.nowNum ^ 1;
+		this.TalkObj[otherPanel].SetActiveRecursively(false);
 		// A panel raised to -90 by a previous isUp call is reset to -170 when it is hidden, so
 		// only the current call decides its height.
-		if (this.TalkObj[num2].transform.localPosition.y == -90f)
+		if (this.TalkObj[otherPanel].transform.localPosition.y == -90f)
 		{
-			this.TalkObj[num2].transform.localPosition = new Vector3(0f, -170f, 0f);
+			this.TalkObj[otherPanel].transform.localPosition = new Vector3(0f, -170f, 0f);
 		}
 		this.TalkObj[this.nowNum].SetActiveRecursively(true);
 		if (isUp)
@@ -81,12 +81,12 @@ public class TalkMenu : MonoBehaviour
 		{
 			if (this.nowNum == 1)
 			{
-				if (num != i)
+				if (npcId != i)
 				{
 					this.NpcObj[i + 8].SetActiveRecursively(false);
 				}
 			}
-			else if (num != i)
+			else if (npcId != i)
 			{
 				this.NpcObj[i].SetActiveRecursively(false);
 			}
@@ -99,11 +99,11 @@ public class TalkMenu : MonoBehaviour
 
 	public void ShowTalk(int id, string text)
 	{
-		int num = this.nowNum ^ 1;
-		this.TalkObj[num].SetActiveRecursively(false);
-		if (this.TalkObj[num].transform.localPosition.y == -90f)
+		int otherPanel = this.nowNum ^ 1;
+		this.TalkObj[otherPanel].SetActiveRecursively(false);
+		if (this.TalkObj[otherPanel].transform.localPosition.y == -90f)
 		{
-			this.TalkObj[num].transform.localPosition = new Vector3(0f, -170f, 0f);
+			this.TalkObj[otherPanel].transform.localPosition = new Vector3(0f, -170f, 0f);
 		}
 		this.TalkObj[this.nowNum].SetActiveRecursively(true);
 		this.bg.SetActiveRecursively(true);
@@ -137,12 +137,12 @@ public class TalkMenu : MonoBehaviour
 	{
 		// Converts a world position through screen space into UI camera space, then offsets it 50
 		// right and 70 up so the bubble sits beside the speaker.
-		Vector3 position = Camera.main.WorldToScreenPoint(pos);
-		Vector3 position2 = UICamera.currentCamera.ScreenToWorldPoint(position);
-		position2.z = 0f;
-		position2.y += 70f;
-		position2.x += 50f;
-		this.BubbleTalk.transform.localPosition = position2;
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(pos);
+		Vector3 bubblePos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
+		bubblePos.z = 0f;
+		bubblePos.y += 70f;
+		bubblePos.x += 50f;
+		this.BubbleTalk.transform.localPosition = bubblePos;
 		this.labelNpc.text = text;
 		this.BubbleTalk.SetActiveRecursively(true);
 	}

@@ -23,13 +23,13 @@ public class TaskMainMenu : ShellMenu
 
 	private void AddTaskItem(int missionNum)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.itemPrefab);
-		if (gameObject != null)
+		GameObject itemObj = UnityEngine.Object.Instantiate(this.itemPrefab);
+		if (itemObj != null)
 		{
-			MissionItem component = gameObject.GetComponent<MissionItem>();
-			component.Set(missionNum);
-			this.table.AddItem(gameObject, null);
-			ShellMenu.SetForwardEventsTarget(gameObject, this.table.gameObject);
+			MissionItem missionItem = itemObj.GetComponent<MissionItem>();
+			missionItem.Set(missionNum);
+			this.table.AddItem(itemObj, null);
+			ShellMenu.SetForwardEventsTarget(itemObj, this.table.gameObject);
 		}
 	}
 
@@ -119,13 +119,13 @@ public class TaskMainMenu : ShellMenu
 			if (AppManager.Instance.ModeManager.MainNum != -1)
 			{
 				// Logged main index is MainNum - 2, i.e. level + 1.
-				int num = AppManager.Instance.ModeManager.MainNum - 2;
-				Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "0-" + num);
+				int mainIndex = AppManager.Instance.ModeManager.MainNum - 2;
+				Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "0-" + mainIndex);
 			}
 			else if (AppManager.Instance.ModeManager.SideNum != -1)
 			{
-				int num2 = AppManager.Instance.ModeManager.SideNum;
-				Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "1-" + num2);
+				int sideNum = AppManager.Instance.ModeManager.SideNum;
+				Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "1-" + sideNum);
 			}
 			// A different scene is loaded through the loading scene; the same scene restarts in
 			// place without loading.
