@@ -65,7 +65,7 @@ public class MissionInfo : MonoBehaviour {
 			}
 		}
 		
-		int temp = 0;
+		int amount = 0;
 		
 		// The gift row depends on the index alone, 0, 2 or 5, and ignores LockGift. bg[0] is
 		// hidden when a gift shows and bg[1] when none does.
@@ -102,11 +102,11 @@ public class MissionInfo : MonoBehaviour {
 		// shows the repeat ones.
 		if (AppManager.Instance.StoreManager.gameData.MissionData[level].completeNum == 0)
 		{
-			temp = AppManager.Instance.StorageManager.GetMissionFirstCoin(level);
-			labelReward[0].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionFirstCoin(level);
+			labelReward[0].text = "[27FF06]" + amount + "[-]";
 			
-			temp = AppManager.Instance.StorageManager.GetMissionFirstExp(level);
-			labelReward[1].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionFirstExp(level);
+			labelReward[1].text = "[27FF06]" + amount + "[-]";
 			
 			// A value of -1 means no reputation reward and hides the line.
 			repuType = AppManager.Instance.StorageManager.GetMissionRepuType0(level);
@@ -133,11 +133,11 @@ public class MissionInfo : MonoBehaviour {
 		}
 		else
 		{
-			temp = AppManager.Instance.StorageManager.GetMissionRepeatCoin(level);
-			labelReward[0].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionRepeatCoin(level);
+			labelReward[0].text = "[27FF06]" + amount + "[-]";
 			
-			temp = AppManager.Instance.StorageManager.GetMissionRepeatExp(level);
-			labelReward[1].text = "[27FF06]" + temp + "[-]";
+			amount = AppManager.Instance.StorageManager.GetMissionRepeatExp(level);
+			labelReward[1].text = "[27FF06]" + amount + "[-]";
 			
 			repuType = AppManager.Instance.StorageManager.GetMissionRepuType0(level);
 			repuNum = AppManager.Instance.StorageManager.GetMissionRepeatRepu0(level);

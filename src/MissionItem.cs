@@ -8,10 +8,10 @@ public class MissionItem : UIVTableItem {
 	
 	public GameObject[] Medals;
 	
-	private int num;
+	private int missionNum;
 
 	public void Set(int missionNum) {
-		num = missionNum;
+		this.missionNum = missionNum;
 		selectObj.SetActiveRecursively(false);
 	
 		// Missions from 20 on are numbered again from 1, so mission 20 shows "1." and 21 shows
@@ -37,7 +37,7 @@ public class MissionItem : UIVTableItem {
 	
 	public void SelectAction() {
 		AudioManager.Instance.PlaySound(SoundIds.Button_click);
-		ShellManager.Instance.UpdateTask(num);
+		ShellManager.Instance.UpdateTask(missionNum);
 		selectObj.SetActiveRecursively(true);
 	}
 }

@@ -9,10 +9,10 @@ public class TargetLabelPicPos : MonoBehaviour
 	private Vector3 rot;
 	private Vector3 pos;
 
-	private int id;
+	private int edge;
 
-	private int[] arry0 = new int[]{180,0,-90,90,0};
-	private int[] arry1 = new int[]{180,0,90,-90,0};
+	private int[] arrowAngles = new int[]{180,0,-90,90,0};
+	private int[] labelAngles = new int[]{180,0,90,-90,0};
 
 	private void Awake()
 	{
@@ -25,31 +25,31 @@ public class TargetLabelPicPos : MonoBehaviour
 		// x=width-40. Any other position uses the last entry.
 		if (this.transform.localPosition.y == 400)
 		{
-			this.id = 0;
+			this.edge = 0;
 		}
 		else if (this.transform.localPosition.y == 30)
 		{
-			this.id = 1;
+			this.edge = 1;
 		}
 		else if (this.transform.localPosition.x == 40)
 		{
-			this.id = 2;
+			this.edge = 2;
 		}
 		else if (this.transform.localPosition.x == GlobalDefine.screenRatioWidth - 40)
 		{
-			this.id = 3;
+			this.edge = 3;
 		}
 		else
 		{
-			this.id = 4;
+			this.edge = 4;
 		}
 
 		// Arrow and label turn opposite ways so the text stays readable: at the top the arrow is
 		// at 90 and the label at 270.
-		rot.z = arry0[id] - 90;
+		rot.z = arrowAngles[edge] - 90;
 		this.transform.localEulerAngles = rot;
 
-		rot.z = arry1[id] + 90;
+		rot.z = labelAngles[edge] + 90;
 		this.label.transform.localEulerAngles = rot;
 	}
 

@@ -63,9 +63,9 @@ public class TopMenu : ShellMenu
 	/// <summary>
 	/// true shows backButton 0 and hides 1; false the reverse.
 	/// </summary>
-	public void ChangeMenu(bool flag)
+	public void ChangeMenu(bool isMainMenu)
 	{
-		if (flag)
+		if (isMainMenu)
 		{
 			this.backButton[0].SetActiveRecursively(true);
 			this.backButton[1].SetActiveRecursively(false);
