@@ -39,7 +39,7 @@ public class RepuItem : MonoBehaviour {
 				spriteProgress.SetDimensions(w, h);
 			} else {
 				// From -500 to -1 the width runs 0 to 98, e.g. -250 gives 250 * 99 / 500 = 49.
-				w = (int)((float)(value + 500) * (len / 5) / 500);
+				w = (int)((float)(value + 500) * stepLen / 500);
 				labelNum.text = "Hatred " + value + "/0";
 				spriteProgress.SetDimensions(w, h);
 				
