@@ -1,8 +1,5 @@
-using System.IO.Compression;
 using UnityEngine;
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 public class ShellManager : MonoBehaviour
 {
@@ -88,7 +85,7 @@ public class ShellManager : MonoBehaviour
     TalkText[] talkArry;
     int nowTalk = 0;
     System.Action EndTalkAction;
-    GameObject Talknpc;
+    GameObject talkNpc;
 
     int talkLen;
     int talkId;
@@ -196,7 +193,7 @@ public class ShellManager : MonoBehaviour
     {
         // This has to be read before activeMenu changes, so the feature view only flips when the
         // menu moves between a buy menu and a non-buy menu.
-        bool oldFlag = IsBuyMenu();
+        bool wasBuyMenu = IsBuyMenu();
         if (newActive != null)
         {
             //设置旧的Menu的状态改变
@@ -223,11 +220,11 @@ public class ShellManager : MonoBehaviour
 
 
             //设置新的Menu状态改变
-            bool flag = IsBuyMenu();
+            bool isBuyMenu = IsBuyMenu();
             //FeatureView的显示
-            if (oldFlag != flag)
+            if (wasBuyMenu != isBuyMenu)
             {
-                if (flag)
+                if (isBuyMenu)
                 {
                     Platform.HideFeatureView();
                 }
@@ -240,7 +237,7 @@ public class ShellManager : MonoBehaviour
             {
                 // When both menus are non-buy menus the feature view is shown again. When both are
                 // buy menus it is left as it was.
-                if (!flag)
+                if (!isBuyMenu)
                 {
                     ShowFeatureView();
                 }
@@ -322,7 +319,6 @@ public class ShellManager : MonoBehaviour
 
     public bool ProposeClick(Collider collider = null)
     {
-        bool result = false;
         // Real time keeps the delay running while Time.timeScale is 0, so paused menus still
         // accept clicks.
         float time = Time.realtimeSinceStartup;
@@ -332,13 +328,12 @@ public class ShellManager : MonoBehaviour
         // and one at 11.0 passes. Callers that pass null rely on the time rule alone.
         if (lastClickTime == -1f || lastClickTime + MinumumClickDelay <= time || (collider == lastClickCollider && collider != null))
         {
-            result = true;
             lastClickTime = time;
             lastClickCollider = collider;
-            return result;
+            return true;
         }
         Debug.Log("This click was too fast, skipping...");
-        return result;
+        return false;
     }
 
     // start and executed when Restart
@@ -371,18 +366,18 @@ public class ShellManager : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
         if (AppManager.Instance.ModeManager.ModeType != E_GameMode.Normal)
         {
-            int num = AppManager.Instance.GetTargtNum();
-            if (num >= 0)
+            int targetNum = AppManager.Instance.GetTargtNum();
+            if (targetNum >= 0)
             {
                 // Targets below 20 are logged in group 0 and the rest in group 1, both 1-based. 0
                 // gives "0-1", 19 gives "0-20", and 20 gives "1-1".
-                if (num < 20)
+                if (targetNum < 20)
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "0-" + (num + 1));
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "0-" + (targetNum + 1));
                 }
                 else
                 {
-                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "1-" + (num - 19));
+                    Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelPause, "1-" + (targetNum - 19));
                 }
             }
         }
@@ -633,7 +628,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Tutorial - Respect
     public void ShowDialogTutorialRespect()
     {
-        GameObject go = (GameObject)Instantiate(DialogTutorialRespect);
+        GameObject go = Instantiate(DialogTutorialRespect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogTutorialRespect>();
         // When the prefab lacks the expected component, the popup is still created and parented
@@ -648,7 +643,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - UnLockCollect
     public void ShowDialogUnLockCollect()
     {
-        GameObject go = (GameObject)Instantiate(DialogUnLockCollect);
+        GameObject go = Instantiate(DialogUnLockCollect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUnLockCollect>();
         if (data != null)
@@ -660,7 +655,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - AddProp
     public void ShowDialogAddProp(int id)
     {
-        GameObject go = (GameObject)Instantiate(DialogAddProp);
+        GameObject go = Instantiate(DialogAddProp);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogAddProp>();
         if (data != null)
@@ -675,7 +670,7 @@ public class ShellManager : MonoBehaviour
     {
         // The level-up flag is cleared before the popup is built, so it is not queued again.
         AppManager.Instance.IsShowLevelUp = false;
-        GameObject go = (GameObject)Instantiate(DialogLevelUp);
+        GameObject go = Instantiate(DialogLevelUp);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogLevelUp>();
         if (data != null)
@@ -688,7 +683,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Level
     public void ShowDialogLevel()
     {
-        GameObject go = (GameObject)Instantiate(DialogLevel);
+        GameObject go = Instantiate(DialogLevel);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogLevel>();
         if (data != null)
@@ -701,7 +696,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - GetGift
     public void ShowDialogGetGift(int likeNum, int repuType, int reputNum)
     {
-        GameObject go = (GameObject)Instantiate(DialogGetGift);
+        GameObject go = Instantiate(DialogGetGift);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetGift>();
         if (data != null)
@@ -714,7 +709,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - GetDeathBox
     public void ShowDialogGetDeathBox(int id, int num)
     {
-        GameObject go = (GameObject)Instantiate(DialogGetDeathBox);
+        GameObject go = Instantiate(DialogGetDeathBox);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetDeathBox>();
         if (data != null)
@@ -735,7 +730,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Respect
     public void ShowDialogRespect(int id, int num)
     {
-        GameObject go = (GameObject)Instantiate(DialogRespect);
+        GameObject go = Instantiate(DialogRespect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogRespect>();
         if (data != null)
@@ -750,17 +745,17 @@ public class ShellManager : MonoBehaviour
     {
         // If the top back-stack entry is a DialogGetPiece, it is closed first so a new piece
         // replaces it rather than stacking.
-        BackKeyManager.PopupStruct tParam = BackKeyManager.Instance.PopFromStack();
+        BackKeyManager.PopupStruct topPopup = BackKeyManager.Instance.PopFromStack();
 
-        if (tParam != null && tParam._type == "DialogGetPiece")
+        if (topPopup != null && topPopup._type == "DialogGetPiece")
         {
-            tParam._obj.GetComponent<DialogGetPiece>().Close();
+            topPopup._obj.GetComponent<DialogGetPiece>().Close();
         }
-        else if (tParam != null)
+        else if (topPopup != null)
         {
-            BackKeyManager.Instance.PushToStack(tParam._type, tParam._obj);
+            BackKeyManager.Instance.PushToStack(topPopup._type, topPopup._obj);
         }
-        GameObject go = (GameObject)Instantiate(DialogGetPiece);
+        GameObject go = Instantiate(DialogGetPiece);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetPiece>();
         if (data != null)
@@ -774,7 +769,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogRate()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogRate);
+        GameObject go = Instantiate(DialogRate);
         InitPopupObj(go, popupsRoot);
         // The rate popup is built from the query dialog component, with Rate as its confirm
         // action.
@@ -795,7 +790,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogCredits()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogCredits);
+        GameObject go = Instantiate(DialogCredits);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<UIDialog>();
         if (data != null)
@@ -808,7 +803,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogExitGame()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogExitGame);
+        GameObject go = Instantiate(DialogExitGame);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogExitGame>();
         if (data != null)
@@ -827,7 +822,7 @@ public class ShellManager : MonoBehaviour
             return;
         }
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogDailyBonus);
+        GameObject go = Instantiate(DialogDailyBonus);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogDailyBonus>();
         if (data != null)
@@ -841,7 +836,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogSendGift(Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogSendGift);
+        GameObject go = Instantiate(DialogSendGift);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSendGift>();
         if (data != null)
@@ -855,7 +850,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogMissionFail(int level, E_TaskType type, bool isDeath, bool isGame, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogMissionFail);
+        GameObject go = Instantiate(DialogMissionFail);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogMissionFail>();
         if (data != null)
@@ -869,7 +864,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogClassFail(Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogClassFail);
+        GameObject go = Instantiate(DialogClassFail);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassFail>();
         if (data != null)
@@ -883,7 +878,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogClassEnd(int id, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogClassEnd);
+        GameObject go = Instantiate(DialogClassEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassEnd>();
         if (data != null)
@@ -897,7 +892,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogBiology()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogBiology);
+        GameObject go = Instantiate(DialogBiology);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogBiology>();
         if (data != null)
@@ -911,7 +906,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogRocketCar()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogRocketCar);
+        GameObject go = Instantiate(DialogRocketCar);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogRocketCar>();
         if (data != null)
@@ -925,7 +920,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogEnglish(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogEnglish);
+        GameObject go = Instantiate(DialogEnglish);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogEnglish>();
         if (data != null)
@@ -940,7 +935,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogChemistry(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogChemistry);
+        GameObject go = Instantiate(DialogChemistry);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogChemistry>();
         if (data != null)
@@ -954,7 +949,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogSetting()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogSetting);
+        GameObject go = Instantiate(DialogSetting);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSetting>();
         if (data != null)
@@ -968,7 +963,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogUpgrade(int index, E_InventoryType type, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogUpgrade);
+        GameObject go = Instantiate(DialogUpgrade);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUpgrade>();
         if (data != null)
@@ -982,7 +977,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogUpgradeDone(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogUpgradeDone);
+        GameObject go = Instantiate(DialogUpgradeDone);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogUpgradeDone>();
         if (data != null)
@@ -996,7 +991,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogGetInventory(int id, bool IsShow)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogGetInventory);
+        GameObject go = Instantiate(DialogGetInventory);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogGetInventory>();
         if (data != null)
@@ -1012,7 +1007,7 @@ public class ShellManager : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
         // id both picks the prefab and is passed to Set, so it must be a valid index into
         // DialogSale.
-        GameObject go = (GameObject)Instantiate(DialogSale[id]);
+        GameObject go = Instantiate(DialogSale[id]);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogSale>();
         if (data != null)
@@ -1026,7 +1021,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogPurchase(ECurrencyType type, DialogVendingMachine dialog)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogPurchase);
+        GameObject go = Instantiate(DialogPurchase);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogPurchase>();
         if (data != null)
@@ -1039,7 +1034,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - Ads
     public void ShowDialogAds(Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogAds);
+        GameObject go = Instantiate(DialogAds);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogAds>();
         if (data != null)
@@ -1053,7 +1048,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogVendingMachine()
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogVendingMachine);
+        GameObject go = Instantiate(DialogVendingMachine);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogVendingMachine>();
         if (data != null)
@@ -1068,7 +1063,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogCollect(int id)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogCollect);
+        GameObject go = Instantiate(DialogCollect);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCollect>();
         if (data != null)
@@ -1082,7 +1077,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogCarTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogCarTutorial);
+        GameObject go = Instantiate(DialogCarTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCarTutorial>();
         if (data != null)
@@ -1096,7 +1091,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogQueryBuyCollect(int id, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogQuery);
+        GameObject go = Instantiate(DialogQuery);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogQuery>();
         if (data != null)
@@ -1109,7 +1104,7 @@ public class ShellManager : MonoBehaviour
     public void ShowDialogQuery(E_QuertyType type, Action action)
     {
         AudioManager.Instance.PlaySound(SoundIds.Button_click);
-        GameObject go = (GameObject)Instantiate(DialogQuery);
+        GameObject go = Instantiate(DialogQuery);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogQuery>();
         if (data != null)
@@ -1123,7 +1118,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogCarEnd(int score, Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogCarEnd);
+        GameObject go = Instantiate(DialogCarEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogCarEnd>();
         if (data != null)
@@ -1137,7 +1132,7 @@ public class ShellManager : MonoBehaviour
 
     public void ShowDialogChemistryTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogChemistryTutorial);
+        GameObject go = Instantiate(DialogChemistryTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassTutorial>();
         if (data != null)
@@ -1150,7 +1145,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - BiologyTutorial
     public void ShowDialogBiologyTutorial()
     {
-        GameObject go = (GameObject)Instantiate(DialogBiologyTutorial);
+        GameObject go = Instantiate(DialogBiologyTutorial);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogClassTutorial>();
         if (data != null)
@@ -1163,7 +1158,7 @@ public class ShellManager : MonoBehaviour
     //Dialog - MissionEnd
     public void ShowDialogMissionEnd(int level, E_TaskType type, Action action)
     {
-        GameObject go = (GameObject)Instantiate(DialogMissionEnd);
+        GameObject go = Instantiate(DialogMissionEnd);
         InitPopupObj(go, popupsRoot);
         var data = go.GetComponent<DialogMissionEnd>();
         if (data != null)
@@ -1176,14 +1171,14 @@ public class ShellManager : MonoBehaviour
     //各种 dialog
 
     /// <summary>
-    /// Inits the popup GameObject so that it is ancheo to the  passed tratrom.
+    /// Inits the popup GameObject so that it is anchored to the passed transform.
     /// </summary>
     /// <param name="obj">Obj.</param>
-    /// <param name="ts">Ts.</param>
-    void InitPopupObj(GameObject obj, Transform ts)
+    /// <param name="parent">Parent.</param>
+    void InitPopupObj(GameObject obj, Transform parent)
     {
         // Every popup is parented under popupsRoot at zero local position and rotation.
-        obj.transform.parent = ts;
+        obj.transform.parent = parent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localRotation = Quaternion.identity;
 
@@ -1284,12 +1279,12 @@ public class ShellManager : MonoBehaviour
 
 
     /// <summary>
-    /// This overload leaves Talknpc as the previous call set it, and AddTalkDialog still uses
-    /// Talknpc when the talk ends.
+    /// This overload leaves talkNpc as the previous call set it, and AddTalkDialog still uses
+    /// talkNpc when the talk ends.
     /// </summary>
-    public void ShowTalk(int id, Action a)
+    public void ShowTalk(int id, Action endAction)
     {
-        EndTalkAction = a;
+        EndTalkAction = endAction;
         talkId = id;
         nowTalk = 0;
         talkArry = AppManager.Instance.StorageManager.GetTalkText(id);
@@ -1300,10 +1295,10 @@ public class ShellManager : MonoBehaviour
         UIPlaying.Instance.HideInit();
     }
 
-    public void ShowTalk(int id, Action a, GameObject npc)
+    public void ShowTalk(int id, Action endAction, GameObject npc)
     {
-        Talknpc = npc;
-        EndTalkAction = a;
+        talkNpc = npc;
+        EndTalkAction = endAction;
         talkId = id;
         nowTalk = 0;
         talkArry = AppManager.Instance.StorageManager.GetTalkText(id);
@@ -1332,10 +1327,10 @@ public class ShellManager : MonoBehaviour
             // shows the first tutorial hand instead of returning the agent.
             if (talkId == 0 && !AppManager.Instance.StoreManager.gameData.IsTutorial)
             {
-                AgentActionGoTo tAction = AgentActionFactory.Create(AgentActionFactory.E_Type.Goto) as AgentActionGoTo;
-                tAction.Motion = E_MotionType.Walk;
-                tAction.FinalPosition = new Vector3(-33f, 1.8f, 17f);
-                Talknpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(tAction);
+                AgentActionGoTo goToAction = AgentActionFactory.Create(AgentActionFactory.E_Type.Goto) as AgentActionGoTo;
+                goToAction.Motion = E_MotionType.Walk;
+                goToAction.FinalPosition = new Vector3(-33f, 1.8f, 17f);
+                talkNpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(goToAction);
                 TutorialMenu.hand[0].SetActiveRecursively(true);
             }
             else
@@ -1344,7 +1339,7 @@ public class ShellManager : MonoBehaviour
                 // it as the melee target.
                 if (talkId != 23)
                 {
-                    Mission.Instance.ReturnAgent(Talknpc);
+                    Mission.Instance.ReturnAgent(talkNpc);
                 }
             }
 
@@ -1364,7 +1359,7 @@ public class ShellManager : MonoBehaviour
 
     private void KissTalk()
     {
-        Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = Talknpc.GetComponent<AgentHuman>();
+        Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = talkNpc.GetComponent<AgentHuman>();
         Player.Instance.Owner.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Kiss));
         // Invoked by method name, so renaming EndKissTalk silently stops the talk from ending.
         Invoke("EndKissTalk", 3f);
@@ -1373,7 +1368,7 @@ public class ShellManager : MonoBehaviour
     private void EndKissTalk()
     {
         Player.Instance.Owner.BlackBoard.Desires.MeleeTarget = null;
-        Mission.Instance.ReturnAgent(Talknpc);
+        Mission.Instance.ReturnAgent(talkNpc);
         EndTalk();
         Player.Instance.SetActive();
     }
@@ -1399,11 +1394,11 @@ public class ShellManager : MonoBehaviour
         // split used for logging.
         if (num < 20)
         {
-            ((TaskMissionMenu as TaskMainMenu) as TaskMainMenu).UpdateTask(num);
+            (TaskMissionMenu as TaskMainMenu).UpdateTask(num);
         }
         else
         {
-            ((TaskSideMenu as TaskMainMenu) as TaskMainMenu).UpdateTask(num);
+            (TaskSideMenu as TaskMainMenu).UpdateTask(num);
         }
     }
 }
