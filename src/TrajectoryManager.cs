@@ -201,23 +201,23 @@ public class TrajectoryManager
 	/// </summary>
 	public static void ApplyTrajectoryOffsetCurved(List<Vector3> points, Vector2[] offsets, float xMultiplier)
 	{
-		Vector3 vector = points[points.Count - 1] - points[0];
-		vector.y = 0f;
-		vector.Normalize();
-		Vector3 vector2 = Vector3.Cross(vector, Vector3.up);
-		vector2.Normalize();
-		AnimationCurve animationCurve = new AnimationCurve();
-		AnimationCurve animationCurve2 = new AnimationCurve();
+		Vector3 direction = points[points.Count - 1] - points[0];
+		direction.y = 0f;
+		direction.Normalize();
+		Vector3 side = Vector3.Cross(direction, Vector3.up);
+		side.Normalize();
+		AnimationCurve sideCurve = new AnimationCurve();
+		AnimationCurve riseCurve = new AnimationCurve();
 		for (int i = 0; i < offsets.Length; i++)
 		{
-			animationCurve.AddKey((float)i / (float)(offsets.Length - 1), offsets[i].x * xMultiplier * 0.35f);
-			animationCurve2.AddKey((float)i / (float)(offsets.Length - 1), offsets[i].y * 0.05f);
+			sideCurve.AddKey((float)i / (float)(offsets.Length - 1), offsets[i].x * xMultiplier * 0.35f);
+			riseCurve.AddKey((float)i / (float)(offsets.Length - 1), offsets[i].y * 0.05f);
 		}
 		for (int j = 0; j < points.Count; j++)
 		{
 			float time = (float)j / (float)(points.Count - 1);
-			points[j] += vector2 * animationCurve.Evaluate(time);
-			points[j] += Vector3.up * animationCurve2.Evaluate(time);
+			points[j] += side * sideCurve.Evaluate(time);
+			points[j] += Vector3.up * riseCurve.Evaluate(time);
 		}
 	}
 	/// <summary>
@@ -227,24 +227,24 @@ public class TrajectoryManager
 	/// </summary>
 	public static void ApplyTrajectoryOffsetLinear(ref Vector3[] points, Vector2[] offsets, float xMultiplier)
 	{
-		Vector3 vector = points[points.Length - 1] - points[0];
-		vector.y = 0f;
-		vector.Normalize();
-		Vector3 vector2 = Vector3.Cross(vector, Vector3.up);
-		vector2.Normalize();
+		Vector3 direction = points[points.Length - 1] - points[0];
+		direction.y = 0f;
+		direction.Normalize();
+		Vector3 side = Vector3.Cross(direction, Vector3.up);
+		side.Normalize();
 		for (int i = 0; i < points.Length; i++)
 		{
-			float num = (float)i / (float)(points.Length - 1);
-			float num2 = num * (float)(offsets.Length - 1);
-			int num3 = Mathf.FloorToInt(num2);
-			float t = num2 - (float)num3;
-			Vector2 vector3 = offsets[num3];
-			if (num3 < offsets.Length - 1)
+			float progress = (float)i / (float)(points.Length - 1);
+			float offsetPosition = progress * (float)(offsets.Length - 1);
+			int offsetIndex = Mathf.FloorToInt(offsetPosition);
+			float t = offsetPosition - (float)offsetIndex;
+			Vector2 offset = offsets[offsetIndex];
+			if (offsetIndex < offsets.Length - 1)
 			{
-				vector3 = Vector2.Lerp(offsets[num3], offsets[num3 + 1], t);
+				offset = Vector2.Lerp(offsets[offsetIndex], offsets[offsetIndex + 1], t);
 			}
-			points[i] += vector2 * vector3.x * xMultiplier;
-			points[i] += Vector3.up * vector3.y;
+			points[i] += side * offset.x * xMultiplier;
+			points[i] += Vector3.up * offset.y;
 		}
 	}
 	/// <summary>
@@ -254,21 +254,21 @@ public class TrajectoryManager
 	/// </summary>
 	public static Vector3 Calculate2DIntersectionPoint(Vector3 v3BallPosition, Vector3 v3BallVelocity, Vector3 v3PlayerPosition, Vector3 v3PlayerVelocity)
 	{
-		float num;
-		Vector3 zero = Vector3.zero;
-		float num2 = v3BallVelocity.x * v3PlayerPosition.z - v3BallVelocity.x * v3BallPosition.z - v3BallVelocity.z * v3PlayerPosition.x + v3BallVelocity.z * v3BallPosition.x;
-		float num3 = v3BallVelocity.z * v3PlayerVelocity.x - v3BallVelocity.x * v3PlayerVelocity.z;
-		if (num3 == 0f)
+		float time;
+		Vector3 point = Vector3.zero;
+		float numerator = v3BallVelocity.x * v3PlayerPosition.z - v3BallVelocity.x * v3BallPosition.z - v3BallVelocity.z * v3PlayerPosition.x + v3BallVelocity.z * v3BallPosition.x;
+		float denominator = v3BallVelocity.z * v3PlayerVelocity.x - v3BallVelocity.x * v3PlayerVelocity.z;
+		if (denominator == 0f)
 		{
-			num = 0f;
+			time = 0f;
 		}
 		else
 		{
-			num = num2 / num3;
+			time = numerator / denominator;
 		}
-		zero.x = v3PlayerPosition.x + num * v3PlayerVelocity.x;
-		zero.z = v3PlayerPosition.z + num * v3PlayerVelocity.z;
-		return zero;
+		point.x = v3PlayerPosition.x + time * v3PlayerVelocity.x;
+		point.z = v3PlayerPosition.z + time * v3PlayerVelocity.z;
+		return point;
 	}
 	/// <summary>
 	/// Checks a swing against the ball over the window batTime±deltaTime. Samples are moved into
@@ -283,27 +283,27 @@ public class TrajectoryManager
 		if (batTime > 0f && batTime < duration)
 		{
 			float startTime = Mathf.Max(batTime - deltaTime, 0f);
-			Vector3 v = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, startTime);
-			Vector3 v2 = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, batTime + deltaTime);
-			Vector3 v3 = bat.MultiplyPoint(v);
-			Vector3 v4 = bat.MultiplyPoint(v2);
-			if (v3.x < 0f && v4.x < 0f)
+			Vector3 startPos = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, startTime);
+			Vector3 endPos = TrajectoryManager.CalculateTrajectoryPosition(trajectory, duration, batTime + deltaTime);
+			Vector3 batStart = bat.MultiplyPoint(startPos);
+			Vector3 batEnd = bat.MultiplyPoint(endPos);
+			if (batStart.x < 0f && batEnd.x < 0f)
 			{
 				return false;
 			}
-			if (v4.z > 0f)
+			if (batEnd.z > 0f)
 			{
 				return false;
 			}
-			float t = Mathf.InverseLerp(v3.z, v4.z, 0f);
-			Vector2 zero = Vector2.zero;
-			zero.x = Mathf.Lerp(v3.x, v4.x, t);
-			zero.y = Mathf.Lerp(v3.y, v4.y, t);
-			if (zero.x <= 0f || zero.x >= 2f)
+			float t = Mathf.InverseLerp(batStart.z, batEnd.z, 0f);
+			Vector2 batPoint = Vector2.zero;
+			batPoint.x = Mathf.Lerp(batStart.x, batEnd.x, t);
+			batPoint.y = Mathf.Lerp(batStart.y, batEnd.y, t);
+			if (batPoint.x <= 0f || batPoint.x >= 2f)
 			{
 				return false;
 			}
-			worldCollisionPoint = Vector3.Lerp(v, v2, t);
+			worldCollisionPoint = Vector3.Lerp(startPos, endPos, t);
 			collisionTime = Mathf.Lerp(startTime, batTime + deltaTime, t);
 			return true;
 		}
@@ -324,10 +324,10 @@ public class TrajectoryManager
 		points.Clear();
 		// pointsCount must be at least 2; a value of 1 divides by zero. The first sample is at t=0
 		// and the last at t=totalTime.
-		float num = 1f / (float)(pointsCount - 1);
+		float step = 1f / (float)(pointsCount - 1);
 		for (int i = 0; i < pointsCount; i++)
 		{
-			float d = totalTime * (float)i * num;
+			float d = totalTime * (float)i * step;
 			float x = startPoint.x + velocity.x * d;
 			float z = startPoint.z + velocity.z * d;
 			float y = startPoint.y + velocity.y * d + 0.5f * Physics.gravity.y * d * d;
@@ -341,24 +341,24 @@ public class TrajectoryManager
 	/// </summary>
 	public static Vector3 CalculateLandingPoint(Vector3 pos, Vector3 vel)
 	{
-		Vector3 zero = Vector3.zero;
-		float num = vel.y * vel.y + 2f * Physics.gravity.y * pos.y;
-		float num2 = (vel.y + Mathf.Sign(num) * Mathf.Sqrt(Mathf.Abs(num))) / Physics.gravity.y;
-		zero.x = pos.x + vel.x * num2;
-		zero.z = pos.z + vel.z * num2;
-		return zero;
+		Vector3 landing = Vector3.zero;
+		float discriminant = vel.y * vel.y + 2f * Physics.gravity.y * pos.y;
+		float time = (vel.y + Mathf.Sign(discriminant) * Mathf.Sqrt(Mathf.Abs(discriminant))) / Physics.gravity.y;
+		landing.x = pos.x + vel.x * time;
+		landing.z = pos.z + vel.z * time;
+		return landing;
 	}
 	/// <summary>
 	/// The same landing solve against y=groundLevel instead of y=0.
 	/// </summary>
 	public static Vector3 CalculateLandingPoint(Vector3 pos, Vector3 vel, float groundLevel)
 	{
-		Vector3 zero = Vector3.zero;
-		float num = vel.y * vel.y + 2f * Physics.gravity.y * (pos.y - groundLevel);
-		float num2 = (vel.y + Mathf.Sign(num) * Mathf.Sqrt(Mathf.Abs(num))) / Physics.gravity.y;
-		zero.x = pos.x + vel.x * num2;
-		zero.z = pos.z + vel.z * num2;
-		return zero;
+		Vector3 landing = Vector3.zero;
+		float discriminant = vel.y * vel.y + 2f * Physics.gravity.y * (pos.y - groundLevel);
+		float time = (vel.y + Mathf.Sign(discriminant) * Mathf.Sqrt(Mathf.Abs(discriminant))) / Physics.gravity.y;
+		landing.x = pos.x + vel.x * time;
+		landing.z = pos.z + vel.z * time;
+		return landing;
 	}
 	/// <summary>
 	/// The target box is a 5x5 grid with indices 0 to 4 on each axis. Index 0 is the box's -W/2
@@ -373,9 +373,9 @@ public class TrajectoryManager
 	/// </summary>
 	public static float CalculateTotalTime(Vector3 startPoint, Vector3 endPoint, float speed)
 	{
-		float num = endPoint.x - startPoint.x;
-		float num2 = endPoint.z - startPoint.z;
-		return Mathf.Sqrt(num * num + num2 * num2) / speed;
+		float dx = endPoint.x - startPoint.x;
+		float dz = endPoint.z - startPoint.z;
+		return Mathf.Sqrt(dx * dx + dz * dz) / speed;
 	}
 	/// <summary>
 	/// Builds a 30-point pitch path, then adds 4 gravity-only points past endPoint and extends
@@ -386,30 +386,30 @@ public class TrajectoryManager
 		TrajectoryManager.PitchData pitchData = TrajectoryManager.pitchData[(int)pitchType];
 		TrajectoryManager.CalculateGravityTrajectory(points, startPoint, endPoint, speed, 30);
 		totalTime = TrajectoryManager.CalculateTotalTime(startPoint, endPoint, speed);
-		Vector2[] array = pitchData.points;
+		Vector2[] offsets = pitchData.points;
 		// A moving fastball borrows one of five pitch shapes, each with a 20% chance.
 		if (pitchData.pitchType == EPitchType.MovingFastball)
 		{
-			float num = UnityEngine.Random.Range(0f, 1f);
-			if (num < 0.2f)
+			float roll = UnityEngine.Random.Range(0f, 1f);
+			if (roll < 0.2f)
 			{
-				array = TrajectoryManager.pitchData[6].points;
+				offsets = TrajectoryManager.pitchData[6].points;
 			}
-			else if (num < 0.4f)
+			else if (roll < 0.4f)
 			{
-				array = TrajectoryManager.pitchData[10].points;
+				offsets = TrajectoryManager.pitchData[10].points;
 			}
-			else if (num < 0.6f)
+			else if (roll < 0.6f)
 			{
-				array = TrajectoryManager.pitchData[9].points;
+				offsets = TrajectoryManager.pitchData[9].points;
 			}
-			else if (num < 0.8f)
+			else if (roll < 0.8f)
 			{
-				array = TrajectoryManager.pitchData[7].points;
+				offsets = TrajectoryManager.pitchData[7].points;
 			}
 			else
 			{
-				array = TrajectoryManager.pitchData[0].points;
+				offsets = TrajectoryManager.pitchData[0].points;
 			}
 		}
 		else if (pitchData.pitchType == EPitchType.Knuckleball)
@@ -444,25 +444,25 @@ public class TrajectoryManager
 		{
 			// A spitball takes one random side scale and one random drop scale, multiplies them
 			// into the Forkball shape, and stores the result in its own entry.
-			float num2 = UnityEngine.Random.Range(-16f, 16f);
-			float num3 = UnityEngine.Random.Range(0.5f, 4f);
+			float sideScale = UnityEngine.Random.Range(-16f, 16f);
+			float dropScale = UnityEngine.Random.Range(0.5f, 4f);
 			for (int j = 1; j < pitchData.points.Length - 1; j++)
 			{
-				TrajectoryManager.pitchData[18].points[j].x = num2 / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].x;
-				TrajectoryManager.pitchData[18].points[j].y = num3 / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].y;
+				TrajectoryManager.pitchData[18].points[j].x = sideScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].x;
+				TrajectoryManager.pitchData[18].points[j].y = dropScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].y;
 			}
 		}
-		TrajectoryManager.ApplyTrajectoryOffsetCurved(points, array, curveMultiplier);
+		TrajectoryManager.ApplyTrajectoryOffsetCurved(points, offsets, curveMultiplier);
 		// The step is totalTime/Count rather than /(Count-1), so it is slightly shorter than the
 		// real sample spacing. The exit velocity comes from the last two samples.
-		float num4 = totalTime / (float)points.Count;
-		Vector3 vel = (points[points.Count - 1] - points[points.Count - 2]) / num4;
-		List<Vector3> list = new List<Vector3>();
-		TrajectoryManager.CalculateGravityTrajectoryVelocity(list, points[points.Count - 1], vel, num4 * 5f, 5);
+		float step = totalTime / (float)points.Count;
+		Vector3 vel = (points[points.Count - 1] - points[points.Count - 2]) / step;
+		List<Vector3> tail = new List<Vector3>();
+		TrajectoryManager.CalculateGravityTrajectoryVelocity(tail, points[points.Count - 1], vel, step * 5f, 5);
 		// Drops the first sample, which repeats the current end point.
-		list.RemoveAt(0);
-		points.AddRange(list);
-		totalTime += num4 * 5f;
+		tail.RemoveAt(0);
+		points.AddRange(tail);
+		totalTime += step * 5f;
 	}
 	public static void CalculateTrajectory(List<Vector3> points, Vector3 startPoint, Vector3 endPoint, float speed, out float fTime)
 	{
@@ -487,22 +487,22 @@ public class TrajectoryManager
 			time = duration;
 			return trajectory[trajectory.Count - 1];
 		}
-		float num = time / duration * (float)(trajectory.Count - 1);
-		int num2 = Mathf.FloorToInt(num);
-		float t = num - (float)num2;
-		return Vector3.Lerp(trajectory[num2], trajectory[num2 + 1], t);
+		float position = time / duration * (float)(trajectory.Count - 1);
+		int index = Mathf.FloorToInt(position);
+		float t = position - (float)index;
+		return Vector3.Lerp(trajectory[index], trajectory[index + 1], t);
 	}
 	public static Vector3 CalculateVelocity(Vector3 startPoint, Vector3 endPoint, float speed)
 	{
-		float num = endPoint.x - startPoint.x;
-		float num2 = endPoint.z - startPoint.z;
-		float num3 = endPoint.y - startPoint.y;
-		float num4 = TrajectoryManager.CalculateTotalTime(startPoint, endPoint, speed);
+		float dx = endPoint.x - startPoint.x;
+		float dz = endPoint.z - startPoint.z;
+		float dy = endPoint.y - startPoint.y;
+		float time = TrajectoryManager.CalculateTotalTime(startPoint, endPoint, speed);
 		// Picks the launch vertical speed so that dy = vy*t + ½g t², which makes the arc land on
 		// endPoint at time t.
-		float y = (num3 - 0.5f * Physics.gravity.y * num4 * num4) / num4;
-		float x = num / num4;
-		return new Vector3(x, y, num2 / num4);
+		float y = (dy - 0.5f * Physics.gravity.y * time * time) / time;
+		float x = dx / time;
+		return new Vector3(x, y, dz / time);
 	}
 	public static void GetSpinAngularVelocityForPitch(EPitchType pitchType, float fSpeedCurrentPitchInFeetPerSec, out Vector3 v3RotationAxis, out float fRotationSpeed)
 	{
@@ -510,8 +510,8 @@ public class TrajectoryManager
 		fRotationSpeed = 0f;
 		// The rate grows linearly with speed. At 102 ft/s it is 17 before the visual multiplier is
 		// applied, which gives 10.2.
-		float num = 17f + 0.295f * (fSpeedCurrentPitchInFeetPerSec - 102f);
-		num *= TrajectoryManager.SPIN_RATE_SLOW_DOWN_VISUALS_MULTIPLIER;
+		float spinRate = 17f + 0.295f * (fSpeedCurrentPitchInFeetPerSec - 102f);
+		spinRate *= TrajectoryManager.SPIN_RATE_SLOW_DOWN_VISUALS_MULTIPLIER;
 		switch (pitchType)
 		{
 		case EPitchType.Fastball:
@@ -523,7 +523,7 @@ public class TrajectoryManager
 			break;
 		case EPitchType.Knuckleball:
 			v3RotationAxis.Set(1f, 0f, -1f);
-			num = 0f;
+			spinRate = 0f;
 			break;
 		case EPitchType.Slider:
 			v3RotationAxis.Set(0f, -1f, 0f);
@@ -563,7 +563,7 @@ public class TrajectoryManager
 		}
 		// The rate is multiplied by 360 to give degrees per second. The axis is left unnormalized
 		// and knuckleballs get zero spin.
-		fRotationSpeed = 360f * num;
+		fRotationSpeed = 360f * spinRate;
 	}
 	
 }
