@@ -11,7 +11,7 @@ public class TrajectoryManager
 	public const int TrajectoryPointsCount = 30;
 	/// <summary>
 	/// Indexed by (int)EPitchType in CalculateTrajectory, so entry order must match the enum;
-	/// indices 0, 3, 6, 7, 9, 10, 12 and 18 are also read or written directly. Each points array
+	/// CalculateTrajectory also reads or writes eight entries by their pitch type. Each points array
 	/// holds break offsets (x sideways, y vertical), spread evenly over the flight, with the first
 	/// and last at zero so the path still starts and ends on its targets. The Knuckleball and
 	/// Spitball entries are overwritten on every throw of that pitch.
@@ -384,7 +384,7 @@ public class TrajectoryManager
 	public static void CalculateTrajectory(List<Vector3> points, ref float totalTime, Vector3 startPoint, Vector3 endPoint, EPitchType pitchType, float curveMultiplier, float speed)
 	{
 		TrajectoryManager.PitchData pitchData = TrajectoryManager.pitchData[(int)pitchType];
-		TrajectoryManager.CalculateGravityTrajectory(points, startPoint, endPoint, speed, 30);
+		TrajectoryManager.CalculateGravityTrajectory(points, startPoint, endPoint, speed, TrajectoryManager.TrajectoryPointsCount);
 		totalTime = TrajectoryManager.CalculateTotalTime(startPoint, endPoint, speed);
 		Vector2[] offsets = pitchData.points;
 		// A moving fastball borrows one of five pitch shapes, each with a 20% chance.
@@ -393,23 +393,23 @@ public class TrajectoryManager
 			float roll = UnityEngine.Random.Range(0f, 1f);
 			if (roll < 0.2f)
 			{
-				offsets = TrajectoryManager.pitchData[6].points;
+				offsets = TrajectoryManager.pitchData[(int)EPitchType.Cutter].points;
 			}
 			else if (roll < 0.4f)
 			{
-				offsets = TrajectoryManager.pitchData[10].points;
+				offsets = TrajectoryManager.pitchData[(int)EPitchType.TailingFastball].points;
 			}
 			else if (roll < 0.6f)
 			{
-				offsets = TrajectoryManager.pitchData[9].points;
+				offsets = TrajectoryManager.pitchData[(int)EPitchType.TwoSeamFastball].points;
 			}
 			else if (roll < 0.8f)
 			{
-				offsets = TrajectoryManager.pitchData[7].points;
+				offsets = TrajectoryManager.pitchData[(int)EPitchType.Splitter].points;
 			}
 			else
 			{
-				offsets = TrajectoryManager.pitchData[0].points;
+				offsets = TrajectoryManager.pitchData[(int)EPitchType.Fastball].points;
 			}
 		}
 		else if (pitchData.pitchType == EPitchType.Knuckleball)
@@ -436,8 +436,8 @@ public class TrajectoryManager
 				{
 					y = UnityEngine.Random.Range(-0.25f, 1f);
 				}
-				TrajectoryManager.pitchData[3].points[i].x = x;
-				TrajectoryManager.pitchData[3].points[i].y = y;
+				TrajectoryManager.pitchData[(int)EPitchType.Knuckleball].points[i].x = x;
+				TrajectoryManager.pitchData[(int)EPitchType.Knuckleball].points[i].y = y;
 			}
 		}
 		else if (pitchData.pitchType == EPitchType.Spitball)
@@ -448,8 +448,8 @@ public class TrajectoryManager
 			float dropScale = UnityEngine.Random.Range(0.5f, 4f);
 			for (int j = 1; j < pitchData.points.Length - 1; j++)
 			{
-				TrajectoryManager.pitchData[18].points[j].x = sideScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].x;
-				TrajectoryManager.pitchData[18].points[j].y = dropScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[12].points[j].y;
+				TrajectoryManager.pitchData[(int)EPitchType.Spitball].points[j].x = sideScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[(int)EPitchType.Forkball].points[j].x;
+				TrajectoryManager.pitchData[(int)EPitchType.Spitball].points[j].y = dropScale / (float)(pitchData.points.Length - 1) * TrajectoryManager.pitchData[(int)EPitchType.Forkball].points[j].y;
 			}
 		}
 		TrajectoryManager.ApplyTrajectoryOffsetCurved(points, offsets, curveMultiplier);
