@@ -74,7 +74,7 @@ public class RocketManager : MonoBehaviour {
 
     private DialogRocketCar dialog;
 
-    private float tempTime = 0;
+    private float rowTime = 0;
 
     private int maxNum = 0;
     private bool IsShowEndOver = false;
@@ -83,7 +83,7 @@ public class RocketManager : MonoBehaviour {
     /// Runs its body once; Reset calls it so the caches exist before the first round even if Update
     /// has not run.
     /// </summary>
-    private void InIt() {
+    private void Init() {
         if (!IsInit) {
             IsInit = true;
             rocketPlayer = Car.GetComponent<RocketPlayer>();
@@ -101,7 +101,7 @@ public class RocketManager : MonoBehaviour {
     /// Starts a round. Speed is set to 0, so the road stays still until RocketPlayer raises it.
     /// </summary>
     public void Reset(DialogRocketCar dialog) {
-        InIt();
+        Init();
         this.dialog = dialog;
 		for (int i = 0; i < GameBgCache.Length; i++) {
 			// Every piece is parked at defPos first so only the two chosen below are on screen.
@@ -163,9 +163,9 @@ public class RocketManager : MonoBehaviour {
             GameBgCache[showIndex[nowIndex ^ 1]].gameObject.transform.localPosition = curPos;
         }
 
-        tempTime += Time.deltaTime;
-        if (tempTime > FLASHTIME) {
-            tempTime = 0;
+        rowTime += Time.deltaTime;
+        if (rowTime > FLASHTIME) {
+            rowTime = 0;
             // No new row while more than 6 AI cars are on the road; the timer still resets.
             if (CountAI() >6)  {
                 return;
@@ -384,39 +384,39 @@ public class RocketManager : MonoBehaviour {
     /// </summary>
     private RocketCar GetAICar(int pathNum, bool isMove = false)
     {
-        GameObject tempObj = null;
+        GameObject carObj = null;
         int rand;
         if (!isMove)
         {
             rand = Random.Range(0, 2);
             if (rand == 0)
             {
-                tempObj = GameCarCache[0].Get();
+                carObj = GameCarCache[0].Get();
             }
             else
             {
-                tempObj = GameCarCache[5].Get();
+                carObj = GameCarCache[(int)E_CarType.Truck].Get();
             }
         }
         else
         {
             rand = Random.Range(1, 4);
-            tempObj = GameCarCache[rand].Get();
+            carObj = GameCarCache[rand].Get();
         }
-        if (tempObj == null)
+        if (carObj == null)
         {
             return null;
         }
 
-        if (tempObj.GetComponent<RocketCar>() != null) {
-            tempObj.GetComponent<RocketCar>().pathNum = pathNum;
+        if (carObj.GetComponent<RocketCar>() != null) {
+            carObj.GetComponent<RocketCar>().pathNum = pathNum;
         }
         else
         {
-            print(tempObj.name);
+            print(carObj.name);
         }
 
-        return tempObj.GetComponent<RocketCar>();
+        return carObj.GetComponent<RocketCar>();
     }
 
 
