@@ -22,9 +22,9 @@ public class AudioManager : MonoBehaviour
      
     public AudioSource newButtonClick;
 
-    private int rd;
+    private int randomIndex;
 
-    private float fTime;
+    private float ambientTime;
 
 
     public AudioManager()
@@ -50,45 +50,45 @@ public class AudioManager : MonoBehaviour
     }
 
 
-    public void PlaySound(SoundIds SOUND_ID) {
+    public void PlaySound(SoundIds soundId) {
         // This does nothing until both arrays are assigned, or while the sound setting is off.
         if (audioSources == null || soundIds == null) return;
         if (!AppManager.Instance.StoreManager.settingData.sound) return;
 
         // Voice groups pick a random source. Random.Range excludes its upper bound, so each group
         // must hold at least one source.
-        switch (SOUND_ID) {
+        switch (soundId) {
             case SoundIds.Hit_man:
-                rd = Random.Range(0, hitMan.Length);
-                hitMan[rd].Play();
+                randomIndex = Random.Range(0, hitMan.Length);
+                hitMan[randomIndex].Play();
                 break;
             case SoundIds.Hit_woman:
-                rd = Random.Range(0, hitWoman.Length);
-                hitWoman[rd].Play();
+                randomIndex = Random.Range(0, hitWoman.Length);
+                hitWoman[randomIndex].Play();
                 break;
             case SoundIds.Hi_man:
-                rd = Random.Range(0, hiMan.Length);
-                hiMan[rd].Play();
+                randomIndex = Random.Range(0, hiMan.Length);
+                hiMan[randomIndex].Play();
                 break;
             case SoundIds.Hi_woman:
-                rd = Random.Range(0, hiWoman.Length);
-                hiWoman[rd].Play();
+                randomIndex = Random.Range(0, hiWoman.Length);
+                hiWoman[randomIndex].Play();
                 break;
             case SoundIds.Scream_man:
-                rd = Random.Range(0, screamMan.Length);
-                screamMan[rd].Play();
+                randomIndex = Random.Range(0, screamMan.Length);
+                screamMan[randomIndex].Play();
                 break;
             case SoundIds.Hey:
                 
-                rd = Random.Range(0, hey.Length);
+                randomIndex = Random.Range(0, hey.Length);
                 // A Hey source that is already playing is not restarted.
-                if (!hey[rd].isPlaying) {
-                    hey[rd].Play();
+                if (!hey[randomIndex].isPlaying) {
+                    hey[randomIndex].Play();
                 }
                 break;
             case SoundIds.Laugh_man:
-                rd = Random.Range(0, laughMan.Length);
-                laughMan[rd].Play();
+                randomIndex = Random.Range(0, laughMan.Length);
+                laughMan[randomIndex].Play();
                 break;
 
         }
@@ -97,12 +97,12 @@ public class AudioManager : MonoBehaviour
         // soundIds and audioSources are parallel: soundIds[i] plays audioSources[i]. Only the
         // first match is used.
         for (int i = 0; i < soundIds.Length; i++) {
-            if (soundIds[i] == SOUND_ID && i < audioSources.Length) {
+            if (soundIds[i] == soundId && i < audioSources.Length) {
 
                 // A source that is already playing is left alone, except Walk and Run, which
                 // restart from the beginning.
                 if (audioSources[i].isPlaying) {
-                    if (SOUND_ID == SoundIds.Walk || SOUND_ID == SoundIds.Run) {
+                    if (soundId == SoundIds.Walk || soundId == SoundIds.Run) {
                         audioSources[i].Play();
                     }
 
@@ -133,15 +133,15 @@ public class AudioManager : MonoBehaviour
 
         if (AppManager.Instance.ModeManager.ModeType == E_GameMode.Normal) {
 
-            fTime += Time.deltaTime;
+            ambientTime += Time.deltaTime;
 
             // In Normal mode, one of four ambient sounds plays every 5 seconds. Random.Range(0, 4)
             // gives 0 to 3. Outside Normal mode the timer keeps its value.
-            if (fTime > 5f) {
-                fTime = 0;
+            if (ambientTime > 5f) {
+                ambientTime = 0;
 
-                rd = Random.Range(0, 4);
-                switch (rd) {
+                randomIndex = Random.Range(0, 4);
+                switch (randomIndex) {
                     case 0:
                         PlaySound(SoundIds.Laugh_man);
                         break;
@@ -163,7 +163,7 @@ public class AudioManager : MonoBehaviour
 
 
         //play music 28 29
-        if (Application.loadedLevel != 6 && AppManager.Instance.StoreManager.settingData.music) {
+        if (Application.loadedLevel != (int)E_SceneType.LOADING && AppManager.Instance.StoreManager.settingData.music) {
             if (AppManager.Instance.CrimeManager.CrimeNum != 0) {
                 if (!audioSources[28].isPlaying) {
                     audioSources[28].Play();
