@@ -35,30 +35,30 @@ public class QualityManager
         screenRatioWidth = STANDARD_SCREEN_HEIGHT * screenWHRatio;
         screenWidthFit = screenRatioWidth / STANDARD_SCREEN_WIDTH;
 
-        Quality q1 = GetMemoryQuality ();
-		Quality q2 = GetGMemoryQuality ();
+        Quality memoryQuality = GetMemoryQuality ();
+		Quality graphicsMemoryQuality = GetGMemoryQuality ();
 
 		// Graphics memory can only lower the result below the system memory level, never raise it,
 		// by subtracting 100 from the enum's value.
-		if (q2 < q1) {
-			currentQuality = q1 - 100;
+		if (graphicsMemoryQuality < memoryQuality) {
+			currentQuality = memoryQuality - 100;
 		} else {
-			currentQuality = q1;
+			currentQuality = memoryQuality;
 		}
 
-		string phoneManufacturer = Platform.GetPhoneModel ();
-		Debug.Log (phoneManufacturer);
+		string phoneModel = Platform.GetPhoneModel ();
+		Debug.Log (phoneModel);
 
 		// Tablet Nexus 10
-		if (phoneManufacturer != null && phoneManufacturer.Equals ("Nexus 10")) {
+		if (phoneModel != null && phoneModel.Equals ("Nexus 10")) {
 			currentQuality = Quality.Low;
 		}
 
 		// Tablet Samsung Galaxy Tab 10.1
-		if (phoneManufacturer != null && phoneManufacturer.Equals ("GT-P5110")) {
+		if (phoneModel != null && phoneModel.Equals ("GT-P5110")) {
 			currentQuality = Quality.Worst;
 		}
-        if (phoneManufacturer != null && phoneManufacturer.Equals("GT-P3110"))
+        if (phoneModel != null && phoneModel.Equals("GT-P3110"))
         {
             currentQuality = Quality.Worst;
         }
@@ -104,7 +104,7 @@ public class QualityManager
 	/// Picks a level from screen width alone and leaves hasInit unchanged, so a first read of
 	/// CurrentQuality after this replaces its result.
 	/// </summary>
-	public static void P ()
+	public static void SetQualityByScreenWidth ()
 	{
 		if (Screen.width < 800) {
 			currentQuality = Quality.Low;
