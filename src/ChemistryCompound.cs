@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChemistryCompound : MonoBehaviour
 {
-    private ChemistryManager Manger;
+    private ChemistryManager Manager;
     public UILabel[] labelCompoundNum;
     private int id;
 
@@ -19,12 +19,12 @@ public class ChemistryCompound : MonoBehaviour
     /// </summary>
     public void CompoundClick()
     {
-        Manger.CompoundClick(id);
+        Manager.CompoundClick(id);
     }
 
     void Start()
     {
-        Manger = gameObject.GetFirstComponentUpward<ChemistryManager>();
+        Manager = gameObject.GetFirstComponentUpward<ChemistryManager>();
     }
     
 }

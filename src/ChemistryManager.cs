@@ -10,9 +10,9 @@ public class ChemistryManager : MonoBehaviour
 {
     #region member variable
     public GameObject[] line;
-    private int[] levelSimple={2,2,2,3,3};
+    private int[] levelSample={2,2,2,3,3};
     /// <summary>
-    /// Per-level counts indexed 0 to 4. levelSimple is the number of elements, levelCompound the
+    /// Per-level counts indexed 0 to 4. levelSample is the number of elements, levelCompound the
     /// number of compounds. The arrays below always hold three slots, and slots past these counts
     /// stay unused.
     /// </summary>
@@ -29,7 +29,7 @@ public class ChemistryManager : MonoBehaviour
     //应该定义的数据
     public int CurrentNum;
     private int levelNum;
-    private int SimpleLevelNum;
+    private int SampleLevelNum;
     private int CompoundLevelNum;
     private List<int> bowlMaxNum=new List<int>();
 
@@ -104,7 +104,7 @@ public class ChemistryManager : MonoBehaviour
         {
             compound[i].Init(i);
         }
-        SimpleLevelNum = levelSimple[levelNum];
+        SampleLevelNum = levelSample[levelNum];
         CompoundLevelNum = levelCompound[levelNum];
         bowlNum = new int[3];
         bowlFlag = new int[3];
@@ -130,7 +130,7 @@ public class ChemistryManager : MonoBehaviour
         }
         for (int i = 0; i < 3; i++)
         {
-            if (i>=SimpleLevelNum)
+            if (i>=SampleLevelNum)
             {
                 simple[i].gameObject.SetActiveRecursively(false);
             }
@@ -141,7 +141,7 @@ public class ChemistryManager : MonoBehaviour
         }
 		for (int i = 0; i < 3; i++)
 		{
-            if (i >= SimpleLevelNum) { black[i].SetActiveRecursively(false); }
+            if (i >= SampleLevelNum) { black[i].SetActiveRecursively(false); }
 		    if (i >= CompoundLevelNum) { black[i + 6].SetActiveRecursively(false); }
             black[i+3].SetActiveRecursively(false);
 		}
@@ -159,7 +159,7 @@ public class ChemistryManager : MonoBehaviour
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (j>=SimpleLevelNum)
+                    if (j>=SampleLevelNum)
                     {
                         compound[i].labelCompoundNum[j].transform.parent.gameObject.SetActiveRecursively(false);
                     }
@@ -182,7 +182,7 @@ public class ChemistryManager : MonoBehaviour
         }
         for (int i = 0; i < CompoundLevelNum; i++)
         {
-            for (int j = 0; j < SimpleLevelNum; j++)
+            for (int j = 0; j < SampleLevelNum; j++)
             {
                 // Unity's integer Random.Range excludes the upper bound, so every target is 1 to
                 // 9.
@@ -199,11 +199,11 @@ public class ChemistryManager : MonoBehaviour
             {
                 while (true)
                 {
-                    int x = Random.Range(1, 10);
+                    int capacity = Random.Range(1, 10);
                     int j;
                     for (j = 0; j < i; j++)
                     {
-                        if (bowlMaxNum[j] == x)
+                        if (bowlMaxNum[j] == capacity)
                         {
                             break;
                         }
@@ -211,23 +211,23 @@ public class ChemistryManager : MonoBehaviour
                     if (j == i)
                     {
                         //防止出现全1的情况
-                        int y = -1;
-                        // y counts odd capacities once the third is drawn, and 0 or 3 means all
-                        // share one parity. For the first two tubes y stays -1, so nothing is
-                        // rejected.
+                        int oddCount = -1;
+                        // oddCount counts odd capacities once the third is drawn, and 0 or 3
+                        // means all share one parity. For the first two tubes oddCount stays -1,
+                        // so nothing is rejected.
                         if (i == 2)
                         {
-                            y = x % 2;
+                            oddCount = capacity % 2;
                             for (int k = 0; k < 2; k++)
                             {
-                                y += bowlMaxNum[k] % 2;
+                                oddCount += bowlMaxNum[k] % 2;
                             }
                         }
-                        if (y == 0 || y == 3)
+                        if (oddCount == 0 || oddCount == 3)
                         {
                             continue;
                         }
-                        bowlMaxNum.Add(x);
+                        bowlMaxNum.Add(capacity);
                         break;
                     }
                 }
@@ -339,7 +339,7 @@ public class ChemistryManager : MonoBehaviour
         //更新试剂背景颜色和数字
         for (int i = 0; i < CompoundLevelNum; i++)
         {
-            for (int j = 0; j < SimpleLevelNum; j++)
+            for (int j = 0; j < SampleLevelNum; j++)
             {
                     compound[i].labelCompoundNum[j].text = compoundNum[i][j] + "/" + compoundMaxNum[i][j];
             }
@@ -370,7 +370,7 @@ public class ChemistryManager : MonoBehaviour
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    if (i < SimpleLevelNum) { 
+                    if (i < SampleLevelNum) { 
                     black[i].SetActiveRecursively(false);
                     line[CurrentNum*8+i].SetActiveRecursively(true);
                     }
@@ -429,7 +429,7 @@ public class ChemistryManager : MonoBehaviour
 		// inactive slots.
 		for (int i = 0; i < 3; i++)
 		{
-            if (i >= SimpleLevelNum)
+            if (i >= SampleLevelNum)
 		    {
 		        black[i].SetActiveRecursively(false);
 		    }
@@ -497,7 +497,7 @@ public class ChemistryManager : MonoBehaviour
         // and deselected. With room 4, pouring 5 resets and pouring 4 fills it exactly.
         if (bowlNum[CurrentNum] > restNum)
         {
-            for (int i = 0; i < SimpleLevelNum; i++)
+            for (int i = 0; i < SampleLevelNum; i++)
             {
                 compoundNum[id][i]=0;
             }
@@ -511,7 +511,7 @@ public class ChemistryManager : MonoBehaviour
             CurrentNum = -1;
         }
         //检测是否制作成功
-        for (int i = 0; i < SimpleLevelNum; i++)
+        for (int i = 0; i < SampleLevelNum; i++)
         {
             // The flag is set only when the last element is reached with every amount equal to its
             // target.
@@ -519,7 +519,7 @@ public class ChemistryManager : MonoBehaviour
             {
                 break;
             }
-            else if (i==SimpleLevelNum-1)
+            else if (i==SampleLevelNum-1)
             {
                 compoundFlag[id] =true;
             }
@@ -534,7 +534,7 @@ public class ChemistryManager : MonoBehaviour
         UpdateShowUI();
     }
 
-    public void Over(bool flag)
+    public void Over(bool success)
     {
         if (isOver)
         {
@@ -542,7 +542,7 @@ public class ChemistryManager : MonoBehaviour
         }
         isOver = true;
 
-        if (flag)
+        if (success)
         {
             AppManager.Instance.ModeManager.ClassDone = true;
         }

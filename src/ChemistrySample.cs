@@ -3,12 +3,12 @@ using UnityEngine;
 public class ChemistrySample : MonoBehaviour
 {
     private int id;
-    private ChemistryManager Manger;
+    private ChemistryManager Manager;
 
     // Use this for initialization
     void Start()
     {
-        Manger = gameObject.GetFirstComponentUpward<ChemistryManager>();
+        Manager = gameObject.GetFirstComponentUpward<ChemistryManager>();
     }
     public void Init(int id)
     {
@@ -20,6 +20,6 @@ public class ChemistrySample : MonoBehaviour
     /// </summary>
     public void SampleClick()
     {
-        Manger.SampleClick(id);
+        Manager.SampleClick(id);
     }
 }
