@@ -63,7 +63,7 @@ public class BiologyManager : MonoBehaviour
     /// </summary>
     private MapData[][] markNowMap;
 
-    private GameObject[] bookPerfab;
+    private GameObject[] bookPrefab;
     private GameObject[][] bookObjs;
 
     public UISprite[] line;
@@ -142,7 +142,7 @@ public class BiologyManager : MonoBehaviour
         Reset();
     }
 
-    private void InitArry()
+    private void InitArrays()
     {
         // The two extra rows and columns hold the empty border ring.
         numMap = new int[height + 2][];
@@ -167,7 +167,7 @@ public class BiologyManager : MonoBehaviour
 
     private void Reset()
     {
-        InitArry();
+        InitArrays();
         // -1 in current means no tile is selected.
         current.x = current.y = -1;
         typeNum = levelBookNum[levelNum]*levelTypeNum[levelNum];
@@ -195,28 +195,29 @@ public class BiologyManager : MonoBehaviour
             // already taken.
             rdNum[i] = Random.Range(0, n-i);
         }
-        int num = 0;
+        int type = 0;
         for (int i = 0; i < n; i++)
         {
             // A new type is drawn only on even i, so tiles i and i + 1 share a type and every type
             // occurs an even number of times.
             if (i%2==0)
             {
-                num = Random.Range(0, typeNum);
+                type = Random.Range(0, typeNum);
             }
-            int w = 0;
-            // w counts empty cells in row-major order. The tile goes into the rdNum[i]-th one.
+            int emptyIndex = 0;
+            // emptyIndex counts empty cells in row-major order. The tile goes into the rdNum[i]-th
+            // one.
             for (int j = 1; j <= height; j++)
             {
                 for (int k = 1; k <= width; k++)
                 {
                     if (numMap[j][k] == -1)
                     {
-                        if (w==rdNum[i])
+                        if (emptyIndex==rdNum[i])
                         {
-                            numMap[j][k] = num;
+                            numMap[j][k] = type;
                         }
-                        w++;
+                        emptyIndex++;
                     }
                 }
             }
@@ -424,10 +425,10 @@ public class BiologyManager : MonoBehaviour
     //产生游戏色块
     private void UpdateDefaultUI()
     {
-        bookPerfab = new GameObject[4];
+        bookPrefab = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            bookPerfab[i] = Resources.Load("Mode/Biology/book" + i) as GameObject;
+            bookPrefab[i] = Resources.Load("Mode/Biology/book" + i) as GameObject;
         }
         bookObjs = new GameObject[height][];
         for (int i = 0; i < height; i++)
@@ -435,11 +436,11 @@ public class BiologyManager : MonoBehaviour
             bookObjs[i] = new GameObject[width];
             for (int j = 0; j < width; j++)
             {
-                int num = numMap[i + 1][j + 1];
+                int type = numMap[i + 1][j + 1];
 
                 // The prefab is type / levelTypeNum and the sprite variant is type % levelTypeNum.
                 // e.g. with levelTypeNum 3, type 5 uses book1, variant 2.
-                bookObjs[i][j] = Instantiate(bookPerfab[num / levelTypeNum[levelNum]]) as GameObject;
+                bookObjs[i][j] = Instantiate(bookPrefab[type / levelTypeNum[levelNum]]) as GameObject;
                 bookObjs[i][j].transform.parent = transform;
                 // Row i, column j is placed at x = -200 + j * 70, y = 96 - i * 46. e.g. row 2,
                 // column 3 sits at (10, 4).
@@ -447,7 +448,7 @@ public class BiologyManager : MonoBehaviour
                 cachePos.y = startPos.y - i * bookH;
                 bookObjs[i][j].transform.localPosition = cachePos;
                 bookObjs[i][j].transform.localScale = Vector3.one;
-                bookObjs[i][j].GetComponent<BiologyBook>().Init(i + 1, j + 1, num,num%levelTypeNum[levelNum]);
+                bookObjs[i][j].GetComponent<BiologyBook>().Init(i + 1, j + 1, type,type%levelTypeNum[levelNum]);
             }
         }
         for (int i = 0; i < line.Length; i++)
@@ -576,16 +577,16 @@ public class BiologyManager : MonoBehaviour
         List<MapData> list = new List<MapData>();
         while (true)
         {
-            MapData temp = new MapData(x1,y1);
-            list.Add(temp);
+            MapData point = new MapData(x1,y1);
+            list.Add(point);
             if (x1 == x0 && y1 == y0)
             {
                 break;
             }
-            int xx = preMap[x1][y1].x;
-            int yy = preMap[x1][y1].y;
-            x1 = xx;
-            y1 = yy;
+            int prevX = preMap[x1][y1].x;
+            int prevY = preMap[x1][y1].y;
+            x1 = prevX;
+            y1 = prevY;
         }
         for (int i = 0; i < list.Count - 1; i++)
         {
@@ -687,7 +688,7 @@ public class BiologyManager : MonoBehaviour
         return false;
     }
 
-    public void Over(bool flag)
+    public void Over(bool success)
     {
         // Update can call this on consecutive frames. The flag keeps the first result, and the
         // dialog closes once.
@@ -698,7 +699,7 @@ public class BiologyManager : MonoBehaviour
         IsOver = true;
         AppManager.Instance.ModeManager.GameIsOver = true;
 
-        AppManager.Instance.ModeManager.ClassDone = flag;
+        AppManager.Instance.ModeManager.ClassDone = success;
 
         if (bookObjs!=null)
         {
