@@ -9,7 +9,7 @@ public class EnglishManager : MonoBehaviour {
 	
 	private int nowNum;
 	private int nowSentence;
-	private string[] wordArry;
+	private string[] sentenceWords;
 	
 	private int nowLen;	
 	private int nowType;
@@ -37,7 +37,7 @@ public class EnglishManager : MonoBehaviour {
 	
 	private DialogEnglish dialog;
 	
-	private int ans;
+	private int correctPercent;
 	
 	void Awake(){
 		for (int i=0;i<button.Length;i++){
@@ -50,7 +50,7 @@ public class EnglishManager : MonoBehaviour {
 	}	
 	
 	float genTime;
-	float disTime;
+	float genInterval;
 	
 	float changeTime;
 	
@@ -83,7 +83,7 @@ public class EnglishManager : MonoBehaviour {
 		InitType();
 		
 		// A large genTime makes the first word spawn on the very first GenWord call instead of
-		// waiting disTime.
+		// waiting genInterval.
 		genTime = 100;
 		// Negative means no mode-switch countdown is running; WordDisappear only starts one while
 		// changeTime is below zero.
@@ -136,7 +136,7 @@ public class EnglishManager : MonoBehaviour {
 				
 			nowSentence = 0;
 			// A sentence is split on spaces; each piece is spawned as one row of characters.
-			wordArry = GlobeData.EnglishClass[Random.Range(0,GlobeData.EnglishClass.Length)].Split(' ');
+			sentenceWords = GlobeData.EnglishClass[Random.Range(0,GlobeData.EnglishClass.Length)].Split(' ');
 		}
 	}
 	
@@ -166,19 +166,19 @@ public class EnglishManager : MonoBehaviour {
 		
 		if(allNum == 0)
 		{
-			ans = 100;
+			correctPercent = 100;
 		}
 		else			
 		{
 	
 			// Percentage of correct hits so far, e.g. 7 of 9 gives 77; 100 is shown before
 			// anything has scrolled off.
-			ans = (int)(correctNum* 100.0f/allNum);
-			if(ans>100)
-				ans = 100;
+			correctPercent = (int)(correctNum* 100.0f/allNum);
+			if(correctPercent>100)
+				correctPercent = 100;
 		}
 		
-		labelCurrent.text = "Current: " + ans + "%";
+		labelCurrent.text = "Current: " + correctPercent + "%";
 	}
 	
 	void GenWord()
@@ -210,7 +210,7 @@ public class EnglishManager : MonoBehaviour {
 		{
 			genTime+=Time.deltaTime;
 			
-			if(genTime > disTime)
+			if(genTime > genInterval)
 			{
 				genTime = 0;
 				if(nowType == 0)
@@ -225,17 +225,17 @@ public class EnglishManager : MonoBehaviour {
 						word.GetComponent<EnglishWord>().InitWord();
 					
 						// Gap of 3.5 word widths between letters, e.g. 3.5*70/230 is about 1.07 s.
-						disTime = 3.5f * Width/Speed;
+						genInterval = 3.5f * Width/Speed;
 						
 						nowNum++;
 					}
 				}
 				else
 				{
-					if(nowNum<nowLen && nowSentence <wordArry.Length)
+					if(nowNum<nowLen && nowSentence <sentenceWords.Length)
 					{
 						
-						for(int i=0;i<wordArry[nowSentence].Length;i++)
+						for(int i=0;i<sentenceWords[nowSentence].Length;i++)
 						{
 							GameObject word = cache.Get();
 							
@@ -243,12 +243,12 @@ public class EnglishManager : MonoBehaviour {
 							defPos.y = StartY;
 							word.transform.localPosition = defPos;	
 							
-							word.GetComponent<EnglishWord>().InitSentence(wordArry[nowSentence][i],nowSentence);
+							word.GetComponent<EnglishWord>().InitSentence(sentenceWords[nowSentence][i],nowSentence);
 						}
 						
 						// Wait for the whole row plus 1.5 widths to pass, e.g. a 4-character word
 						// at 200 gives 5.5*70/200, about 1.9 s.
-						disTime = (wordArry[nowSentence].Length+1.5f) * Width/Speed;
+						genInterval = (sentenceWords[nowSentence].Length+1.5f) * Width/Speed;
 						
 						
 						nowSentence++;
@@ -256,12 +256,12 @@ public class EnglishManager : MonoBehaviour {
 						
 						// nowNum counts whole sentences in sentence mode, so a new random sentence
 						// is picked only after the last word of the current one.
-						if(nowSentence == wordArry.Length)
+						if(nowSentence == sentenceWords.Length)
 						{
 							nowNum++;
 							nowSentence = 0;
 							
-							wordArry = GlobeData.EnglishClass[Random.Range(0,GlobeData.EnglishClass.Length)].Split(' ');
+							sentenceWords = GlobeData.EnglishClass[Random.Range(0,GlobeData.EnglishClass.Length)].Split(' ');
 						}
 					}
 				}
@@ -385,7 +385,7 @@ public class EnglishManager : MonoBehaviour {
 	
 	bool isOver;
 	
-	public void Over(bool flag)
+	public void Over(bool finished)
 	{
 		// Guards against ending twice, since several word disappearances can reach the end
 		// condition.
@@ -397,7 +397,7 @@ public class EnglishManager : MonoBehaviour {
 		dialog.Close();
 		
 		// Passing needs the class run to its end and strictly more than 80% correct.
-		if(flag && correctNum*1.0f/allNum > 0.8f)
+		if(finished && correctNum*1.0f/allNum > 0.8f)
 		{
 			AppManager.Instance.ModeManager.ClassDone = true;
 		}
