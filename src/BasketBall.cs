@@ -31,9 +31,9 @@ public class BasketBall : MonoBehaviour
 	
 	float time = 0f;
 	
-	public void SetActive(bool flag)
+	public void SetActive(bool active)
 	{
-		if(flag)
+		if(active)
 		{
 			isActive = true;
 			time = 0f;

@@ -15,7 +15,7 @@ public class BasketBallCache : MonoBehaviour
     /// <summary>
     /// 缓存列表
     /// </summary>
-    private List<GameObject> _CarInScene = new List<GameObject>();
+    private List<GameObject> _BallInScene = new List<GameObject>();
     /// <summary>
     /// 缓存中的物件
     /// </summary>
@@ -33,7 +33,7 @@ public class BasketBallCache : MonoBehaviour
         // Clear only forgets the balls and the prefab, and the ball objects stay in the scene.
         // Reset destroys them before clearing.
         _Cache.Clear();
-        _CarInScene.Clear();
+        _BallInScene.Clear();
         Prefab = null;
     }
     /// <summary>
@@ -46,7 +46,7 @@ public class BasketBallCache : MonoBehaviour
         {
             GameObject obj = _Cache[0];
             _Cache.RemoveAt(0);
-            _CarInScene.Add(obj);
+            _BallInScene.Add(obj);
             // Parked at the same position Init and Return use, so the caller must place the ball.
             obj.transform.localPosition = new Vector3(0, 1000, 0);
             obj.GetComponent<BasketBall>().SetActive(true);
@@ -85,12 +85,12 @@ public class BasketBallCache : MonoBehaviour
     {
         // Only balls handed out by Get are accepted. Anything else returns false and is left
         // untouched.
-        int index = _CarInScene.IndexOf(obj);
+        int index = _BallInScene.IndexOf(obj);
         if (index >= 0)
         {
             obj.GetComponent<BasketBall>().SetActive(false);
             obj.transform.localPosition = new Vector3(0, 1000, 0);
-            _CarInScene.RemoveAt(index);
+            _BallInScene.RemoveAt(index);
             _Cache.Add(obj);
             return true;
         }
@@ -102,10 +102,10 @@ public class BasketBallCache : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        while (_CarInScene.Count != 0)
+        while (_BallInScene.Count != 0)
         {
-            GameObject obj = _CarInScene[0];
-            _CarInScene.RemoveAt(0);
+            GameObject obj = _BallInScene[0];
+            _BallInScene.RemoveAt(0);
             GameObject.Destroy(obj);
         }
 

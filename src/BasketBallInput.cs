@@ -66,26 +66,26 @@ public class BasketBallInput : MonoBehaviour {
 						continue;
 
 					//set id zero  
-					int theId=touch.fingerId-initFingerId;
+					int slot=touch.fingerId-initFingerId;
 
 					if(touch.phase == TouchPhase.Began) {
-						isTouchUseFlags[theId]=true;
-						InputDown(theId, touch.position);
+						isTouchUseFlags[slot]=true;
+						InputDown(slot, touch.position);
 					} else if( touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 						// An up is only forwarded for a slot that saw a down or move, so a release
 						// never arrives unpaired.
-						if(isTouchUseFlags[theId])
+						if(isTouchUseFlags[slot])
 						{
-							isTouchUseFlags[theId]=false;
-							InputUp(theId, touch.position);
+							isTouchUseFlags[slot]=false;
+							InputUp(slot, touch.position);
 						}
 					} else {
 						// A touch first seen mid-gesture only claims its slot this frame; moves
 						// are forwarded from the next frame on.
-						if(!isTouchUseFlags[theId])
-							isTouchUseFlags[theId]=true;
+						if(!isTouchUseFlags[slot])
+							isTouchUseFlags[slot]=true;
 						else
-							InputMove(theId, touch.position);
+							InputMove(slot, touch.position);
 					}
 
 

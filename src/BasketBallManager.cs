@@ -97,11 +97,11 @@ public class BasketBallManager : MonoBehaviour {
 
 	public GameObject GetBall ()
 	{ 
-		GameObject Ball = BasketBallCache.Get ();
-		if (Ball == null) return null;
-		Ball.transform.parent = Player.Instance.Owner.TransformRightHand;
-		Ball.transform.localPosition = defPos;
-		return Ball;
+		GameObject ball = BasketBallCache.Get ();
+		if (ball == null) return null;
+		ball.transform.parent = Player.Instance.Owner.TransformRightHand;
+		ball.transform.localPosition = defPos;
+		return ball;
 
 	}
 

@@ -68,10 +68,10 @@ public class BasketPlayerControl : MonoBehaviour {
 	}
 
 	float GetDPI() {
-		float DPI = Screen.dpi;
+		float dpi = Screen.dpi;
 		// Screen.dpi is 0 when unknown, so 221 stands in to avoid dividing by zero.
-		if(DPI==0)DPI=221;
-		return DPI;
+		if(dpi==0)dpi=221;
+		return dpi;
 	}
 
 	void Update() {
@@ -160,25 +160,25 @@ public class BasketPlayerControl : MonoBehaviour {
 		if (ChangePosMark == 3) {
 
 			ChangePosMark =0;
-			int a = 0;
+			int posIndex = 0;
 			// Picks a random slot different from the last one; this needs at least two positions
 			// or it never ends.
 			while (true) {
-				a = Random.Range (0, 15);
-				if (a != preNum) {
-					preNum = a;
+				posIndex = Random.Range (0, 15);
+				if (posIndex != prePosIndex) {
+					prePosIndex = posIndex;
 					break;
 				}
 			}
 		
-			Vector3 ppp = BasketManager.PlayerPos [a].position;
-			ppp.y = Player.Instance.Owner.Transform.position.y;
+			Vector3 playerPos = BasketManager.PlayerPos [posIndex].position;
+			playerPos.y = Player.Instance.Owner.Transform.position.y;
 
-			Player.Instance.Owner.Transform.position = ppp;
-			Vector3 tp = BasketManager.transform.position;
-			tp.y = Player.Instance.Owner.Transform.position.y;
+			Player.Instance.Owner.Transform.position = playerPos;
+			Vector3 lookPos = BasketManager.transform.position;
+			lookPos.y = Player.Instance.Owner.Transform.position.y;
 
-			Player.Instance.Owner.Transform.LookAt(tp);
+			Player.Instance.Owner.Transform.LookAt(lookPos);
 		}
 	}
 	
@@ -286,6 +286,6 @@ public class BasketPlayerControl : MonoBehaviour {
 	bool isThrowing = false;
 	float time = 0;
 	
-	int preNum = 0;
+	int prePosIndex = 0;
 	
 }
