@@ -19,7 +19,7 @@ public class RocketCar : MonoBehaviour
 	private float distance;
 	private bool isMoveRight;
 	private float pinkTime;
-	private int pinkNum;
+	private int pinkDirection;
 	
 	public bool isDrifting;
 	public bool isRight;
@@ -35,7 +35,7 @@ public class RocketCar : MonoBehaviour
 	}
 	
 	//坐标
-	void GetPos()
+	void MoveBySpeed()
 	{
 		curPos = transform.localPosition;		
 		// Moves by relative speed: a car slower than the manager moves down the screen.
@@ -87,7 +87,7 @@ public class RocketCar : MonoBehaviour
 					isDrifting = false;
 				}
 			}
-			GetPos();
+			MoveBySpeed();
 			
 			TypeHandle();
 			
@@ -173,7 +173,7 @@ public class RocketCar : MonoBehaviour
 		//记录主角此时的宽度,仅限红色和蓝色
 		PlayerX = Manager.Car.transform.localPosition.x;
 		distance = 0;
-		pinkNum = Random.Range(0,2);
+		pinkDirection = Random.Range(0,2);
 		HasDrifting = false;
 		// Lane x is scaled by 12, e.g. lane 0 gives -63 plus posX; y is jittered by up to 100
 		// around Manager.PosY.
@@ -291,10 +291,10 @@ public class RocketCar : MonoBehaviour
 			{
 				pinkTime = 0;
 				// Pink flips direction every 0.5 s; the starting direction is random from Init.
-				pinkNum^=1;
+				pinkDirection^=1;
 			}
 			curPos = transform.localPosition;
-			if(pinkNum == 0)
+			if(pinkDirection == 0)
 			{
 				curPos.x+=Time.deltaTime*100;
 			}else{
