@@ -10,7 +10,7 @@ public class BiologyBook : MonoBehaviour {
 	GameObject[] child;	// 下级级物体
 	BiologyManager Manager;	// 管理类
 	UISprite sprite;	// 自身
-	float dis = 0.3f;	// 消亡速度
+	float fadeTime = 0.3f;	// 消亡速度
 	int id;// 当前物体的id
 	int h,w;// id
 	float ClickTime;// 单击时间，规定多长时间内不能点击另一只
@@ -68,10 +68,10 @@ public class BiologyBook : MonoBehaviour {
 
 	IEnumerator disappear()
 	{
-		float t = dis;
+		float t = fadeTime;
 		while (t > 0) {
 			t-=Time.deltaTime;
-			sprite.alpha = t/dis;
+			sprite.alpha = t/fadeTime;
 			yield return null;
 		}
 		// SetLine runs once the fade is done, before the tile hides.

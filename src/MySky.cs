@@ -29,12 +29,12 @@ public class MySky : MonoBehaviour
     void Update()
     {
         float currentRealTime = Time.realtimeSinceStartup;
-        float disTime = currentRealTime - preRealTime;
+        float elapsed = currentRealTime - preRealTime;
         preRealTime = Time.realtimeSinceStartup;
         switch (uvDirection)
         {
             case UVDirection.X:
-                float xoff = materail.mainTextureOffset.x + xSpeed * disTime;
+                float xoff = materail.mainTextureOffset.x + xSpeed * elapsed;
                 // The texture repeats every whole unit, so one unit can be removed without a
                 // visible jump. For example, 1.03 becomes 0.03.
                 if (xoff > 1.0f)
@@ -48,7 +48,7 @@ public class MySky : MonoBehaviour
                 materail.mainTextureOffset = new Vector2(xoff, materail.mainTextureOffset.y);
                 break;
             case UVDirection.Y:
-                float yoff = materail.mainTextureOffset.y + ySpeed * disTime;
+                float yoff = materail.mainTextureOffset.y + ySpeed * elapsed;
                 if (yoff > 1.0f)
                 {
                     yoff--;
@@ -60,7 +60,7 @@ public class MySky : MonoBehaviour
                 materail.mainTextureOffset = new Vector2(materail.mainTextureOffset.x, yoff);
                 break;
             case UVDirection.XY:
-                xoff = materail.mainTextureOffset.x + xSpeed * disTime;
+                xoff = materail.mainTextureOffset.x + xSpeed * elapsed;
                 if (xoff > 1.0f)
                 {
                     xoff--;
@@ -69,7 +69,7 @@ public class MySky : MonoBehaviour
                 {
                     xoff++;
                 }
-                yoff = materail.mainTextureOffset.y + ySpeed * disTime;
+                yoff = materail.mainTextureOffset.y + ySpeed * elapsed;
                 if (yoff > 1.0f)
                 {
                     yoff--;
