@@ -488,12 +488,12 @@ public class RocketManager : MonoBehaviour {
 
         for (int i = 0; i < length - 1; i++) {
             y = GameBgCache[showIndex[index]].LeftPoint[i].position.y;
-            float tempy = GameBgCache[showIndex[index]].LeftPoint[i + 1].position.y;
+            float nextY = GameBgCache[showIndex[index]].LeftPoint[i + 1].position.y;
             x = GameBgCache[showIndex[index]].LeftPoint[i].position.x;
-            float tempx = GameBgCache[showIndex[index]].LeftPoint[i + 1].position.x;
-            if (curPos.y >= y && curPos.y <= tempy) {
-                rate = Mathf.InverseLerp(y, tempy, curPos.y);
-                leftX = Mathf.Lerp(x, tempx, rate);
+            float nextX = GameBgCache[showIndex[index]].LeftPoint[i + 1].position.x;
+            if (curPos.y >= y && curPos.y <= nextY) {
+                rate = Mathf.InverseLerp(y, nextY, curPos.y);
+                leftX = Mathf.Lerp(x, nextX, rate);
                 break;
             }
         }
@@ -501,12 +501,12 @@ public class RocketManager : MonoBehaviour {
         length = GameBgCache[showIndex[index]].RightPoint.Length;
         for (int i = 0; i < length - 1; i++) {
             y = GameBgCache[showIndex[index]].RightPoint[i].position.y;
-            float tempy = GameBgCache[showIndex[index]].RightPoint[i + 1].position.y;
+            float nextY = GameBgCache[showIndex[index]].RightPoint[i + 1].position.y;
             x = GameBgCache[showIndex[index]].RightPoint[i].position.x;
-            float tempx = GameBgCache[showIndex[index]].RightPoint[i + 1].position.x;
-            if (curPos.y >= y && curPos.y <= tempy) {
-                rate = Mathf.InverseLerp(y, tempy, curPos.y);
-                rightX = Mathf.Lerp(x, tempx, rate);
+            float nextX = GameBgCache[showIndex[index]].RightPoint[i + 1].position.x;
+            if (curPos.y >= y && curPos.y <= nextY) {
+                rate = Mathf.InverseLerp(y, nextY, curPos.y);
+                rightX = Mathf.Lerp(x, nextX, rate);
 
             }
         }
