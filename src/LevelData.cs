@@ -20,38 +20,38 @@ public class LevelData : MonoBehaviour {
 	void Run() {
 		for(int i=0;i<transform.childCount;i++) {
 			for(int j=0;j<transform.GetChild(i).childCount;j++) {
-				int count = 0;
+				int slot = 0;
 				if(transform.GetChild(i).name.StartsWith("Main")) {
-					int num = Utils.GetStrNum(transform.GetChild(i).GetChild(j).name);
-					// Main children map to num - 3; other groups start at 19, groups 1-2 holding
+					int itemNum = Utils.GetStrNum(transform.GetChild(i).GetChild(j).name);
+					// Main children map to itemNum - 3; other groups start at 19, groups 1-2 holding
 					// five each, later ones four from 10. Group 3, item 2: 2+0+10+19 = 31.
-					count = num - 3;
+					slot = itemNum - 3;
 				} else {
-					int num = Utils.GetStrNum(transform.GetChild(i).name);
-					int num2 = Utils.GetStrNum(transform.GetChild(i).GetChild(j).name);
-					if(num <= 2) {
-						count = num2 + (num -1)*5;
+					int groupNum = Utils.GetStrNum(transform.GetChild(i).name);
+					int itemNum = Utils.GetStrNum(transform.GetChild(i).GetChild(j).name);
+					if(groupNum <= 2) {
+						slot = itemNum + (groupNum -1)*5;
 					} else {
-						count = num2 + (num -3)*4 + 10;
+						slot = itemNum + (groupNum -3)*4 + 10;
 					}
-					count+=19;
+					slot+=19;
 				}
 				// Negative indices are skipped; the arrays must already be long enough for the
 				// rest.
-				if(count<0) {
+				if(slot<0) {
 					continue;	
 				}
-				levelPos[count]		= transform.GetChild(i).GetChild(j).transform.position;
+				levelPos[slot]		= transform.GetChild(i).GetChild(j).transform.position;
 				if(name == "LevelData0") {
-					levelScene[count] = E_SceneType.SCHOOL;
+					levelScene[slot] = E_SceneType.SCHOOL;
 				} else if(name == "LevelData1") {
-					levelScene[count] = E_SceneType.GROUND;
+					levelScene[slot] = E_SceneType.GROUND;
 				} else {
-					levelScene[count] = E_SceneType.CLASSROOM;
+					levelScene[slot] = E_SceneType.CLASSROOM;
 				}
 
-				levelGameMode[count] = transform.GetChild(i).GetChild(j).GetComponent<InteractionMode>().Mode;
-				levelNum[count] = transform.GetChild(i).GetChild(j).GetComponent<InteractionMode>().levelNum;
+				levelGameMode[slot] = transform.GetChild(i).GetChild(j).GetComponent<InteractionMode>().Mode;
+				levelNum[slot] = transform.GetChild(i).GetChild(j).GetComponent<InteractionMode>().levelNum;
 			}
 		}	
 	}
