@@ -19,11 +19,11 @@ public class LevelDataList {
     }
     
     public int getPlayerLevel(int expNum) {
-        for (int num = 0; num < this.LevelData.Length; num++) {
-            int expExpected = int.Parse(this.LevelData[num].expExpected);
+        for (int level = 0; level < this.LevelData.Length; level++) {
+            int expExpected = int.Parse(this.LevelData[level].expExpected);
             if (expNum < expExpected)
             {
-                return num;
+                return level;
             }
         }
         return this.LevelData.Length - 1;
@@ -38,26 +38,26 @@ public class LevelDataList {
         return int.Parse(this.LevelData[level].hp);
     }
     
-    public int getPlayerProperty(int level, E_PlayerProperty Type)
+    public int getPlayerProperty(int level, E_PlayerProperty type)
     {
-        int num = 0;
-        if (Type == E_PlayerProperty.Attack)
+        int value = 0;
+        if (type == E_PlayerProperty.Attack)
         {
-            num = int.Parse(this.LevelData[level].strength);
+            value = int.Parse(this.LevelData[level].strength);
         }
-        else if (Type == E_PlayerProperty.Charm)
+        else if (type == E_PlayerProperty.Charm)
         {
-            num = int.Parse(this.LevelData[level].charm);
+            value = int.Parse(this.LevelData[level].charm);
         }
-        else if (Type == E_PlayerProperty.Shot)
+        else if (type == E_PlayerProperty.Shot)
         {
-            num = int.Parse(this.LevelData[level].shoot);
+            value = int.Parse(this.LevelData[level].shoot);
         }
-        else if (Type == E_PlayerProperty.Energy)
+        else if (type == E_PlayerProperty.Energy)
         {
-            num = int.Parse(this.LevelData[level].endurance);
+            value = int.Parse(this.LevelData[level].endurance);
         }
-        return num;
+        return value;
     }
 }
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]

@@ -478,9 +478,9 @@ public class StorageManager {
         return LevelDataList.getPlayerLevel(expNum)+1;
     }
 
-    public int GetPlayerProperty(int level, E_PlayerProperty Type) {
+    public int GetPlayerProperty(int level, E_PlayerProperty type) {
 
-        return LevelDataList.getPlayerProperty(level, Type);
+        return LevelDataList.getPlayerProperty(level, type);
     }
 
     public int GetPlayerNowLevelExp(int level)
