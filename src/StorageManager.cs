@@ -120,12 +120,12 @@ public class StorageManager {
         for (int i = 0; i < TalkArry.Length; i++) {
             if (group == GlobeData.TalkGroup[i]) {
 
-                TalkText temp = new TalkText();
+                TalkText talkText = new TalkText();
 
-                temp.Text = TalkArry[i];
-                temp.NpcId = GlobeData.TalkNpcID[i];
+                talkText.Text = TalkArry[i];
+                talkText.NpcId = GlobeData.TalkNpcID[i];
 
-                list.Add(temp);
+                list.Add(talkText);
 
             }
         }
