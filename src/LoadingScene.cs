@@ -8,7 +8,7 @@ public class LoadingScene : MonoBehaviour {
     public UISprite loading;
     private bool isLoadingOver;
     private float value;
-    private uint _nowprocess;
+    private uint shownPercent;
 
     void Start() {
         Platform.HideFeatureView();
@@ -29,9 +29,9 @@ public class LoadingScene : MonoBehaviour {
     void Update() {
         Time.timeScale = 1;
 
-        float progress = Time.realtimeSinceStartup - timeStart;
+        float elapsed = Time.realtimeSinceStartup - timeStart;
         // Real time is used so timeScale has no effect, and the flag starts loading only once.
-        if (progress > 0.1f && !loaded) {
+        if (elapsed > 0.1f && !loaded) {
             loaded = true;
 
             StartCoroutine(Loading());
@@ -47,10 +47,10 @@ public class LoadingScene : MonoBehaviour {
     void UpdateProgress() {
         // Adds 10 per frame, so it stops at 100 after ten frames and the bar stays at full width
         // 600, whatever the real load progress.
-        if (_nowprocess < 99) {
-            _nowprocess += 10;
+        if (shownPercent < 99) {
+            shownPercent += 10;
         }
-        value = _nowprocess / 100f;
+        value = shownPercent / 100f;
         int x = (int)(600 * value);
         int y = 8;
 
