@@ -26,24 +26,24 @@ public class MapAIGenerateDataList {
     public E_EnemyType GetEnemyType(E_GameZoneType type)
     {
         int typeID = (int)type;
-        int[] dataArry = mapAIGenerateDataField[typeID].dataArry;
+        int[] weights = mapAIGenerateDataField[typeID].dataArry;
         
         int sum = 0;
         int i = 0;
-        while(i < dataArry.Length)
+        while(i < weights.Length)
         {
-            sum += dataArry[i];
+            sum += weights[i];
             i++;
         }
         
-        int rate = UnityEngine.Random.Range(0,sum);
+        int roll = UnityEngine.Random.Range(0,sum);
         
         int inSum = 0;
         int j = 0;
-        while(j < dataArry.Length)
+        while(j < weights.Length)
         {
-            inSum += dataArry[j];
-            if(inSum > rate)
+            inSum += weights[j];
+            if(inSum > roll)
             {
                 return (E_EnemyType)j;
             }
