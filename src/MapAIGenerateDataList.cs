@@ -50,7 +50,7 @@ public class MapAIGenerateDataList {
             j++;
         }
         
-        return (E_EnemyType)E_EnemyType.SmartBoy;
+        return E_EnemyType.SmartBoy;
     }
 }
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]

@@ -34,7 +34,7 @@ public class ModeState
         this.mode = mode;
         // Move modes keep the goal flags from the previous mode; all other non-null modes get two
         // fresh unset flags.
-        if (mode != null && !(((object)mode) is GameModeMove))
+        if (mode != null && !(mode is GameModeMove))
         {
             AppManager.Instance.ModeManager.GoalFlag = new bool[2];
             AppManager.Instance.ModeManager.GoalFlag[0] = false;
