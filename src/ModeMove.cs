@@ -168,9 +168,9 @@ public class ModeMove : ModeState
 	
 	void UpdateGainArrow()
 	{
-		// num stays -1 when the arrow points at a mission object or NPC rather than a portal, so
-		// no portal is activated below.
-		int num = -1;
+		// portalIndex stays -1 when the arrow points at a mission object or NPC rather than a
+		// portal, so no portal is activated below.
+		int portalIndex = -1;
 		if (AppManager.Instance.ModeManager.MoveNum == 0)
 		{
 			// When the goal scene is the loaded level the arrow points straight at the first goal
@@ -182,24 +182,24 @@ public class ModeMove : ModeState
 			}
 			else if (sceneId == 1)
 			{
-				num = 0;
+				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
 			else if (sceneId == 2)
 			{
-				num = 0;
+				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
 			else if (sceneId == 4)
 			{
 				if (Application.loadedLevel == 1)
 				{
-					num = 3;
+					portalIndex = 3;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[3].transform.position);
 				}
 				else
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
@@ -207,12 +207,12 @@ public class ModeMove : ModeState
 			{
 				if (Application.loadedLevel == 1)
 				{
-					num = 2;
+					portalIndex = 2;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[2].transform.position);
 				}
 				else
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
@@ -223,7 +223,7 @@ public class ModeMove : ModeState
 			{ 
 				if (sceneId == Application.loadedLevel)
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 				else
@@ -239,16 +239,16 @@ public class ModeMove : ModeState
 				}
 				else
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			 }
 		}
 		// The portal the arrow points at is switched on if hidden, so the player can always follow
 		// the arrow.
-		if (num != -1 && !GameManager.Instance.Portal[num].gameObject.active)
+		if (portalIndex != -1 && !GameManager.Instance.Portal[portalIndex].gameObject.active)
 		{
-			GameManager.Instance.Portal[num].gameObject.SetActiveRecursively(true);	
+			GameManager.Instance.Portal[portalIndex].gameObject.SetActiveRecursively(true);	
 		}
 	}
 }

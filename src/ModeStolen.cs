@@ -44,7 +44,7 @@ public class ModeStolen : ModeState
 	
 	public void UpdateMode()
 	{
-		int num = -1;
+		int portalIndex = -1;
 		if (AppManager.Instance.ModeManager.StolenNum == 0)
 		{
 			// The woman variant counts the goal scene as loaded one level index lower, so the
@@ -55,24 +55,24 @@ public class ModeStolen : ModeState
 			}
 			else if (sceneId == 1)
 			{
-				num = 0;
+				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
 			else if (sceneId == 2)
 			{
-				num = 0;
+				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
 			else if (sceneId == 4)
 			{
 				if (Application.loadedLevel == 1)
 				{
-					num = 3;
+					portalIndex = 3;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[3].transform.position);
 				}
 				else
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
@@ -80,24 +80,24 @@ public class ModeStolen : ModeState
 			{
 				if (Application.loadedLevel == 1)
 				{
-					num = 2;
+					portalIndex = 2;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[2].transform.position);
 				}
 				else
 				{
-					num = 0;
+					portalIndex = 0;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
 		}
 		else if (AppManager.Instance.ModeManager.StolenNum == 1)
 		{
-			num = 0;
+			portalIndex = 0;
 			MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 		}
-		if (num != -1 && !GameManager.Instance.Portal[num].gameObject.active)
+		if (portalIndex != -1 && !GameManager.Instance.Portal[portalIndex].gameObject.active)
 		{
-			GameManager.Instance.Portal[num].gameObject.SetActiveRecursively(true);	
+			GameManager.Instance.Portal[portalIndex].gameObject.SetActiveRecursively(true);	
 		}
 	}
 	
