@@ -89,23 +89,23 @@ public class ModeAttack : ModeState
 	/// Judges one goal by index i; Num is a percent for the health and ratio goals, so 80 means
 	/// 0.8.
 	/// </summary>
-	private bool Judge(E_TargetType Type,int i){
+	private bool Judge(E_TargetType type,int i){
 
 
 		
-		if(Type == E_TargetType.Time){
+		if(type == E_TargetType.Time){
 			if(missionTime < this.Data.TargetData [i].Num){
 				return true;
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.AttackPlayerHp){
+		}else if(type == E_TargetType.AttackPlayerHp){
 			if(Player.Instance.Owner.HealthPercent >= this.Data.TargetData[i].Num / 100.0f){
 				return true;
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.ProtectTargetHp){
+		}else if(type == E_TargetType.ProtectTargetHp){
 			// With no ally spawned the protect goal counts as met.
 			if(GameManager.Instance.GameComponentAttack.protectAI == null){
 				return true;	
@@ -115,25 +115,25 @@ public class ModeAttack : ModeState
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.AttackDodogeNum){
+		}else if(type == E_TargetType.AttackDodogeNum){
 			if(AppManager.Instance.ModeManager.AttackDodgeNum >= this.Data.TargetData[i].Num){
 				return true;
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.AttackSlingNum){
+		}else if(type == E_TargetType.AttackSlingNum){
 			if(AppManager.Instance.ModeManager.AttackSlingTargetNum >= this.Data.TargetData[i].Num){
 				return true;
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.AttackNoBat){
+		}else if(type == E_TargetType.AttackNoBat){
 			if(AppManager.Instance.ModeManager.AttackNoBat){
 				return true;
 			}else{
 				return false;	
 			}
-		}else if(Type == E_TargetType.AttackSlingRatio){
+		}else if(type == E_TargetType.AttackSlingRatio){
 			// With no sling shots fired the ratio goal fails instead of dividing by zero.
 			if(AppManager.Instance.ModeManager.AttackSlingAllNum == 0){
 				return false;	
@@ -144,7 +144,7 @@ public class ModeAttack : ModeState
 			}else{
 				return false;	
 			}
-		} else if(Type == E_TargetType.AttackNoTakeDownOther){
+		} else if(type == E_TargetType.AttackNoTakeDownOther){
 			if(AppManager.Instance.ModeManager.AttackNum <= 1){
 				return true;	
 			}else{
@@ -152,7 +152,7 @@ public class ModeAttack : ModeState
 			}
 		}
 		else {
-			Debug.Log("Attack Type:" + Type + "No Find");
+			Debug.Log("Attack Type:" + type + "No Find");
 			return false; 
 		}	
 	}
