@@ -17,9 +17,9 @@ public class ModeFSM
     private int StepNum = 0;
     public GameManager Manager;
 
-    public ModeFSM(GameManager manger)
+    public ModeFSM(GameManager manager)
     {
-        this.Manager = manger;
+        this.Manager = manager;
     }
 
     public ModeState CurrentModeState {
