@@ -41,8 +41,8 @@ public class ModeTutorial : ModeState
 		// and the two spawned NPCs.
 		this.NpcPos[0] = Data.NpcPos[3];
 		this.NpcPos[1] = Data.NpcPos[4];
-		GameObject obj = Resources.Load("Mode/Wall/Tutorial1") as GameObject;
-		wallObj = GameObject.Instantiate(obj) as GameObject;
+		GameObject wallPrefab = Resources.Load("Mode/Wall/Tutorial1") as GameObject;
+		wallObj = GameObject.Instantiate(wallPrefab) as GameObject;
 		// The first-tutorial flag is saved once; IsFirstTutorial stays true only for this session
 		// and is cleared in OnDeactivate.
 		if (!AppManager.Instance.StoreManager.settingData.IsFirstTutorial)

@@ -47,8 +47,8 @@ public class TutorialManager : MonoBehaviour
 
                 AppManager.Instance.StoreManager.Save();
             }
-            GameObject tempObj = Resources.Load("Mode/Wall/Tutorial0") as GameObject;
-            wallObj = GameObject.Instantiate(tempObj) as GameObject;
+            GameObject wallPrefab = Resources.Load("Mode/Wall/Tutorial0") as GameObject;
+            wallObj = GameObject.Instantiate(wallPrefab) as GameObject;
             // Enemies pass through the player wall during the tutorial; ShowEnd turns this back
             // off.
             Physics.IgnoreLayerCollision(ObjectLayer.Enemy, ObjectLayer.PlayerWall, true);
@@ -284,11 +284,11 @@ public class TutorialManager : MonoBehaviour
         DormPos.SetActiveRecursively(true);
         MonoInstance<UIPlaying>.Instance.aimBlackBoard.Show("Move to the mark point");
         // Sends the tutorial NPC walking to a fixed spot while the player heads to the dorm.
-        AgentActionGoTo TUTO_GoToAction0 = (AgentActionGoTo)AgentActionFactory.Create(
+        AgentActionGoTo goToAction = (AgentActionGoTo)AgentActionFactory.Create(
                         AgentActionFactory.E_Type.Goto);
-                    TUTO_GoToAction0.Motion = E_MotionType.Walk;
-                    TUTO_GoToAction0.FinalPosition = new Vector3(-13f, 1.8f, 11f);
-                    tNpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(TUTO_GoToAction0);
+                    goToAction.Motion = E_MotionType.Walk;
+                    goToAction.FinalPosition = new Vector3(-13f, 1.8f, 11f);
+                    tNpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(goToAction);
         ShellManager.Instance.TutorialMenu.hand[0].SetActiveRecursively(true);
     }
 }
