@@ -11,7 +11,7 @@ public class TutorialManager : MonoBehaviour
     public GameObject ClassroomPos;
     public GameObject DormPos;
 
-    private GameObject tNpc;
+    private GameObject teacher;
     private TalkText[] talkArry;
 
     public E_TutorialStep Step = E_TutorialStep.ShowTalk;
@@ -24,7 +24,7 @@ public class TutorialManager : MonoBehaviour
     private float time=0;
     private bool IsDown = false;
     private bool IsShowClass = false;
-    private Quaternion angle;
+    private Quaternion startRotation;
 
     private void Start() {
 
@@ -52,8 +52,8 @@ public class TutorialManager : MonoBehaviour
             // Enemies pass through the player wall during the tutorial; ShowEnd turns this back
             // off.
             Physics.IgnoreLayerCollision(ObjectLayer.Enemy, ObjectLayer.PlayerWall, true);
-            tNpc = GameManager.Instance.SpawnEnemy(NpcPos[0].transform.position,
-                                               NpcPos[0].transform.rotation, E_EnemyType.Teacher);
+            teacher = GameManager.Instance.SpawnEnemy(NpcPos[0].transform.position,
+                                                  NpcPos[0].transform.rotation, E_EnemyType.Teacher);
 
             talkArry = AppManager.Instance.StorageManager.GetTalkText(0);
 
@@ -78,7 +78,7 @@ public class TutorialManager : MonoBehaviour
                     // The first talk waits until the joystick is shown, so the HUD is ready.
                     if (MonoInstance<UIPlaying>.Instance.Joystick.gameObject.active) {
                         isShow = true;
-                        ShellManager.Instance.ShowTalk(0, ShowPoint,tNpc);
+                        ShellManager.Instance.ShowTalk(0, ShowPoint,teacher);
                         Step = E_TutorialStep.ShowClassroomPoint;
                     }
                 }
@@ -91,12 +91,12 @@ public class TutorialManager : MonoBehaviour
             if (!IsShowClass)
             {
                 MonoInstance<UIPlaying>.Instance.HideArrow();
-                angle = Player.Instance.Owner.BlackBoard.Desires.Rotation;
+                startRotation = Player.Instance.Owner.BlackBoard.Desires.Rotation;
                 IsShowClass = true;
             }
             // Camera step ends after the view turns over 30 degrees from where it was, plus one
             // more second, and sends the player on to the dorm mark point.
-            if (Quaternion.Angle(angle, Player.Instance.Owner.BlackBoard.Desires.Rotation) > 30f && !IsDown)
+            if (Quaternion.Angle(startRotation, Player.Instance.Owner.BlackBoard.Desires.Rotation) > 30f && !IsDown)
             {
                 time = 0;
                 IsDown = true;
@@ -178,7 +178,7 @@ public class TutorialManager : MonoBehaviour
         BlackScreen.instance.BlackSc();
         ShellManager.Instance.TalkMenu.HideTalk();
         ShellManager.Instance.TutorialMenu.Hide();
-        Mission.Instance.ReturnAgent(tNpc);
+        Mission.Instance.ReturnAgent(teacher);
 
         AppManager.Instance.StoreManager.gameData.IsTutorial = true;
         AppManager.Instance.StoreManager.gameData.MainNum=1;
@@ -288,7 +288,7 @@ public class TutorialManager : MonoBehaviour
                         AgentActionFactory.E_Type.Goto);
                     goToAction.Motion = E_MotionType.Walk;
                     goToAction.FinalPosition = new Vector3(-13f, 1.8f, 11f);
-                    tNpc.GetComponent<AgentHuman>().BlackBoard.ActionAdd(goToAction);
+                    teacher.GetComponent<AgentHuman>().BlackBoard.ActionAdd(goToAction);
         ShellManager.Instance.TutorialMenu.hand[0].SetActiveRecursively(true);
     }
 }
