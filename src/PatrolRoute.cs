@@ -18,8 +18,8 @@ public class PatrolRoute : MonoBehaviour
 	
 	public int GetIndexOfPatrolPoint(PatrolPoint point)
 	{
-		int num = list.Count;
-		for (int i = 0; i < num; i++)
+		int count = list.Count;
+		for (int i = 0; i < count; i++)
 		{
 			if (list[i] == point)
 			{
@@ -56,13 +56,13 @@ public class PatrolRoute : MonoBehaviour
 		Gizmos.color = Color.blue;
 		
 		Vector3 pos = list[0].transform.position;
-		int num = list.Count;
+		int segmentCount = list.Count;
 		if (!cycle)
 		{
 			// An open route leaves out the segment from the last point back to the first.
-			num -= 1;
+			segmentCount -= 1;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < segmentCount; i++)
 		{
 			// A null point is skipped and pos stays put, so the line bridges over it.
 			if (list[(i + 1) % list.Count] == null)
@@ -71,10 +71,10 @@ public class PatrolRoute : MonoBehaviour
 			}
 			
 			
-			Vector3 pos1 = list[(i + 1) % list.Count].transform.position;
+			Vector3 nextPos = list[(i + 1) % list.Count].transform.position;
 			Gizmos.DrawSphere(pos, 2);
-			Gizmos.DrawLine(pos, pos1);
-			pos = pos1;
+			Gizmos.DrawLine(pos, nextPos);
+			pos = nextPos;
 		} 
 	}
 	
@@ -84,9 +84,9 @@ public class PatrolRoute : MonoBehaviour
 		GameObject point = new GameObject ("PatrolPoint");
 		point.AddComponent ("PatrolPoint");
 		point.transform.parent = transform;
-		int num = list.Count;
+		int count = list.Count;
 		
-		if (num == 0)
+		if (count == 0)
 		{
 			point.transform.localPosition = Vector3.zero;
 			list.Add((PatrolPoint)point.GetComponent("PatrolPoint"));
@@ -95,15 +95,15 @@ public class PatrolRoute : MonoBehaviour
 		{
 			// Places the point halfway between its neighbours. With a single point, the new point
 			// lands on top of it.
-			if (cycle || (index > 0 && index < num || num < 2))
+			if (cycle || (index > 0 && index < count || count < 2))
 			{
 				// In a cyclic route an index equal to Count wraps to 0, so the point is inserted
 				// at the front.
-				index %= num;
+				index %= count;
 				int before = index - 1;
 				if (before < 0)
 				{
-					before += num;
+					before += count;
 				}
 				point.transform.position = (list[before].transform.position + list[index].transform.position) * 0.5f;
 			}
@@ -115,7 +115,7 @@ public class PatrolRoute : MonoBehaviour
 			}
 			else
 			{
-				point.transform.position = list[num-1].transform.position * 2 - list[num-2].transform.position;
+				point.transform.position = list[count-1].transform.position * 2 - list[count-2].transform.position;
 			}
 			list.Insert(index, (PatrolPoint)point.GetComponent("PatrolPoint"));
 		}
@@ -138,7 +138,7 @@ public class PatrolRoute : MonoBehaviour
 	
 	public List<GameObject> GetList()
 	{
-		List<GameObject> pList = new List<GameObject>();
+		List<GameObject> points = new List<GameObject>();
 		if (list == null || list.Count ==0)
 		{
 			MonoBehaviour.print ("error list");
@@ -148,10 +148,10 @@ public class PatrolRoute : MonoBehaviour
 		
 		for (int i = 0; i < list.Count; i++)
 		{
-			pList.Add(list[i].gameObject);
+			points.Add(list[i].gameObject);
 		}
 			
-		return pList;
+		return points;
 	}
 	#endregion
 }
