@@ -10,8 +10,4 @@ public class PortalRot : MonoBehaviour
         base.transform.Rotate(Vector3.forward * (float)speed * Time.deltaTime * 5f);
     }
 
-    public PortalRot()
-    {
-    }
-
 }
