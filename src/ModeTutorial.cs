@@ -8,11 +8,11 @@ using Anim;
 public class ModeTutorial : ModeState
 {
 	private NpcData Data;
-	private GameObject npc0;
-	private GameObject npc1;
+	private GameObject victimNpc;
+	private GameObject bullyNpc;
 	private bool isTalk;
-	private AgentHuman agent1;
-	private AgentHuman agent0;
+	private AgentHuman bully;
+	private AgentHuman victim;
 	private GameObject wallObj;
 	public ModeTutorial (GameManager manager) : base(manager)
 	{
@@ -60,18 +60,18 @@ public class ModeTutorial : ModeState
 		Player.Instance.SetUnActive();
 		GameManager.Instance.SetPlayerPos(Data.NpcPos[0].transform.position, Data.NpcPos[0].transform.rotation);
 		
-		npc0 = Manager.SpawnEnemy(Data.NpcPos[1].transform.position, Data.NpcPos[1].transform.rotation,E_EnemyType.SmartBoy);
-		npc1 = Manager.SpawnEnemy(Data.NpcPos[2].transform.position, Data.NpcPos[2].transform.rotation,E_EnemyType.BullyBoy);
+		victimNpc = Manager.SpawnEnemy(Data.NpcPos[1].transform.position, Data.NpcPos[1].transform.rotation,E_EnemyType.SmartBoy);
+		bullyNpc = Manager.SpawnEnemy(Data.NpcPos[2].transform.position, Data.NpcPos[2].transform.rotation,E_EnemyType.BullyBoy);
 		
-		agent0 = npc0.GetComponent<AgentHuman>();
-		agent1 = npc1.GetComponent<AgentHuman>();
-		agent0.BlackBoard.IsProtect = true;
+		victim = victimNpc.GetComponent<AgentHuman>();
+		bully = bullyNpc.GetComponent<AgentHuman>();
+		victim.BlackBoard.IsProtect = true;
 		isTalk = true;
 		ShellManager.Instance.ShowTalk(1,EndTalk);
 		// Both NPCs are kept always alive on their spawn points so they are not respawned or
 		// removed during the script.
-		agent0.BlackBoard.SpawnPointEnemy.IsAlwaysAlive = true;	
-		agent1.BlackBoard.SpawnPointEnemy.IsAlwaysAlive = true;	
+		victim.BlackBoard.SpawnPointEnemy.IsAlwaysAlive = true;	
+		bully.BlackBoard.SpawnPointEnemy.IsAlwaysAlive = true;	
 		// The tutorial fight is with fists, so any other weapon is switched to boxing.
 		if (Player.Instance.Owner.WeaponsComponent.CurrentWeapon != E_WeaponType.Boxing)
 		{
@@ -83,7 +83,7 @@ public class ModeTutorial : ModeState
 	void EndTalk()
 	{
 		isTalk = false;
-		agent1.SetTutorial();
+		bully.SetTutorial();
 		MonoInstance<UIPlaying>.Instance.ShowInit();
 		if (AppManager.Instance.IsFirstTutorial)
 		{
@@ -100,7 +100,7 @@ public class ModeTutorial : ModeState
 	
 	public void SetDefense()
 	{
-		agent1.BlackBoard.SetDefense(100);
+		bully.BlackBoard.SetDefense(100);
 	}
 	
 	protected override void Initialize (GameMode mode)
@@ -132,8 +132,8 @@ public class ModeTutorial : ModeState
 			if (talkTime < 0)
 			{
 				talkTime = 3;
-				agent0.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Afraid));
-				agent1.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Threat));
+				victim.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Afraid));
+				bully.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Threat));
 			}
 		}
 		else
@@ -142,14 +142,14 @@ public class ModeTutorial : ModeState
 			if (talkTime < 0)
 			{
 				talkTime = 2;
-				agent0.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Afraid));
+				victim.BlackBoard.ActionAdd(AgentActionFactory.Create(AgentActionFactory.E_Type.Afraid));
 			}
 			
 		}
 		
 		// Bully death starts a 3 second delay; isEndOver keeps the end sequence from running more
 		// than once.
-		if (!isOver && !agent1.IsAlive)
+		if (!isOver && !bully.IsAlive)
 		{
 			isOver = true;
 			overTime = 0;
@@ -170,8 +170,8 @@ public class ModeTutorial : ModeState
 					}
 				}
 				MonoInstance<UIPlaying>.Instance.aimBlackBoard.Hide();
-			    Mission.Instance.ReturnAgent(npc0);
-			    Mission.Instance.ReturnAgent(npc1);
+			    Mission.Instance.ReturnAgent(victimNpc);
+			    Mission.Instance.ReturnAgent(bullyNpc);
 			    EndAction();
 			}
 		}
