@@ -120,12 +120,12 @@ public class StorageManager {
         for (int i = 0; i < TalkArry.Length; i++) {
             if (group == GlobeData.TalkGroup[i]) {
 
-                TalkText temp = new TalkText();
+                TalkText talkText = new TalkText();
 
-                temp.Text = TalkArry[i];
-                temp.NpcId = GlobeData.TalkNpcID[i];
+                talkText.Text = TalkArry[i];
+                talkText.NpcId = GlobeData.TalkNpcID[i];
 
-                list.Add(temp);
+                list.Add(talkText);
 
             }
         }
@@ -478,9 +478,9 @@ public class StorageManager {
         return LevelDataList.getPlayerLevel(expNum)+1;
     }
 
-    public int GetPlayerProperty(int level, E_PlayerProperty Type) {
+    public int GetPlayerProperty(int level, E_PlayerProperty type) {
 
-        return LevelDataList.getPlayerProperty(level, Type);
+        return LevelDataList.getPlayerProperty(level, type);
     }
 
     public int GetPlayerNowLevelExp(int level)
