@@ -25,7 +25,7 @@ public class DialogVendingMachine : UIDialog
 
 	protected void AddDrink()
 	{
-		GameObject obj = (GameObject)Instantiate(DrinksObj);
+		GameObject obj = Instantiate(DrinksObj);
 		if (obj != null)
 		{
 			this.table.AddItem(obj, string.Empty);
@@ -37,7 +37,7 @@ public class DialogVendingMachine : UIDialog
 
 	protected void AddFlower()
 	{
-		GameObject obj = (GameObject)Instantiate(FlowersObj);
+		GameObject obj = Instantiate(FlowersObj);
 		if (obj != null)
 		{
 			this.table.AddItem(obj, string.Empty);

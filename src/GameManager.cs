@@ -113,13 +113,13 @@ public class GameManager : MonoBehaviour {
 			if(QualityManager.CurrentQuality == Quality.Low)
 			{
 				GameObject TaskPrefab = (GameObject)Resources.Load("Task/Bad/Task0");
-				TaskRoot = (GameObject)Instantiate(TaskPrefab);
+				TaskRoot = Instantiate(TaskPrefab);
 				TaskRoot.transform.parent=transform;
 			}
 			else
 			{
 			GameObject TaskPrefab = (GameObject)Resources.Load("Task/Good/Task0");
-				TaskRoot = (GameObject)Instantiate(TaskPrefab);
+				TaskRoot = Instantiate(TaskPrefab);
 				TaskRoot.transform.parent=transform;
 			}
 		}
