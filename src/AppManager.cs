@@ -475,13 +475,13 @@ public class AppManager
             if (instance.ModeManager.MainNum != -1)
             {
                 // Analytics number main missions from MainNum - 2 and side missions as they are.
-                int tem = instance.ModeManager.MainNum - 2;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "0-" + tem);
+                int level = instance.ModeManager.MainNum - 2;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "0-" + level);
             }
             else if (instance.ModeManager.SideNum != -1)
             {
-                int tem = instance.ModeManager.SideNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "1-" + tem);
+                int level = instance.ModeManager.SideNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "1-" + level);
             }
         }
         else
@@ -493,13 +493,13 @@ public class AppManager
                 this.StoreManager.Save();
                 if (instance.ModeManager.MainNum != -1)
                 {
-                    int tem = instance.ModeManager.MainNum-2;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "0-" + tem);
+                    int level = instance.ModeManager.MainNum-2;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "0-" + level);
                 }
                 else if (instance.ModeManager.SideNum != -1)
                 {
-                    int tem = instance.ModeManager.SideNum;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "1-" + tem);
+                    int level = instance.ModeManager.SideNum;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.ItemRevival, "1-" + level);
                 }
             }
             else
@@ -522,14 +522,14 @@ public class AppManager
             CallBack.Invoke();
             if (instance.ModeManager.MainNum != -1)
             {
-                int tem = instance.ModeManager.MainNum - 2;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + tem);
+                int level = instance.ModeManager.MainNum - 2;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + level);
                 Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipMission, " ");
             }
             else if (instance.ModeManager.SideNum != -1)
             {
-                int tem = instance.ModeManager.SideNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "1-" + tem);
+                int level = instance.ModeManager.SideNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "1-" + level);
                 Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipMission, " ");
             }
         }
@@ -542,13 +542,13 @@ public class AppManager
                 this.StoreManager.Save();
                 if (instance.ModeManager.MainNum != -1)
                 {
-                    int tem = instance.ModeManager.MainNum - 2;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + tem);
+                    int level = instance.ModeManager.MainNum - 2;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "0-" + level);
                 }
                 else if (instance.ModeManager.SideNum != -1)
                 {
-                    int tem = instance.ModeManager.SideNum;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "1-" + tem);
+                    int level = instance.ModeManager.SideNum;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipMission, "1-" + level);
                 }
             }
             else
@@ -589,8 +589,8 @@ public class AppManager
             CallBack.Invoke();
             if (instance.ModeManager.ClassNum != -1)
             {
-                int tem = instance.ModeManager.ClassNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + tem);
+                int level = instance.ModeManager.ClassNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + level);
                 Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipClass, " ");
             }
         }
@@ -603,8 +603,8 @@ public class AppManager
                 this.StoreManager.Save();
                 if (instance.ModeManager.ClassNum != -1)
                 {
-                    int tem = instance.ModeManager.ClassNum;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + tem);
+                    int level = instance.ModeManager.ClassNum;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + level);
                 }
             }
             else

@@ -137,9 +137,9 @@ public class GameManager : MonoBehaviour {
 					ChildCount = TaskTransform.GetChild(i).childCount;
 					for(int j=0;j<ChildCount;j++)
 					{
-						int num = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
-						num--;
-						MainTask[num]=TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
+						int taskIndex = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
+						taskIndex--;
+						MainTask[taskIndex]=TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
 					}
 				}
 				else if(TaskTransform.GetChild(i).name.StartsWith("Class"))
@@ -149,8 +149,8 @@ public class GameManager : MonoBehaviour {
 					{
 						// Class children are stored as numbered, with no shift, so their names
 						// must start at 0.
-						int num = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
-						ClassTask[num]=TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
+						int taskIndex = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
+						ClassTask[taskIndex]=TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
 					}
 				}
 				else if(TaskTransform.GetChild(i).name.StartsWith("Side"))
@@ -161,10 +161,10 @@ public class GameManager : MonoBehaviour {
 					ChildCount = TaskTransform.GetChild(i).childCount;
 					for(int j=0;j<ChildCount;j++)
 					{
-						int num = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
-						num = Utils.GetSideNum(numSide, num);
-						num--;
-						SideTask[num] = TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
+						int taskIndex = Utils.GetStrNum(TaskTransform.GetChild(i).GetChild(j).name);
+						taskIndex = Utils.GetSideNum(numSide, taskIndex);
+						taskIndex--;
+						SideTask[taskIndex] = TaskTransform.GetChild(i).GetChild(j).GetComponent<InteractionMode>();
 					}
 				}
 				else if(TaskTransform.GetChild(i).name.StartsWith("Shop"))
@@ -421,8 +421,8 @@ public class GameManager : MonoBehaviour {
 					if(groupLevel == Utils.GetStrNum(CollectRoot.transform.GetChild(i).GetChild(j).name))
 					{
 						Transform CR = CollectRoot.transform.GetChild(i).GetChild(j);
-						int num = CR.childCount;
-						for(int k=0;k<num;k++)
+						int pointCount = CR.childCount;
+						for(int k=0;k<pointCount;k++)
 						{
 							// Point names are 1-based. The resulting index must fall below 20, the
 							// size of each CollectWeapon row.
