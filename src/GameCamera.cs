@@ -81,7 +81,7 @@ public class GameCamera : MonoBehaviour {
 		}
 		else if (QualityManager.CurrentQuality == Quality.Medium)
 		{
-			if (Application.loadedLevel == 1 || Application.loadedLevel == 2 || Application.loadedLevel == 4)
+			if (Application.loadedLevel == (int)E_SceneType.SCHOOL || Application.loadedLevel == (int)E_SceneType.GROUND || Application.loadedLevel == (int)E_SceneType.CLASSROOM)
 			{
 				distances[ObjectLayer.Enemy] = 40.0f;
 				distances[ObjectLayer.Floor] = 35.0f;
@@ -89,7 +89,7 @@ public class GameCamera : MonoBehaviour {
 		}
 		else if (QualityManager.CurrentQuality == Quality.Low)
 		{
-			if (Application.loadedLevel == 1 || Application.loadedLevel == 2 || Application.loadedLevel == 4)
+			if (Application.loadedLevel == (int)E_SceneType.SCHOOL || Application.loadedLevel == (int)E_SceneType.GROUND || Application.loadedLevel == (int)E_SceneType.CLASSROOM)
 			{
 				distances[ObjectLayer.Enemy] = 20.0f;
 				distances[ObjectLayer.Floor] = 15.0f;
@@ -97,7 +97,7 @@ public class GameCamera : MonoBehaviour {
 		}
 		else
 		{
-			if (Application.loadedLevel == 1 || Application.loadedLevel == 2 || Application.loadedLevel == 4)
+			if (Application.loadedLevel == (int)E_SceneType.SCHOOL || Application.loadedLevel == (int)E_SceneType.GROUND || Application.loadedLevel == (int)E_SceneType.CLASSROOM)
 			{
 				distances[ObjectLayer.Enemy] = 10.0f;
 				distances[ObjectLayer.Floor] = 10.0f;

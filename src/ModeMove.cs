@@ -180,19 +180,19 @@ public class ModeMove : ModeState
 			{
 				MonoInstance<UIPlaying>.Instance.SetArrow(Data.Objs[0].transform.position);
 			}
-			else if (sceneId == 1)
+			else if (sceneId == (int)E_SceneType.SCHOOL)
 			{
 				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
-			else if (sceneId == 2)
+			else if (sceneId == (int)E_SceneType.GROUND)
 			{
 				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
-			else if (sceneId == 4)
+			else if (sceneId == (int)E_SceneType.CLASSROOM)
 			{
-				if (Application.loadedLevel == 1)
+				if (Application.loadedLevel == (int)E_SceneType.SCHOOL)
 				{
 					portalIndex = 3;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[3].transform.position);
@@ -203,9 +203,9 @@ public class ModeMove : ModeState
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
-			else if (sceneId == 5)
+			else if (sceneId == (int)E_SceneType.DORM)
 			{
-				if (Application.loadedLevel == 1)
+				if (Application.loadedLevel == (int)E_SceneType.SCHOOL)
 				{
 					portalIndex = 2;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[2].transform.position);
@@ -233,7 +233,7 @@ public class ModeMove : ModeState
 			}
 			else if (AppManager.Instance.ModeManager.LevelNum == 0)
 			{
-				if (Application.loadedLevel == 2)
+				if (Application.loadedLevel == (int)E_SceneType.GROUND)
 				{
 					MonoInstance<UIPlaying>.Instance.SetArrow(Data.NpcPos[3].transform.position);
 				}

@@ -53,19 +53,19 @@ public class ModeStolen : ModeState
 			{
 				MonoInstance<UIPlaying>.Instance.SetArrow(Data.Obj.transform.position);
 			}
-			else if (sceneId == 1)
+			else if (sceneId == (int)E_SceneType.SCHOOL)
 			{
 				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
-			else if (sceneId == 2)
+			else if (sceneId == (int)E_SceneType.GROUND)
 			{
 				portalIndex = 0;
 				MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 			}
-			else if (sceneId == 4)
+			else if (sceneId == (int)E_SceneType.CLASSROOM)
 			{
-				if (Application.loadedLevel == 1)
+				if (Application.loadedLevel == (int)E_SceneType.SCHOOL)
 				{
 					portalIndex = 3;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[3].transform.position);
@@ -76,9 +76,9 @@ public class ModeStolen : ModeState
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[0].transform.position);
 				}
 			}
-			else if (sceneId == 5)
+			else if (sceneId == (int)E_SceneType.DORM)
 			{
-				if (Application.loadedLevel == 1)
+				if (Application.loadedLevel == (int)E_SceneType.SCHOOL)
 				{
 					portalIndex = 2;
 					MonoInstance<UIPlaying>.Instance.SetArrow(GameManager.Instance.Portal[2].transform.position);

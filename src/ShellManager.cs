@@ -1245,8 +1245,8 @@ public class ShellManager : MonoBehaviour
     public void BackPressed()
     {
 
-        // Back is ignored in scene 0.
-        if (Application.loadedLevel == 0)
+        // Back is ignored in the menu scene.
+        if (Application.loadedLevel == (int)E_SceneType.MENU)
         {
             return;
         }
