@@ -784,7 +784,7 @@ public class ComponentPlayer : MonoBehaviour
 
         // A wall contact only drives the cutaway and returns, so walls never trigger agent bumps
         // or pushes.
-        if (hit.gameObject.layer == LayerMask.NameToLayer("PlayerWall"))
+        if (hit.gameObject.layer == ObjectLayer.PlayerWall)
         {
             if (occlusion.active == false)
             {
