@@ -269,12 +269,12 @@ public class AgentHuman : Agent
 
 	/// <summary>
 	/// Holds one entry per EnemyType value, the last for None (the player), and sets how high the
-	/// health bar sits, plus 0.1. Example: a ratio of 0.3 puts the bar 0.4 above the position.
+	/// health bar sits, plus 0.1. Example: a height of 0.3 puts the bar 0.4 above the position.
 	/// </summary>
-	static float[] enemyRatio = new float[] { 0.3f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.4f, 0.5f, 0.3f, 0.5f, 0.6f, 0.3f};
+	static float[] hpBarHeight = new float[] { 0.3f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.5f, 0.3f, 0.4f, 0.5f, 0.3f, 0.5f, 0.6f, 0.3f};
 	public void UpdateHpProgress_Pot()
 	{
-		Vector3 pos = Transform.position + Vector3.up * (enemyRatio[(int)BlackBoard.EnemyType] + 0.1f);
+		Vector3 pos = Transform.position + Vector3.up * (hpBarHeight[(int)BlackBoard.EnemyType] + 0.1f);
 		if(hpProgress != null)
 		{
 			hpProgress.UpdatePosition(pos);
