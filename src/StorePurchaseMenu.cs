@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -28,7 +29,7 @@ public class StorePurchaseMenu : ShellMenu
 		{
 			this.labelNum[i].text = Platform.coinCount[(num + i)].ToString();
 			this.moneyItem[i].id = num + i;
-			this.moneyItem[i].callBack = this.BuyCallBack;
+			this.moneyItem[i].callBack = new Action(this.BuyCallBack);
 		}
 	}
 
