@@ -589,8 +589,8 @@ public class AppManager
             CallBack.Invoke();
             if (instance.ModeManager.ClassNum != -1)
             {
-                int level = instance.ModeManager.ClassNum;
-                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + level);
+                int classIndex = instance.ModeManager.ClassNum;
+                Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + classIndex);
                 Platform.FlurryLogEventMap(FlurryTitle.View, FlurryEvent.SkipClass, " ");
             }
         }
@@ -603,8 +603,8 @@ public class AppManager
                 this.StoreManager.Save();
                 if (instance.ModeManager.ClassNum != -1)
                 {
-                    int level = instance.ModeManager.ClassNum;
-                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + level);
+                    int classIndex = instance.ModeManager.ClassNum;
+                    Platform.FlurryLogEventMap(FlurryTitle.Store, FlurryEvent.SkipClass, "2-" + classIndex);
                 }
             }
             else

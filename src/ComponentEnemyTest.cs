@@ -39,17 +39,17 @@ public class ComponentEnemyTest : ComponentEnemy
     {
         if (Owner.BlackBoard.EnemyType == E_EnemyType.RichBoss)
         {
-            bool bEnemyVisible = Owner.WorldState.GetWSProperty(E_PropKey.SeeEnemy).GetBool();
+            bool enemyVisible = Owner.WorldState.GetWSProperty(E_PropKey.SeeEnemy).GetBool();
 
             BlackBoard bb = Owner.BlackBoard;
 
-            if (bEnemyVisible == false &&
+            if (enemyVisible == false &&
                 Owner.Memory.GetValidFact(E_EventTypes.EnemyLost) != null)
             {
-                bEnemyVisible = true;
+                enemyVisible = true;
             }
 
-            if (bEnemyVisible)
+            if (enemyVisible)
             {
                 bb.SetRage(bb.Rage + bb.CombatSetup.RageModificator * Time.deltaTime);
             }

@@ -762,8 +762,8 @@ public class ComponentPlayer : MonoBehaviour
         }
         else if (AppManager.Instance.ModeManager.ClassNum != -1)
         {
-            int level = AppManager.Instance.ModeManager.ClassNum;
-            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "2-" + level + " " + AppManager.Instance.StoreManager.gameData.ClassNum[level]);
+            int classIndex = AppManager.Instance.ModeManager.ClassNum;
+            Platform.FlurryLogEventMap(FlurryTitle.Level, FlurryEvent.LevelStart, "2-" + classIndex + " " + AppManager.Instance.StoreManager.gameData.ClassNum[classIndex]);
         }
 
         // The mode is entered whether or not a label was logged.

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Class fail screen. classNum of 5 is shown as attempt 5, since the label is clamped to at most
-/// classNum+1 = 5.
+/// Class fail screen. The title shows classNum+1, capped at 5, so a classNum of 5 is also shown as
+/// attempt 5.
 /// </summary>
 public class DialogClassFail : UIDialog
 {

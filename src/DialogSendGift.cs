@@ -28,10 +28,10 @@ public class DialogSendGift : UIDialog
            Gift[i].GetComponent<VMObjItem>().Set(i, SelectAction);
        }
        // Like runs from 0 to 100 and scales onto a bar 172 wide; a like of 50 gives a width of 86.
-       int barWidth = 172;
+       int barLength = 172;
        int like = (int)Player.Instance.Owner.BlackBoard.Desires.MeleeTarget.BlackBoard.Like;
        labelLikeNum.text = like + "/100";
-       int width = like * barWidth / 100;
+       int width = like * barLength / 100;
        int height = 12;
        spriteLikeNum.SetDimensions(width, height);
 
