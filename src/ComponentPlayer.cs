@@ -510,8 +510,8 @@ public class ComponentPlayer : MonoBehaviour
             Owner.BlackBoard.IsAimView = true;
             MonoInstance<UIPlaying>.Instance.slingAim.SetActiveRecursively(true);
 
-            AgentAction aa = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewEnter);
-            Owner.BlackBoard.ActionAdd(aa);
+            AgentAction action = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewEnter);
+            Owner.BlackBoard.ActionAdd(action);
             Invoke("StartAimView", 0.1f);
         }
         else
@@ -528,8 +528,8 @@ public class ComponentPlayer : MonoBehaviour
         Owner.BlackBoard.IsAttackAim = false;
         ActionStopAim();
 
-        AgentAction aa = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewLeave);
-        Owner.BlackBoard.ActionAdd(aa);
+        AgentAction action = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewLeave);
+        Owner.BlackBoard.ActionAdd(action);
     }
 
     private void StartAimView()
@@ -675,8 +675,8 @@ public class ComponentPlayer : MonoBehaviour
     public void ActionGreet()
     {
         // The greet action plays even with no target; a target, if present, is also notified.
-        AgentAction aa = AgentActionFactory.Create(AgentActionFactory.E_Type.Greet);
-        Owner.BlackBoard.ActionAdd(aa);
+        AgentAction action = AgentActionFactory.Create(AgentActionFactory.E_Type.Greet);
+        Owner.BlackBoard.ActionAdd(action);
 
         if (Owner.BlackBoard.Desires.MeleeTarget != null)
         {
@@ -717,8 +717,8 @@ public class ComponentPlayer : MonoBehaviour
     //--------------------------------
     public void ActionProvoke()
     {
-        AgentAction aa = AgentActionFactory.Create(AgentActionFactory.E_Type.Provoke);
-        Owner.BlackBoard.ActionAdd(aa);
+        AgentAction action = AgentActionFactory.Create(AgentActionFactory.E_Type.Provoke);
+        Owner.BlackBoard.ActionAdd(action);
 
         if (Owner.BlackBoard.Desires.MeleeTarget != null)
         {
@@ -820,17 +820,17 @@ public class ComponentPlayer : MonoBehaviour
         {
             hitTime = 5 + Time.timeSinceLevelLoad;
 
-            AgentActionAIHit aa = AgentActionFactory.Create(AgentActionFactory.E_Type.AIHit) as AgentActionAIHit;
+            AgentActionAIHit action = AgentActionFactory.Create(AgentActionFactory.E_Type.AIHit) as AgentActionAIHit;
             if (Utils.isRight(agent.Transform.forward, (Owner.Transform.position - agent.Transform.position)))
             {
-                aa.Type = E_AIHit.RIGHT;
+                action.Type = E_AIHit.RIGHT;
             }
             else
             {
-                aa.Type = E_AIHit.LEFT;
+                action.Type = E_AIHit.LEFT;
             }
 
-            agent.BlackBoard.ActionAdd(aa);
+            agent.BlackBoard.ActionAdd(action);
         }
         else
         {
@@ -883,10 +883,10 @@ public class ComponentPlayer : MonoBehaviour
         Owner.PlayerRevival();
         
         // AimViewLeave is queued before Idle, so the revived player leaves aim view first.
-        AgentAction aa = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewLeave);
-        Owner.BlackBoard.ActionAdd(aa);
-        AgentAction ab = AgentActionFactory.Create(AgentActionFactory.E_Type.Idle);
-        Owner.BlackBoard.ActionAdd(ab);
+        AgentAction leaveAction = AgentActionFactory.Create(AgentActionFactory.E_Type.AimViewLeave);
+        Owner.BlackBoard.ActionAdd(leaveAction);
+        AgentAction idleAction = AgentActionFactory.Create(AgentActionFactory.E_Type.Idle);
+        Owner.BlackBoard.ActionAdd(idleAction);
         MonoInstance<UIPlaying>.Instance.ShowInit();
 
     }
