@@ -58,18 +58,25 @@ public class TalkMenu : MonoBehaviour
 		this.bg = base.transform.Find("bg").gameObject;
 	}
 
-	public void ShowTutorialTalk(string text, bool isUp = false)
+	/// <summary>
+	/// Hides the panel not in use. One raised to -90 by a previous isUp call is reset to -170, so
+	/// only the current call decides its height.
+	/// </summary>
+	private void HideOtherPanel()
 	{
-		// Tutorial talk always uses NPC index 4, both for the portrait kept and for the name.
-		int npcId = 4;
 		int otherPanel = this.nowNum ^ 1;
 		this.TalkObj[otherPanel].SetActiveRecursively(false);
-		// A panel raised to -90 by a previous isUp call is reset to -170 when it is hidden, so
-		// only the current call decides its height.
 		if (this.TalkObj[otherPanel].transform.localPosition.y == -90f)
 		{
 			this.TalkObj[otherPanel].transform.localPosition = new Vector3(0f, -170f, 0f);
 		}
+	}
+
+	public void ShowTutorialTalk(string text, bool isUp = false)
+	{
+		// Tutorial talk always uses NPC index 4, both for the portrait kept and for the name.
+		int npcId = 4;
+		HideOtherPanel();
 		this.TalkObj[this.nowNum].SetActiveRecursively(true);
 		if (isUp)
 		{
@@ -99,12 +106,7 @@ public class TalkMenu : MonoBehaviour
 
 	public void ShowTalk(int id, string text)
 	{
-		int otherPanel = this.nowNum ^ 1;
-		this.TalkObj[otherPanel].SetActiveRecursively(false);
-		if (this.TalkObj[otherPanel].transform.localPosition.y == -90f)
-		{
-			this.TalkObj[otherPanel].transform.localPosition = new Vector3(0f, -170f, 0f);
-		}
+		HideOtherPanel();
 		this.TalkObj[this.nowNum].SetActiveRecursively(true);
 		this.bg.SetActiveRecursively(true);
 		for (int i = 0; i < 8; i++)
